@@ -1,0 +1,8 @@
+namespace FentaNex.Data.RemoteSql
+{
+  public enum EConditionType
+  { 
+    ColnameEQValue, ColnameGTValue, ColnameGEValue,
+    ColnameLTValue, ColnameLEValue, All
+  }
+}

@@ -1,0 +1,7 @@
+namespace FentaNex.Data.RemoteSql
+{
+  public enum ERequestType
+  { 
+    Select, Insert, Update, Delete
+  }
+}

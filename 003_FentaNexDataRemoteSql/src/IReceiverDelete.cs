@@ -1,0 +1,8 @@
+namespace FentaNex.Data.RemoteSql
+{
+  public interface IReceiverDelete
+  {
+    //=====================================================================
+    void DeleteResult(int nDeletedCount);
+  }
+}

@@ -1,0 +1,8 @@
+namespace FentaNex.Data.RemoteSql
+{
+  public interface IReceiverInsert
+  {
+    //=====================================================================
+    void InsertResult(int nInsertedCount);
+  }
+}

@@ -1,0 +1,8 @@
+namespace FentaNex.Data.RemoteSql
+{
+  public interface IReceiverUpdate
+  {
+    //=====================================================================
+    void UpdateResult(int nUpdatedCount);
+  }
+}

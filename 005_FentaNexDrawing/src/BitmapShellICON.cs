@@ -1,0 +1,30 @@
+namespace FentaNex.Drawing
+{
+	using System.Drawing;
+	using System.Drawing.Imaging;
+	using System.IO;
+	using System.Linq;
+
+	/// <summary>
+	/// Implementuje formát ICON.
+	/// </summary>
+	public class BitmapShellICON : BitmapShell
+	{
+		public override BitmapShellImageFormat ShellImageFormat { get => BitmapShellImageFormat.ICON; }
+		public override byte[] SaveToArray()
+		{
+			using (var memImage = new MemoryStream())
+			{
+				ImageCodecInfo codecInfo = GetEncoderInfo(ShellImageFormat);
+				// Null encoder parameters mean the codec's defaults are used.
+				Bitmap.Save(memImage, codecInfo, null);
+				return memImage.ToArray();
+			}
+		}
+
+		/// <summary>
+		/// Internal constructor, so instances are created only within the library.
+		/// </summary>
+		internal BitmapShellICON(MemoryStream memBitmap, System.Drawing.Bitmap bitmap) : base(memBitmap, bitmap) { }
+	}
+}

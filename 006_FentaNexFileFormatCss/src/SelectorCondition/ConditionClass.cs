@@ -1,0 +1,12 @@
+namespace FentaNex.FileFormat.Css.SelectorCondition
+{
+    /// <summary>
+    /// Holds no data or behaviour of its own.
+    /// </summary>
+    public class ConditionClass
+    {
+        public ConditionClass()
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace FentaNex.FileFormat.Html.CodeGen
+{
+	/// <summary>
+	/// HTML-element SPAN (ohraničovač obsahu v dokumentu) bez specifického použití.
+	/// </summary>
+	public class SPAN : ElemBaseComposed
+	{
+		/// <summary>
+		/// Generic inline container with no ID.
+		/// </summary>
+		public override string TagName => "span";
+
+		public SPAN() :
+			base(null, null, null, false, false, null)
+		{ }
+	}
+}

@@ -1,0 +1,8 @@
+namespace ME.WinForm;
+
+public interface IShell
+{
+    int ID { get; }
+
+    void UpdateSmart ();
+}

@@ -1,0 +1,6 @@
+namespace ME.WinForm;
+
+public interface ITreeNodeProvider
+{
+    string GetNodeName ();
+}

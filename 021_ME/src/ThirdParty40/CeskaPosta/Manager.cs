@@ -1,0 +1,13 @@
+using FentaNex.Collections.Generic;
+using FentaNex.UI;
+using System.Windows.Forms;
+
+namespace ME.ThirdParty40.CeskaPosta
+{
+    /// <summary>
+    /// Has no members; postal records are read by Posta.LoadPosty.
+    /// </summary>
+    public class Manager
+    {
+    }
+}

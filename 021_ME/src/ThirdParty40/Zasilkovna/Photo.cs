@@ -1,0 +1,19 @@
+using System.Xml;
+
+namespace ME.ThirdParty40.Zasilkovna
+{
+    /// <summary>
+    /// Thumbnail and normal image values of one photo element.
+    /// </summary>
+    public class Photo
+    {
+        public string Thumbnail { get; set; }
+        public string Normal { get; set; }
+
+        internal void Load(XmlElement elem)
+        {
+            Thumbnail = elem["thumbnail"].InnerString();
+            Normal = elem["normal"].InnerString();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace FentaNex.Cms.Api
+{
+    public interface ICmsApiObjectBase
+    {
+        ECmsObjectType CmsObjectType { get; }
+   }
+
+}

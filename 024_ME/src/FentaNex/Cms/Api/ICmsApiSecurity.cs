@@ -1,0 +1,12 @@
+using FentaNex.DataFormat.JavaScript;
+
+namespace FentaNex.Cms.Api
+{
+	/// <summary>
+	/// Validates the credentials of a remote call.
+	/// </summary>
+	public interface ICmsApiSecurity
+	{
+		void CheckCredentials(RemoteCallCredentials credentials);
+	}
+}

@@ -1,0 +1,13 @@
+using FentaNex.DataFormat.JavaScript;
+
+namespace FentaNex.Cms.Api
+{
+    /// <summary>
+    /// Applies a set of changed objects to the data store.
+    /// </summary>
+    public interface ICmsDataSource
+    {
+		void MakeChanges(CmsApiChangedObjects changedObjects);
+
+    }
+}

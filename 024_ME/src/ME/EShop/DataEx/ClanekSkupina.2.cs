@@ -1,0 +1,6 @@
+namespace ME.EShop.DataEx
+{
+    partial class ClanekSkupina
+    {
+    }
+}

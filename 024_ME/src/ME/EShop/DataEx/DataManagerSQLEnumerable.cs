@@ -1,0 +1,63 @@
+namespace ME.EShop.DataEx {
+
+	using System;
+	using System.Data.SqlClient;
+
+	#pragma warning disable CS1591,0108,0114,1584,CS0108
+	#nullable enable
+
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("CodeSynthesis", "4.0.9242.33809")]
+	public class DataManagerSQLEnumerable : System.Collections.IEnumerable
+	{
+		private MyEnumerator Enumer { get; }
+
+		internal DataManagerSQLEnumerable(string strConnectionString, string strSQL) {
+			this.Enumer = new MyEnumerator(strConnectionString, strSQL);
+		}
+
+		public System.Collections.IEnumerator GetEnumerator() {
+			return this.Enumer;
+		} // IEnumerable.GetEnumerator
+
+		public class MyEnumerator : System.Collections.IEnumerator
+		{
+			private SqlConnection connection = null;
+			private SqlCommand command = null;
+			private SqlDataReader sqlReader = null;
+
+			internal MyEnumerator(string strConnectionString, string strSQL) {
+				try {
+					this.connection = new SqlConnection(strConnectionString);
+					this.connection.Open();
+					this.command = new SqlCommand(strSQL, this.connection);
+					this.sqlReader = this.command.ExecuteReader();
+				} catch (Exception) {
+					Dispose();
+				}
+			} // DataManagerSQLEnumerable
+
+			public void Reset() {
+			} // IEnumerator.Reset
+
+			public System.Object Current {
+				get {
+					return this.sqlReader;
+				}
+			} // Current
+
+			public bool MoveNext() {
+				if (this.sqlReader == null) return false;
+
+				var ret = this.sqlReader.Read();
+
+				return ret;
+			} // IEnumerator.MoveNext
+
+			public void Dispose() {
+				if (this.sqlReader != null) { this.sqlReader.Close(); this.sqlReader = null; }
+				if (this.command != null) { this.command.Dispose(); this.command = null; }
+				if (this.connection != null) { this.connection.Dispose(); this.connection = null; }
+			} // Dispose
+		} // class MyEnumerator
+	} // class DataManagerSQLEnumerable
+}

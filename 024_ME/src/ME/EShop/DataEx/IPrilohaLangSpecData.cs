@@ -1,0 +1,10 @@
+namespace ME.EShop.DataEx
+{
+	/// <summary>
+	/// Language-specific data of an attachment, including its MIME type.
+	/// </summary>
+	public interface IPrilohaLangSpecData : ILangCommonData, IHasLanguage, IHasUrl
+	{
+		MimeType MimeType { get; }
+	}
+}

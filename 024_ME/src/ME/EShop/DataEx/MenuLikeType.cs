@@ -1,0 +1,12 @@
+namespace ME.EShop.DataEx
+{
+	/// <summary>
+	/// Kind of object behind an IMenuLike entry.
+	/// </summary>
+	public enum MenuLikeType
+	{
+		MenuItem,
+		Produkt,
+		Kategorie,
+	}
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Linq;
+using System.Diagnostics;
+using ME.EShopCore.DataEx;
+
+namespace ME.EShop
+{
+	using FentaNex.Text;
+	using FentaNex.Sys.Globalization;
+using Html;
+	using ME.EShop.DataEx;
+	using ME.EShop.Common;
+
+	public class Utils
+	{
+		#region fields
+		static readonly char[] arrToBeReplaced = new char[] { '\r', '\n', ';' };
+		const string strImageIDMark = "MExImageID";
+		const string strImageVersionIDMark = "MExImageVersionID";
+
+		const char cEncCR = '！';
+		const char cEncLF = '＂';
+		const char cEncSemicolon = '＃';
+		#endregion
+
+		#region public methods
+		public static void MarkImage(Element elemImg, int nImageID, int nImageVersionID)
+		{
+			Debug.Assert(elemImg.TagName == "img");
+			elemImg[strImageIDMark] = nImageID.ToString();
+			elemImg[strImageVersionIDMark] = nImageVersionID.ToString();
+		}
+
+		public static void AddString(object objStr, TextBuilder sb)
+		{
+			string strObj = objStr as string;
+			if (strObj != null)
+			{
+				strObj = EncodeForTransfer(strObj);
+				sb.Append(strObj);
+			}
+
+			sb.Append(';');
+		}
+
+		public static string ToStringFromExport(string strValue)
+		{
+			if (strValue == null)
+				return null;
+
+			strValue = Shopconnect.DecodeFromTransfer(strValue);
+			return strValue;
+		}
+
+		public static void AddInt(object objInt, TextBuilder sb)
+		{
+			int nInt = objInt.ToIntOrDefault();
+			string str = nInt.ToString(Culture.csCZ);
+			sb.Append(str).Append(';');
+		}
+
+		public static void AddIntX(object objInt, TextBuilder sb)
+		{
+			int? nInt = objInt.ToIntX();
+			string str = nInt.HasValue ? nInt.Value.ToString(Culture.csCZ) : null;
+			sb.Append(str).Append(';');
+		}
+
+		public static void AddLong(object objLong, TextBuilder sb)
+		{
+			long nLong = objLong.ToLongOrDefault();
+			string str = nLong.ToString(Culture.csCZ);
+			sb.Append(str).Append(';');
+		}
+
+		public static void AddDecimal(object objDecimal, TextBuilder sb)
+		{
+			decimal nDecimal = objDecimal.ToDecimalOrDefault(Culture.enUS);
+			string str = nDecimal.ToString(Culture.csCZ);
+			sb.Append(str).Append(';');
+		}
+
+		public static void AddDecimalX(object objDecimal, TextBuilder sb)
+		{
+			decimal? nDecimal = objDecimal.ToDecimalX(Culture.enUS);
+			string str = nDecimal.HasValue ? nDecimal.Value.ToString(Culture.csCZ) : null;
+			sb.Append(str).Append(';');
+		}
+
+		public static void AddBool(object objBool, TextBuilder sb)
+		{
+			bool bBool = objBool.ToBoolOrDefault();
+			string str = bBool.ToString(Culture.csCZ);
+			sb.Append(str).Append(';');
+		}
+
+		public static void AddDateTime(object objDateTime, TextBuilder sb)
+		{
+			DateTime nDateTime = objDateTime.ToDateTimeOrDefault(Culture.enUS);
+			string str = nDateTime.ToString(Culture.csCZ);
+			sb.Append(str).Append(';');
+		}
+
+		public static void AddDateTimeX(object objDateTime, TextBuilder sb)
+		{
+			DateTime? nDateTime = objDateTime.ToDateTimeX(Culture.enUS);
+			string str = nDateTime.HasValue ? nDateTime.Value.ToString(Culture.csCZ) : null;
+
+			sb.Append(str).Append(';');
+		}
+
+		public static void AddByteArray(object objByteArray, TextBuilder sb)
+		{
+			byte[] arr = objByteArray as byte[];
+			string str = Convert.ToBase64String(arr);
+			sb.Append(str).Append(';');
+		}
+
+		public static byte[] ToByteArrayFromBase64(string strValue)
+		{
+			if (strValue == null)
+				return null;
+			return Convert.FromBase64String(strValue);
+		}
+
+		public static string EncodeForTransfer(string strValue)
+		{
+			if (strValue.IndexOfAny(arrToBeReplaced) < 0)
+				return strValue;			
+
+			strValue = strValue.Replace(cEncLF, ' ');
+			strValue = strValue.Replace(cEncCR, ' ');
+			strValue = strValue.Replace(cEncSemicolon, ' ');
+
+			strValue = strValue.Replace('\n', cEncLF);
+			strValue = strValue.Replace('\r', cEncCR);
+			strValue = strValue.Replace(';', cEncSemicolon);
+			
+
+			return strValue;
+		}
+		#endregion
+	}
+}
