@@ -1,0 +1,9 @@
+#!/usr/bin/env bash
+# Builds the program and its tests, then runs the tests under Mono on a virtual display.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build ME.EShop.csproj -nologo -v q -clp:NoSummary
+dotnet build tests/ME.EShop.Tests/ME.EShop.Tests.csproj -nologo -v q -clp:NoSummary
+export MONO_IOMAP=all
+xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+  tests/ME.EShop.Tests/bin/Debug/net48/ME.EShop.Tests.dll -parallel none
