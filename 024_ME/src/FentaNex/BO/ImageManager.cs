@@ -2,7 +2,6 @@ using System;
 
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.Common.Logging;
 
 using FentaNex.IO;
 

@@ -3,7 +3,6 @@ using System.Linq;
 
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.Common.Logging;
 
 using FentaNex.Collections.Generic;
 using FentaNex.IO;

@@ -1,4 +1,4 @@
-using FentaNex.DataFormat.JavaScript;
+using FentaNex.FileFormat.JavaScript;
 using FentaNex.Sys;
 using ME.EShop.DataEx;
 using ME.EShopCore.DataEx.Modules.EShop.Produkty.BO;

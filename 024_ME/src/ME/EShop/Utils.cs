@@ -7,7 +7,6 @@ namespace ME.EShop
 {
 	using FentaNex.Text;
 	using FentaNex.Sys.Globalization;
-using Html;
 	using ME.EShop.DataEx;
 	using ME.EShop.Common;
 

@@ -1,4 +1,3 @@
-using ME.Net;
 
 namespace ME.Engines
 {

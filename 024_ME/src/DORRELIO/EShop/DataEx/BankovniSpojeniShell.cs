@@ -3,7 +3,7 @@ using FentaNex.Sys;
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
 using I_BankovniSpojeniShell_Data = Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_BankovniSpojeniShell_Data;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
   /// <summary>
   /// Obaluje objekty BankovniSpojeni a Adresa do jednoho balíku.

@@ -3,22 +3,21 @@ using System.Collections;
 using System.Data.SqlClient;
 using System.Text;
 using DORRELIO;
-using DORRELIO.EShop.Common;
+using ME.EShop.Common;
 using FentaNex.Text;
 using FentaNex.Sys;
-using DORRELIO.EShop;
+using ME.EShop;
 using FentaNex.Sys.Globalization;
 using System.Collections.Generic;
 using FentaNex.Data.Sql;
-using FentaNex.System;
 
 using Collections = System.Collections.Generic;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.Ut;
+using ME.EShop.DataEx;
+using ME.Ut;
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
-using DORRELIO.DataGridEx;
+using ME.DataGridEx;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
 	///<summary>
 	///Evidence o oznámení uživatelům travelagency

@@ -3,21 +3,20 @@ using System.Collections;
 using System.Data.SqlClient;
 using System.Text;
 using DORRELIO;
-using DORRELIO.EShop.Common;
+using ME.EShop.Common;
 using FentaNex.Text;
 using FentaNex.Sys;
-using DORRELIO.EShop;
+using ME.EShop;
 using FentaNex.Sys.Globalization;
 using System.Diagnostics;
 using System.Collections.Generic;
 using FentaNex.Data.Sql;
-using FentaNex.System;
 
 using Collections = System.Collections.Generic;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.Ut;
+using ME.EShop.DataEx;
+using ME.Ut;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
 	///<summary>
 	///Evidenční tabulka typu oznámení náležejícího k rezervaci.

@@ -1,8 +1,8 @@
 using FentaNex.Sys;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.DataEx;
+using ME.EShop.Common;
+using ME.EShop.DataEx;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
 	/// <summary>
 	/// Holds two price ID lists as plain strings.

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 
 using FentaNex.Sys;
-using DORRELIO.DataEx;
+using ME.DataEx;
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
 using I_FirmaKontaktniOsobaShell_Data = Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_FirmaKontaktniOsobaShell_Data;
 using I_OsobaShell_Data = Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_OsobaShell_Data;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
   [Serializable]
   public class FirmaKontaktniOsobaShell

@@ -2,13 +2,13 @@ using System.Collections.Generic;
 
 using FentaNex.Sys;
 
-using DORRELIO.DataEx;
+using ME.DataEx;
 
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
 using I_FirmaShell_Data = Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_FirmaShell_Data;
 using I_FirmaKontaktniOsobaShell_Data = Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_FirmaKontaktniOsobaShell_Data;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
   public class FirmaShell
   {

@@ -1,10 +1,8 @@
 using FentaNex.Sys;
-using FentaNex.Sys.Collections.Generic;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.Messaging;
+using ME.EShop.Common;
 using System.Linq;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
 	/// <summary>
 	/// Wraps a form's e-mail record with its customer and owner mail settings so they are checked,

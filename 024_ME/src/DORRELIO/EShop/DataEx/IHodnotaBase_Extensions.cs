@@ -1,8 +1,8 @@
 using FentaNex.Sys;
-using DORRELIO.EShop.Common;
+using ME.EShop.Common;
 using System;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
 	public static class IHodnotaBase_Extensions
     {

@@ -1,6 +1,6 @@
-using DORRELIO.EShop.DataEx;
+using ME.EShop.DataEx;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
     public static class IZbozi_ObjednavkovySystem_Extensions
     {

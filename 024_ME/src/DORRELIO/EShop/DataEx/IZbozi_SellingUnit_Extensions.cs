@@ -1,9 +1,9 @@
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.DataEx;
+using ME.EShop.Common;
+using ME.EShop.DataEx;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
     public static class IZbozi_SellingUnit_Extensions
     {

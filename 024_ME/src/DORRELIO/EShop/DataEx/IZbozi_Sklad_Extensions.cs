@@ -1,7 +1,7 @@
 using FentaNex.Sys;
-using DORRELIO.EShop.Common;
+using ME.EShop.Common;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
     public static class IZbozi_Sklad_Extensions
     {

@@ -1,7 +1,7 @@
 using FentaNex.Sys;
 using System;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
 	/// <summary>
 	/// Pairs a named object with a checked flag, for example for checkbox lists. ID and Nazev come

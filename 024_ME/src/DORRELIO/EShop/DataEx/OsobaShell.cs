@@ -7,7 +7,7 @@ using I_FirmaKontaktniOsobaShell_Data = Alvivel.Interfaces.Cms.VisitorStatus.Tra
 using I_OsobaShell_Data = Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_OsobaShell_Data;
 
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
   public class OsobaShell
   { 

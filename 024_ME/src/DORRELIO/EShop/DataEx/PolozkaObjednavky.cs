@@ -1,17 +1,15 @@
-using FentaNex.Common.Generic;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.Constants;
-using DORRELIO.EShop.Data;
+using ME.EShop.Common;
+using ME.EShop.Data;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
     [Serializable]
     public class PolozkaObjednavky : BaseDataObjectEx<PolozkaObjednavky>

@@ -1,13 +1,13 @@
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Text;
-using DORRELIO.EShop.Common;
+using ME.EShop.Common;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using global::DORRELIO.Ut;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
     public class PrilohaLangSpec : BaseDataObjectEx<PrilohaLangSpec>, IUrlOld, IHasID, IHasNazev, IPrilohaLangSpecData // zde IHasNazev pokrývá akorát nazev souboru
     {

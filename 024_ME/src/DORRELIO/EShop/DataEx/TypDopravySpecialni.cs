@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using DORRELIO.EShop.CmsInterface;
-using FentaNex.Data.Interface;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.DataEx;
-namespace DORRELIO.EShop.DataEx
+using ME.EShop.Common;
+using ME.EShop.DataEx;
+namespace ME.EShop.DataEx
 {
     public class TypDopravySpecialni : BaseDataObjectEx<TypDopravySpecialni>, IHasChanged, IHasStoredValue<TypDopravySpecialni>, IHasMaster<TypDopravy>, IHasPoradi, IHasJoinedMaster<TypDopravy>, IComboSlave<TypDopravy, TypDopravySpecialni>, IHasID, IHasDeleteSmart, IHasClone<TypDopravySpecialni> // ITT: Table.Interfaces
     {

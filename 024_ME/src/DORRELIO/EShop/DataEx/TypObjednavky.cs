@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Text;
-using DORRELIO.EShop.CmsInterface;
-using FentaNex.Data.Interface;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;
-using DORRELIO.EShop.Common;
-namespace DORRELIO.EShop.DataEx
+using ME.EShop.Common;
+namespace ME.EShop.DataEx
 {
     public class TypObjednavky : BaseDataObjectEx<TypObjednavky>
     {

@@ -3,9 +3,9 @@ using System.Diagnostics;
 using System.Linq;
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;
-using DORRELIO.EShop.Common;
+using ME.EShop.Common;
 
-namespace DORRELIO.EShop.DataEx
+namespace ME.EShop.DataEx
 {
     [DebuggerDisplay("{DebugText}")]
     public class HodnotaCombo : Hodnota,

@@ -1,4 +1,4 @@
-using FentaNex.DataFormat.JavaScript;
+using FentaNex.FileFormat.JavaScript;
 
 namespace FentaNex.Net.RemoteCall
 {

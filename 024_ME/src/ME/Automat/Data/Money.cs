@@ -1,6 +1,6 @@
 using System;
 using FentaNex;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using ME.Kernel40;
 using ME.Ut;
 using FentaNex.Data.Sql;

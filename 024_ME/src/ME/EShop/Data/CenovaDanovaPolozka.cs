@@ -1,6 +1,5 @@
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.Messages;
 using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.Messages;
 using Alvivel.Interfaces.Cms;
 using Alvivel.Interfaces.Cms.VisitorStatus.Types;
 

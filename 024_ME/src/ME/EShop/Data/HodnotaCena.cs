@@ -2,17 +2,11 @@ using System.Collections;
 using ME.DataGridEx;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.Properties;
-using ME.EShop.UserForms;
-using ME.EShop.UserForms.ProductAdmin;
 
-using ME.UtilityClasses;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using ME.EShop.Messages;
-using ME.EShop.DataEx.Common;
 using FentaNex.Sys;
 using System.Linq;
 

@@ -1,14 +1,8 @@
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.Messages;
-using ME.EShop.UserCtrl;
-using ME.GraphicPanels;
-using ME.MecFile;
 using FentaNex.FileFormat.JavaScript;
 using FentaNex.Globalization;
 
-using ME.UtilityClasses;
-using ME.ZxComponents.Formatters;
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;
 

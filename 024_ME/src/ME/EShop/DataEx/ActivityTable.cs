@@ -1,19 +1,13 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Sys;
-using FentaNex.Sys.Ext;
 using FentaNex.Data.Sql;
 using FentaNex.Sys.Globalization;
 using FentaNex.Data.RemoteSql;
 using ME.Ut;
 using ME.EShop.Common;
-using ME.EShop.Services;
 using ME.EShop.DataEx;
-using ME.EShop.Services.CMS;
-using ME.EShop.CMS;
-using ME.EShop.Services.Web.Forms;
-using ME.EShop.Nu;
 
 namespace ME.EShop.DataEx
 {

@@ -1,20 +1,14 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Sys;
-using FentaNex.Sys.Ext;
 using FentaNex.Data.Sql;
 using FentaNex.Sys.Globalization;
 using FentaNex.Data.RemoteSql;
 using ME.Ut;
 using ME.EShop.Common;
-using ME.EShop.Services;
 using FentaNex.FileFormat.JavaScript;
 using ME.EShop.DataEx;
-using ME.EShop.Services.CMS;
-using ME.EShop.CMS;
-using ME.EShop.Services.Web.Forms;
-using ME.EShop.Nu;
 using Alvivel.Interfaces.Cms;
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
 

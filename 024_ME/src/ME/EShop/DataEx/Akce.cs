@@ -1,12 +1,10 @@
 using System;
 using System.Linq;
 using System.Data.SqlClient;
-using FentaNex.Main;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using System.Collections.Generic;
 using System.Collections;
-using ME.EShop.Main;
 using FentaNex.Data.Sql;
 using FentaNex.Text;
 using ME.EShop.Common;

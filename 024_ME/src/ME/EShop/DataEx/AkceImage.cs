@@ -7,11 +7,10 @@ using FentaNex.Sys;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
 using FentaNex.Security.Cryptography;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.IO;
 using FentaNex.FileFormat.Html;
-using FentaNex.Web.UI.WebControls;
-using FentaNex.DataFormat.JavaScript;
+using FentaNex.FileFormat.JavaScript;
 using FentaNex.Web;
 using ME.EShop.Common;
 

@@ -1,8 +1,7 @@
 using FentaNex.Data.Sql;
-using FentaNex.Data.Sql.Builder;
 using FentaNex.Net;
 using FentaNex.Text;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Security.Cryptography;
 using ME.EShop.Common;
 using ME;
@@ -17,7 +16,6 @@ using FentaNex.Sys.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using FentaNex.Security;
-using FentaNex.Security.Collections;
 using System.Net;
 
 #pragma warning disable 109

@@ -3,8 +3,7 @@ using System.Collections.Generic ;
 
 using FentaNex.Data ;
 using FentaNex.Data.Sql ;
-using FentaNex.Collection.Generic ;
-using FentaNex.Collection.Generic.StringName ;
+using FentaNex.Collections.Generic ;
 
 using System.Data;
 using System.Data.SqlClient ;
@@ -13,13 +12,9 @@ using FentaNex.Sys ;
 using FentaNex.Sys.Globalization ;
 
 using FentaNex.Text ;
-using FentaNex.Text.JavaScript ;
-using FentaNex.Text.Xml ;
 
 using ME.EShop.Common ;
 using ME.EShop.Data ; 
-using ME.EShop.DAL ;
-using ME.EShopCore40;
 
 using H = FentaNex.Web.HttpState;
 

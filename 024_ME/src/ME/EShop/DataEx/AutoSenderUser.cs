@@ -8,8 +8,6 @@ using FentaNex.Sys;
 using ME.Ut;
 using System.Data.SqlClient;
 using FentaNex;
-using Alvivel.Interfaces.Main;
-using ME.IS.Misc;
 
 namespace ME.EShop.DataEx
 {

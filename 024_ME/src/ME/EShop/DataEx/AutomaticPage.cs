@@ -1,6 +1,6 @@
 using FentaNex.Data.Sql;
 using FentaNex.Text;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Security;
 using FentaNex.Security.Cryptography;
 using ME.EShop.Common;

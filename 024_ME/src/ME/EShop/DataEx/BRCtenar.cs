@@ -6,7 +6,6 @@ using ME.DataGridEx;
 using FentaNex.Sys;
 using ME.Ut;
 using System.Data.SqlClient;
-using ME.IS.Misc;
 
 namespace ME.EShop.DataEx
 {

@@ -9,7 +9,6 @@ using ME.Ut;
 using System.Data.SqlClient;
 using Alvivel.Interfaces.Cms.VisitorStatus;
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
-using ME.IS.Misc;
 
 namespace ME.EShop.DataEx
 {

@@ -7,14 +7,12 @@ using FentaNex.Collections.Generic;
 using FentaNex.Data.RemoteSql;
 using FentaNex.Data.Sql;
 using FentaNex.FileFormat.JavaScript;
-using FentaNex.Serialization;
 using FentaNex.Sys;
 using ME.WinForm;
 
 using ME.EShop;
 using ME.EShop.Data;
 using System.Runtime.CompilerServices;
-using FentaNex.Sys.Collections;
 
 namespace ME.EShop.DataEx
 {
@@ -23,7 +21,7 @@ namespace ME.EShop.DataEx
     /// Smart methods use this to choose between insert, update and delete.
     /// </summary>
     [Serializable]
-    public abstract class BaseDataObjectEx<T> : IDataExObject, IHasUpdateSmart, IDataMemberNames, IHasClone<T>, IHasCopyTo<T>, IHasStoredValue<T>, IHasDuplicate<T>, ICanReadWrite, IHasDeleteSmart, IHasDuplicatingCleanup<T>, IHasReadFrom<SqlDataReader>
+    public abstract class BaseDataObjectEx<T> : ME.EShop.Common.IDataX<T>, IDataExObject, IHasUpdateSmart, IDataMemberNames, IHasClone<T>, IHasCopyTo<T>, IHasStoredValue<T>, IHasDuplicate<T>, ICanReadWrite, IHasDeleteSmart, IHasDuplicatingCleanup<T>, IHasReadFrom<SqlDataReader>
         where T : BaseDataObjectEx<T>
     {
         public abstract string[] DataMemberNames { get; }

@@ -5,7 +5,6 @@ using FentaNex.Data.RemoteSql;
 using FentaNex.Data.Sql;
 using FentaNex.FileFormat.JavaScript;
 using FentaNex.Net;
-using FentaNex.Serialization;
 using FentaNex.Sys;
 using ME.WinForm;
 

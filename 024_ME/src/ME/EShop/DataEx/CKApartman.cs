@@ -11,8 +11,6 @@ using FentaNex.Text;
 using Alvivel.Interfaces.Cms;
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
 using ME.EShop.Common;
-using ME.Kernel;
-using ME.Kernel40.Extensions;
 
 namespace ME.EShop.DataEx
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 
 using ME.EShop.Common;
-using ME.Kernel;
 using System.Windows.Forms;
 
 using FentaNex.Data.Sql;

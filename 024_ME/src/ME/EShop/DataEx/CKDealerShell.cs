@@ -1,9 +1,7 @@
 namespace ME.EShop.DataEx
 {
 	using System.Windows.Forms;
-	using FentaNex.Lang;
 	using ME.EShop.Common;
-	using ME.EShop.WebGUI;
 	using ME.WinForm;
 	
 	/// <summary>Dealer</summary>

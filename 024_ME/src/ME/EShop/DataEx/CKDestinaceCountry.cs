@@ -5,28 +5,18 @@ using FentaNex.Sys;
 using FentaNex.Collections;
 using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
-using FentaNex.DataFormat.JavaScript;
-using FentaNex.Data.SqlAL;
+using FentaNex.FileFormat.JavaScript;
 using FentaNex.IO;
 using FentaNex.Net; 
 using FentaNex.Text;
 using FentaNex.Web;
 using ME.EShop.Common;
-using ME.EShop.UrlAndSeo;
 using FentaNex.FileFormat.Html;
 using FentaNex.Data.Sql;
-using FentaNex.Data.SqlExt;
 
-using Alvivel.Interfaces.Net.HTTP;
 using Alvivel.Interfaces.Cms;
-using Alvivel.Interfaces.Cms.CmsServer;
 using FentaNex.Globalization;
 using FentaNex.Drawing;
-using Alvivel.Main.Utils;
-using ME.EShop.CmsImpl;
-using ME.EShop.StandardSite.IDaty;
-using Alvivel.Main.CmsImpl;
-using Alvivel.Main.StandardSite.IDaty;
 
 
 

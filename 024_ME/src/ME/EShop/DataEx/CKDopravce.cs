@@ -7,7 +7,7 @@ using FentaNex;
 using FentaNex.Sys;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 
 using ME.EShop.Data;
 using ME.EShop.Common;

@@ -8,13 +8,11 @@ using FentaNex;
 using FentaNex.Sys;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 
 using ME.EShop.Data;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.Params;
-using ME.EShop.Messaging;
 
 namespace ME.EShop.DataEx
 {

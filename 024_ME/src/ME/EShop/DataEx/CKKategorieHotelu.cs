@@ -1,7 +1,7 @@
 using System;
 using FentaNex.Net;
 using System.Text;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using System.Web;
 using System.Windows.Forms;
 using System.Collections;
@@ -9,7 +9,6 @@ using Alvivel.Interfaces.Cms;
 using FentaNex.Text;
 using FentaNex.Sys;
 using FentaNex.Data.Sql;
-using Alvivel.Interfaces.Main;
 using System.Collections.Generic;
 using ME.EShop.Common;
 using System.Data.SqlClient;

@@ -5,16 +5,10 @@ using System.Linq;
 using System.Windows.Forms;
 
 using FentaNex.Sys.Globalization;
-using FentaNex.Sys.Environments;
-using FentaNex.Net.Http.Util;
 using FentaNex.Security.Cryptography;
-using FentaNex.Web.Util;
 using FentaNex.Windows.Forms;
-using FentaNex.RunTime;
 using FentaNex.Net;
 using FentaNex.Sys;
-using FentaNex.Sys.IO;
-using FentaNex.Sys.Security;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
 

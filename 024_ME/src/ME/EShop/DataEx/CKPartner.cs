@@ -1,20 +1,10 @@
 using System;
-using ME.BudgetCS;
 using ME.EShop.Common;
-using FentaNex.Caching;
-using ME.Model;
 using FentaNex.Sys;
 using System.Data.SqlClient;
 using FentaNex.Data.Sql;
-using ME.EShop.Res;
 using FentaNex.Text;
-using ME.EShop.DataEx.BaseObjects;
-using ME.Utilities;
 using System.Collections.Generic;
-using ME.EShop.Classes;
-using ME.EShop.ColDef;
-using ME.EShop.DataEx.PostManager;
-using ME.EShop.DataEx.Erp;
 using ME.DataGridEx;
 using System.Windows.Forms;
 

@@ -2,8 +2,6 @@ namespace ME.EShop.DataEx
 {
 	using System.Windows.Forms;
 	using ME.EShop.Common;
-	using ME.EShop.WebGUI;
-	using FentaNex.Lang;
 	using ME.WinForm;
 	
 	/// <summary>Partner</summary>

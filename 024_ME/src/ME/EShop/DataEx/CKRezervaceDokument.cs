@@ -12,7 +12,6 @@ namespace ME.EShop.DataEx
 
   using System.Linq;
 
-  using DataGridEx;
   using System.Windows.Forms;
   using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
 

@@ -8,7 +8,6 @@ using ME.Ut;
 using ME.EShop;
 using ME.EShop.Common;
 using FentaNex.Data.Sql;
-using Alvivel.Main;
 using Alvivel.Interfaces.Cms.Main;
 
 namespace ME.EShop.DataEx

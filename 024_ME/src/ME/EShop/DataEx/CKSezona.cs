@@ -9,7 +9,6 @@ using System.Linq;
 using ME.EShop.Common;
 using FentaNex.Sys.Globalization;
 using FentaNex.Sys;
-using FentaNex.Sys.Collections;
 using FentaNex.Text;
 
 namespace ME.EShop.DataEx

@@ -4,8 +4,6 @@ namespace ME.EShop.DataEx
 	using System.Web;
 	using System.Windows.Forms;
 	using ME.EShop.Common;
-	using ME.EShop.WebGUI;
-	using FentaNex.Lang;
 	using ME.WinForm;
 	
 	/// <summary>Obal nad CKSezona</summary>

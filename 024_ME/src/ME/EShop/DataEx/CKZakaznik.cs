@@ -4,22 +4,12 @@ namespace ME.EShop.DataEx
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
-    using ME.Collection.Generic;
-    using ME.DML.Core;
     using FentaNex.Data.Sql;
-    using FentaNex.Net.FCgiTalk;
-    using FentaNex.Net.HttpHeaders;
-    using FentaNex.Net.MIME;
-    using ME.Alvivel.Main;
     using FentaNex.Text;
-    using ME.Text;
     using FentaNex.Sys;
-    using FentaNex.Web.Sessions;
     using ME.DataGridEx;
     using System.Windows.Forms;
-    using ME.DataFormat.JavaScript;
     using FentaNex.IO;
-    using ME.EShopCore40;
     using ME.EShop.Common;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using ME.EShop.Common;
-using ME.EShop.TypesEx;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;

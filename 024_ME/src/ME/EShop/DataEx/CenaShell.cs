@@ -9,7 +9,6 @@ using FentaNex.Collections.Generic;
 using ME.DataGridEx;
 using ME.EShop.Common;
 using ME.WinForm;
-using ME.WinForm.DataGrid;
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
 
 

@@ -6,7 +6,6 @@ using FentaNex.Text;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using ME.EShop.Enums;
 
 namespace ME.EShop.DataEx
 {

@@ -11,7 +11,6 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System;
 using ME.WinForm;
-using FentaNex.Sys.Collections;
 
 namespace ME.EShop.DataEx
 {

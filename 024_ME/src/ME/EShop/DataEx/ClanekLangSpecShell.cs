@@ -2,11 +2,6 @@ namespace ME.EShop.DataEx
 {
 	using System.Windows.Forms;
 	using ME.EShop.Common;
-	using ME.EShop.WebGUI;
-	using FentaNex.Lang;
-	using ME.Ut.Net;
-	using ME.Flow;
-	using ME.Ta;
     using ME.WinForm;
 
 	/// <summary>Obal nad ClanekLangSpec</summary>

@@ -2,14 +2,12 @@ namespace ME.EShop.DataEx
 {
     using ME.DataGridEx;
     using ME.EShop.Common;
-    using ME.Kernel;
     using ME.Ut;
     using System;
     using System.Diagnostics;
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
-    using Ut.SqlControls;
     using FentaNex.Collections.Generic;
     using FentaNex.Sys;
     using ME.WinForm;

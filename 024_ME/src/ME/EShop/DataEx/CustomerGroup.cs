@@ -14,8 +14,6 @@ using FentaNex.Data;
 using System.Windows.Forms;
 using ME.EShop.Common;
 using FentaNex.FileFormat.Html;
-using ME.EShop.Config;
-using ME.Kernel.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using FentaNex.Data.RemoteSql;
 using System.Security.Cryptography;
 using ME.EShop.DataEx;
-using ME.EShop.ME_EShopCore40;
 
 namespace ME.EShop.DataEx
 {

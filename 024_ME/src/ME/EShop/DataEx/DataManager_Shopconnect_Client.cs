@@ -9,7 +9,6 @@ using FentaNex.Data.RemoteSql;
 using System.Security.Cryptography;
 using System.Diagnostics;
 using ME.EShop.DataEx;
-using ME.EShop.ME_EShopCore40;
 using System.Drawing;
 
 namespace ME.EShop.DataEx

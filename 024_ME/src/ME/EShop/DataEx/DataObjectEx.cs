@@ -9,11 +9,8 @@ using FentaNex.Sys;
 using FentaNex.Text;
 
 using ME.EShop.Common;
-using ME.EShop.Modules;
 using ME.Ut;
-using ME.Web.Data;
 
-using Alvivel.Main;
 
 namespace ME.EShop.DataEx
 {

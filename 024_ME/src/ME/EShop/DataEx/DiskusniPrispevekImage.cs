@@ -4,26 +4,18 @@ using System.Collections;
 using System.Data.SqlClient;
 using ME.DataGridEx;
 using ME.EShop.Common;
-using ME.EShop.CommonWin;
 using ME.EShop.Data;
-using ME.Utilities;
-using ME.Globalization;
 using FentaNex.Sys;
 using FentaNex.Net;
 using FentaNex.Security.Cryptography;
-using FentaNex.Data.Dsql;
 using FentaNex.Data.Sql;
 using FentaNex.Collections.Generic;
 using FentaNex.Text;
-using FentaNex.Html;
 using FentaNex.FileFormat.Css;
-using FentaNex.FileFormat.Json;
 using FentaNex.FileFormat.JavaScript;
 using FentaNex.Web;
 using FentaNex.Drawing;
-using FentaNex.Data.DsqlEx;
 using static FentaNex.Data.DsqlEx.Sql;
-using FentaNex.Xml;
 
 
 namespace ME.EShop.DataEx

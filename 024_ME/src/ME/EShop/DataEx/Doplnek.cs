@@ -7,9 +7,7 @@ using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Data.Sql;
 using FentaNex.Text;
-using ME.Kernel;
 using ME.EShop.Common;
-using ME.EShopStd;
 using ME.DataGridEx;
 
 namespace ME.EShop.DataEx

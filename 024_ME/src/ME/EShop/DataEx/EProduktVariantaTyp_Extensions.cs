@@ -1,5 +1,4 @@
 using FentaNex.Sys;
-using ME.EShop.Interface;
 using System;
 using P = ME.EShop.DataEx.ProduktVariantaPolozka;
 using FentaNex.Windows.Forms;

@@ -8,11 +8,7 @@ using FentaNex.Web;
 
 using ME.EShop;
 using ME.EShop.Common;
-using ME.EShop.Editor;
-using ME.EShop.Providers;
 using ME.EShop.Data;
-using ME.EShop.Data.Entities;
-using ME.EShop.Config3;
 
 namespace ME.EShop.DataEx
 {

@@ -1,12 +1,11 @@
 using System.Collections; 
 using System.Collections.Generic; 
 using System.Data.SqlClient;
-using FentaNex.Collection.Generic; 
+using FentaNex.Collections.Generic; 
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Text;
 using ME.EShop.Common;
-using ME.EShop.HtmlServices; 
 
 
 namespace ME.EShop.DataEx

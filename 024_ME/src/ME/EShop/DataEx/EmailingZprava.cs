@@ -2,15 +2,13 @@ using System;
 using System.Collections; 
 using System.Collections.Generic; 
 using System.Data.SqlClient;
-using FentaNex.Collection.Generic; 
+using FentaNex.Collections.Generic; 
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;
 using FentaNex.Web;
-using ME.EShop.Admin;
 using ME.EShop.Common;
-using ME.EShop.HtmlServices; 
 
 
 namespace ME.EShop.DataEx

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 
 using ME.EShop.Common;
-using ME.EShop.DataAdapters;
 using FentaNex.Collections.Generic;
 using FentaNex.IO;
 using FentaNex.Data.Sql;
@@ -13,15 +12,7 @@ using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Text;
 using FentaNex.Windows.Forms;
-using ME.EShop.TableDataAdapters;
 using FentaNex.BO;
-using FentaNex.BO.InternalDataStorage;
-using ME.EShop.Settings;
-using FentaNex.BO.Csv;
-using ME.EShop.Strings;
-using FentaNex.Widget;
-using ME.EShop.Actions;
-using FentaNex.Linq;
 
 namespace ME.EShop.DataEx
 {

@@ -11,27 +11,14 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using FentaNex.Collections.Generic;
 using FentaNex.Data;
-using FentaNex.Data.Linq;
 using FentaNex.Data.Sql;
 using FentaNex.IO;
-using FentaNex.Reflection.Emit.Extension;
-using FentaNex.Runtime.Serialization;
-using FentaNex.Runtime.Serialization.Dictionary;
 using FentaNex.Security.Cryptography;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;
 using ME.EShop.Common;
-using ME.EShop.Controller;
-using ME.EShop.DBCache;
-using ME.EShop.DBCache.Transaction;
 using ME.EShop.DataEx;
-using ME.Kernel._;
-using ME.Kernel.Data;
-using ME.Kernel.Reflection;
-using ME.Kernel.Reflection.Enum;
-using ME.Kernel.Serialization.Xml;
-using ME.Utilities;
 
 namespace ME.EShop.DataEx
 {

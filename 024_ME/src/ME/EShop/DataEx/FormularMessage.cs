@@ -6,13 +6,10 @@ namespace ME.EShop.DataEx
   using FentaNex.Sys.Globalization;
   using FentaNex.Data.Sql;
   using FentaNex.Data.RemoteSql;
-  using ME.EShop.DataEx.Query;
   using System.Collections;
   using System.Collections.Generic;
   using System.Text;
   using global::System.Data.SqlClient;
-  using ME.EShop.Ext.Search;
-  using FentaNex.Extensions.RV.Web;
 
   // STARTNAME: Formular_MessagesEx:FormularMessage
 

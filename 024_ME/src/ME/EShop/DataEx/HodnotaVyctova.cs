@@ -1,7 +1,5 @@
 using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
-using FentaNex.Net.MicrosoftEnterpriseLibrary;
-using FentaNex.Net.MicrosoftEnterpriseLibrary.Sql.Server;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using System;
@@ -10,8 +8,6 @@ using ME.EShop.Common;
 using FentaNex.Text;
 using System.Data.SqlClient;
 using FentaNex.IO;
-using FentaNex.FileFormat.ExportIntermediateFormat;
-using ME.EShop.CmsObjects;
 using System.Collections.Generic;
 using ME.Ut;
 

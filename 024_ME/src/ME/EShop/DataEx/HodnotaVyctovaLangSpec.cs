@@ -4,20 +4,19 @@ using ME.EShop.Common;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
 using FentaNex.IO;
 using FentaNex.Net;
 using FentaNex.Sys;
 using FentaNex.Text;
-using FentaNex.Utils;
 
 
     /// <summary>
     /// Language Specific of HodnotaVyctova (database table: "HodnotyVyctoveLangSpecs")
     /// </summary>
     [FentaNex.Sys.AdminPageAttribute("HodnotyVyctoveLangSpecs.aspx")]
-    public class HodnotaVyctovaLangSpec : BaseDataObjectEx<HodnotaVyctovaLangSpec>, ME.EShop.DataEx.ILangObjectEdit, FentaNex.Sys.IComboSlaveLang<ME.EShop.DataEx.HodnotaVyctova, ME.EShop.DataEx.HodnotaVyctovaLangSpec>, ME.EShop.DataEx.IHodnotaVyctovaLangSpecData
+    public class HodnotaVyctovaLangSpec : BaseDataObjectEx<HodnotaVyctovaLangSpec>, ME.EShop.DataEx.ILangObjectEdit, IComboSlaveLang<ME.EShop.DataEx.HodnotaVyctova, ME.EShop.DataEx.HodnotaVyctovaLangSpec>, ME.EShop.DataEx.IHodnotaVyctovaLangSpecData
     {
         /// <summary>
         /// SQL table name ("HodnotyVyctoveLangSpecs")

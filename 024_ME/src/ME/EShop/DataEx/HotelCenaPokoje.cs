@@ -5,13 +5,12 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
 using FentaNex.IO;
 using FentaNex.Net;
 using FentaNex.Sys;
 using FentaNex.Text;
-using FentaNex.Utils;
 using FentaNex.Sys.Globalization;
 
 

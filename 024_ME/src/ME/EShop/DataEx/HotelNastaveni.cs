@@ -5,13 +5,12 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
 using FentaNex.IO;
 using FentaNex.Net;
 using FentaNex.Sys;
 using FentaNex.Text;
-using FentaNex.Utils;
 
 
     /// <summary>

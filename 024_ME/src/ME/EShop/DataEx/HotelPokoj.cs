@@ -5,7 +5,6 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Linq;
 
-using FentaNex.Cache;
 using FentaNex.Data.Sql;
 using FentaNex.Text;
 using FentaNex.Sys;

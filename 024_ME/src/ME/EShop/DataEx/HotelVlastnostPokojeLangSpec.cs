@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 
-using ME.EShop.Enums;
 using FentaNex.Data.Sql;
 using ME.DataGridEx;
 using FentaNex.Sys;

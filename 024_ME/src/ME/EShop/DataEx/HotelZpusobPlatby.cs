@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 
 using ME.Ut;
-using ME.EShop.Enums;
 using FentaNex.Data.Sql;
 using ME.DataGridEx;
 using FentaNex.Sys;

@@ -1,4 +1,4 @@
-using FentaNex.DataFormat.JavaScript;
+using FentaNex.FileFormat.JavaScript;
 using System.Data.SqlClient;
 
 namespace ME.EShop.DataEx

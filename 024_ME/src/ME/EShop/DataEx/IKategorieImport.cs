@@ -1,4 +1,3 @@
-using FentaNex.Common;
 
 namespace ME.EShop.DataEx
 {

@@ -1,4 +1,3 @@
-using FentaNex.Common;
 using System.Collections.Generic;
 
 namespace ME.EShop.DataEx

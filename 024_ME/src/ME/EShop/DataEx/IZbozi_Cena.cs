@@ -1,4 +1,4 @@
-using FentaNex.DataFormat.JavaScript;
+using FentaNex.FileFormat.JavaScript;
 using System.Collections.Concurrent;
 using System.Data.SqlClient;
 using FentaNex.Data.Sql;

@@ -1,4 +1,4 @@
-using FentaNex.DataFormat.JavaScript;
+using FentaNex.FileFormat.JavaScript;
 using FentaNex.Sys;
 using FentaNex.Data.Sql;
 using System.Data.SqlClient;

@@ -3,14 +3,12 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using Alvivel.Interfaces.Cms;
-using Excels;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Text;
 using ME.EShop.Common;
 using FentaNex.Data.RemoteSql.Strategy;
-using FentaNex.Collection.Generic;
-using Interfaces;
+using FentaNex.Collections.Generic;
 
 namespace ME.EShop.DataEx
 {

@@ -8,8 +8,7 @@ using FentaNex.Sys;
 using FentaNex.Text;
 using ME.EShop.Common;
 using FentaNex.Data.RemoteSql.Strategy;
-using FentaNex.Collection.Generic;
-using Interfaces;
+using FentaNex.Collections.Generic;
 
 namespace ME.EShop.DataEx
 {

@@ -1,5 +1,4 @@
 using ME.EShop.Common;
-using ME.EShopCore40;
 using ME.WinForm;
 using System;
 using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using ME.DataGridEx;
 using ME.EShop.Common;
 using ME.EShop.Data;
-using ME.EShopCore40;
 using ME.WinForm;
 using System;
 using System.Collections;

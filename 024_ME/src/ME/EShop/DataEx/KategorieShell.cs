@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using FentaNex.Sys;
-using ME.EShopCore40;
 using FentaNex.Collections.Generic;
 
 namespace ME.EShop.DataEx

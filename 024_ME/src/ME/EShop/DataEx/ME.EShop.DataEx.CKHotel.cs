@@ -13,10 +13,7 @@ using FentaNex.Web;
 using Alvivel.Net;
 using ME.Ut;
 using ME.DataGridEx;
-using ME.FileNameComba;
-using ME.ImageComba;
-using GZipME;
-using FentaNex.DataFormat.JavaScript;
+using FentaNex.FileFormat.JavaScript;
 using ME.EShop.Common;
 using System.Web;
 

@@ -2,21 +2,16 @@ namespace ME.EShop.DataEx {
 	using System.Data.SqlClient;
 	using System.Web;
 
-	using ME.EShop.DataAdmin;
-	using ME.EShop.DataCms;
 	using ME.EShop.DataEx;
 	using ME.EShop.Common;
-	using ME.EShop.Providers;
 
 	using FentaNex.IO;
 	using FentaNex.Net;
-	using ME.Kernel;
 	using FentaNex.Sys;
 	using FentaNex.Web;
 	using FentaNex.Windows.Forms;
 	using FentaNex.Windows.Forms.DataGrid;
 	using FentaNex.Data.Sql;
-	using FentaNex.Web.Data;
 	using FentaNex.Text;
 
 	#pragma warning disable CS8632,CS8600,CS8603

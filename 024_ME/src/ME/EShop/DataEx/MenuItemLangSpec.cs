@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ME.EShop.Common;
 using FentaNex.Collections.Generic;
-using FentaNex.Collections.SpecialGeneric;
 using FentaNex.IO;
 using FentaNex.Sys;
 using ME.EShop;

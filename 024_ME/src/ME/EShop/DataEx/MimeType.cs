@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ME.EShop.Common;
 using FentaNex.Collections.Generic;
-using FentaNex.Collections.SpecialGeneric;
 using FentaNex.IO;
 using FentaNex.Sys;
 using System.Linq;

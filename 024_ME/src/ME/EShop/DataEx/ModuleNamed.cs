@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ME.EShop.Common;
-using ME.EShop.Providers;
-using ME.Utilities40;
 using System.Data.SqlClient;
 using FentaNex.Sys;
 using FentaNex.Text;
@@ -12,27 +10,15 @@ using FentaNex.Web;
 using System.Web.UI;
 using System.Drawing.Imaging;
 using FentaNex.IO;
-using ME.Kernel40.VirtualFile;
 using FentaNex.Security.Cryptography;
-using FentaNex.Web.Html;
 using FentaNex.FileFormat.Html;
 using System.Data;
-using FentaNex.Web.Validation;
-using FentaNex.Sys.ObjectCollection2;
-using ME.EShop.Query;
 using System.Data.SqlTypes;
 using FentaNex.Data.Sql;
 using ME.Ut;
-using ME.Seznamy;
 using System.Linq.Expressions;
-using ME.EShop.Query.FltSimple;
-using ME.Kernel40.Navigation;
 using Alvivel.Interfaces.Cms;
-using ME.EShop.Pay;
-using ME.EShop.Langs;
-using ME.EShop.Layer.VirtualFilePlugin;
 using FentaNex.Globalization;
-using ME.EShop.Facade;
 
 
 

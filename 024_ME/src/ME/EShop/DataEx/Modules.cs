@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using ME.EShop.Common;
-using ME.EShop.ExportSystem;
-using ME.EShop.Templating;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Text;

@@ -1,8 +1,6 @@
-using FentaNex.System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Text;
-using FentaNex.Data.DbLib;
 using FentaNex.Data.Sql;
 using FentaNex.Data.RemoteSql.Strategy;
 using FentaNex.Sys;
@@ -11,11 +9,6 @@ using System.Collections;
 using FentaNex.Net;
 using ME.EShop;
 using ME.EShop.Common;
-using ME.EShop.Struct;
-using ME.EShop.Interfaces;
-using ME.EShop.Files;
-using FentaNex.Data.SqlWriter;
-using ME.EShop.Processor.DataStructure;
 
 namespace ME.EShop.DataEx
 {

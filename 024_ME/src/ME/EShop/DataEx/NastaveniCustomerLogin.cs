@@ -1,8 +1,6 @@
-using FentaNex.System;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using FentaNex.Data.DbLib;
 using FentaNex.Data.Sql;
 using FentaNex.Data.RemoteSql.Strategy;
 using FentaNex.Sys;
@@ -11,12 +9,7 @@ using System.Collections;
 using FentaNex.Net;
 using ME.EShop;
 using ME.EShop.Common;
-using ME.EShop.Struct;
-using ME.EShop.Interfaces;
-using ME.EShop.Files;
-using FentaNex.Data.SqlWriter;
 using System.Linq;
-using ME.EShop.Interfaces.ModerniObjednavkovySystem;
 
 namespace ME.EShop.DataEx
 {

@@ -6,7 +6,6 @@ using FentaNex.Data.RemoteSql;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using System.Web;
-using ME.EShop.Web;
 
 namespace ME.EShop.DataEx
 {

@@ -7,7 +7,6 @@ using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Collections.Generic;
 using System.Web;
-using ME.EShop.Web;
 
 namespace ME.EShop.DataEx
 {

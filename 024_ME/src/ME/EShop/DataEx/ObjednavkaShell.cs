@@ -5,11 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 
 using ME.DataGridEx;
-using ME.Utilities;
 using FentaNex.Globalization;
 using Alvivel.Interfaces;
 using FentaNex.Sys;
-using ME.EShop.Visitor;
 
 using Alvivel.Interfaces.Cms;
 using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency;

@@ -5,7 +5,6 @@ using FentaNex.Data.Sql;
 using FentaNex.Data.RemoteSql;
 using FentaNex.Sys;
 using System.Web;
-using ME.EShop.Web;
 
 namespace ME.EShop.DataEx
 {

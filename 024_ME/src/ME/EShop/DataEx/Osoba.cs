@@ -6,7 +6,6 @@ using FentaNex.Data.Sql;
 using FentaNex.Text;
 using FentaNex.Sys;
 using ME.DataGridEx;
-using ME.Ut.Data;
 using System.Collections.Generic;
 using ME.EShop.Common;
 

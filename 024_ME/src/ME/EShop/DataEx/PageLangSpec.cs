@@ -14,7 +14,6 @@ using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Security.Cryptography;
 using FentaNex.Text;
-using ME.Kernel;
 using ME.DataGridEx;
 using ME.Ut;
 

@@ -1,5 +1,4 @@
 using System;
-using ME.EShop.AdminGui;
 using FentaNex.Sys;
 using FentaNex.Data.Sql;
 using ME.EShop.Common;

@@ -8,7 +8,6 @@ using System.Linq;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Text;
-using ME.Kernel;
 using ME.Ut;
 
 namespace ME.EShop.DataEx

@@ -10,7 +10,6 @@ using FentaNex.IO;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;
-using ME.Kernel;
 using ME.DataGridEx;
 using ME.Ut;
 

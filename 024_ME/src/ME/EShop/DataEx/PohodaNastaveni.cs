@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using ME.EShop.Common;
-using FentaNex.DataFormat;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Text;

@@ -10,25 +10,16 @@ namespace ME.EShop.DataEx {
     using FentaNex.Sys;
     using FentaNex.Data.Sql;
     using FentaNex.Text;
-    using FentaNex.Collection.Generic;
+    using FentaNex.Collections.Generic;
     using FentaNex.IO;
     using FentaNex.Globalization;
-    using FentaNex.Text.RegularExpressions;
     using FentaNex.Windows.Forms;
     using FentaNex.Windows.Forms.DataGrid;
     using FentaNex.Data;
     using FentaNex.FileFormat.Html;
 
-    using ME.EShop.Core;
     using ME.EShop.Tools;
     using ME.EShop.Common;
-    using ME.EShop.Tools.Form;
-    using ME26;
-    using ME.EShop.Core.Form;
-    using ME.EShop.Core.LocalData;
-    using ME.EShop.Core.EditFormControls;
-    using ME.EShop.Core.EditFormControls.Helpers;
-    using ME.EShop.Core.EditFormControls.Product;
     using Ut = ME.Ut;
 
     public partial class Priloha : BaseDataObjectEx<Priloha>, IUrlOld, IHasID, IPrilohaLangSpecData, ILangObjectUrl, IComboMasterLang<Priloha> {

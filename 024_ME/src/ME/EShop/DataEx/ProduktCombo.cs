@@ -7,7 +7,6 @@ using FentaNex.Collections.Generic;
 using FentaNex.Data;
 using FentaNex.Globalization;
 using FentaNex.Sys;
-using ME.EShop.MasterData;
 
 namespace ME.EShop.DataEx
 {

@@ -10,7 +10,6 @@ namespace ME.EShop.DataEx {
     using FentaNex.Data;
     using FentaNex.Text;
 
-    using ME.EShop.Core;
     using ME.EShop.Common;
 
     /// <summary>

@@ -7,15 +7,9 @@ namespace ME.EShop.DataEx {
     using FentaNex.Data.Sql;
     using FentaNex.Text;
 
-    using ME.EShop.Core;
     using ME.EShop.Tools;
     using ME.EShop.Common;
-    using ME.EShop.Tools.EditFormControls;
-    using ME.EShop.Tools.Form;
     using ME.EShop.DataEx;
-    using ME.EShop.Core.Form;
-    using ME.EShop.Core.LocalData;
-    using ME.EShop.Core.EditFormControls;
     using FentaNex.Windows.Forms.DataGrid;
     using FentaNex.Windows.Forms;
     using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using ME.DataGridEx;
 using ME.EShop.Common;
-using ME.EShopCore40;
 using ME.WinForm;
 using System.Windows.Forms;
 using FentaNex.Sys;

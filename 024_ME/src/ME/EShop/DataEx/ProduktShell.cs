@@ -5,14 +5,9 @@ using System.Web;
 using System.Data;
 
 using ME.EShop.Data;
-using ME.EShop.Providers;
-using ME.EShop.BO;
 using ME.EShop.Common;
 
-using FentaNex.WinForm;
 using FentaNex.Sys;
-using FentaNex.XML;
-using FentaNex.XML.Table;
 
 using FentaNex.Data;
 using FentaNex.Collections.Generic;

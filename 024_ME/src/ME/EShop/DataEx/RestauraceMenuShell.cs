@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using FentaNex.Net.Formats;
 
 using ME.DataGridEx;
 using ME.WinForm;
-using ME.EShop.Visitor;
 
 namespace ME.EShop.DataEx
 {

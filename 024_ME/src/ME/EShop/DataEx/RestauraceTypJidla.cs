@@ -12,7 +12,6 @@ using FentaNex.Text;
 using ME.DataGridEx;
 using ME.EShop.Common;
 using ME.EShop.Data;
-using ME.EShop.Kernel;
 
 namespace ME.EShop.DataEx
 {	

@@ -16,10 +16,7 @@ using FentaNex.Text;
 using ME.DataGridEx;
 using ME.EShop.Common;
 using ME.EShop.Data;
-using ME.EShop.Kernel;
 using ME.EShop.DataEx;
-using ME.EShop.Data.Cms;
-using Alvivel.Interfaces.Main;
 using Alvivel.Interfaces.Cms;
 
 namespace ME.EShop.DataEx

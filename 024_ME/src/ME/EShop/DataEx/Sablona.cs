@@ -1,10 +1,9 @@
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Windows.Forms;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.Facade;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,9 +3,7 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
-using FentaNex.Text.Templating;
 using FentaNex.Data.Sql;
-using FentaNex.Serialization.Schema;
 namespace ME.EShop.DataEx {
   /// <summary>
   /// Data record for one row of SlevyDopravy, linking a shipping type (TypDopravyID) to a shipping

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using ME.DataGridEx;
 using ME.WinForm;
-using ME.EShop.Visitor;
 
 namespace ME.EShop.DataEx
 {

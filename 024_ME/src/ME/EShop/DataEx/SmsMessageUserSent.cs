@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
-using FentaNex.Text.Templating;
 using FentaNex.Data.Sql;
-using FentaNex.Serialization.Schema;
 namespace ME.EShop.DataEx {
   /// <summary>
   /// Data record for one recipient of a sent SMS: the message, the customer and the phone number

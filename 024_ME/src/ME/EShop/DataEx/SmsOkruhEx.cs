@@ -10,7 +10,6 @@ using FentaNex.Text;
 using System.Windows.Forms;
 using FentaNex.Windows.Forms.DataGrid;
 using ME.EShop.Common;
-using ME.Utilities;
 
 namespace ME.EShop.DataEx
 {

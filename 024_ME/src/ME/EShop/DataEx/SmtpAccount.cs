@@ -15,7 +15,6 @@ using FentaNex.FileFormat.Html;
 using FentaNex.Security.Cryptography;
 using Alvivel.Interfaces.Net.Email.Types;
 using Alvivel.Net.Email.Services;
-using Alvivel.Net.Email.Types;
 namespace ME.EShop.DataEx
 {
    /// <summary>

@@ -5,9 +5,7 @@ using System.Net.Mail;
 
 using ME.EShop.Forms;
 using FentaNex.Sys;
-using FentaNex.Utilities;
 using FentaNex.Collections.Generic;
-using ME.EShop.Interface;
 using BaseDataPC = FentaNex.Data.Data;
 
 namespace ME.EShop.DataEx

@@ -1,4 +1,3 @@
-using ME.EShop.Interface;
 using FentaNex.Sys;
 using System;
 

@@ -9,8 +9,6 @@ namespace ME.EShop.DataEx
 	using System.Text;
 
 	using ME.EShop.Common;
-	using ME.EShop.Sys;
-	using ME.EShop.Utils;
 
 	using FentaNex.Collections.Generic;
     using FentaNex.Sys;

@@ -11,8 +11,6 @@ using FentaNex.Data.Sql;
 using FentaNex.Sys;
 
 using ME.DataGridEx;
-using ME.Windows;
-using ME.Windows.Wrappers;
 using ME.EShop.Common;
 
 namespace ME.EShop.DataEx

@@ -3,16 +3,12 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Windows.Forms;
 
-using ME.Exceptions;
-using ME.WWW;
 using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 
 using ME.DataGridEx;
-using ME.Windows;
-using ME.Windows.Wrappers;
 using ME.EShop.Common;
 
 namespace ME.EShop.DataEx

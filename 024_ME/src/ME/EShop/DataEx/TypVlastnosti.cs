@@ -5,19 +5,14 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using ME.Exceptions;
-using ME.WWW;
-using ME.Utilities;
 using ME.EShop.Common;
 using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
 using FentaNex.Collections.Generic;
 using FentaNex.Sys;
-using FentaNex.System;
 
 using ME.DataGridEx;
-using ME.Windows;
 
 namespace ME.EShop.DataEx
 {

@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Windows.Forms;
 
-using ME.Exceptions;
-using ME.WWW;
 using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
@@ -12,7 +10,6 @@ using FentaNex.Sys;
 using ME.EShop.Common;
 
 using ME.DataGridEx;
-using ME.Windows;
 
 namespace ME.EShop.DataEx
 {

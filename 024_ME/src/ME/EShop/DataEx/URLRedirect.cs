@@ -14,8 +14,7 @@ using System.Web;
 
 using FentaNex.Data.Sql;
 using System.Collections.Generic;
-using FentaNex.Data.Sql.Strategy;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.Data.RemoteSql.Strategy;
 
 namespace ME.EShop.DataEx

@@ -12,7 +12,6 @@ using FentaNex.Data.RemoteSql;
 using FentaNex.FileFormat.Html;
 using FentaNex.IO;
 using ME.EShop.Common;
-using ME.EShop.Interfaces;
 using ME.Html;
 
 namespace ME.EShop.DataEx {

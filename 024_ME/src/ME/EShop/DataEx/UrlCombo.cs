@@ -1,6 +1,5 @@
 using System.Linq;
 using FentaNex.Sys;
-using ME.EShop.AdminGui;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
 

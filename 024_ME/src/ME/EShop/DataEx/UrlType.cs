@@ -5,12 +5,10 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using ME.EShop.Common;
-using ME.EShop.DataEx.Utils;
 using FentaNex.Sys;
 using ME.Ut;
 using FentaNex.Data.Sql;
 using FentaNex.Text;
-using ME.EShop.Common.BasicData;
 
 
 namespace ME.EShop.DataEx

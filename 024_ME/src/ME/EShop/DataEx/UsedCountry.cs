@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ME.DataGridEx;
 using ME.EShop.Common;
-using ME.EShop.DataEx.Utils;
 using FentaNex.Sys;
 using FentaNex.Data.Sql;
 using FentaNex.Text;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using FentaNex.Collections.Generic;
 using ME.DataGridEx;
 using ME.EShop.Common;
-using ME.EShop.DataEx.Utils;
 using FentaNex.Sys;
 using FentaNex.Data.Sql;
 using FentaNex.Text;

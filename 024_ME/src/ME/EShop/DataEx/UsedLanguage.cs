@@ -11,7 +11,6 @@ using FentaNex.Text;
 using ME.DataGridEx;
 using ME.EShop.Common;
 using ME.EShop.Data;
-using ME.EShop.Data.SqlClient;
 
 namespace ME.EShop.DataEx {
 public class UsedLanguage : BaseDataObjectEx<UsedLanguage>, IHasPoradi {

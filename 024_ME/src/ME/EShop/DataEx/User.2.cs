@@ -1,5 +1,4 @@
   using System;
-  using FentaNex.Text.Sql;
 
 namespace ME.EShop.DataEx
 {

@@ -8,7 +8,6 @@ using FentaNex.Text;
 
 using ME.EShop.Common;
 using ME.EShop.Data;
-using ME.EShop.Data.SqlClient;
 
 namespace ME.EShop.DataEx {
 public class UserGroup : BaseDataObjectEx<UserGroup> {

@@ -6,7 +6,6 @@ using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;
-using FentaNex.Text.Sql;
 
 namespace ME.EShop.DataEx
 {

@@ -4,11 +4,8 @@ using BaseDataPC = FentaNex.Data.Data;
 using System.Diagnostics;
 using FentaNex.Sys;
 using FentaNex.Globalization;
-using ME.Utilities40;
 using ME.WinForm;
-using ME.EShop.Interface;
 using FentaNex.Collections.Generic;
-using ME.WebAdmin.Data;
 
 namespace ME.EShop.DataEx
 {

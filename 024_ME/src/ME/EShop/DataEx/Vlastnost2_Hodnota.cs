@@ -9,7 +9,6 @@ using FentaNex.Sys;
 using FentaNex.Text;
 using FentaNex.Web;
 using ME.EShop.Common;
-using ME.EShop.DataLayer;
 
 namespace ME.EShop.DataEx
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using FentaNex.Sys;
 using FentaNex.Text;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using System.Data.SqlClient;
 using FentaNex.Data.Sql;
 using ME.EShop.Common;

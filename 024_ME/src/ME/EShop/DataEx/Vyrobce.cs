@@ -3,12 +3,7 @@ namespace ME.EShop.DataEx {
 	using System.Collections.Generic;
 	using System.Linq;
 
-	using AppSpecific;
 	using ME.EShop.Common;
-	using ME.EShop.DataAdmin;
-	using ME.EShop.DataCms;
-	using ME.EShop.Providers;
-	using ME.EShop.Presenters;
 
 	using FentaNex.Sys;
 	using FentaNex.Data.Sql;

@@ -2,9 +2,7 @@ namespace ME.EShop.DataEx {
 	using System.Collections.Generic;
 	using System.Data.SqlClient;
 
-	using AppSpecific;
 	using ME.EShop.Common;
-	using ME.EShop.DataCms;
 
 	using FentaNex.Sys;
 	using FentaNex.Data.Sql;

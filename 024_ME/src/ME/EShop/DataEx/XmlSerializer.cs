@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using ME.EShop.Common;
 using ME.EShop.Data;
 using FentaNex.Text;
-using ME__;
 
 namespace ME.EShop.DataEx
 {

@@ -10,7 +10,6 @@ using System.Data.SqlClient;
 using System.Data;
 using ME.EShop.Common;
 using ME.Ut;
-using Alvivel.Main;
 using FentaNex.Collections.Generic;
 using FentaNex.Sys;
 using FentaNex.Text;

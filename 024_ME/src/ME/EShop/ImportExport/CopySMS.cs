@@ -1,6 +1,5 @@
 using System;
 using ME.EShop.Common;
-using ME.Sys;
 using ME.EShop.DataEx;
 using ME.EShopCore.ImportExport;
 
