@@ -8,7 +8,7 @@ namespace ME
     /// together.
     /// </summary>
     public class BridgeShellGroup<TMaster>
-        where TMaster : class, IHasUpdateSmart, IDeleteSmart
+        where TMaster : class, IHasUpdateSmart, IHasDeleteSmart
     {
         private List<BridgeShellVazbaList> ArrListVazby { get; } = new List<BridgeShellVazbaList>();
         private List<BridgeShellList> ArrListObjects { get; } = new List<BridgeShellList>();
@@ -36,8 +36,8 @@ namespace ME
         }
 
         public void Add<TVazba, TObject>(BridgeShellVazbaList<TMaster, TVazba, TObject> list)
-            where TVazba : class, IHasChanged, IHasUpdateSmart, IDeleteSmart, IHasID
-            where TObject : class, IHasChanged, IHasUpdateSmart, IDeleteSmart, IHasID
+            where TVazba : class, IHasChanged, IHasUpdateSmart, IHasDeleteSmart, IHasID
+            where TObject : class, IHasChanged, IHasUpdateSmart, IHasDeleteSmart, IHasID
         {
             ArrListVazby.Add(list);
         }

@@ -9,6 +9,7 @@ namespace ME.EShop
 	using FentaNex.Sys.Globalization;
 	using ME.EShop.DataEx;
 	using ME.EShop.Common;
+	using ME.Html;
 
 	public class Utils
 	{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data.SqlClient;
+using System.ComponentModel.DataAnnotations;
 using System.Text;
 using DORRELIO;
 using ME.EShop.Common;

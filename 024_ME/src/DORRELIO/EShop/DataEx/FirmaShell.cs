@@ -178,11 +178,11 @@ namespace ME.EShop.DataEx
 
     #region grid
 
-    public static DORRELIO.DataGridEx.GridFormatter GridFormat
+    public static ME.DataGridEx.GridFormatter GridFormat
     {
       get
       {
-        DORRELIO.DataGridEx.GridFormatter formatter = new DORRELIO.DataGridEx.GridFormatter();
+        ME.DataGridEx.GridFormatter formatter = new ME.DataGridEx.GridFormatter();
         formatter.AddColumnFormatter("Nazev", "Název", typeof(System.Windows.Forms.DataGridTextBoxColumn), 150);
         return formatter;
       }

@@ -5,7 +5,7 @@ using ME.EShop.Common;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using global::DORRELIO.Ut;
+using global::ME.Ut;
 
 namespace ME.EShop.DataEx
 {
@@ -174,9 +174,9 @@ namespace ME.EShop.DataEx
         /// Returns null when no Url matches. Throws when the URL exists but belongs to something
         /// other than an attachment variant, so that the same address is never used twice.
         /// </summary>
-        public static PrilohaLangSpec FindByURLRel(String strURL, DORRELIO.EShop.Common.IDataManager dataSource)
+        public static PrilohaLangSpec FindByURLRel(String strURL, ME.EShop.Common.IDataManager dataSource)
         {
-            Url url = DORRELIO.EShop.DataEx.Url.FindByURL(strURL, dataSource);
+            Url url = ME.EShop.DataEx.Url.FindByURL(strURL, dataSource);
             if (url == null) return null;
             return url.PrilohaLangSpec ?? throw new Exception("URL už existuje, ale není to příloha: " + strURL);
         }

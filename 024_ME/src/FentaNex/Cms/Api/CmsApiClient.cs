@@ -3,6 +3,7 @@ using FentaNex.IO;
 using FentaNex.Net;
 using FentaNex.Sys;
 using System;
+using ME.EShop.DataEx;
 
 namespace FentaNex.Cms.Api
 {

@@ -16,7 +16,6 @@ using FentaNex.Text ;
 using ME.EShop.Common ;
 using ME.EShop.Data ; 
 
-using H = FentaNex.Web.HttpState;
 
 using ME.DataGridEx ; 
 

@@ -1,4 +1,5 @@
 using System;
+using FentaNex.Text;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Web;

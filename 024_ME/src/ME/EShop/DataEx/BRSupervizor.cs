@@ -7,6 +7,7 @@ using FentaNex.Windows.Forms;
 using FentaNex.Drawing;
 using FentaNex.Data.Sql;
 
+using FentaNex.Text;
 namespace ME.EShop.DataEx
 {
 	#region BRSupervizor -- Database table BRSupervizor

@@ -1,3 +1,4 @@
+using ME.EShop.Common;
 using System.Linq;
 using FentaNex.Sys;
 

@@ -16,7 +16,6 @@ using FentaNex.Text;
 using FentaNex.FileFormat.JavaScript;
 using FentaNex.Web;
 using FentaNex.Drawing;
-using static FentaNex.Data.DsqlEx.Sql;
 
 namespace ME.EShop.DataEx
 {

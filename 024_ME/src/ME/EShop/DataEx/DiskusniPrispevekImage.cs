@@ -15,7 +15,6 @@ using FentaNex.FileFormat.Css;
 using FentaNex.FileFormat.JavaScript;
 using FentaNex.Web;
 using FentaNex.Drawing;
-using static FentaNex.Data.DsqlEx.Sql;
 
 
 namespace ME.EShop.DataEx

@@ -6,10 +6,8 @@ namespace ME.EShop.DataEx
 	/// An object held with its referenced objects and slave lists by a ComboManager, so the whole
 	/// group is compared, duplicated, saved and deleted as one unit.
 	/// </summary>
-	public interface ICombo<T> : IHasDuplicate<T>, IHasCopyTo<T>, IHasDeleteSmart
+	public interface ICombo<T> : IHasUpdateSmart, IHasDeleteSmart
 	{
-		bool EqualsCombo(T b);
-		T StoredValueCombo();
 	}
 
 	/// <summary>

@@ -25,7 +25,7 @@ namespace ME.EShop.DataEx
 	/// DataObject class for CKHotel object, with table name CKHotely.
 	/// </summary>
 	[Serializable]
-	public class CKHotel : BaseDataObjectEx<CKHotel>, FentaNex.Sys.IHasID, ME.EShop.Common.ICmsGenHeaderTags, FentaNex.Sys.IHasNazev, FentaNex.Sys.IHasMetaDescription, ME.EShop.Common.ICmsGenTemplates, IHasUrl
+	public class CKHotel : BaseDataObjectEx<CKHotel>, FentaNex.Sys.IHasID, ICmsGenHeaderTags, FentaNex.Sys.IHasNazev, FentaNex.Sys.IHasMetaDescription, ICmsGenTemplates, IHasUrl
 	{
 		public const string TABLE_NAME = "CKHotely";
 

@@ -1,3 +1,4 @@
+using FentaNex.Sys;
 namespace ME.EShop.DataEx;
 
 /// <summary>

@@ -11,7 +11,6 @@ using ME.EShop.Forms;
 using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;
-using BaseDataPC = FentaNex.Data.Data;
 using ME.EShop.Common;
 using FentaNex.Windows.Forms.DataGrid;
 using FentaNex.Windows.Forms;

@@ -1,4 +1,5 @@
 using System.Collections;
+using ME.DataGridEx;
 using System.Collections.Generic;
 using ME.EShop.Common;
 using ME.EShop.Data;

@@ -8,6 +8,7 @@ using ME.EShop.Common;
 using ME.EShop.Data;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
+using Alvivel.Net.Email.Types;
 using FentaNex.Globalization;
 using FentaNex.Text;
 using System.Data.SqlClient;

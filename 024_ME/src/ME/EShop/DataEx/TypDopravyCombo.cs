@@ -6,7 +6,6 @@ using System.Net.Mail;
 using ME.EShop.Forms;
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;
-using BaseDataPC = FentaNex.Data.Data;
 
 namespace ME.EShop.DataEx
 {

@@ -1,3 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using FentaNex.Sys;
+using FentaNex.Text;
+using FentaNex.Data.RemoteSql.Strategy;
+using ME.EShop.Common;
 namespace ME.EShop.DataEx;
 
 /// <summary>

@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using FentaNex.Sys;
+using FentaNex.Text;
 using ME.EShop.Common;
 
 namespace ME.EShop.DataEx;

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using FentaNex.Sys;
 namespace ME.EShop.DataEx;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using ME.EShop.Common;
 using System;
-using BaseDataPC = FentaNex.Data.Data;
 using System.Diagnostics;
 using FentaNex.Sys;
 using FentaNex.Globalization;

@@ -960,7 +960,7 @@ namespace ME.EShop.DataEx
         #endregion
 
         #region čištění
-        public void RemoveLanguageVersion(ME.EShop.Common.Language lang)
+        public void RemoveLanguageVersion(Language lang)
         {
             var langver = this.FindLang(lang) as IVlastnostLangSpec;
             if (langver != null)
@@ -970,19 +970,19 @@ namespace ME.EShop.DataEx
         #endregion
 
         #region IComboMasterLang
-        public Common.Language Language => DataSource.Status.CurrentLanguage;
+        public Language Language => DataSource.Status.CurrentLanguage;
 
         public virtual ILangObject MasterLangVersion => this;
 
         public virtual ILangObject[] SlaveLangSpec => Kids_VlastnostiLangSpecs;
 
-        public virtual ILangObject CreateLanguageVersionAndInsert(Common.Language lang, bool a) => CreateLanguageVersionEx(lang);
+        public virtual ILangObject CreateLanguageVersionAndInsert(Language lang, bool a) => CreateLanguageVersionEx(lang);
 
         /// <summary>
         /// The new language version starts with a copy of the current main name and is inserted
         /// right away.
         /// </summary>
-        public virtual VlastnostLangSpec CreateLanguageVersionEx(ME.EShop.Common.Language lang)
+        public virtual VlastnostLangSpec CreateLanguageVersionEx(Language lang)
         {
             var langver = new VlastnostLangSpec(DataSource)
             {

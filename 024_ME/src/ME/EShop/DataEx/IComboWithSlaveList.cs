@@ -1,0 +1,18 @@
+namespace ME.EShop.DataEx
+{
+	/// <summary>
+	/// A combo subclass (TCombo) of a record (TBase) that keeps the record's slave lists in a
+	/// ComboManager.
+	/// </summary>
+	public interface IComboWithSlaveList<TCombo, TBase>
+		where TCombo : TBase
+	{
+	}
+
+	/// <summary>
+	/// Language-specific data of a gallery image.
+	/// </summary>
+	public interface IFotogalerieObrazekLangSpecData : ILangCommonData, IHasLanguage
+	{
+	}
+}
