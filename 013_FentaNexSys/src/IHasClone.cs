@@ -1,16 +1,6 @@
 using System;
 
 namespace FentaNex.Sys {
-  /// <summary>
-  /// HasDeepClone uchovává v sobě instrukci 'Clone' specifickou pro konkréní objekt
-  /// </summary>
-  /// <typeparam name="T"></typeparam>
-  public interface IHasClone<T> : IHasDuplicate<T> {
-    /// <summary>
-    /// Cloning comes together with Duplicate through the inherited interface.
-    /// </summary>
-    T Clone ();
-  }
 
   // přípony pro interface HasClone
   public static class IHasClone_Extensions {

@@ -1,24 +1,6 @@
 using System;
 
 namespace FentaNex.Sys {
-  /// <summary>
-  /// HasCopyTo uchovává v sobě instrukci 'CopyTo' specifickou pro konkréní objekt
-  /// </summary>
-  /// <typeparam name="T"></typeparam>
-  public interface IHasCopyTo<T> {
-    /// <summary>
-    /// Ponechá v sobě zdrojové instrukce CopyTo jen je nastaví vhodným dodaný aruiktý bRemove (true, false)
-    /// </summary>
-    /// <param name="objDst"></param>
-    /// <param name="bRemove"></param>
-    void SetCopyToTarget(T objDst, bool bRemove);
-
-
-    /// <summary>
-    /// Carries out the copy set up by SetCopyToTarget.
-    /// </summary>
-    void Apply(); 
-  }
 
   // přípony pro interface IHasCopyTo
   public static class IHasCopyTo_Extensions {

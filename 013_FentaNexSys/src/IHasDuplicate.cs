@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 
 namespace FentaNex.Sys {
-  public interface IHasDuplicate<T> {
-    T Duplicate();
-  } //---------------
 
   public static class IHasDuplicate_Extension {
 

@@ -2,12 +2,6 @@ using System;
 
 
 namespace FentaNex.Sys {
-  /// <summary>
-  /// Lets an object expose its parent, so a chain of parents can be walked.
-  /// </summary>
-  public interface IHasParent<T> where T : class  {
-    T Parent { get; }
-  } //--------------------------------
   public static class IHasParent_Extensions {
 
     /// <summary>
