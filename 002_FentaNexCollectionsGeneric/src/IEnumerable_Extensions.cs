@@ -356,6 +356,25 @@ namespace FentaNex.Collections.Generic
 			 }
 
 
+		  public static Mnozina<T> ToMnozina<T>(this IEnumerable<T> arrSrc)
+			 {
+				return new Mnozina<T>(arrSrc);
+			 }
+
+		  /// <summary>
+		  /// Items with the same ID count as one; the first one stays.
+		  /// </summary>
+		  public static Mnozina<T> ToMnozina<T>(this IEnumerable<T> arrSrc, Func<T, int> fceGetID)
+			 {
+				return new Mnozina<T>(arrSrc, fceGetID);
+			 }
+
+		  public static MnozinaComplex<TKey, T> ToMnozinaComplex<TKey, T>(this IEnumerable<T> arrSrc, Func<T, TKey> fceGetKey)
+			 {
+				return new MnozinaComplex<TKey, T>(fceGetKey, arrSrc);
+			 }
+
+
 		  /// <summary>
 		  /// Assigning by indexer means a later pair with the same key overwrites an earlier one.
 		  /// </summary>
