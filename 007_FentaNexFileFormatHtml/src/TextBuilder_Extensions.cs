@@ -274,7 +274,7 @@ namespace FentaNex.FileFormat.Html
             // 6-character items give 90 > 80, so the array spans lines.
             int nLengthSum = arrValues.Select (a => a.Length + 3).Sum ();
             bool bMultiline = nLengthSum > nMaxLengthThreshold;
-            TextBuilder sb = new TextBuilder (TextBuilderMode.CRLF_Suffix);
+            TextBuilder sb = new TextBuilder (TextBuilderMode.CRLF);
 
             sb.Append ("[").Line (bMultiline);
             foreach (string strValue in arrValues) {

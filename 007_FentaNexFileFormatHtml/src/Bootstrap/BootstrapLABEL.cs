@@ -15,7 +15,7 @@ namespace FentaNex.FileFormat.Html.Bootstrap
 
         public LABEL CreateLABEL()
         {
-            LABEL lbl = new LABEL(this.ForID)
+            LABEL lbl = new LABEL(this.ForID, null)
             {
                 Class = this.Class,
                 InnerHTML = this.InnerHTML

@@ -48,7 +48,7 @@ namespace FentaNex.FileFormat.Html.Bootstrap
 
                         },
 
-                        new LABEL(ID)
+                        new LABEL(ID, null)
                         {
                         Class = "form-check-label".HtmlAddClass(this.AddClassLabel),
                         InnerHTML = LabelHTML

@@ -22,7 +22,7 @@ namespace FentaNex.FileFormat.Html.CodeGen {
         /// </summary>
         public virtual string OuterHTML {
             get {
-                var sb = new TextBuilder(FentaNex.Text.TextBuilderMode.Html);
+                var sb = new TextBuilder(FentaNex.Text.TextBuilderMode.CRLF);
                 GenerateHTML(sb);
                 return sb.ToString();
             }

@@ -58,7 +58,7 @@ namespace FentaNex.FileFormat.Html.CodeGen
 			if (SrcSet == null || SrcSet.Length == 0) return null;
 			else
 			{
-				TextBuilder sbResult = new TextBuilder(TextBuilderMode.EN_ONLY);
+				TextBuilder sbResult = new TextBuilder(TextBuilderMode.CRLF);
 
 				AppendSrcSetString(SrcSet, sbResult);
 				return sbResult.ToString();

@@ -55,7 +55,7 @@ namespace FentaNex.FileFormat.Html.CodeGen
 				default:
 					// Other defined kinds except Week are reported as not implemented; Week and
 					// undefined values are out of range.
-					if (Enum.IsDefined(typeof(EType), typ) && typ != EType.Week) throw new NotImplementedException($"Neimplementováno: {typ}");
+					if (System.Enum.IsDefined(typeof(EType), typ) && typ != EType.Week) throw new NotImplementedException($"Neimplementováno: {typ}");
 					else throw new ArgumentOutOfRangeException();
 			}
 		}

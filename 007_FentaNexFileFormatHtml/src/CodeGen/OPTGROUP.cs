@@ -27,7 +27,7 @@ namespace FentaNex.FileFormat.Html.CodeGen
 		/// </summary>
 		protected override string GetInnerHTML()
 		{
-			var sb = new TextBuilder(TextBuilderMode.EN_AND_LR);
+			var sb = new TextBuilder(TextBuilderMode.CRLF);
 			foreach (var option in this.Options) sb.Append(option.OuterHTML);
 			return sb.ToString();
 		}

@@ -29,7 +29,7 @@ namespace FentaNex.FileFormat.Html.CodeGen
 		{
 			get
 			{
-				var sb = new TextBuilder(TextBuilderMode.EN_AND_LR);
+				var sb = new TextBuilder(TextBuilderMode.CRLF);
 
 				sb.Append("<tr");
 				WriteAttributes(sb);
@@ -45,7 +45,7 @@ namespace FentaNex.FileFormat.Html.CodeGen
 
 		protected override string GetInnerHTML()
 		{
-			var sb = new TextBuilder(TextBuilderMode.EN_AND_LR);
+			var sb = new TextBuilder(TextBuilderMode.CRLF);
 			foreach (var td in this.TDBaseList) sb.Append(td.OuterHTML);
 			return sb.ToString();
 		}

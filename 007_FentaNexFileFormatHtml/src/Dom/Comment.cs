@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
-using FentaNex.FileFormat.Html.Dom.Asset;
 using FentaNex.FileFormat.Html.Dom.Parser;
-using FentaNex.FileFormat.Html.Dom.Style;
-using FentaNex.FileFormat.Html.Dom.Util;
 using FentaNex.Sys;
 
 namespace FentaNex.FileFormat.Html.Dom
