@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml;
@@ -65,7 +68,7 @@ public class DnsInfo
     /// Serializes the public properties, so TTLSec and the derived convenience properties appear in
     /// the JSON as well.
     /// </summary>
-    public string SaveToJson() => System.Text.Json.JsonSerializer.Serialize(this);
+    public string SaveToJson() => Newtonsoft.Json.JsonConvert.SerializeObject(this);
 
 
     /// <summary>

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Net;
 using DnsClient;
 using DnsClient.Protocol;
@@ -77,7 +80,7 @@ public class DnsManager
         var resp = await lookup.QueryAsync(strDomain, QueryType.A);
         // Only the response code of the A query is checked; the later queries add whatever answers
         // they return.
-        switch (resp.Header.ResponseCode)
+        switch ((DnsResponseCode)resp.Header.ResponseCode)
         {
             case DnsResponseCode.NoError:
                 break;

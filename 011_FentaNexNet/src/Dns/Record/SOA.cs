@@ -1,3 +1,4 @@
+using System;
 using System.Xml;
 using DnsClient.Protocol;
 using FentaNex.FileFormat.Xml;
