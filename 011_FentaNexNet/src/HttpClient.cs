@@ -12,8 +12,7 @@ namespace FentaNex.Net
 
             switch( FentaNex.IO.Path.GetProtocolType( strURL ) )
             {
-                case FentaNex.IO.Path.ProtocolType.PathAbsolute:
-                case FentaNex.IO.Path.ProtocolType.PathRelative:
+                case FentaNex.IO.Path.ProtocolType.Unknown: // local path, absolute or relative
                     return FentaNex.IO.File.ReadAllBytes( strURL );
 
                 case FentaNex.IO.Path.ProtocolType.HTTPS:
