@@ -75,7 +75,7 @@ namespace FentaNex.FileFormat.Html
         if (elem.className.IsEmpty()) elem.className = null;
       }
     }
-    public static bool HasClass(this IHTMLElement elem, string strName) { return elem.ClassNames().Exists(a => a.EqualsNoCase(strName)); }
+    public static bool HasClass(this IHTMLElement elem, string strName) { return elem.ClassNames().Any(a => a.EqualsNoCase(strName)); }
     /// <summary>
     /// Splits on whitespace, so runs of spaces yield empty entries. A null className yields an
     /// empty array.

@@ -79,7 +79,7 @@ namespace FentaNex.FileFormat.Html
             // The flattened, depth-first list of descendants gives the node just before this one
             // in document order.
             IHTMLDOMNode[] arr = parent.AllKids().ToArray();
-            int index = arr.IndexOfElement(node);
+            int index = Array.IndexOf(arr, node);
             // Returns null when the node is the first entry or is not found in the list.
             if (index <= 0)
                 return null;

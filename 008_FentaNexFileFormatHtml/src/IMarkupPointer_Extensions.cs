@@ -654,7 +654,7 @@ namespace FentaNex.FileFormat.Html
         /// nCountChars caps how many characters one text step may cross. MOVING_MAX effectively
         /// means the whole run up to the next tag.
         /// </summary>
-        public static MovingData RightMove(this IMarkupPointer2 markup, int nCountChars)
+        public static MovingData RightMove(this IMarkupPointer2 markup, int nCountChars = 1)
         {
             MovingData pohyb = new MovingData(markup)
             {
@@ -675,7 +675,7 @@ namespace FentaNex.FileFormat.Html
         /// <summary>
         /// Same as RightMove, but Move = 0 makes MovingData only peek, so the pointer stays.
         /// </summary>
-        public static MovingData RightNotMove(this IMarkupPointer2 markup, int nCountChars)
+        public static MovingData RightNotMove(this IMarkupPointer2 markup, int nCountChars = 1)
         {
             MovingData pohyb = new MovingData(markup)
             {
@@ -701,7 +701,7 @@ namespace FentaNex.FileFormat.Html
 
 
 
-        public static MovingData LeftMove(this IMarkupPointer2 markup, int nCountChars)
+        public static MovingData LeftMove(this IMarkupPointer2 markup, int nCountChars = 1)
         {
             MovingData pohyb = new MovingData(markup)
             {
@@ -718,7 +718,7 @@ namespace FentaNex.FileFormat.Html
             return markup.LeftNotMove(MOVING_MAX);
         }
 
-        public static MovingData LeftNotMove(this IMarkupPointer2 markup, int nCountChars)
+        public static MovingData LeftNotMove(this IMarkupPointer2 markup, int nCountChars = 1)
         {
             MovingData pohyb = new MovingData(markup)
             {
