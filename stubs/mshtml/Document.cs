@@ -11,7 +11,7 @@ namespace mshtml
         IHTMLElement body { get; }
         IHTMLSelectionObject selection { get; }
         IHTMLStyleSheetsCollection styleSheets { get; }
-        string url { get; set; }
+        string url { get; }
         IHTMLElement createElement(string eTag);
         IHTMLElement elementFromPoint(int x, int y);
         bool execCommand(string cmdID, bool showUI = false, object value = null);
@@ -31,7 +31,7 @@ namespace mshtml
 
     public interface IHTMLElementCollection : IEnumerable
     {
-        int length { get; set; }
+        int length { get; }
         object item(object name = null, object index = null);
     }
 
@@ -79,7 +79,7 @@ namespace mshtml
 
     public interface IHTMLStyleSheetRule
     {
-        string selectorText { get; set; }
+        string selectorText { get; }
         IHTMLRuleStyle style { get; }
     }
 }

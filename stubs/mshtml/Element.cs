@@ -24,7 +24,7 @@ namespace mshtml
         int offsetHeight { get; }
         string innerHTML { get; set; }
         string innerText { get; set; }
-        string outerHTML { get; set; }
+        string outerHTML { get; }
         object children { get; }
         object all { get; }
         void setAttribute(string strAttributeName, object AttributeValue, int lFlags = 1);
@@ -40,10 +40,10 @@ namespace mshtml
 
     public interface IHTMLRect
     {
-        int left { get; set; }
-        int top { get; set; }
-        int right { get; set; }
-        int bottom { get; set; }
+        int left { get; }
+        int top { get; }
+        int right { get; }
+        int bottom { get; }
     }
 
     public interface IHTMLDOMNode
@@ -101,8 +101,8 @@ namespace mshtml
     public interface IHTMLImgElement
     {
         string src { get; set; }
-        int width { get; set; }
-        int height { get; set; }
+        int width { get; }
+        int height { get; }
     }
 
     public interface IHTMLFormElement
@@ -114,14 +114,14 @@ namespace mshtml
 
     public interface IHTMLInputElement
     {
-        string type { get; set; }
+        string type { get; }
         string value { get; set; }
         string name { get; set; }
     }
 
     public interface IHTMLTextAreaElement
     {
-        string name { get; set; }
+        string name { get; }
     }
 
     public interface IHTMLSelectElement
@@ -134,7 +134,7 @@ namespace mshtml
     {
         string value { get; set; }
         bool defaultSelected { get; set; }
-        string text { get; set; }
+        string text { get; }
     }
 
     public interface IHTMLTable
