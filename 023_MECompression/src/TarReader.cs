@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using FentaNex.IO;
-using ME.GZip.BZip2;
-using ME.GZip.Tar;
+using ICSharpCode.SharpZipLib.BZip2;
+using ICSharpCode.SharpZipLib.Tar;
 using File = FentaNex.IO.File;
 using Directory = FentaNex.IO.Directory;
 using Path = FentaNex.IO.Path;
@@ -20,7 +20,7 @@ public class TarReader : IDisposable
 
     private BZip2InputStream bzipStream;
 
-    private TarArchive tarArchive;
+    private TarInputArchive tarArchive;
 
     /// <summary>
     /// Always reads the source through the bzip2 decoder, whatever its name; the constructor
@@ -61,7 +61,7 @@ public class TarReader : IDisposable
         }
 
         // A blocking factor of 20 gives records of 20 × 512 = 10240 bytes.
-        tarArchive = TarArchive.CreateInputTarArchive(inputStream, 20);
+        tarArchive = new TarInputArchive(inputStream, 20);
     }
 
     /// <summary>

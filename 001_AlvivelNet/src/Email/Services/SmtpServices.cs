@@ -89,7 +89,7 @@ namespace Alvivel.Net.Email.Services
 
         public static SmtpSettings GetPredefinedSender(EPredefinedSender sender)
         {
-            if (sender == EPredefinedSender.Unknown)
+            if (sender == EPredefinedSender.MultiAutomat_CalnoLia)
             {
                 // najdeme sender, který může odeslat email nejdříve
                 SmtpSettings settings;
@@ -144,30 +144,30 @@ namespace Alvivel.Net.Email.Services
         {
             switch (sender)
             {
-                case EPredefinedSender.Eshopy_RensalioCZ: return SMTP_Eshopy_RensalioCZ;
-                case EPredefinedSender.Sender_RensalioCZ: return SMTP_Sender_RensalioCZ;
-                case EPredefinedSender.Automat1_RensalioCZ: return SMTP_Automat1_RensalioCZ;
-                case EPredefinedSender.Automat2_RensalioCZ: return SMTP_Automat2_RensalioCZ;
-                case EPredefinedSender.Automat3_RensalioCZ: return SMTP_Automat3_RensalioCZ;
-                case EPredefinedSender.Automat4_RensalioCZ: return SMTP_Automat4_RensalioCZ;
-                case EPredefinedSender.Automat5_RensalioCZ: return SMTP_Automat5_RensalioCZ;
-                case EPredefinedSender.Automat6_RensalioCZ: return SMTP_Automat6_RensalioCZ;
-                case EPredefinedSender.Automat7_RensalioCZ: return SMTP_Automat7_RensalioCZ;
-                case EPredefinedSender.Automat8_RensalioCZ: return SMTP_Automat8_RensalioCZ;
-                case EPredefinedSender.Automat9_RensalioCZ: return SMTP_Automat9_RensalioCZ;
-                case EPredefinedSender.Automat10_RensalioCZ: return SMTP_Automat10_RensalioCZ;
-                case EPredefinedSender.Automat11_RensalioCZ: return SMTP_Automat11_RensalioCZ;
-                case EPredefinedSender.Automat12_RensalioCZ: return SMTP_Automat12_RensalioCZ;
-                case EPredefinedSender.Automat13_RensalioCZ: return SMTP_Automat13_RensalioCZ;
-                case EPredefinedSender.Automat14_RensalioCZ: return SMTP_Automat14_RensalioCZ;
-                case EPredefinedSender.Automat15_RensalioCZ: return SMTP_Automat15_RensalioCZ;
-                case EPredefinedSender.Automat16_RensalioCZ: return SMTP_Automat16_RensalioCZ;
-                case EPredefinedSender.Automat17_RensalioCZ: return SMTP_Automat17_RensalioCZ;
-                case EPredefinedSender.Automat18_RensalioCZ: return SMTP_Automat18_RensalioCZ;
-                case EPredefinedSender.Automat19_RensalioCZ: return SMTP_Automat19_RensalioCZ;
-                case EPredefinedSender.Automat20_RensalioCZ: return SMTP_Automat20_RensalioCZ;
-                case EPredefinedSender.ZpravaZVasehoWebu_RensalioCZ: return SMTP_ZpravaZVasehoWebu_RensalioCZ;
-                case EPredefinedSender.ZpravaZWebu_RensalioCZ: return SMTP_ZpravaZWebu_RensalioCZ;
+                case EPredefinedSender.Eshopy_CalnoLia: return SMTP_Eshopy_RensalioCZ;
+                case EPredefinedSender.Sender_CalnoLia: return SMTP_Sender_RensalioCZ;
+                case EPredefinedSender.Automat1_CalnoLia: return SMTP_Automat1_RensalioCZ;
+                case EPredefinedSender.Automat2_CalnoLia: return SMTP_Automat2_RensalioCZ;
+                case EPredefinedSender.Automat3_CalnoLia: return SMTP_Automat3_RensalioCZ;
+                case EPredefinedSender.Automat4_CalnoLia: return SMTP_Automat4_RensalioCZ;
+                case EPredefinedSender.Automat5_CalnoLia: return SMTP_Automat5_RensalioCZ;
+                case EPredefinedSender.Automat6_CalnoLia: return SMTP_Automat6_RensalioCZ;
+                case EPredefinedSender.Automat7_CalnoLia: return SMTP_Automat7_RensalioCZ;
+                case EPredefinedSender.Automat8_CalnoLia: return SMTP_Automat8_RensalioCZ;
+                case EPredefinedSender.Automat9_CalnoLia: return SMTP_Automat9_RensalioCZ;
+                case EPredefinedSender.Automat10_CalnoLia: return SMTP_Automat10_RensalioCZ;
+                case EPredefinedSender.Automat11_CalnoLia: return SMTP_Automat11_RensalioCZ;
+                case EPredefinedSender.Automat12_CalnoLia: return SMTP_Automat12_RensalioCZ;
+                case EPredefinedSender.Automat13_CalnoLia: return SMTP_Automat13_RensalioCZ;
+                case EPredefinedSender.Automat14_CalnoLia: return SMTP_Automat14_RensalioCZ;
+                case EPredefinedSender.Automat15_CalnoLia: return SMTP_Automat15_RensalioCZ;
+                case EPredefinedSender.Automat16_CalnoLia: return SMTP_Automat16_RensalioCZ;
+                case EPredefinedSender.Automat17_CalnoLia: return SMTP_Automat17_RensalioCZ;
+                case EPredefinedSender.Automat18_CalnoLia: return SMTP_Automat18_RensalioCZ;
+                case EPredefinedSender.Automat19_CalnoLia: return SMTP_Automat19_RensalioCZ;
+                case EPredefinedSender.Automat20_CalnoLia: return SMTP_Automat20_RensalioCZ;
+                case EPredefinedSender.ZpravaZVasehoWebu_CalnoLia: return SMTP_ZpravaZVasehoWebu_RensalioCZ;
+                case EPredefinedSender.ZpravaZWebu_CalnoLia: return SMTP_ZpravaZWebu_RensalioCZ;
                 // Unknown falls here as well. Only GetPredefinedSender treats Unknown as "pick
                 // from the pool", so callers of this method must pass a concrete sender.
                 default: throw new ArgumentOutOfRangeException(nameof(sender));
@@ -245,7 +245,7 @@ namespace Alvivel.Net.Email.Services
 
             // Error reports always go through this one pool account, so they share its delay with
             // normal sends that pick it, and may wait for it.
-            EPredefinedSender sender = EPredefinedSender.Automat2_RensalioCZ;
+            EPredefinedSender sender = EPredefinedSender.Automat2_CalnoLia;
             string subject = "Výjimka v aplikaci '" + exePath + "'";
             string body = FormatExceptionToHtml(ex, exePath);
             // The third argument is passed as true because the body built below is HTML.
@@ -299,26 +299,26 @@ namespace Alvivel.Net.Email.Services
         /// the array must never be empty.
         /// </summary>
         private static EPredefinedSender[] AutomatMultiSenders = {
-            EPredefinedSender.Automat1_RensalioCZ,
-            EPredefinedSender.Automat2_RensalioCZ,
-            EPredefinedSender.Automat3_RensalioCZ,
-            EPredefinedSender.Automat4_RensalioCZ,
-            EPredefinedSender.Automat5_RensalioCZ,
-            EPredefinedSender.Automat6_RensalioCZ,
-            EPredefinedSender.Automat7_RensalioCZ,
-            EPredefinedSender.Automat8_RensalioCZ,
-            EPredefinedSender.Automat9_RensalioCZ,
-            EPredefinedSender.Automat10_RensalioCZ,
-            EPredefinedSender.Automat11_RensalioCZ,
-            EPredefinedSender.Automat12_RensalioCZ,
-            EPredefinedSender.Automat13_RensalioCZ,
-            EPredefinedSender.Automat14_RensalioCZ,
-            EPredefinedSender.Automat15_RensalioCZ,
-            EPredefinedSender.Automat16_RensalioCZ,
-            EPredefinedSender.Automat17_RensalioCZ,
-            EPredefinedSender.Automat18_RensalioCZ,
-            EPredefinedSender.Automat19_RensalioCZ,
-            EPredefinedSender.Automat20_RensalioCZ,
+            EPredefinedSender.Automat1_CalnoLia,
+            EPredefinedSender.Automat2_CalnoLia,
+            EPredefinedSender.Automat3_CalnoLia,
+            EPredefinedSender.Automat4_CalnoLia,
+            EPredefinedSender.Automat5_CalnoLia,
+            EPredefinedSender.Automat6_CalnoLia,
+            EPredefinedSender.Automat7_CalnoLia,
+            EPredefinedSender.Automat8_CalnoLia,
+            EPredefinedSender.Automat9_CalnoLia,
+            EPredefinedSender.Automat10_CalnoLia,
+            EPredefinedSender.Automat11_CalnoLia,
+            EPredefinedSender.Automat12_CalnoLia,
+            EPredefinedSender.Automat13_CalnoLia,
+            EPredefinedSender.Automat14_CalnoLia,
+            EPredefinedSender.Automat15_CalnoLia,
+            EPredefinedSender.Automat16_CalnoLia,
+            EPredefinedSender.Automat17_CalnoLia,
+            EPredefinedSender.Automat18_CalnoLia,
+            EPredefinedSender.Automat19_CalnoLia,
+            EPredefinedSender.Automat20_CalnoLia,
         };
 
         static readonly SmtpSettings SMTP_ZpravaZVasehoWebu_RensalioCZ = new SmtpSettings(mailserver, 587, true, "Zpráva z Vašeho webu", "zprava.z.vaseho.webu@rensalio.example", "PASSWORD_PLACEHOLDER", EMAIL_SENDING_DELAY_SECONDS);
