@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Text;
+using HDocumentType = FentaNex.FileFormat.Html.Dom.DocumentType;
 
 namespace ME
 {

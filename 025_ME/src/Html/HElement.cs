@@ -5,6 +5,10 @@ using FentaNex.FileFormat.Html;
 using FentaNex.Collections.Generic;
 using FentaNex.Text;
 using FentaNex.Sys;
+using FentaNex.FileFormat.Html.Dom.Parser;
+using HNodeType = FentaNex.FileFormat.Html.Dom.NodeType;
+using HToken = FentaNex.FileFormat.Html.Dom.Parser.Token;
+using HTokenType = FentaNex.FileFormat.Html.Dom.Parser.TokenType;
 namespace ME.Html
 {
 	[System.Diagnostics.DebuggerDisplay("<{TagName}>...</{TagName}>")]
@@ -236,7 +240,7 @@ namespace ME.Html
         /// </summary>
         void ParseAttributes(string strAttrib)
 		{
-			Parser<UniToken> parser = Parser<UniToken>.LoadFromString(strAttrib);
+			ParserBase<UniToken> parser = ParserBase<UniToken>.LoadFromString(strAttrib, null);
             Attributes.Clear();
 			int iPrevPos = parser.Position;
 			while (parser.SkipWhiteChars())
@@ -627,7 +631,7 @@ namespace ME.Html
 				switch (thisNode.Typ)
 				{
 					case HNodeType.Text:						
-						HSyntax.AddTextSmart((thisNode as HText).InnerText(status), arrList);
+						HSyntax.AddTextSmart((thisNode as HText).InnerText(status), arrList, HSyntax.TextJoinType.Whatever, HSyntax.TextJoinType.Whatever);
 						break;
 					case HNodeType.Element:
 						{

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using FentaNex.Text;
 using FentaNex.Collections.Generic;
+using HNodeType = FentaNex.FileFormat.Html.Dom.NodeType;
 namespace ME.Html
 {
 	[System.Diagnostics.DebuggerDisplay("{OuterHTMLDebug}")]

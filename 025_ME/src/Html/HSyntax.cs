@@ -5,6 +5,7 @@ using System.CodeDom;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using HDocumentType = FentaNex.FileFormat.Html.Dom.DocumentType;
 
 namespace ME.Html
 {
