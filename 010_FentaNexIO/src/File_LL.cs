@@ -274,7 +274,7 @@ namespace FentaNex.IO
 			double dfStart = MEX.GlobalStopwatch.ElapsedMS;
 			using (FileStream fs = new FileStream(strFilePath, FileMode.Open, FileAccess.Read))
 			{
-				var o = fs.ComputeMD5Hash();
+				var o = fs.ReadAllBytes().ComputeMD5Hash();
 				DebugTime("COMPUTE MD5 HASH: " + strFilePath, dfStart);
 				return o;
 			}
