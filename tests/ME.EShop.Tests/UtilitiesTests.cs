@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -15,6 +20,58 @@ namespace ME.EShop.Tests
             Assert.Equal(new[] { "Nazev", "Checked" }, gf.Select(c => c.Name).ToArray());
             Assert.False(gf.First().CanEdit);
             Assert.True(gf.Last().CanEdit);
+        }
+
+        // A DNS server on 127.0.0.1:53 answering A with 192.0.2.7 and MX with two exchanges.
+        private static Thread StartFakeDns(int nQueries)
+        {
+            var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 53));
+            var t = new Thread(() =>
+            {
+                using (udp)
+                    for (int i = 0; i < nQueries; i++)
+                    {
+                        var from = new IPEndPoint(IPAddress.Any, 0);
+                        byte[] q = udp.Receive(ref from);
+                        int nEnd = 12;
+                        while (q[nEnd] != 0) nEnd += q[nEnd] + 1;
+                        int nType = q[nEnd + 2];
+                        var r = new List<byte>(q.Take(nEnd + 5));
+                        r[2] = 0x81; r[3] = 0x80; r[11] = 0;
+                        var answers = new List<byte[]>();
+                        if (nType == 1) answers.Add(new byte[] { 192, 0, 2, 7 });
+                        if (nType == 15) { answers.Add(Mx(20, "mx2")); answers.Add(Mx(10, "mx1")); }
+                        r[7] = (byte)answers.Count;
+                        foreach (byte[] data in answers)
+                        {
+                            r.AddRange(new byte[] { 0xC0, 12, 0, (byte)nType, 0, 1, 0, 0, 1, 0, 0, (byte)data.Length });
+                            r.AddRange(data);
+                        }
+                        udp.Send(r.ToArray(), r.Count, from);
+                    }
+            }) { IsBackground = true };
+            t.Start();
+            return t;
+        }
+
+        private static byte[] Mx(int nPref, string strHost)
+        {
+            var b = new List<byte> { 0, (byte)nPref, (byte)strHost.Length };
+            b.AddRange(System.Text.Encoding.ASCII.GetBytes(strHost));
+            b.AddRange(new byte[] { 4, (byte)'t', (byte)'e', (byte)'s', (byte)'t', 0 });
+            return b.ToArray();
+        }
+
+        [Fact]
+        public void Dns_QueriesGivenServer_AndReadsARecordsAndMx()
+        {
+            Thread server = StartFakeDns(2);
+            Assert.Equal(new[] { "192.0.2.7" }, ME.DNS.Manager.GetANAME(IPAddress.Loopback, "shop.test"));
+            ME.DNS.Response response = ME.DNS.AllRecords.Query(IPAddress.Loopback, "shop.test", ME.DNS.EDnsType.MX);
+            var arrMx = response.Answers.Select(a => (ME.DNS.Record.MX)a.Record).ToArray();
+            Assert.Equal(new[] { "mx2.test", "mx1.test" }, arrMx.Select(m => m.DomainName).ToArray());
+            Assert.Equal(10, arrMx[1].Preference);
+            server.Join(5000);
         }
     }
 }

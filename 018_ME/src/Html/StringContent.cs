@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using ME.Ut;
 using FentaNex.Sys;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 
 namespace ME.Html;
 

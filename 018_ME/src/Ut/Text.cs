@@ -3,7 +3,6 @@ using System.Collections;
 using System.Text;
 using System.Diagnostics;
 using System.Xml.Serialization;
-using ME.Sys;
 using FentaNex.Sys;
 using FentaNex.Net;
 using System.Data;
