@@ -33,6 +33,9 @@ namespace ME.DNS
 
          List<ME.DNS.ResourceRecord.Answer> arrAnswers = new List<ME.DNS.ResourceRecord.Answer>();
          List<ME.DNS.ResourceRecord.NameServer> arrNameServers = new List<ME.DNS.ResourceRecord.NameServer>();
+         List<ME.DNS.ResourceRecord.AdditionalRecord> arrAdditionalRecords = new List<ME.DNS.ResourceRecord.AdditionalRecord>();
+         // U více otázek je odpověď autoritativní, jen když jsou takové všechny.
+         bool bAuthoritativeAnswer = true;
          foreach( Question question in request.ArrQuestions )
          {
             IDnsQueryResponse response;
@@ -47,13 +50,16 @@ namespace ME.DNS
                throw new ExceptionInvalidResponse( ex );
             }
 
+            bAuthoritativeAnswer &= response.Header.HasAuthorityAnswer;
             foreach( DnsResourceRecord rec in response.Answers )
-               arrAnswers.Add( new ME.DNS.ResourceRecord.Answer( (EDnsType)rec.RecordType, ToRecord( rec ) ) );
+               arrAnswers.Add( new ME.DNS.ResourceRecord.Answer( ToDomain( rec.DomainName ), (EDnsType)rec.RecordType, ToRecord( rec ) ) );
             foreach( DnsResourceRecord rec in response.Authorities )
-               arrNameServers.Add( new ME.DNS.ResourceRecord.NameServer( (EDnsType)rec.RecordType, ToRecord( rec ) ) );
+               arrNameServers.Add( new ME.DNS.ResourceRecord.NameServer( ToDomain( rec.DomainName ), (EDnsType)rec.RecordType, ToRecord( rec ) ) );
+            foreach( DnsResourceRecord rec in response.Additionals )
+               arrAdditionalRecords.Add( new ME.DNS.ResourceRecord.AdditionalRecord( ToDomain( rec.DomainName ), (EDnsType)rec.RecordType, ToRecord( rec ) ) );
          }
 
-         return new Response( arrAnswers.ToArray(), arrNameServers.ToArray() );
+         return new Response( arrAnswers.ToArray(), arrNameServers.ToArray(), arrAdditionalRecords.ToArray(), bAuthoritativeAnswer );
       }
 
       /// <summary>
@@ -64,11 +70,16 @@ namespace ME.DNS
          switch( rec )
          {
             case ARecord a: return new ME.DNS.Record.AName( a.Address );
-            case MxRecord mx: return new ME.DNS.Record.MX( mx.Preference, mx.Exchange.Value.TrimEnd( '.' ) );
-            case NsRecord ns: return new ME.DNS.Record.NS( ns.NSDName.Value.TrimEnd( '.' ) );
-            case SoaRecord soa: return new ME.DNS.Record.SOA( soa.MName.Value.TrimEnd( '.' ) );
+            case MxRecord mx: return new ME.DNS.Record.MX( mx.Preference, ToDomain( mx.Exchange ) );
+            case NsRecord ns: return new ME.DNS.Record.NS( ToDomain( ns.NSDName ) );
+            case SoaRecord soa: return new ME.DNS.Record.SOA( ToDomain( soa.MName ) );
             default: return null;
          }
+      }
+
+      private static string ToDomain( DnsString name )
+      {
+         return name.Value.TrimEnd( '.' );
       }
    }
 }

@@ -8,10 +8,16 @@ namespace ME.DNS.ResourceRecord
    {
       public EDnsType Type { get; }
 
+      /// <summary>
+      /// Jméno, ke kterému záznam patří (bez koncové tečky).
+      /// </summary>
+      public string Domain { get; }
+
       public ME.DNS.Record.RecordBase Record { get; }
 
-      protected Base( EDnsType type, ME.DNS.Record.RecordBase record )
+      protected Base( string strDomain, EDnsType type, ME.DNS.Record.RecordBase record )
       {
+         Domain = strDomain;
          Type = type;
          Record = record;
       }
@@ -22,7 +28,7 @@ namespace ME.DNS.ResourceRecord
    /// </summary>
    public class Answer : Base
    {
-      internal Answer( EDnsType type, ME.DNS.Record.RecordBase record ) : base( type, record ) { }
+      internal Answer( string strDomain, EDnsType type, ME.DNS.Record.RecordBase record ) : base( strDomain, type, record ) { }
    }
 
    /// <summary>
@@ -30,6 +36,14 @@ namespace ME.DNS.ResourceRecord
    /// </summary>
    public class NameServer : Base
    {
-      internal NameServer( EDnsType type, ME.DNS.Record.RecordBase record ) : base( type, record ) { }
+      internal NameServer( string strDomain, EDnsType type, ME.DNS.Record.RecordBase record ) : base( strDomain, type, record ) { }
+   }
+
+   /// <summary>
+   /// Záznam z doplňující části (např. adresy name serverů).
+   /// </summary>
+   public class AdditionalRecord : Base
+   {
+      internal AdditionalRecord( string strDomain, EDnsType type, ME.DNS.Record.RecordBase record ) : base( strDomain, type, record ) { }
    }
 }

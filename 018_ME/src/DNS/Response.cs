@@ -1,7 +1,7 @@
 namespace ME.DNS
 {
    /// <summary>
-   /// Odpověď DNS serveru: záznamy z části odpovědí a z části autorit (name servery).
+   /// Odpověď DNS serveru: záznamy z části odpovědí a z části autorit (name servery) a z doplňující části.
    /// </summary>
    public class Response
    {
@@ -9,10 +9,19 @@ namespace ME.DNS
 
       public ME.DNS.ResourceRecord.NameServer[] NameServers { get; }
 
-      internal Response( ME.DNS.ResourceRecord.Answer[] arrAnswers, ME.DNS.ResourceRecord.NameServer[] arrNameServers )
+      public ME.DNS.ResourceRecord.AdditionalRecord[] AdditionalRecords { get; }
+
+      /// <summary>
+      /// Odpověď přišla od serveru, který má zónu na starosti.
+      /// </summary>
+      public bool AuthoritativeAnswer { get; }
+
+      internal Response( ME.DNS.ResourceRecord.Answer[] arrAnswers, ME.DNS.ResourceRecord.NameServer[] arrNameServers, ME.DNS.ResourceRecord.AdditionalRecord[] arrAdditionalRecords, bool bAuthoritativeAnswer )
       {
          Answers = arrAnswers;
          NameServers = arrNameServers;
+         AdditionalRecords = arrAdditionalRecords;
+         AuthoritativeAnswer = bAuthoritativeAnswer;
       }
    }
 }
