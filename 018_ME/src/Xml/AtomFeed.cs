@@ -1,8 +1,6 @@
 using System;
 
-using ME.Core;
 using ME.Xml;
-using ME.Util;
 
 using ME.Html;
 
