@@ -21,7 +21,7 @@ namespace ME.EShop.DataEx
         public override Cena Duplicate() => new CenaCombo(this, true);
         public override CenaJedneMeny[] Kids_CenyJedneMeny => ListCenaJedneMeny.SlaveObjects;
 
-        public override decimal CenaBezDPH_ForWeb
+        public new decimal CenaBezDPH_ForWeb
         {
             get => GetCenaBezDPH_Current();
             // Writes to the price row for the current currency and group, creating one through
@@ -29,7 +29,7 @@ namespace ME.EShop.DataEx
             set => SetCenaBezDPH_Current(value, (cena, currency, skupina) => CreateNewCJM(currency, skupina));
         }
 
-        public override decimal DPHProc_ForWeb
+        public new decimal DPHProc_ForWeb
         {
             get => GetDPHProc_Current();
             set => SetDPHProc_Current(value, (cena, currency, skupina) => CreateNewCJM(currency, skupina));

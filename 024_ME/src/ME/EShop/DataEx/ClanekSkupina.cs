@@ -282,6 +282,10 @@ namespace ME.EShop.DataEx
         #region SlaveLangSpec Property
         public ILangObject[] SlaveLangSpec => null;
         #endregion // SlaveLangSpec Property
+        /// <summary>
+        /// A group has only its one version, so no language version can be created.
+        /// </summary>
+        public ILangObject CreateLanguageVersionAndInsert(Language lang, bool bNastavHodnoty) => throw new NotSupportedException();
         #endregion // ILangObject
         
         #region Public properties

@@ -8,7 +8,6 @@ namespace ME.EShop.DataEx
     public class DarkovyPoukazKampanCombo
         : DarkovyPoukazKampan
         , IComboWithSlaveList<DarkovyPoukazKampanCombo, DarkovyPoukazKampan>
-        , IHasClone<DarkovyPoukazKampanCombo>
     {
         public override DarkovyPoukazKampan Clone() => new DarkovyPoukazKampanCombo(this, false);
         public override DarkovyPoukazKampan Duplicate() => new DarkovyPoukazKampanCombo(this, true);

@@ -161,6 +161,16 @@ namespace ME.EShop.DataEx
          return new FakturaUniShell(this.Faktura.StoredValue());
       }
 
+      /// <summary>
+      /// Copies the invoice values and its item and VAT rows into the target.
+      /// </summary>
+      public void CopyTo(Class target)
+      {
+         this.Faktura.CopyTo(target.Faktura);
+         target.Polozky = new List<FakturaUniPolozka>(this.Polozky);
+         target.arrDanovePolozky = new List<FakturaUniDanovaPolozka>(this.arrDanovePolozky);
+      }
+
 
 
       /// <summary>

@@ -20,7 +20,7 @@ namespace ME.EShop.DataEx
 	/// <summary>Value of the property</summary>
 	[System.Diagnostics.DebuggerDisplay("{DebugText}")]
 	public class Hodnota : BaseDataObjectEx<Hodnota>,
-		IHodnotaCommon, IHasID, IHodnotaBase, IHasIDataManager, IHodnotaLangSpecData, IHasLanguageID, ILangCommonData, IHasLanguage,
+		IComboReferenced, IHodnotaCommon, IHasID, IHodnotaBase, IHasIDataManager, IHodnotaLangSpecData, IHasLanguageID, ILangCommonData, IHasLanguage,
 		IComboMasterLang<Hodnota>
 	{
 		/// <summary>Name of the database table this MEntity is based on</summary>

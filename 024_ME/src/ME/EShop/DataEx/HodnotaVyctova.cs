@@ -14,7 +14,7 @@ using ME.Ut;
 namespace ME.EShop.DataEx
 {
   [System.Diagnostics.DebuggerDisplay("{DebugValue}")] 
-  public class HodnotaVyctova : BaseDataObjectEx<HodnotaVyctova>, IHasDeleteSmart, IHodnotaCommon, IHodnotaVyctovaLangSpecData
+  public class HodnotaVyctova : BaseDataObjectEx<HodnotaVyctova>, IComboMasterLang<HodnotaVyctova>, IHasDeleteSmart, IHodnotaCommon, IHodnotaVyctovaLangSpecData
   {
     #region DBTableName
 

@@ -275,6 +275,24 @@ namespace ME.EShop.DataEx
         {
             return new HotelCenaPokojeShell(DataSource, CenaPokoje);
         }
+
+        /// <summary>
+        /// A shell over a copy of the edited price, with the price lines built from that copy.
+        /// </summary>
+        public HotelCenaPokojeShell Clone() => new HotelCenaPokojeShell(DataSource, cenaPokoje.Clone(), true);
+
+        private HotelCenaPokojeShell(IDataManager dataSource, HotelCenaPokoje cenaPokojeClone, bool bClone)
+        {
+            this.DataSource = dataSource;
+            cenaPokoje = cenaPokojeClone;
+            this.ArrCenyLuzekShell = GetCenyShell(cenaPokoje.CenyLuzek);
+            this.ArrCenyPristylekShell = GetCenyShell(cenaPokoje.CenyPristylek);
+        }
+
+        /// <summary>
+        /// Copies the edited price values into the target's price.
+        /// </summary>
+        public void CopyTo(HotelCenaPokojeShell target) => cenaPokoje.CopyTo(target.cenaPokoje);
     }
 
 }

@@ -451,6 +451,12 @@ namespace ME.EShop.DataEx
 		#region FentaNex.FileFormat.JavaScript.ISerializeJSDict
 		public string Nazev { get { return null; } set { } }
 		public string SerializationNeededReason { get { if (SerializationNeeded) return ": !IsEmpty"; return null; } }
+		public bool SerializationNeeded => !IsEmpty;
+		/// <summary>
+		/// An empty room gives null, and a null dictionary leaves the room unchanged.
+		/// </summary>
+		public FentaNex.FileFormat.JavaScript.JSDict SerializeToJSDict() => SerializationNeeded ? SaveSimpleDataToJSDict(true) : null;
+		public void DeserializeFromJSDict(FentaNex.FileFormat.JavaScript.JSDict dict) { if (dict != null) LoadSimpleDataFromJSDict(dict); }
 		#endregion FentaNex.FileFormat.JavaScript.ISerializeJSDict
 
 		#region Public methods

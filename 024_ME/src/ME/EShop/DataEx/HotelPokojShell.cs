@@ -29,6 +29,10 @@ namespace ME.EShop.DataEx
 
         public ILangObject MasterLangVersion => this;
         public ILangObject[] SlaveLangSpec => null;
+        /// <summary>
+        /// The shell keeps its language texts itself (GetLangSpec), so no version object is created here.
+        /// </summary>
+        public ILangObject CreateLanguageVersionAndInsert(Language lang, bool bNastavHodnoty) => throw new NotSupportedException();
 
         public HotelCenaPokojeShell ZakladniCenaShell { get; } = null;
 

@@ -13,7 +13,7 @@ namespace ME.EShop.DataEx
 	/// <summary>
 	/// The master record of a ComboManager.
 	/// </summary>
-	public interface IComboMaster<T> : IHasID, IHasCopyTo<T>, IHasDuplicatingCleanup<T>, IHasInsert, IHasUpdate, IHasChanged, IHasDelete
+	public interface IComboMaster<T> : IHasID, IHasCopyTo<T>, IHasDuplicatingCleanup<T>, IHasInsert, IHasUpdate, IHasChanged, IHasDelete, IHasUpdateSmart, IHasDeleteSmart
 	{
 	}
 
@@ -34,7 +34,7 @@ namespace ME.EShop.DataEx
 	/// <summary>
 	/// A language version held in the master's slave list.
 	/// </summary>
-	public interface IComboSlaveLang<TMaster, TSlave> : IComboSlave<TMaster, TSlave>, ILangObject
+	public interface IComboSlaveLang<TMaster, TSlave> : IComboSlave<TMaster, TSlave>, ILangObject, IHasJoinedMasterID
 	{
 	}
 

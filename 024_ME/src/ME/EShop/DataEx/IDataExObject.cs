@@ -1,9 +1,10 @@
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// Any record of the data layer (BaseDataObjectEx).
+	/// Any record of the data layer (BaseDataObjectEx): a grid data object that knows whether it
+	/// differs from its stored row.
 	/// </summary>
-	public interface IDataExObject
+	public interface IDataExObject : ME.WinForm.IDataObjectBase, FentaNex.Sys.IHasChanged
 	{
 	}
 

@@ -13,9 +13,9 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// One further picture of a product (besides its master image), in display order.
 	/// </summary>
-	public partial class ProduktImage : BaseDataObjectEx<ProduktImage>
+	public partial class ProduktImage : BaseDataObjectEx<ProduktImage>, IHasJoinedMaster<Produkt>, IHasJoinedTarget<ImageOriginal>, IComboSlave<Produkt, ProduktImage>, IHasPoradi
 	{
 		public const string TABLE_NAME = "ProduktImages";
 		public override string DBTableName { get { return TABLE_NAME; } }
@@ -23,6 +23,9 @@ namespace ME.EShop.DataEx
 		public override void ReadFrom(SqlDataReader rd)
 		{
 			ID = rd.GetInt32("ID");
+			ImageID = rd.GetInt32("ImageID");
+			Poradi = rd.GetInt32("Poradi");
+			ProduktID = rd.GetInt32("ProduktID");
 			ReadFromFinish();
 		}
 
@@ -30,37 +33,79 @@ namespace ME.EShop.DataEx
 		{
 			switch(strName) {
 				case "ID": ID = objValue.ToIntOrDefault(); break;
+				case "ImageID": ImageID = objValue.ToIntOrDefault(); break;
+				case "Poradi": Poradi = objValue.ToIntOrDefault(); break;
+				case "ProduktID": ProduktID = objValue.ToIntOrDefault(); break;
 			}
 		}
 
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
+			dict["ImageID"] = ImageID.NullifyZero();
+			dict["Poradi"] = Poradi;
+			dict["ProduktID"] = ProduktID.NullifyZero();
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID";
+		public const string SqlToTextBuilderHeader = "ID;ImageID;Poradi;ProduktID";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
 			Utils.AddInt(rd["ID"], sb);
+			Utils.AddInt(rd["ImageID"], sb);
+			Utils.AddInt(rd["Poradi"], sb);
+			Utils.AddInt(rd["ProduktID"], sb);
 		}
 
 		public override void SetImportValue(string strName, string strValue)
 		{
 			switch(strName) {
 				case "ID": ID = strValue.ToIntOrDefault(); break;
+				case "ImageID": ImageID = strValue.ToIntOrDefault(); break;
+				case "Poradi": Poradi = strValue.ToIntOrDefault(); break;
+				case "ProduktID": ProduktID = strValue.ToIntOrDefault(); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"ID", "ImageID", "Poradi", "ProduktID"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
+		public virtual int ImageID {get; set;}
+		public virtual int Poradi {get; set;}
+		public virtual int ProduktID {get; set;}
 
-		protected override bool IsEmptyRaw { get { return true; } }
+		public virtual Produkt Produkt
+		{
+			get { return DataSource.SelectByID<Produkt>(ProduktID); }
+			set { ProduktID = value == null ? 0 : value.ID; }
+		}
+
+		public virtual ImageOriginal Image
+		{
+			get { return DataSource.SelectByID<ImageOriginal>(ImageID); }
+			set { ImageID = value == null ? 0 : value.ID; }
+		}
+
+		/// <summary>
+		/// A new link of master and target; both must be stored already (only their IDs are kept).
+		/// </summary>
+		public ProduktImage(Produkt master, ImageOriginal target) : this(master.DataSource)
+		{
+			Produkt = master;
+			Image = target;
+		}
+
+		public Produkt JoinedMaster { get { return Produkt; } set { Produkt = value; } }
+		public ImageOriginal JoinedTarget { get { return Image; } set { Image = value; } }
+
+		protected override bool IsEmptyRaw { get { return ImageID.IsEmpty() && Poradi.IsEmpty() && ProduktID.IsEmpty(); } }
 
 		public override void CopyTo(ProduktImage a)
 		{
 			base.CopyToEx(a);
 			a.ID = ID;
+			a.ImageID = ImageID;
+			a.Poradi = Poradi;
+			a.ProduktID = ProduktID;
 		}
 
 		public override bool Equals(ProduktImage b) { return EqualsDataEx(b); }
@@ -69,6 +114,9 @@ namespace ME.EShop.DataEx
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
 			if (ID != b.ID) return false;
+			if (ImageID != b.ImageID) return false;
+			if (Poradi != b.Poradi) return false;
+			if (ProduktID != b.ProduktID) return false;
 			return true;
 		}
 

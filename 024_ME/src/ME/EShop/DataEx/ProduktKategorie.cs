@@ -13,9 +13,9 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// Places a product in a category.
 	/// </summary>
-	public partial class ProduktKategorie : BaseDataObjectEx<ProduktKategorie>
+	public partial class ProduktKategorie : BaseDataObjectEx<ProduktKategorie>, IHasJoinedMaster<Produkt>, IHasJoinedTarget<Kategorie>, IComboSlave<Produkt, ProduktKategorie>
 	{
 		public const string TABLE_NAME = "ProduktyKategorie";
 		public override string DBTableName { get { return TABLE_NAME; } }
@@ -23,6 +23,8 @@ namespace ME.EShop.DataEx
 		public override void ReadFrom(SqlDataReader rd)
 		{
 			ID = rd.GetInt32("ID");
+			KategorieID = rd.GetInt32("KategorieID");
+			ProduktID = rd.GetInt32("ProduktID");
 			ReadFromFinish();
 		}
 
@@ -30,37 +32,73 @@ namespace ME.EShop.DataEx
 		{
 			switch(strName) {
 				case "ID": ID = objValue.ToIntOrDefault(); break;
+				case "KategorieID": KategorieID = objValue.ToIntOrDefault(); break;
+				case "ProduktID": ProduktID = objValue.ToIntOrDefault(); break;
 			}
 		}
 
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
+			dict["KategorieID"] = KategorieID.NullifyZero();
+			dict["ProduktID"] = ProduktID.NullifyZero();
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID";
+		public const string SqlToTextBuilderHeader = "ID;KategorieID;ProduktID";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
 			Utils.AddInt(rd["ID"], sb);
+			Utils.AddInt(rd["KategorieID"], sb);
+			Utils.AddInt(rd["ProduktID"], sb);
 		}
 
 		public override void SetImportValue(string strName, string strValue)
 		{
 			switch(strName) {
 				case "ID": ID = strValue.ToIntOrDefault(); break;
+				case "KategorieID": KategorieID = strValue.ToIntOrDefault(); break;
+				case "ProduktID": ProduktID = strValue.ToIntOrDefault(); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"ID", "KategorieID", "ProduktID"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
+		public virtual int KategorieID {get; set;}
+		public virtual int ProduktID {get; set;}
 
-		protected override bool IsEmptyRaw { get { return true; } }
+		public virtual Produkt Produkt
+		{
+			get { return DataSource.SelectByID<Produkt>(ProduktID); }
+			set { ProduktID = value == null ? 0 : value.ID; }
+		}
+
+		public virtual Kategorie Kategorie
+		{
+			get { return DataSource.SelectByID<Kategorie>(KategorieID); }
+			set { KategorieID = value == null ? 0 : value.ID; }
+		}
+
+		/// <summary>
+		/// A new link of master and target; both must be stored already (only their IDs are kept).
+		/// </summary>
+		public ProduktKategorie(Produkt master, Kategorie target) : this(master.DataSource)
+		{
+			Produkt = master;
+			Kategorie = target;
+		}
+
+		public Produkt JoinedMaster { get { return Produkt; } set { Produkt = value; } }
+		public Kategorie JoinedTarget { get { return Kategorie; } set { Kategorie = value; } }
+
+		protected override bool IsEmptyRaw { get { return KategorieID.IsEmpty() && ProduktID.IsEmpty(); } }
 
 		public override void CopyTo(ProduktKategorie a)
 		{
 			base.CopyToEx(a);
 			a.ID = ID;
+			a.KategorieID = KategorieID;
+			a.ProduktID = ProduktID;
 		}
 
 		public override bool Equals(ProduktKategorie b) { return EqualsDataEx(b); }
@@ -69,6 +107,8 @@ namespace ME.EShop.DataEx
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
 			if (ID != b.ID) return false;
+			if (KategorieID != b.KategorieID) return false;
+			if (ProduktID != b.ProduktID) return false;
 			return true;
 		}
 

@@ -17,7 +17,7 @@ namespace ME.EShop.DataEx
     /// its own web address, editable content and fulltext index entries.
     /// </summary>
     [Serializable]
-    public class ProduktLangSpec : BaseDataObjectEx<ProduktLangSpec>, IEditableContentLang, IProduktLangSpecData, ILangObjectUrl, ICmsGenTemplates
+    public class ProduktLangSpec : BaseDataObjectEx<ProduktLangSpec>, IComboMaster<ProduktLangSpec>, IEditableContentLang, IProduktLangSpecData, ILangObjectUrl, ICmsGenTemplates
     {
         public const string TABLE_NAME = "ProduktyLangSpecs";
 

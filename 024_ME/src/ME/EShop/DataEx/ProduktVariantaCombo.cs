@@ -17,7 +17,7 @@ using FentaNex.Windows.Forms;
 
 namespace ME.EShop.DataEx
 {
-	public class ProduktVariantaPolozkaCombo : ProduktVariantaPolozka, ICombo<ProduktVariantaPolozkaCombo>, IComboSlave<ProduktVarianta, ProduktVariantaPolozkaCombo>, IHasJoinedMaster<ProduktVarianta>
+	public class ProduktVariantaPolozkaCombo : ProduktVariantaPolozka, ICombo<ProduktVariantaPolozkaCombo>, IHasDuplicate<ProduktVariantaPolozkaCombo>, IComboSlave<ProduktVarianta, ProduktVariantaPolozkaCombo>, IHasJoinedMaster<ProduktVarianta>
 	{
 		public ComboManager<ProduktVariantaPolozka> ComboManager { get; set; }
 
@@ -119,7 +119,7 @@ namespace ME.EShop.DataEx
 		static int GlobalDebugCounter = 1;
 	}
 
-	public class ProduktVariantaCombo : ProduktVarianta, ICombo<ProduktVariantaCombo>, IHasSequenceNo, IComboSlave<Produkt, ProduktVariantaCombo>, IHasJoinedMaster<Produkt>
+	public class ProduktVariantaCombo : ProduktVarianta, ICombo<ProduktVariantaCombo>, IHasDuplicate<ProduktVariantaCombo>, IHasSequenceNo, IComboSlave<Produkt, ProduktVariantaCombo>, IHasJoinedMaster<Produkt>
 	{
 		public ComboManager<ProduktVarianta> ComboManager { get; }
 		public ProduktCombo ProduktCombo { get; set; }

@@ -64,6 +64,21 @@ namespace ME.EShop.DataEx
             return false;
         }
 
+        /// <summary>
+        /// A shell over the stored Url, with the stored access groups.
+        /// </summary>
+        public UrlShell StoredValue() => new UrlShell(DataSource, Url.StoredValue());
+
+        /// <summary>
+        /// Copies the Url's values and the chosen access groups into the target.
+        /// </summary>
+        public void CopyTo(UrlShell target)
+        {
+            Url.CopyTo(target.Url);
+            target.MnozAccessGroups.Clear();
+            target.MnozAccessGroups.AddRange(MnozAccessGroups);
+        }
+
         public void MakeUniqueURL()
         {
             this.Url.MakeUniqueURL();
