@@ -244,7 +244,7 @@ public virtual AutoSenderAttachment[] Kids_AutoSenderAttachments
 { 
 	get
 	{ 
-		return this.ID > 0 ? this.DataSource.SelectWhereArray<AutoSenderAttachment>("AutoSenderQueueEmailID", this.ID, 
+		return this.ID > 0 ? this.DataSource.SelectWhereArray<AutoSenderAttachment, int>("AutoSenderQueueEmailID", this.ID, 
 					new System.Func<AutoSenderAttachment, int>((AutoSenderAttachment a) => a.AutoSenderQueueEmailID)) 
 							: new AutoSenderAttachment[0];
 	} 

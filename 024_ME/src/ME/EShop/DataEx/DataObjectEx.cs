@@ -137,9 +137,9 @@ namespace ME.EShop.DataEx
     /// is returned without querying.
     /// </summary>
     public virtual ObjednavkaExPolozka[] Kids_ObjednavkyExPolozky
-    { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaExPolozka>("TypPolozkyID", ID, a => a.TypPolozkyID) : (ObjednavkaExPolozka[])new ObjednavkaExPolozka[0]; } }
+    { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaExPolozka, int>("TypPolozkyID", ID, a => a.TypPolozkyID) : (ObjednavkaExPolozka[])new ObjednavkaExPolozka[0]; } }
     public virtual CKSezonaCenovaPolozka[] Kids_CKSezonyCenovePolozky
-    { get { return ID > 0 ? DataSource.SelectWhereArray<CKSezonaCenovaPolozka>("TypID", ID, a => a.TypID) : (CKSezonaCenovaPolozka[])new CKSezonaCenovaPolozka[0]; } }
+    { get { return ID > 0 ? DataSource.SelectWhereArray<CKSezonaCenovaPolozka, int>("TypID", ID, a => a.TypID) : (CKSezonaCenovaPolozka[])new CKSezonaCenovaPolozka[0]; } }
     protected override bool IsEmptyRaw => Enum.IsEmpty();
 
     /// <summary>
@@ -284,7 +284,7 @@ namespace ME.EShop.DataEx
     public static ObjednavkaExTypPolozky GetByTyp(ETyp typ, IDataManager dataSource)
     {
       string strEnum = typ.ToString();
-      ObjednavkaExTypPolozky[] arr = dataSource.SelectWhereArray<ObjednavkaExTypPolozky>("Enum", strEnum, a => a.Enum);
+      ObjednavkaExTypPolozky[] arr = dataSource.SelectWhereArray<ObjednavkaExTypPolozky, string>("Enum", strEnum, a => a.Enum);
       if (arr.Length > 0) return arr[0];
       else
       {
@@ -422,7 +422,7 @@ namespace ME.EShop.DataEx
     /// Unsaved records (ID &lt;= 0) return an empty array instead of querying for orders.
     /// </summary>
     public virtual ObjednavkaEx[] Kids_ObjednavkyEx
-    { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaEx>("ZpusobDodaniID", ID, a => a.ZpusobDodaniID) : (ObjednavkaEx[])new ObjednavkaEx[0]; } }
+    { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaEx, int>("ZpusobDodaniID", ID, a => a.ZpusobDodaniID) : (ObjednavkaEx[])new ObjednavkaEx[0]; } }
     /// <summary>
     /// A record counts as empty only when module, name and order are all empty.
     /// </summary>

@@ -122,7 +122,7 @@ namespace ME.EShop.DataEx
 		{
 			// An unsaved record (ID 0 or less) returns an empty array and never queries the
 			// database.
-			get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaExPolozka>("DatovySouborID", ID, a => a.DatovySouborID) : new ObjednavkaExPolozka[0]; }
+			get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaExPolozka, int>("DatovySouborID", ID, a => a.DatovySouborID) : new ObjednavkaExPolozka[0]; }
 		}
 		
 		protected override bool IsEmptyRaw

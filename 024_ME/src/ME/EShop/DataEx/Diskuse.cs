@@ -97,7 +97,7 @@ namespace ME.EShop.DataEx
 
 		public virtual DiskusniPrispevek[] Kids_DiskusniPrispevky
 		{
-			get { return ID > 0 ? DataSource.SelectWhereArray<DiskusniPrispevek>("DiskuseID", ID, a => a.DiskuseID) : new DiskusniPrispevek[0]; }
+			get { return ID > 0 ? DataSource.SelectWhereArray<DiskusniPrispevek, int>("DiskuseID", ID, a => a.DiskuseID) : new DiskusniPrispevek[0]; }
 		}
 		
 		protected override bool IsEmptyRaw

@@ -164,7 +164,7 @@ namespace ME.EShop.DataEx
 		/// </summary>
 		public static DiskusniPrispevekImage Find(DiskusniPrispevek prisp, ImageOriginal image)
 		{
-			 return prisp.DataSource.SelectWhere<DiskusniPrispevekImage>("DiskusniPrispevekID", prisp.ID, a => a.DiskusniPrispevekID)
+			 return prisp.DataSource.SelectWhere<DiskusniPrispevekImage, int>("DiskusniPrispevekID", prisp.ID, a => a.DiskusniPrispevekID)
 					.FirstOrDefault(a => a.ImageID == image.ID);
 		}
 

@@ -13,7 +13,7 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// Records that a user sent an invoice.
 	/// </summary>
 	public partial class FakturaOdeslana : BaseDataObjectEx<FakturaOdeslana>
 	{
@@ -23,6 +23,7 @@ namespace ME.EShop.DataEx
 		public override void ReadFrom(SqlDataReader rd)
 		{
 			ID = rd.GetInt32("ID");
+			OdeslalUserID = rd.GetInt32("OdeslalUserID");
 			ReadFromFinish();
 		}
 
@@ -30,37 +31,49 @@ namespace ME.EShop.DataEx
 		{
 			switch(strName) {
 				case "ID": ID = objValue.ToIntOrDefault(); break;
+				case "OdeslalUserID": OdeslalUserID = objValue.ToIntOrDefault(); break;
 			}
 		}
 
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
+			dict["OdeslalUserID"] = OdeslalUserID.NullifyZero();
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID";
+		public const string SqlToTextBuilderHeader = "ID;OdeslalUserID";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
 			Utils.AddInt(rd["ID"], sb);
+			Utils.AddInt(rd["OdeslalUserID"], sb);
 		}
 
 		public override void SetImportValue(string strName, string strValue)
 		{
 			switch(strName) {
 				case "ID": ID = strValue.ToIntOrDefault(); break;
+				case "OdeslalUserID": OdeslalUserID = strValue.ToIntOrDefault(); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"ID", "OdeslalUserID"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
+		public virtual int OdeslalUserID {get; set;}
 
-		protected override bool IsEmptyRaw { get { return true; } }
+		public virtual User OdeslalUser
+		{
+			get { return DataSource.SelectByID<User>(OdeslalUserID); }
+			set { OdeslalUserID = value == null ? 0 : value.ID; }
+		}
+
+		protected override bool IsEmptyRaw { get { return OdeslalUserID.IsEmpty(); } }
 
 		public override void CopyTo(FakturaOdeslana a)
 		{
 			base.CopyToEx(a);
 			a.ID = ID;
+			a.OdeslalUserID = OdeslalUserID;
 		}
 
 		public override bool Equals(FakturaOdeslana b) { return EqualsDataEx(b); }
@@ -69,6 +82,7 @@ namespace ME.EShop.DataEx
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
 			if (ID != b.ID) return false;
+			if (OdeslalUserID != b.OdeslalUserID) return false;
 			return true;
 		}
 

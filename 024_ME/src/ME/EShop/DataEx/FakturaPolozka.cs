@@ -13,7 +13,7 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// One line of an invoice with its price without VAT and its VAT rate.
 	/// </summary>
 	public partial class FakturaPolozka : BaseDataObjectEx<FakturaPolozka>
 	{
@@ -22,6 +22,9 @@ namespace ME.EShop.DataEx
 
 		public override void ReadFrom(SqlDataReader rd)
 		{
+			CenaBezDPH = rd.GetDecimal("CenaBezDPH");
+			DphID = rd.GetInt32("DphID");
+			FakturaID = rd.GetInt32("FakturaID");
 			ID = rd.GetInt32("ID");
 			ReadFromFinish();
 		}
@@ -29,37 +32,70 @@ namespace ME.EShop.DataEx
 		public override void SetValue(string strName, object objValue)
 		{
 			switch(strName) {
+				case "CenaBezDPH": CenaBezDPH = objValue.ToDecimalOrDefault(Culture.enUS); break;
+				case "DphID": DphID = objValue.ToIntOrDefault(); break;
+				case "FakturaID": FakturaID = objValue.ToIntOrDefault(); break;
 				case "ID": ID = objValue.ToIntOrDefault(); break;
 			}
 		}
 
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
+			dict["CenaBezDPH"] = CenaBezDPH;
+			dict["DphID"] = DphID.NullifyZero();
+			dict["FakturaID"] = FakturaID.NullifyZero();
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID";
+		public const string SqlToTextBuilderHeader = "CenaBezDPH;DphID;FakturaID;ID";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
+			Utils.AddDecimal(rd["CenaBezDPH"], sb);
+			Utils.AddInt(rd["DphID"], sb);
+			Utils.AddInt(rd["FakturaID"], sb);
 			Utils.AddInt(rd["ID"], sb);
 		}
 
 		public override void SetImportValue(string strName, string strValue)
 		{
 			switch(strName) {
+				case "CenaBezDPH": CenaBezDPH = strValue.ToDecimalOrDefault(Culture.csCZ); break;
+				case "DphID": DphID = strValue.ToIntOrDefault(); break;
+				case "FakturaID": FakturaID = strValue.ToIntOrDefault(); break;
 				case "ID": ID = strValue.ToIntOrDefault(); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"CenaBezDPH", "DphID", "FakturaID", "ID"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
+		public virtual decimal CenaBezDPH {get; set;}
+		public virtual int DphID {get; set;}
+		public virtual int FakturaID {get; set;}
 
-		protected override bool IsEmptyRaw { get { return true; } }
+		public virtual Faktura Faktura
+		{
+			get { return DataSource.SelectByID<Faktura>(FakturaID); }
+			set { FakturaID = value == null ? 0 : value.ID; }
+		}
+
+		public virtual CiselnikDPH Dph
+		{
+			get { return DataSource.SelectByID<CiselnikDPH>(DphID); }
+			set { DphID = value == null ? 0 : value.ID; }
+		}
+
+		public decimal CenaSDPH => Dph == null ? CenaBezDPH : Dph.ComputeCenaSDPH_Presna(CenaBezDPH);
+		public decimal DPH => CenaSDPH - CenaBezDPH;
+
+		protected override bool IsEmptyRaw { get { return CenaBezDPH.IsEmpty() && DphID.IsEmpty() && FakturaID.IsEmpty(); } }
 
 		public override void CopyTo(FakturaPolozka a)
 		{
 			base.CopyToEx(a);
+			a.CenaBezDPH = CenaBezDPH;
+			a.DphID = DphID;
+			a.FakturaID = FakturaID;
 			a.ID = ID;
 		}
 
@@ -68,6 +104,9 @@ namespace ME.EShop.DataEx
 		{
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
+			if (CenaBezDPH != b.CenaBezDPH) return false;
+			if (DphID != b.DphID) return false;
+			if (FakturaID != b.FakturaID) return false;
 			if (ID != b.ID) return false;
 			return true;
 		}

@@ -13,7 +13,7 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// Settings of card payments through GP webpay; in test mode only the test customer pays by card.
 	/// </summary>
 	public partial class NastaveniGPWebpay : BaseDataObjectEx<NastaveniGPWebpay>
 	{
@@ -23,6 +23,8 @@ namespace ME.EShop.DataEx
 		public override void ReadFrom(SqlDataReader rd)
 		{
 			ID = rd.GetInt32("ID");
+			TestCustomerID = rd.GetInt32("TestCustomerID");
+			TestMode = rd.GetBool("TestMode");
 			ReadFromFinish();
 		}
 
@@ -30,37 +32,61 @@ namespace ME.EShop.DataEx
 		{
 			switch(strName) {
 				case "ID": ID = objValue.ToIntOrDefault(); break;
+				case "TestCustomerID": TestCustomerID = objValue.ToIntOrDefault(); break;
+				case "TestMode": TestMode = objValue.ToBoolOrDefault(); break;
 			}
 		}
 
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
+			dict["TestCustomerID"] = TestCustomerID.NullifyZero();
+			dict["TestMode"] = TestMode;
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID";
+		public const string SqlToTextBuilderHeader = "ID;TestCustomerID;TestMode";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
 			Utils.AddInt(rd["ID"], sb);
+			Utils.AddInt(rd["TestCustomerID"], sb);
+			Utils.AddBool(rd["TestMode"], sb);
 		}
 
 		public override void SetImportValue(string strName, string strValue)
 		{
 			switch(strName) {
 				case "ID": ID = strValue.ToIntOrDefault(); break;
+				case "TestCustomerID": TestCustomerID = strValue.ToIntOrDefault(); break;
+				case "TestMode": TestMode = strValue.ToBoolOrDefault(); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"ID", "TestCustomerID", "TestMode"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
+		public virtual int TestCustomerID {get; set;}
+		public virtual bool TestMode {get; set;}
 
-		protected override bool IsEmptyRaw { get { return true; } }
+		/// <summary>
+		/// The one settings row; an empty table gets a new row with defaults (test mode off).
+		/// </summary>
+		public static NastaveniGPWebpay GetMe(IDataManager dataSource)
+		{
+			var arr = dataSource.SelectAll<NastaveniGPWebpay>().ToArray();
+			if (arr.Length > 0) return arr[0];
+			var a = new NastaveniGPWebpay(dataSource);
+			a.Insert();
+			return a;
+		}
+
+		protected override bool IsEmptyRaw { get { return TestCustomerID.IsEmpty() && TestMode.IsEmpty(); } }
 
 		public override void CopyTo(NastaveniGPWebpay a)
 		{
 			base.CopyToEx(a);
 			a.ID = ID;
+			a.TestCustomerID = TestCustomerID;
+			a.TestMode = TestMode;
 		}
 
 		public override bool Equals(NastaveniGPWebpay b) { return EqualsDataEx(b); }
@@ -69,6 +95,8 @@ namespace ME.EShop.DataEx
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
 			if (ID != b.ID) return false;
+			if (TestCustomerID != b.TestCustomerID) return false;
+			if (TestMode != b.TestMode) return false;
 			return true;
 		}
 

@@ -156,7 +156,7 @@ namespace ME.EShop.DataEx
 
         public static SmsOkruh FindByNazev(string strNazev, IDataManager dataSource)
         {
-            return dataSource.SelectWhereFirst("Nazev", strNazev, a => a.Nazev);
+            return dataSource.SelectWhereFirst("Nazev", strNazev, (SmsOkruh a) => a.Nazev);
         }
 
         /// <summary>

@@ -162,7 +162,7 @@ namespace ME.EShop.DataEx
 
         public static SmsTyp FindByEnum(string strEnum, IDataManager dataSource)
         {
-            return dataSource.SelectWhereFirst("Enum", strEnum, a => a.Enum);
+            return dataSource.SelectWhereFirst("Enum", strEnum, (SmsTyp a) => a.Enum);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace ME.EShop.DataEx
         {
             // Matches the stored Enum text with the member name from ToString, such as "lowcost".
             // Renaming an ETyp member breaks the lookup of rows already stored.
-            return dataSource.SelectWhereFirst("Enum", eTyp.ToString(), a => a.Enum);
+            return dataSource.SelectWhereFirst("Enum", eTyp.ToString(), (SmsTyp a) => a.Enum);
         }
 
         public SmsTyp(IDataManager dataSource) : base(dataSource) { }

@@ -155,7 +155,7 @@ namespace ME.EShop.DataEx
         {
             // Returns the first match or null. Phone numbers are compared exactly as stored, with
             // no normalising.
-            return dataSource.SelectWhereFirst("Telefon", strTelefon, a => a.Telefon);
+            return dataSource.SelectWhereFirst("Telefon", strTelefon, (SmsZakaznik a) => a.Telefon);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// A text given a stable number (its ID).
 	/// </summary>
 	public partial class TextToInt : BaseDataObjectEx<TextToInt>
 	{
@@ -23,6 +23,7 @@ namespace ME.EShop.DataEx
 		public override void ReadFrom(SqlDataReader rd)
 		{
 			ID = rd.GetInt32("ID");
+			Text = rd.GetString("Text");
 			ReadFromFinish();
 		}
 
@@ -30,37 +31,43 @@ namespace ME.EShop.DataEx
 		{
 			switch(strName) {
 				case "ID": ID = objValue.ToIntOrDefault(); break;
+				case "Text": Text = objValue as string; break;
 			}
 		}
 
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
+			dict["Text"] = Text;
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID";
+		public const string SqlToTextBuilderHeader = "ID;Text";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
 			Utils.AddInt(rd["ID"], sb);
+			Utils.AddString(rd["Text"], sb);
 		}
 
 		public override void SetImportValue(string strName, string strValue)
 		{
 			switch(strName) {
 				case "ID": ID = strValue.ToIntOrDefault(); break;
+				case "Text": Text = Utils.ToStringFromExport(strValue); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"ID", "Text"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
+		public virtual string Text {get; set;}
 
-		protected override bool IsEmptyRaw { get { return true; } }
+		protected override bool IsEmptyRaw { get { return Text.IsEmpty(); } }
 
 		public override void CopyTo(TextToInt a)
 		{
 			base.CopyToEx(a);
 			a.ID = ID;
+			a.Text = Text;
 		}
 
 		public override bool Equals(TextToInt b) { return EqualsDataEx(b); }
@@ -69,6 +76,7 @@ namespace ME.EShop.DataEx
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
 			if (ID != b.ID) return false;
+			if (!Text.EqualsNotNull(b.Text)) return false;
 			return true;
 		}
 

@@ -13,7 +13,7 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// The price of a delivery type for delivery to a foreign country.
 	/// </summary>
 	public partial class TypDopravyCountry : BaseDataObjectEx<TypDopravyCountry>
 	{
@@ -22,45 +22,97 @@ namespace ME.EShop.DataEx
 
 		public override void ReadFrom(SqlDataReader rd)
 		{
+			CenaBezDPH = rd.GetDecimal("CenaBezDPH");
+			CountryID = rd.GetInt32("CountryID");
+			DphID = rd.GetInt32("DphID");
 			ID = rd.GetInt32("ID");
+			TypDopravyID = rd.GetInt32("TypDopravyID");
 			ReadFromFinish();
 		}
 
 		public override void SetValue(string strName, object objValue)
 		{
 			switch(strName) {
+				case "CenaBezDPH": CenaBezDPH = objValue.ToDecimalOrDefault(Culture.enUS); break;
+				case "CountryID": CountryID = objValue.ToIntOrDefault(); break;
+				case "DphID": DphID = objValue.ToIntOrDefault(); break;
 				case "ID": ID = objValue.ToIntOrDefault(); break;
+				case "TypDopravyID": TypDopravyID = objValue.ToIntOrDefault(); break;
 			}
 		}
 
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
+			dict["CenaBezDPH"] = CenaBezDPH;
+			dict["CountryID"] = CountryID.NullifyZero();
+			dict["DphID"] = DphID.NullifyZero();
+			dict["TypDopravyID"] = TypDopravyID.NullifyZero();
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID";
+		public const string SqlToTextBuilderHeader = "CenaBezDPH;CountryID;DphID;ID;TypDopravyID";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
+			Utils.AddDecimal(rd["CenaBezDPH"], sb);
+			Utils.AddInt(rd["CountryID"], sb);
+			Utils.AddInt(rd["DphID"], sb);
 			Utils.AddInt(rd["ID"], sb);
+			Utils.AddInt(rd["TypDopravyID"], sb);
 		}
 
 		public override void SetImportValue(string strName, string strValue)
 		{
 			switch(strName) {
+				case "CenaBezDPH": CenaBezDPH = strValue.ToDecimalOrDefault(Culture.csCZ); break;
+				case "CountryID": CountryID = strValue.ToIntOrDefault(); break;
+				case "DphID": DphID = strValue.ToIntOrDefault(); break;
 				case "ID": ID = strValue.ToIntOrDefault(); break;
+				case "TypDopravyID": TypDopravyID = strValue.ToIntOrDefault(); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"CenaBezDPH", "CountryID", "DphID", "ID", "TypDopravyID"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
+		public virtual decimal CenaBezDPH {get; set;}
+		public virtual int CountryID {get; set;}
+		public virtual int DphID {get; set;}
+		public virtual int TypDopravyID {get; set;}
 
-		protected override bool IsEmptyRaw { get { return true; } }
+		public virtual TypDopravy TypDopravy
+		{
+			get { return DataSource.SelectByID<TypDopravy>(TypDopravyID); }
+			set { TypDopravyID = value == null ? 0 : value.ID; }
+		}
+
+		public virtual Country Country
+		{
+			get { return DataSource.SelectByID<Country>(CountryID); }
+			set { CountryID = value == null ? 0 : value.ID; }
+		}
+
+		public virtual CiselnikDPH Dph
+		{
+			get { return DataSource.SelectByID<CiselnikDPH>(DphID); }
+			set { DphID = value == null ? 0 : value.ID; }
+		}
+
+		public decimal CenaSDPH => Dph == null ? CenaBezDPH : Dph.ComputeCenaSDPH_Presna(CenaBezDPH);
+		/// <summary>
+		/// The row of the delivery type for the country, or null.
+		/// </summary>
+		public static TypDopravyCountry Find(TypDopravy typDopravy, Alvivel.Interfaces.Cms.DataEx.ICountry country) => typDopravy.Kids_TypDopravyCountry.FirstOrDefault(a => a.CountryID == country.ID);
+
+		protected override bool IsEmptyRaw { get { return CenaBezDPH.IsEmpty() && CountryID.IsEmpty() && DphID.IsEmpty() && TypDopravyID.IsEmpty(); } }
 
 		public override void CopyTo(TypDopravyCountry a)
 		{
 			base.CopyToEx(a);
+			a.CenaBezDPH = CenaBezDPH;
+			a.CountryID = CountryID;
+			a.DphID = DphID;
 			a.ID = ID;
+			a.TypDopravyID = TypDopravyID;
 		}
 
 		public override bool Equals(TypDopravyCountry b) { return EqualsDataEx(b); }
@@ -68,7 +120,11 @@ namespace ME.EShop.DataEx
 		{
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
+			if (CenaBezDPH != b.CenaBezDPH) return false;
+			if (CountryID != b.CountryID) return false;
+			if (DphID != b.DphID) return false;
 			if (ID != b.ID) return false;
+			if (TypDopravyID != b.TypDopravyID) return false;
 			return true;
 		}
 

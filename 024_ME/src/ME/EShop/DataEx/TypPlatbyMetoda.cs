@@ -13,7 +13,7 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// A payment method; Enum holds its database code (Extension_TypPlatbyMetoda).
 	/// </summary>
 	public partial class TypPlatbyMetoda : BaseDataObjectEx<TypPlatbyMetoda>
 	{
@@ -22,6 +22,7 @@ namespace ME.EShop.DataEx
 
 		public override void ReadFrom(SqlDataReader rd)
 		{
+			Enum = rd.GetString("Enum");
 			ID = rd.GetInt32("ID");
 			ReadFromFinish();
 		}
@@ -29,37 +30,60 @@ namespace ME.EShop.DataEx
 		public override void SetValue(string strName, object objValue)
 		{
 			switch(strName) {
+				case "Enum": Enum = objValue as string; break;
 				case "ID": ID = objValue.ToIntOrDefault(); break;
 			}
 		}
 
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
+			dict["Enum"] = Enum;
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID";
+		public const string SqlToTextBuilderHeader = "Enum;ID";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
+			Utils.AddString(rd["Enum"], sb);
 			Utils.AddInt(rd["ID"], sb);
 		}
 
 		public override void SetImportValue(string strName, string strValue)
 		{
 			switch(strName) {
+				case "Enum": Enum = Utils.ToStringFromExport(strValue); break;
 				case "ID": ID = strValue.ToIntOrDefault(); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"Enum", "ID"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
+		public virtual string Enum {get; set;}
 
-		protected override bool IsEmptyRaw { get { return true; } }
+		public EPlatebniMetoda Metoda => Enum.ConvertStringToEMetoda();
+		/// <summary>
+		/// The row of the method; a method without a row gets one. Nedefinovaná gives null.
+		/// </summary>
+		public static TypPlatbyMetoda GetByEMetoda(EPlatebniMetoda eMetoda, IDataManager dataSource)
+		{
+			string strEnum = eMetoda.GetDBValueFromEnum();
+			if (strEnum == null) return null;
+			var a = dataSource.SelectWhereFirst<TypPlatbyMetoda, string>("Enum", strEnum, b => b.Enum);
+			if (a == null)
+			{
+				a = new TypPlatbyMetoda(dataSource) { Enum = strEnum };
+				a.Insert();
+			}
+			return a;
+		}
+
+		protected override bool IsEmptyRaw { get { return Enum.IsEmpty(); } }
 
 		public override void CopyTo(TypPlatbyMetoda a)
 		{
 			base.CopyToEx(a);
+			a.Enum = Enum;
 			a.ID = ID;
 		}
 
@@ -68,6 +92,7 @@ namespace ME.EShop.DataEx
 		{
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
+			if (!Enum.EqualsNotNull(b.Enum)) return false;
 			if (ID != b.ID) return false;
 			return true;
 		}

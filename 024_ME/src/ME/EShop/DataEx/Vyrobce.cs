@@ -199,7 +199,7 @@ namespace ME.EShop.DataEx {
 		/// </summary>
 		public virtual VyrobceLangSpec[] Kids_VyrobciLangSpecs { 
 			get {
-				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, a => a.VyrobceID) : new VyrobceLangSpec[0];
+				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, (VyrobceLangSpec a) => a.VyrobceID) : new VyrobceLangSpec[0];
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace ME.EShop.DataEx {
 		/// </summary>
 		public virtual ProduktovaRada[] Kids_ProduktoveRady { 
 			get {
-				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, a => a.VyrobceID) : new ProduktovaRada[0];
+				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, (ProduktovaRada a) => a.VyrobceID) : new ProduktovaRada[0];
 			}
 		}
 
@@ -217,7 +217,7 @@ namespace ME.EShop.DataEx {
 		/// </summary>
 		public virtual FulltextWordLocation[] Kids_FulltextWordLocation { 
 			get {
-				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, a => a.VyrobceID) : new FulltextWordLocation[0];
+				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, (FulltextWordLocation a) => a.VyrobceID) : new FulltextWordLocation[0];
 			}
 		}
 
@@ -226,7 +226,7 @@ namespace ME.EShop.DataEx {
 		/// </summary>
 		public virtual Produkt[] Kids_Produkty { 
 			get {
-				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, a => a.VyrobceID) : new Produkt[0];
+				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, (Produkt a) => a.VyrobceID) : new Produkt[0];
 			}
 		}
 
@@ -235,7 +235,7 @@ namespace ME.EShop.DataEx {
 		/// </summary>
 		public virtual URLRedirect[] Kids_URLRedirect { 
 			get {
-				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, a => a.VyrobceID) : new URLRedirect[0];
+				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceID", this.ID, (URLRedirect a) => a.VyrobceID) : new URLRedirect[0];
 			}
 		}
 
@@ -294,11 +294,11 @@ namespace ME.EShop.DataEx {
 			return a;
 		} // RegisterByNazev
 
-		public static Vyrobce? FindByNazev(string? strNazev, IDataManager dataSource) => dataSource.SelectWhereFirst("Nazev", strNazev, a => a.Nazev);
+		public static Vyrobce? FindByNazev(string? strNazev, IDataManager dataSource) => dataSource.SelectWhereFirst("Nazev", strNazev, (Vyrobce a) => a.Nazev);
 
 		public static Vyrobce? FindByExternalSourceIdent(string? strSourceIdent, IDataManager dataSource) {
 			if (strSourceIdent!.IsEmpty()) return null;
-			return dataSource.SelectWhereFirst("ExternalSourceIdent", strSourceIdent, a => a.ExternalSourceIdent);
+			return dataSource.SelectWhereFirst("ExternalSourceIdent", strSourceIdent, (Vyrobce a) => a.ExternalSourceIdent);
 		} // FindByExternalSourceIdent
 
 		public static Vyrobce[] VyrobciByNazev(IDataManager dataSource) => dataSource.SelectAll<Vyrobce>().GetSortAsc(a => a.Nazev_ForWeb).ToArray();

@@ -177,7 +177,7 @@ namespace ME.EShop.DataEx {
 		/// </summary>
 		public virtual FulltextWordLocation[] Kids_FulltextWordLocation { 
 			get {
-				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceLangSpecID", this.ID, a => a.VyrobceLangSpecID) : new FulltextWordLocation[0];
+				return this.ID > 0 ? this.DataSource.SelectWhereArray("VyrobceLangSpecID", this.ID, (FulltextWordLocation a) => a.VyrobceLangSpecID) : new FulltextWordLocation[0];
 			}
 		}
 

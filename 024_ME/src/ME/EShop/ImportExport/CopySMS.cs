@@ -15,15 +15,15 @@ namespace ME.EShop.ImportExport
     {
       ClassIDRemap remap = new ClassIDRemap();
 
-      Copy(src, tgt, remap, a => SmsTyp.FindByEnum(a.Enum, tgt));
-      Copy(src, tgt, remap, a => SmsOkruh.FindByNazev(a.Nazev, tgt));
-      Copy(src, tgt, remap, a => SmsZakaznik.FindByTelefon(a.Telefon, tgt));
+      Copy<SmsTyp>(src, tgt, remap, a => SmsTyp.FindByEnum(a.Enum, tgt));
+      Copy<SmsOkruh>(src, tgt, remap, a => SmsOkruh.FindByNazev(a.Nazev, tgt));
+      Copy<SmsZakaznik>(src, tgt, remap, a => SmsZakaznik.FindByTelefon(a.Telefon, tgt));
       // Settings are found without looking at the source object, so an existing settings record in
       // the target is always reused.
-      Copy(src, tgt, remap, a => SmsNastaveni.FindNastaveni(tgt));
-      Copy(src, tgt, remap, a => SmsZakaznikOkruh.FindByExternal(a, tgt));
-      Copy(src, tgt, remap, a => SmsMessageSent.FindByExternal(a, tgt));
-      Copy(src, tgt, remap, a => SmsMessageUserSent.FindByExternal(a, tgt));
+      Copy<SmsNastaveni>(src, tgt, remap, a => SmsNastaveni.FindNastaveni(tgt));
+      Copy<SmsZakaznikOkruh>(src, tgt, remap, a => SmsZakaznikOkruh.FindByExternal(a, tgt));
+      Copy<SmsMessageSent>(src, tgt, remap, a => SmsMessageSent.FindByExternal(a, tgt));
+      Copy<SmsMessageUserSent>(src, tgt, remap, a => SmsMessageUserSent.FindByExternal(a, tgt));
 
     }
 
