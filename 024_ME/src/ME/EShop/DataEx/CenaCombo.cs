@@ -41,7 +41,7 @@ namespace ME.EShop.DataEx
         /// <param name="cena"></param>
         /// <param name="bDuplicate"></param>
         /// <returns></returns>
-        public static CenaCombo Create(Cena cena, bool bDuplicate)
+        public static CenaCombo Create(Cena cena, bool bDuplicate = false)
         {
             // ignore exception at cena == null
             return cena != null ? new CenaCombo(cena, bDuplicate) : null;

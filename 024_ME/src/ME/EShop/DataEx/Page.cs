@@ -12,7 +12,7 @@ namespace ME.EShop.DataEx {
   using System.Linq;
   using System.Data;
 
-  public class Page : BaseDataObjectEx<Page>, IComboMasterLang<Page>, IHasDelete, IComboComponent<Page>, IHasStoredValue<Page>, IHasCopyTo<Page>, IHasDuplicatingCleanup<Page>,
+  public class Page : BaseDataObjectEx<Page>, IComboMasterLang<Page>, ILangObjectUrl, IHasDelete, IComboComponent<Page>, IHasStoredValue<Page>, IHasCopyTo<Page>, IHasDuplicatingCleanup<Page>,
     IEditableContentLang, IUrlOld, ICmsGenTemplates, ICmsGenHeaderTags, IHasNazev, IHasMetaDescription, ILangObjectEdit, IDrobeckovaNavigace, IPageLangSpecData
   {
     public const string TABLE_NAME = "Pages";

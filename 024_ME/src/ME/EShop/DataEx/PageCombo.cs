@@ -202,7 +202,7 @@ namespace ME.EShop.DataEx
         private void CreatePrilohyList()
         {
             // M:N join; adding an attachment creates a new PagePriloha join record for this page.
-            this.PagePrilohyList = this.ComboManager.AddSlaveObjectListJoinMN(
+            this.PagePrilohyList = this.ComboManager.AddSlaveObjectListJoinMN<PagePriloha, Priloha>(
                 base.Kids_PagesPrilohy,
                 (page, priloha) => new PagePriloha(page, priloha, this.DataSource));
         }
@@ -233,7 +233,7 @@ namespace ME.EShop.DataEx
         private ComboList_MN<Page, ChranenaSekcePageCustomerGroup, CustomerGroup> ChranenaSekcePageCustomerGroupList;
         private void CreateChranenaSekce()
         {
-            this.ChranenaSekcePageCustomerGroupList = this.ComboManager.AddSlaveObjectListJoinMN(
+            this.ChranenaSekcePageCustomerGroupList = this.ComboManager.AddSlaveObjectListJoinMN<ChranenaSekcePageCustomerGroup, CustomerGroup>(
                 base.Kids_ChraneneSekcePageCustomerGroups,
                 (page, customerGroup) => new ChranenaSekcePageCustomerGroup(page, customerGroup, this.DataSource));
         }

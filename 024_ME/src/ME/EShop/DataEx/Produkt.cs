@@ -15,7 +15,7 @@ namespace ME.EShop.DataEx
 	/// <summary>
 	/// A product of the shop: its default-language texts, prices, stock, pictures, categories, versions and links to other products; the language versions are ProduktLangSpec.
 	/// </summary>
-	public partial class Produkt : BaseDataObjectEx<Produkt>, IComboMasterLang<Produkt>, IComboReferenced, IComboComponent<Produkt>, IProduktLangSpecData, ILangObjectEditUrl, IHasStoredValue<Produkt>
+	public partial class Produkt : BaseDataObjectEx<Produkt>, IZbozi, IComboMasterLang<Produkt>, IComboReferenced, IComboComponent<Produkt>, IProduktLangSpecData, ILangObjectEditUrl, IHasStoredValue<Produkt>
 	{
 		public const string TABLE_NAME = "Produkty";
 		public override string DBTableName { get { return TABLE_NAME; } }
@@ -57,7 +57,9 @@ namespace ME.EShop.DataEx
 			PocetKusuVBaleni = rd.GetDecimal("PocetKusuVBaleni");
 			Popis = rd.GetString("Popis");
 			Preference = rd.GetInt32("Preference");
+			Prodano = rd.GetBool("Prodano");
 			ProdavejJenSklad = rd.GetBool("ProdavejJenSklad");
+			SellingUnitCountInBasicUnit = rd.GetDecimal("SellingUnitCountInBasicUnit");
 			SellingUnitID = rd.GetInt32("SellingUnitID");
 			Title = rd.GetString("Title");
 			TypProduktuID = rd.GetInt32("TypProduktuID");
@@ -104,7 +106,9 @@ namespace ME.EShop.DataEx
 				case "PocetKusuVBaleni": PocetKusuVBaleni = objValue.ToDecimalOrDefault(Culture.enUS); break;
 				case "Popis": Popis = objValue as string; break;
 				case "Preference": Preference = objValue.ToIntOrDefault(); break;
+				case "Prodano": Prodano = objValue.ToBoolOrDefault(); break;
 				case "ProdavejJenSklad": ProdavejJenSklad = objValue.ToBoolOrDefault(); break;
+				case "SellingUnitCountInBasicUnit": SellingUnitCountInBasicUnit = objValue.ToDecimalOrDefault(Culture.enUS); break;
 				case "SellingUnitID": SellingUnitID = objValue.ToIntOrDefault(); break;
 				case "Title": Title = objValue as string; break;
 				case "TypProduktuID": TypProduktuID = objValue.ToIntOrDefault(); break;
@@ -149,7 +153,9 @@ namespace ME.EShop.DataEx
 			dict["PocetKusuVBaleni"] = PocetKusuVBaleni;
 			dict["Popis"] = Popis;
 			dict["Preference"] = Preference;
+			dict["Prodano"] = Prodano;
 			dict["ProdavejJenSklad"] = ProdavejJenSklad;
+			dict["SellingUnitCountInBasicUnit"] = SellingUnitCountInBasicUnit;
 			dict["SellingUnitID"] = SellingUnitID.NullifyZero();
 			dict["Title"] = Title;
 			dict["TypProduktuID"] = TypProduktuID.NullifyZero();
@@ -158,7 +164,7 @@ namespace ME.EShop.DataEx
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "Aktivni;BasicUnitID;CenaBezDPH;CenaExID;Code;DoporucenaCenaID;DopravaZdarma;DphID;EAN;EditableContentID;ExternalSourceID;ExternalSourceIdent;FotogalerieID;HmotnostProDopravuKg;ID;ImportSourceID;JeNovinka;JeTip;JeZlevneno;MarzeCenaID;MarzeProcent;MasterImageID;MaxPocetKusuDoKosiku;MetaDescription;MinPocetKusuDoKosiku;ModuloPocetKusuDoKosiku;NakupniCenaID;Nazev;NoDefaultLanguageVersion;ObjednaciKod;PocetKusuExterniSklad;PocetKusuSkladem;PocetKusuVBaleni;Popis;Preference;ProdavejJenSklad;SellingUnitID;Title;TypProduktuID;UrlID;VyrobceID";
+		public const string SqlToTextBuilderHeader = "Aktivni;BasicUnitID;CenaBezDPH;CenaExID;Code;DoporucenaCenaID;DopravaZdarma;DphID;EAN;EditableContentID;ExternalSourceID;ExternalSourceIdent;FotogalerieID;HmotnostProDopravuKg;ID;ImportSourceID;JeNovinka;JeTip;JeZlevneno;MarzeCenaID;MarzeProcent;MasterImageID;MaxPocetKusuDoKosiku;MetaDescription;MinPocetKusuDoKosiku;ModuloPocetKusuDoKosiku;NakupniCenaID;Nazev;NoDefaultLanguageVersion;ObjednaciKod;PocetKusuExterniSklad;PocetKusuSkladem;PocetKusuVBaleni;Popis;Preference;Prodano;ProdavejJenSklad;SellingUnitCountInBasicUnit;SellingUnitID;Title;TypProduktuID;UrlID;VyrobceID";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
 			Utils.AddBool(rd["Aktivni"], sb);
@@ -196,7 +202,9 @@ namespace ME.EShop.DataEx
 			Utils.AddDecimal(rd["PocetKusuVBaleni"], sb);
 			Utils.AddString(rd["Popis"], sb);
 			Utils.AddInt(rd["Preference"], sb);
+			Utils.AddBool(rd["Prodano"], sb);
 			Utils.AddBool(rd["ProdavejJenSklad"], sb);
+			Utils.AddDecimal(rd["SellingUnitCountInBasicUnit"], sb);
 			Utils.AddInt(rd["SellingUnitID"], sb);
 			Utils.AddString(rd["Title"], sb);
 			Utils.AddInt(rd["TypProduktuID"], sb);
@@ -242,7 +250,9 @@ namespace ME.EShop.DataEx
 				case "PocetKusuVBaleni": PocetKusuVBaleni = strValue.ToDecimalOrDefault(Culture.csCZ); break;
 				case "Popis": Popis = Utils.ToStringFromExport(strValue); break;
 				case "Preference": Preference = strValue.ToIntOrDefault(); break;
+				case "Prodano": Prodano = strValue.ToBoolOrDefault(); break;
 				case "ProdavejJenSklad": ProdavejJenSklad = strValue.ToBoolOrDefault(); break;
+				case "SellingUnitCountInBasicUnit": SellingUnitCountInBasicUnit = strValue.ToDecimalOrDefault(Culture.csCZ); break;
 				case "SellingUnitID": SellingUnitID = strValue.ToIntOrDefault(); break;
 				case "Title": Title = Utils.ToStringFromExport(strValue); break;
 				case "TypProduktuID": TypProduktuID = strValue.ToIntOrDefault(); break;
@@ -251,7 +261,7 @@ namespace ME.EShop.DataEx
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"Aktivni", "BasicUnitID", "CenaBezDPH", "CenaExID", "Code", "DoporucenaCenaID", "DopravaZdarma", "DphID", "EAN", "EditableContentID", "ExternalSourceID", "ExternalSourceIdent", "FotogalerieID", "HmotnostProDopravuKg", "ID", "ImportSourceID", "JeNovinka", "JeTip", "JeZlevneno", "MarzeCenaID", "MarzeProcent", "MasterImageID", "MaxPocetKusuDoKosiku", "MetaDescription", "MinPocetKusuDoKosiku", "ModuloPocetKusuDoKosiku", "NakupniCenaID", "Nazev", "NoDefaultLanguageVersion", "ObjednaciKod", "PocetKusuExterniSklad", "PocetKusuSkladem", "PocetKusuVBaleni", "Popis", "Preference", "ProdavejJenSklad", "SellingUnitID", "Title", "TypProduktuID", "UrlID", "VyrobceID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"Aktivni", "BasicUnitID", "CenaBezDPH", "CenaExID", "Code", "DoporucenaCenaID", "DopravaZdarma", "DphID", "EAN", "EditableContentID", "ExternalSourceID", "ExternalSourceIdent", "FotogalerieID", "HmotnostProDopravuKg", "ID", "ImportSourceID", "JeNovinka", "JeTip", "JeZlevneno", "MarzeCenaID", "MarzeProcent", "MasterImageID", "MaxPocetKusuDoKosiku", "MetaDescription", "MinPocetKusuDoKosiku", "ModuloPocetKusuDoKosiku", "NakupniCenaID", "Nazev", "NoDefaultLanguageVersion", "ObjednaciKod", "PocetKusuExterniSklad", "PocetKusuSkladem", "PocetKusuVBaleni", "Popis", "Preference", "Prodano", "ProdavejJenSklad", "SellingUnitCountInBasicUnit", "SellingUnitID", "Title", "TypProduktuID", "UrlID", "VyrobceID"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
 		public virtual bool Aktivni {get; set;}
@@ -288,7 +298,9 @@ namespace ME.EShop.DataEx
 		public virtual decimal PocetKusuVBaleni {get; set;}
 		public virtual string Popis {get; set;}
 		public virtual int Preference {get; set;}
+		public virtual bool Prodano {get; set;}
 		public virtual bool ProdavejJenSklad {get; set;}
+		public virtual decimal SellingUnitCountInBasicUnit {get; set;}
 		public virtual int SellingUnitID {get; set;}
 		public virtual string Title {get; set;}
 		public virtual int TypProduktuID {get; set;}
@@ -409,7 +421,7 @@ namespace ME.EShop.DataEx
 
 		public virtual FulltextWordLocation[] Kids_FulltextWordLocation { get { return ID > 0 ? DataSource.SelectWhereArray<FulltextWordLocation, int>("ProduktID", ID, a => a.ProduktID) : new FulltextWordLocation[0]; } }
 
-		protected override bool IsEmptyRaw { get { return Aktivni.IsEmpty() && BasicUnitID.IsEmpty() && CenaBezDPH.IsEmpty() && CenaExID.IsEmpty() && Code.IsEmpty() && DoporucenaCenaID.IsEmpty() && DopravaZdarma.IsEmpty() && DphID.IsEmpty() && EAN.IsEmpty() && EditableContentID.IsEmpty() && ExternalSourceID.IsEmpty() && ExternalSourceIdent.IsEmpty() && FotogalerieID.IsEmpty() && HmotnostProDopravuKg == null && ImportSourceID.IsEmpty() && JeNovinka.IsEmpty() && JeTip.IsEmpty() && JeZlevneno.IsEmpty() && MarzeCenaID.IsEmpty() && MarzeProcent.IsEmpty() && MasterImageID.IsEmpty() && MaxPocetKusuDoKosiku.IsEmpty() && MetaDescription.IsEmpty() && MinPocetKusuDoKosiku.IsEmpty() && ModuloPocetKusuDoKosiku.IsEmpty() && NakupniCenaID.IsEmpty() && Nazev.IsEmpty() && NoDefaultLanguageVersion.IsEmpty() && ObjednaciKod.IsEmpty() && PocetKusuExterniSklad.IsEmpty() && PocetKusuSkladem.IsEmpty() && PocetKusuVBaleni.IsEmpty() && Popis.IsEmpty() && Preference.IsEmpty() && ProdavejJenSklad.IsEmpty() && SellingUnitID.IsEmpty() && Title.IsEmpty() && TypProduktuID.IsEmpty() && UrlID.IsEmpty() && VyrobceID.IsEmpty(); } }
+		protected override bool IsEmptyRaw { get { return Aktivni.IsEmpty() && BasicUnitID.IsEmpty() && CenaBezDPH.IsEmpty() && CenaExID.IsEmpty() && Code.IsEmpty() && DoporucenaCenaID.IsEmpty() && DopravaZdarma.IsEmpty() && DphID.IsEmpty() && EAN.IsEmpty() && EditableContentID.IsEmpty() && ExternalSourceID.IsEmpty() && ExternalSourceIdent.IsEmpty() && FotogalerieID.IsEmpty() && HmotnostProDopravuKg == null && ImportSourceID.IsEmpty() && JeNovinka.IsEmpty() && JeTip.IsEmpty() && JeZlevneno.IsEmpty() && MarzeCenaID.IsEmpty() && MarzeProcent.IsEmpty() && MasterImageID.IsEmpty() && MaxPocetKusuDoKosiku.IsEmpty() && MetaDescription.IsEmpty() && MinPocetKusuDoKosiku.IsEmpty() && ModuloPocetKusuDoKosiku.IsEmpty() && NakupniCenaID.IsEmpty() && Nazev.IsEmpty() && NoDefaultLanguageVersion.IsEmpty() && ObjednaciKod.IsEmpty() && PocetKusuExterniSklad.IsEmpty() && PocetKusuSkladem.IsEmpty() && PocetKusuVBaleni.IsEmpty() && Popis.IsEmpty() && Preference.IsEmpty() && Prodano.IsEmpty() && ProdavejJenSklad.IsEmpty() && SellingUnitCountInBasicUnit.IsEmpty() && SellingUnitID.IsEmpty() && Title.IsEmpty() && TypProduktuID.IsEmpty() && UrlID.IsEmpty() && VyrobceID.IsEmpty(); } }
 
 		public override void CopyTo(Produkt a)
 		{
@@ -449,7 +461,9 @@ namespace ME.EShop.DataEx
 			a.PocetKusuVBaleni = PocetKusuVBaleni;
 			a.Popis = Popis;
 			a.Preference = Preference;
+			a.Prodano = Prodano;
 			a.ProdavejJenSklad = ProdavejJenSklad;
+			a.SellingUnitCountInBasicUnit = SellingUnitCountInBasicUnit;
 			a.SellingUnitID = SellingUnitID;
 			a.Title = Title;
 			a.TypProduktuID = TypProduktuID;
@@ -497,7 +511,9 @@ namespace ME.EShop.DataEx
 			if (PocetKusuVBaleni != b.PocetKusuVBaleni) return false;
 			if (!Popis.EqualsNotNull(b.Popis)) return false;
 			if (Preference != b.Preference) return false;
+			if (Prodano != b.Prodano) return false;
 			if (ProdavejJenSklad != b.ProdavejJenSklad) return false;
+			if (SellingUnitCountInBasicUnit != b.SellingUnitCountInBasicUnit) return false;
 			if (SellingUnitID != b.SellingUnitID) return false;
 			if (!Title.EqualsNotNull(b.Title)) return false;
 			if (TypProduktuID != b.TypProduktuID) return false;

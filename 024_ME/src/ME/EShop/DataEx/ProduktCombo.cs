@@ -155,7 +155,7 @@ namespace ME.EShop.DataEx
 
             // New link records come from the first factory. The second one wraps each Hodnota in a
             // combo.
-            return ComboManager.AddSlaveObjectListJoinMNCombo(
+            return ComboManager.AddSlaveObjectListJoinMNCombo<InfoHodnotaProduktuCombo, Hodnota, HodnotaCombo>(
                 arrInfoHodnotaProduktCombo,
                 (produkt, hodnota) => new InfoHodnotaProduktuCombo(produkt, hodnota),
                 hodnota => new HodnotaCombo(hodnota));
@@ -302,7 +302,7 @@ namespace ME.EShop.DataEx
 
         private ComboList_MN<Produkt, ProduktDoplnek, Produkt> Create_ListProduktDoplnek(Produkt produktSrc)
         {
-            return ComboManager.AddSlaveObjectListJoinMN(produktSrc.Kids_ProduktDoplnek_Doplnek,
+            return ComboManager.AddSlaveObjectListJoinMN<ProduktDoplnek, Produkt>(produktSrc.Kids_ProduktDoplnek_Doplnek,
                 (produkt, produktDoplnek) => new ProduktDoplnek(produkt, produktDoplnek));
         }
 
@@ -338,7 +338,7 @@ namespace ME.EShop.DataEx
         {
             // Images come from the normalized list of the source product. DalsiObrazky and
             // Kids_ProduktImages expose this same list.
-            return ComboManager.AddSlaveObjectListJoinMN(
+            return ComboManager.AddSlaveObjectListJoinMN<ProduktImage, ImageOriginal>(
                 produktSrc.DalsiObrazkyNormalized,
                 (produkt, image) => new ProduktImage(produkt, image));
         }
@@ -391,7 +391,7 @@ namespace ME.EShop.DataEx
 
         private ComboList_MN<Produkt, ProduktKategorie, Kategorie> Create_ListProduktKategorie(Produkt produktSrc)
         {
-            return ComboManager.AddSlaveObjectListJoinMN(
+            return ComboManager.AddSlaveObjectListJoinMN<ProduktKategorie, Kategorie>(
                 produktSrc.Kids_ProduktyKategorie,
                 (produkt, kategorie) => new ProduktKategorie(produkt, kategorie));
         }
@@ -436,7 +436,7 @@ namespace ME.EShop.DataEx
 
         private ComboList_MN<Produkt, ProduktPribuzny, Produkt> Create_ListProduktPribuzny(Produkt produktSrc)
         {
-            return ComboManager.AddSlaveObjectListJoinMN(
+            return ComboManager.AddSlaveObjectListJoinMN<ProduktPribuzny, Produkt>(
                 produktSrc.Kids_ProduktyPribuzne_ProduktKid,
                 (produkt, produktPribuzny) => new ProduktPribuzny(produkt, produktPribuzny));
         }
@@ -471,7 +471,7 @@ namespace ME.EShop.DataEx
 
         private ComboList_MN<Produkt, ProduktTypDopravy, TypDopravy> Create_ListProduktTypDopravy(Produkt produktSrc)
         {
-            return ComboManager.AddSlaveObjectListJoinMN(
+            return ComboManager.AddSlaveObjectListJoinMN<ProduktTypDopravy, TypDopravy>(
                 produktSrc.Kids_ProduktTypDopravy,
                 (produkt, typDopravy) => new ProduktTypDopravy(produkt, typDopravy));
         }
@@ -562,7 +562,7 @@ namespace ME.EShop.DataEx
 
         private ComboList_MN<Produkt, SestavaProdukt, Produkt> Create_ListSestavaProdukt(Produkt produktSrc)
         {
-            return ComboManager.AddSlaveObjectListJoinMN(
+            return ComboManager.AddSlaveObjectListJoinMN<SestavaProdukt, Produkt>(
                 produktSrc.Kids_SestavyProdukty_ProduktPolozka,
                 (sestava, polozka) => new SestavaProdukt(sestava, polozka));
         }

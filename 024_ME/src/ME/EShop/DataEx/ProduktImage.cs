@@ -24,6 +24,7 @@ namespace ME.EShop.DataEx
 		{
 			ID = rd.GetInt32("ID");
 			ImageID = rd.GetInt32("ImageID");
+			Popis = rd.GetString("Popis");
 			Poradi = rd.GetInt32("Poradi");
 			ProduktID = rd.GetInt32("ProduktID");
 			ReadFromFinish();
@@ -34,6 +35,7 @@ namespace ME.EShop.DataEx
 			switch(strName) {
 				case "ID": ID = objValue.ToIntOrDefault(); break;
 				case "ImageID": ImageID = objValue.ToIntOrDefault(); break;
+				case "Popis": Popis = objValue as string; break;
 				case "Poradi": Poradi = objValue.ToIntOrDefault(); break;
 				case "ProduktID": ProduktID = objValue.ToIntOrDefault(); break;
 			}
@@ -42,16 +44,18 @@ namespace ME.EShop.DataEx
 		public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
 		{
 			dict["ImageID"] = ImageID.NullifyZero();
+			dict["Popis"] = Popis;
 			dict["Poradi"] = Poradi;
 			dict["ProduktID"] = ProduktID.NullifyZero();
 			if (bSaveID) dict["ID"] = ID;
 		}
 
-		public const string SqlToTextBuilderHeader = "ID;ImageID;Poradi;ProduktID";
+		public const string SqlToTextBuilderHeader = "ID;ImageID;Popis;Poradi;ProduktID";
 		public static void SqlToTextBuilder(SqlDataReader rd, FentaNex.Text.TextBuilder sb)
 		{
 			Utils.AddInt(rd["ID"], sb);
 			Utils.AddInt(rd["ImageID"], sb);
+			Utils.AddString(rd["Popis"], sb);
 			Utils.AddInt(rd["Poradi"], sb);
 			Utils.AddInt(rd["ProduktID"], sb);
 		}
@@ -61,15 +65,17 @@ namespace ME.EShop.DataEx
 			switch(strName) {
 				case "ID": ID = strValue.ToIntOrDefault(); break;
 				case "ImageID": ImageID = strValue.ToIntOrDefault(); break;
+				case "Popis": Popis = Utils.ToStringFromExport(strValue); break;
 				case "Poradi": Poradi = strValue.ToIntOrDefault(); break;
 				case "ProduktID": ProduktID = strValue.ToIntOrDefault(); break;
 			}
 		}
 
-		public static string[] DATA_MEMBER_NAMES = new string[] {"ID", "ImageID", "Poradi", "ProduktID"};
+		public static string[] DATA_MEMBER_NAMES = new string[] {"ID", "ImageID", "Popis", "Poradi", "ProduktID"};
 		public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
 
 		public virtual int ImageID {get; set;}
+		public virtual string Popis {get; set;}
 		public virtual int Poradi {get; set;}
 		public virtual int ProduktID {get; set;}
 
@@ -97,13 +103,27 @@ namespace ME.EShop.DataEx
 		public Produkt JoinedMaster { get { return Produkt; } set { Produkt = value; } }
 		public ImageOriginal JoinedTarget { get { return Image; } set { Image = value; } }
 
-		protected override bool IsEmptyRaw { get { return ImageID.IsEmpty() && Poradi.IsEmpty() && ProduktID.IsEmpty(); } }
+		/// <summary>
+		/// Numbers the pictures 1, 2, 3 ... in the given order; the ones already stored are saved.
+		/// </summary>
+		public static void NormalizePoradiAndUpdateIfAlreadyInserted(IEnumerable<ProduktImage> arrImages)
+		{
+			int n = 1;
+			foreach (var a in arrImages)
+			{
+				a.Poradi = n++;
+				if (a.ID > 0) a.UpdateSmart();
+			}
+		}
+
+		protected override bool IsEmptyRaw { get { return ImageID.IsEmpty() && Popis.IsEmpty() && Poradi.IsEmpty() && ProduktID.IsEmpty(); } }
 
 		public override void CopyTo(ProduktImage a)
 		{
 			base.CopyToEx(a);
 			a.ID = ID;
 			a.ImageID = ImageID;
+			a.Popis = Popis;
 			a.Poradi = Poradi;
 			a.ProduktID = ProduktID;
 		}
@@ -115,6 +135,7 @@ namespace ME.EShop.DataEx
 			if (!base.EqualsEx(b)) return false;
 			if (ID != b.ID) return false;
 			if (ImageID != b.ImageID) return false;
+			if (!Popis.EqualsNotNull(b.Popis)) return false;
 			if (Poradi != b.Poradi) return false;
 			if (ProduktID != b.ProduktID) return false;
 			return true;

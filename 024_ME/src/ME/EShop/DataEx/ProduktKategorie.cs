@@ -91,6 +91,12 @@ namespace ME.EShop.DataEx
 		public Produkt JoinedMaster { get { return Produkt; } set { Produkt = value; } }
 		public Kategorie JoinedTarget { get { return Kategorie; } set { Kategorie = value; } }
 
+		public static ProduktKategorie[] FindForKategorie(Kategorie kategorie) => kategorie.DataSource.SelectWhereArray<ProduktKategorie, int>("KategorieID", kategorie.ID, a => a.KategorieID);
+		/// <summary>
+		/// The link of the product to the category, or null.
+		/// </summary>
+		public static ProduktKategorie FindForProduktKategorie(Produkt produkt, Kategorie kategorie) => FindForKategorie(kategorie).FirstOrDefault(a => a.ProduktID == produkt.ID);
+
 		protected override bool IsEmptyRaw { get { return KategorieID.IsEmpty() && ProduktID.IsEmpty(); } }
 
 		public override void CopyTo(ProduktKategorie a)

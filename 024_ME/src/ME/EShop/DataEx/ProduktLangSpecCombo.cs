@@ -66,7 +66,7 @@ public class ProduktLangSpecCombo : ProduktLangSpec,
     #endregion // EditableContent
 
     public ProduktCombo ProduktCombo { get; set; }
-    public static ProduktLangSpecCombo Create (ProduktCombo ProduktCombo, ProduktLangSpec ProduktLangSpec, bool Duplicate)
+    public static ProduktLangSpecCombo Create (ProduktCombo ProduktCombo, ProduktLangSpec ProduktLangSpec, bool Duplicate = false)
     {
         return new ProduktLangSpecCombo (ProduktLangSpec, Duplicate) { ProduktCombo = ProduktCombo };
     }

@@ -185,7 +185,7 @@ namespace ME.EShop.DataEx
 			bridge.AddColumn("Kód", (a) => a.ETyp.ToString(), 90);
 		}
 
-		public ProduktVariantaCombo(ProduktVarianta produktVariantaSrc, ProduktCombo produktCombo, bool bDuplicate) : base(produktVariantaSrc.DataSource)
+		public ProduktVariantaCombo(ProduktVarianta produktVariantaSrc, ProduktCombo produktCombo, bool bDuplicate = false) : base(produktVariantaSrc.DataSource)
 		{
 			{
 				// Clones keep the source's sequence number, so grouping matches; duplicates and

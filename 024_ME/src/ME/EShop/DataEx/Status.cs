@@ -186,6 +186,14 @@ namespace ME.EShop.DataEx
 
 		public void CheckCountries() => Country.CheckMe(IDataSource);
 
+		public void CheckUsedCurrencies() => UsedCurrency.CheckMe(IDataSource);
+
+		public void CheckUsedLanguages() => UsedLanguage.CheckMe(IDataSource);
+
+		public void CheckUsedCountries() => UsedCountry.CheckMe(IDataSource);
+
+		public void CheckNastaveni() => NastaveniEshop.CheckMe(IDataSource);
+
 		/// <summary>
 		/// Drops everything read and cached so far: the settings here and the tables of a caching
 		/// manager.

@@ -9,6 +9,7 @@ using FentaNex.Sys.Globalization;
 using FentaNex.Data.RemoteSql;
 using ME.Ut;
 using ME.EShop.Common;
+using Alvivel.Interfaces.Cms;
 
 namespace ME.EShop.DataEx
 {

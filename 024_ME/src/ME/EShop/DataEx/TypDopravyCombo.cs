@@ -34,7 +34,7 @@ namespace ME.EShop.DataEx
 			this.ListTypyDopravySpecialni = this.ComboManager.AddSlaveObjectList<TypDopravySpecialni>(typDopravy.Kids_TypyDopravySpecialni.GetSortAsc(a=>a.Poradi));
 			// Payment methods are an M:N list; CreateJoin builds the link row when a payment
 			// method is added.
-			this.ListTypyPlateb = this.ComboManager.AddSlaveObjectListJoinMN(typDopravy.Kids_TypDopravyTypPlatby, (a, b) => CreateJoin(a, b));
+			this.ListTypyPlateb = this.ComboManager.AddSlaveObjectListJoinMN<TypDopravyTypPlatby, TypPlatby>(typDopravy.Kids_TypDopravyTypPlatby, (a, b) => CreateJoin(a, b));
 		}
 
 		TypDopravyTypPlatby CreateJoin(TypDopravy typDopravy, TypPlatby typPlatby) => new TypDopravyTypPlatby(typDopravy, typPlatby);

@@ -15,7 +15,7 @@ namespace ME.EShop.DataEx
     {
         #region Konstruktory
 
-        public static UrlCombo Create(Url url, bool bDuplicate)
+        public static UrlCombo Create(Url url, bool bDuplicate = false)
         {
             // A null source gives null, not an empty URL.
             if (url == null)
@@ -31,7 +31,7 @@ namespace ME.EShop.DataEx
         }
 
 
-        public UrlCombo(UrlType.EType eTyp, string strURL, IDataManager dataSource, bool bDuplicate)
+        public UrlCombo(UrlType.EType eTyp, string strURL, IDataManager dataSource, bool bDuplicate = false)
             : this(new Url(eTyp, strURL, dataSource), bDuplicate)
         {
         }

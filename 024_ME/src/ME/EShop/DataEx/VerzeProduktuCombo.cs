@@ -359,7 +359,7 @@ public class VerzeProduktuCombo : VerzeProduktu,
         if (vlastnost.JeVyctova)
             throw new NotSupportedException();
         else
-            SetHodnotaNormalniTyped(no.Value, value);
+            SetHodnotaNormalniTyped(no, value);
     }
 
     public void SetHodnotaVlastnostiVerze_IfExists<TYP>(Vlastnost vlastnost, TYP value)
