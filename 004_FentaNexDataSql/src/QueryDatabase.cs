@@ -81,7 +81,7 @@ namespace FentaNex.Data.Sql
 			sb.Append(GenerateColumnDefinitions(columns, false));
 
 			// Add primary key definition
-			var primaryKeyColumns = columns.Where(c => c.PrimaryKeySpecs != PrimaryKeySpecs.NA).ToList();
+			var primaryKeyColumns = columns.Where(c => c.PrimaryKeySpecs != PrimaryKeySpecs.None).ToList();
 			// Every column whose PrimaryKeySpecs is not NA joins one composite key. For example,
 			// two such columns give PRIMARY KEY ([A], [B]).
 			if (primaryKeyColumns.Count > 0)
@@ -175,7 +175,7 @@ namespace FentaNex.Data.Sql
 		{
 			SQLUtils.CheckColumnName(item.Item1);
 			// Any value other than Asc produces DESC.
-			string strOrder = item.Item2 == AscDesc.Asc ? "ASC" : "DESC";
+			string strOrder = item.Item2 == AscDesc.ASC ? "ASC" : "DESC";
 
 			return $"[{item.Item1}] {strOrder}";
 		}
@@ -320,7 +320,7 @@ namespace FentaNex.Data.Sql
 			// The statement has a trailing space, plus a doubled space when NULL is set, which the
 			// server accepts.
 			string strSql = "ALTER TABLE [" + strTableName + "] ADD [" + strColumnName + "] " + strColumnType + " " + strNull;
-			connection.ExecuteNonQuery(strSql, null);
+			ExecuteSqlCommand(strSql, connection);
 		}
 
 		public static void AddColumn(SQLConnection connection, string strTableName, string strColumnName, string strColumnType, bool bNull)
@@ -350,7 +350,7 @@ namespace FentaNex.Data.Sql
 			// This matches by name only, across all schemas.
 			string cmd = "SELECT object_id FROM sys.tables WHERE name = @table";
 
-			var list = sqlConnection.Select(cmd, new("table", strTableName));
+			var list = sqlConnection.Select(cmd, ("table", strTableName));
 			bool bRes = false;
 
 			foreach (var item in list)

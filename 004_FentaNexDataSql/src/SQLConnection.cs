@@ -374,12 +374,13 @@ namespace FentaNex.Data.Sql
 
                     columnNames = new string[columnsCount];
                     for (int i = 0; i < columnsCount; i++) columnNames[i] = rd.GetName(i);
-                    dt = new DataTable(columnNames);
+                    dt = new DataTable();
+                    foreach (string strColumnName in columnNames) dt.Columns.Add(strColumnName);
                 }
                 object[] row = new object[columnsCount];
                 for (int i = 0; i < columnsCount; i++) row[i] = rd[i];
 
-                dt.AddRow(row);
+                dt.Rows.Add(row);
             }
             return dt;
         }

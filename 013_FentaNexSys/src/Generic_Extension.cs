@@ -51,6 +51,23 @@ namespace FentaNex.Sys
 				return false;
 		}
 		/// <summary>
+		/// Cuts the array into consecutive pieces of nSegmentLength items, the last piece holding the
+		/// rest: 2500 items by 1000 give 1000, 1000 and 500. An empty array gives no pieces.
+		/// </summary>
+		public static List<T[]> SplitToSegments<T>(this T[] arr, int nSegmentLength)
+		{
+			if(nSegmentLength <= 0)
+				throw new ArgumentOutOfRangeException(nameof(nSegmentLength));
+			List<T[]> list = new List<T[]>();
+			for(int nStart = 0; nStart < arr.Length; nStart += nSegmentLength)
+			{
+				T[] arrSegment = new T[Math.Min(nSegmentLength, arr.Length - nStart)];
+				Array.Copy(arr, nStart, arrSegment, 0, arrSegment.Length);
+				list.Add(arrSegment);
+			}
+			return list;
+		}
+		/// <summary>
 		/// Elements are compared in order with the same rules, so differently ordered arrays
 		/// differ, and an empty and a null array differ.
 		/// </summary>

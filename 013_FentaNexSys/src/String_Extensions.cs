@@ -1179,7 +1179,7 @@ namespace FentaNex.Sys
          {
          if (!IsWhiteSpace(c)) return false;
          // NBSP is excluded so that text spacing built with it stays intact.
-         if (c == WCH.NBSP) return false;
+         if (c == FentaNex.Text.Constant.NBSP) return false;
          return true;
          }
       /// <summary>Like char.IsWhiteSpace</summary>
@@ -1205,7 +1205,7 @@ namespace FentaNex.Sys
       /// <summary>Like IsWhiteSpace, but non breaking space is not regarded as a whitespace</summary>
       public static bool IsWhiteSpaceHtml(this char c)
          {
-         if (c == WCH.NBSP) return false;
+         if (c == FentaNex.Text.Constant.NBSP) return false;
          if (IsWhiteSpace(c)) return true;
          return false;
          }

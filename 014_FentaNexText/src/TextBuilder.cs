@@ -18,6 +18,11 @@ namespace FentaNex.Text
 	{
 		private const int MIN_LENGTH = 16;
 
+		public TextBuilder() :
+			this(TextBuilderMode.CRLF)
+		{
+		}
+
 		public TextBuilder(TextBuilderMode mode) :
 			this(MIN_LENGTH, mode)
 		{

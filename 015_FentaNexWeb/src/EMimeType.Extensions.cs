@@ -208,11 +208,11 @@ namespace FentaNex.Web
 			EMimeType eMime = strMimeType.MimeTypeToEnum();
 			switch(eMime)
 			{
-				case EMimeType.Text: return EMediaType.Content_Text;
-				case EMimeType.HTML: return EMediaType.Content_Html;
-				case EMimeType.JPEG: return EMediaType.Content_Jpeg;
-				case EMimeType.PNG: return EMediaType.Content_Png;
-				case EMimeType.PDF: return EMediaType.Content_Pdf;
+				case EMimeType.Text: return EMediaType.Text_Plain;
+				case EMimeType.HTML: return EMediaType.Text_Html;
+				case EMimeType.JPEG: return EMediaType.Image_Jpeg;
+				case EMimeType.PNG: return EMediaType.Image_Png;
+				case EMimeType.PDF: return EMediaType.Application_Pdf;
 				default:
 					throw new ExceptionNotImplemented("Neimplementováno: ToMediaType(" + strMimeType + ")", true);
 			}		

@@ -1,0 +1,43 @@
+using System;
+using System.Data.SqlClient;
+using FentaNex.Data.Sql;
+using FentaNex.Sys;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    public class SqlTests
+    {
+        [Fact]
+        public void ColumnDefinitions_WriteIdentityAndNotNull()
+        {
+            var columns = new[]
+            {
+                new ColumnDef { ColumnName = "ID", DataType = "int", PrimaryKeySpecs = PrimaryKeySpecs.IdentityWithAutoIncrement, Mandatory = Mandatory.NotNull },
+                new ColumnDef { ColumnName = "Na]me", DataType = "nvarchar(50)", Mandatory = Mandatory.Null },
+            };
+            Assert.Equal("[ID] int IDENTITY(1,1)  NOT NULL," + Environment.NewLine + "[Na]]me] nvarchar(50)",
+                QueryDatabase.GenerateColumnDefinitions(columns));
+        }
+
+        [Fact]
+        public void SQLException_CarriesCommandWithParameters()
+        {
+            var command = new SqlCommand("SELECT * FROM Produkt WHERE ID = @ID AND Nazev = @Nazev");
+            command.Parameters.AddWithValue("@ID", 5);
+            command.Parameters.AddWithValue("@Nazev", DBNull.Value);
+            var ex = new SQLException(new Exception("Timeout"), command);
+            Assert.Equal("Timeout\n\nSQL:\nSELECT * FROM Produkt WHERE ID = @ID AND Nazev = @Nazev\n@ID = 5\n@Nazev = NULL", ex.Message);
+        }
+
+        [Fact]
+        public void Names_AreCheckedBeforeTheyGoIntoSqlText()
+        {
+            SQLUtils.CheckTableName("Produkt_2");
+            Assert.Throws<ExceptionMessage>(() => SQLUtils.CheckTableName("Produkt;DROP"));
+            Assert.Throws<ExceptionMessage>(() => SQLUtils.CheckDBName(" "));
+            SQLUtils.CheckServerName(@"srv\SQLEXPRESS");
+            Assert.Equal("shop", SQLUtils.GetDBNameFromConnectionString(SQLUtils.CreateConnectionString("srv", "shop")));
+        }
+    }
+}
