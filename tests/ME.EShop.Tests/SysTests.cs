@@ -31,7 +31,6 @@ namespace ME.EShop.Tests
             tb.Append("a = ").Append(5).AppendLine().AppendLine("b\n").Append(1.5m);
             Assert.Equal("a = 5\nb\n1.5", tb.ToString());
             Assert.Equal("x = 5\nb\n1.5", tb.Replace("a", "x").ToString());
-            Assert.Equal("a\r\n", new TextBuilder().AppendLine("a").ToString());
         }
 
         [Fact]
