@@ -309,12 +309,12 @@ public static class String_Extensions
 
 	public static bool IsWhiteSpace(this string strText)
 	{
-		return !strText.Exists(a => !a.IsWhiteSpace());
+		return !strText.Any(a => !a.IsWhiteSpace());
 	}
 
 	public static bool IsWhiteSpaceHtml(this string strText)
 	{
-		return !strText.Exists(a => !a.IsWhiteSpaceHtml());
+		return !strText.Any(a => !a.IsWhiteSpaceHtml());
 	}
 	public static bool StartsWith(this string strText)
 	{

@@ -325,8 +325,8 @@ namespace ME.Html
 		}		
 		// elements
 		public IEnumerable<HElement> Kids { get { return this.Nodes.Where(a => a.IsElement).Select(a => a as HElement); } }
-		public bool HasKidElements { get { return this.Kids.Exists(); } }
-		public bool HasKidNodes { get { return this.Nodes.Exists(); } }
+		public bool HasKidElements { get { return this.Kids.Any(); } }
+		public bool HasKidNodes { get { return this.Nodes.Any(); } }
 		public void CheckNoKid()
 		{
 			if (this.HasKidNodes)
