@@ -2,16 +2,20 @@
 // stand-in. It listens on 127.0.0.1 at the port it is given and answers
 //   <web>/shopconnect.aspx       the data connection of ME.EShop.DataEx.Shopconnect (ShopconnectHandler)
 //   <web>/need-https.aspx, <web>/universal.api   the checks the client makes before it logs in
-//   <web>/cms-api.aspx           FentaNex.Cms.Api.CmsApiClient (CmsApiHandler; over TLS with --https-port)
+//   <web>/cms-api.aspx           FentaNex.Cms.Api.CmsApiClient (CmsApiHandler)
 //   any other address            the site's pages and stored files (SitePages)
 // Data lives in plain files under the data folder, created from the seed set beside this file.
+// The port speaks plain HTTP and, for a client that opens with a TLS handshake (CmsApiClient fixes
+// https), HTTPS with a certificate for 127.0.0.1 made on first start and kept in the data folder
+// (shop-server.pfx, and shop-server.crt for a client to trust: Mono's `cert-sync --user shop-server.crt`).
 //
-// Usage: ShopServer --port 8080 [--data ./shop-data] [--https-port 8443]
+// Usage: ShopServer --port 8080 [--data ./shop-data]
 using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Connections;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Server.Kestrel.Core;
@@ -23,7 +27,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        int port = 0, httpsPort = 0;
+        int port = 0;
         string dataDir = "shop-data";
         for (int i = 0; i < args.Length; i++)
         {
@@ -32,7 +36,6 @@ public static class Program
             switch (a)
             {
                 case "--port": port = int.Parse(next()); break;
-                case "--https-port": httpsPort = int.Parse(next()); break;
                 case "--data": dataDir = next(); break;
                 default:
                     Console.Error.WriteLine("unknown argument " + a);
@@ -46,7 +49,8 @@ public static class Program
         var files = new FileStore(store);
         var shopconnect = new ShopconnectHandler(store, files);
         var pages = new SitePages(store, files, shopconnect);
-        var cmsApi = new CmsApiHandler(store, files);
+        var cmsApi = new CmsApiHandler(store);
+        X509Certificate2 certificate = Certificate(store.DataDir);
 
         var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions { Args = Array.Empty<string>() });
         builder.Logging.ClearProviders();
@@ -56,9 +60,21 @@ public static class Program
             o.RequestHeaderEncodingSelector = _ => Encoding.UTF8;
             o.Limits.MaxRequestBodySize = null;
             o.Limits.MaxRequestHeadersTotalSize = 1024 * 1024;
-            o.Listen(IPAddress.Loopback, port);
-            if (httpsPort > 0)
-                o.Listen(IPAddress.Loopback, httpsPort, l => l.UseHttps(SelfSignedCertificate()));
+            o.Listen(IPAddress.Loopback, port, l =>
+            {
+                // a connection whose first byte opens a TLS handshake (0x16) goes through TLS, any other straight to HTTP
+                ConnectionDelegate plain = null;
+                l.Use(next => async connection =>
+                {
+                    var input = connection.Transport.Input;
+                    var read = await input.ReadAsync();
+                    bool tls = read.Buffer.Length > 0 && read.Buffer.FirstSpan[0] == 0x16;
+                    input.AdvanceTo(read.Buffer.Start);
+                    await (tls ? next : plain)(connection);
+                });
+                l.UseHttps(certificate);
+                l.Use(next => plain = next);
+            });
         });
         var app = builder.Build();
         app.Run(async ctx =>
@@ -84,14 +100,14 @@ public static class Program
             }
             Console.WriteLine($"{DateTime.Now:HH:mm:ss} {ctx.Request.Method} {path} {ctx.Request.Headers["fun"]} {ctx.Request.Headers["tab"]} -> {ctx.Response.StatusCode}");
         });
-        Console.WriteLine($"Shop-server stand-in: http://127.0.0.1:{port}/" + (httpsPort > 0 ? $" and https://127.0.0.1:{httpsPort}/" : "") + $", data in {store.DataDir}");
+        Console.WriteLine($"Shop-server stand-in: http://127.0.0.1:{port}/ (and https), data in {store.DataDir}");
         app.Run();
         return 0;
     }
 
     static int Usage()
     {
-        Console.Error.WriteLine("usage: ShopServer --port <port> [--data <folder>] [--https-port <port>]");
+        Console.Error.WriteLine("usage: ShopServer --port <port> [--data <folder>]");
         return 2;
     }
 
@@ -108,18 +124,24 @@ public static class Program
         await ctx.Response.WriteAsync(SitePages.HtmlText(message).Replace("\n", "<br />"));
     }
 
-    /// <summary>A certificate for 127.0.0.1 made at start, for the https listener.</summary>
-    static X509Certificate2 SelfSignedCertificate()
+    /// <summary>The certificate for 127.0.0.1 kept in the data folder; made (self-signed) on first start.</summary>
+    static X509Certificate2 Certificate(string dataDir)
     {
+        string pfx = Path.Combine(dataDir, "shop-server.pfx");
+        if (File.Exists(pfx)) return X509CertificateLoader.LoadPkcs12FromFile(pfx, null);
         using var rsa = RSA.Create(2048);
         var req = new CertificateRequest("CN=127.0.0.1", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
         var san = new SubjectAlternativeNameBuilder();
         san.AddIpAddress(IPAddress.Loopback);
         san.AddDnsName("localhost");
+        san.AddDnsName("127.0.0.1");   // Mono matches the host only against DNS names
         req.CertificateExtensions.Add(san.Build());
         req.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension(new OidCollection { new Oid("1.3.6.1.5.5.7.3.1") }, false));
-        using var cert = req.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1));
-        return X509CertificateLoader.LoadPkcs12(cert.Export(X509ContentType.Pfx), null);
+        req.CertificateExtensions.Add(new X509BasicConstraintsExtension(false, false, 0, false));
+        using var cert = req.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(5));
+        File.WriteAllBytes(pfx, cert.Export(X509ContentType.Pfx));
+        File.WriteAllText(Path.Combine(dataDir, "shop-server.crt"), cert.ExportCertificatePem() + "\n");
+        return X509CertificateLoader.LoadPkcs12FromFile(pfx, null);
     }
 }
 

@@ -27,6 +27,9 @@ public sealed class Table
     public List<Row> Rows { get; } = new();
     public Table(string name) { Name = name; }
 
+    /// <summary>Whether the schema knows the table's columns (else its class isn't in the sources and columns come as clients send them).</summary>
+    public bool HasSchema { get; set; }
+
     public bool HasColumn(string column) => Types.ContainsKey(column);
 
     public void AddColumn(string column, string type = null)
@@ -199,6 +202,7 @@ public sealed class TableStore
         t = new Table(schema.Keys.FirstOrDefault(k => k.Equals(name, StringComparison.OrdinalIgnoreCase)) ?? name);
         if (schema.TryGetValue(name, out var cols))
             foreach (var (c, type) in cols) t.AddColumn(c, type);
+        t.HasSchema = cols != null && cols.Count > 0;
         if (File.Exists(file))
         {
             string[] lines = File.ReadAllLines(file, Encoding.UTF8);
@@ -322,7 +326,11 @@ public sealed class TableStore
     #region select, insert, update, delete
     public IEnumerable<Row> Where(Table t, string column, string value)
     {
-        if (!t.HasColumn(column)) throw new ShopException(500, "Invalid column name '" + column + "'.");
+        if (!t.HasColumn(column))
+        {
+            if (t.HasSchema) throw new ShopException(500, "Invalid column name '" + column + "'.");
+            t.AddColumn(column);   // a table whose columns only clients know: the column is empty in every row so far
+        }
         string type = t.Types[column];
         return t.Rows.Where(r => ValueEquals(type, r.Get(column), value));
     }
