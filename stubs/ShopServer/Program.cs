@@ -3,6 +3,7 @@
 //   <web>/shopconnect.aspx       the data connection of ME.EShop.DataEx.Shopconnect (ShopconnectHandler)
 //   <web>/need-https.aspx, <web>/universal.api   the checks the client makes before it logs in
 //   <web>/cms-api.aspx           FentaNex.Cms.Api.CmsApiClient (CmsApiHandler)
+//   <web>/remote-sql.aspx        FentaNex.Data.RemoteSql.RemoteConnectorClient's transactions (RemoteSqlHandler)
 //   any other address            the site's pages and stored files (SitePages)
 // Data lives in plain files under the data folder, created from the seed set beside this file.
 // The port speaks plain HTTP and, for a client that opens with a TLS handshake (CmsApiClient fixes
@@ -50,6 +51,7 @@ public static class Program
         var shopconnect = new ShopconnectHandler(store, files);
         var pages = new SitePages(store, files, shopconnect);
         var cmsApi = new CmsApiHandler(store);
+        var remoteSql = new RemoteSqlHandler(store);
         X509Certificate2 certificate = Certificate(store.DataDir);
 
         var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions { Args = Array.Empty<string>() });
@@ -86,6 +88,8 @@ public static class Program
                     await shopconnect.Handle(ctx);
                 else if (path.EndsWith("/cms-api.aspx", StringComparison.OrdinalIgnoreCase))
                     await cmsApi.Handle(ctx);
+                else if (path.EndsWith("/remote-sql.aspx", StringComparison.OrdinalIgnoreCase))
+                    await remoteSql.Handle(ctx);
                 else
                     await pages.Handle(ctx);
             }
