@@ -63,7 +63,12 @@ public sealed class FileStore
     #region the site's files (uploads, CSS)
     public string WebPath(string relativeUrl) => Under(Path.Combine(root, "web"), relativeUrl);
     public void UploadFile(string relativeUrl, byte[] data) => Write(WebPath(relativeUrl), data);
-    public byte[] ReadWebFile(string relativeUrl) { string p = WebPath(relativeUrl); return File.Exists(p) ? File.ReadAllBytes(p) : null; }
+    public byte[] ReadWebFile(string relativeUrl)
+    {
+        if (relativeUrl.Trim('/', '\\').Length == 0) return null;
+        string p = WebPath(relativeUrl);
+        return File.Exists(p) ? File.ReadAllBytes(p) : null;
+    }
 
     string CssDir => Path.Combine(root, "web", "css");
     public IEnumerable<string> CssList() =>

@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 # Stand-in for the shop web server's database schema (part of stubs/ShopServer).
-# Reads the program's data classes in 024_ME (ClassFactoryAutogen's class -> table map, each
+# Reads the program's data classes (ClassFactoryAutogen's class -> table map, each
 # class's SqlToTextBuilderHeader column list and the Utils.AddXxx / property type of each
 # column) and writes stubs/ShopServer/Schema.txt: one line per table,
 #   Table/Class;Column:type;Column:type;...
@@ -24,7 +24,7 @@ PROP_TYPES = {'int': 'int', 'Int32': 'int', 'int?': 'intx', 'Int32?': 'intx', 'l
               'string': 'string', 'String': 'string', 'byte[]': 'bytes', 'Byte[]': 'bytes'}
 
 classes = {}
-for path in glob.glob(os.path.join(SRC, '**', '*.cs'), recursive=True):
+for path in glob.glob(os.path.join(ROOT, '0*', 'src', '**', '*.cs'), recursive=True):
     text = open(path, encoding='utf-8-sig', errors='replace').read()
     for m in re.finditer(r'\bclass\s+(\w+)\s*:\s*BaseDataObjectEx<', text):
         classes.setdefault(m.group(1), []).append(text)
