@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using FentaNex.Windows.Forms;
 
 namespace ME.WinForm
 {
