@@ -73,5 +73,25 @@ namespace ME.EShop.Tests
             Assert.Equal(10, arrMx[1].Preference);
             server.Join(5000);
         }
+    
+        [Fact]
+        public void ParserCss_SplitsDeclarations_ButNotInsideQuotesOrBrackets()
+        {
+            var props = ME.Ut.ParserCss.GetPropsFromStatBody("Color: red; background: url('a;b.png'); bad");
+            Assert.Equal(2, props.Count);
+            Assert.Equal("url('a;b.png')", props["background"]);
+            Assert.Equal("red", ME.Ut.ParserCss.GetStyleValue("COLOR:red", "color"));
+        }
+
+        [Fact]
+        public void RuleSetInner_EditsStyle_AndEmptyStyleWritesNothing()
+        {
+            var css = new ME.Css.RuleSetInner("Width: 10px; height:5px");
+            css["WIDTH"] = "20px";
+            css["height"] = null;
+            css["color"] = "red";
+            Assert.Equal("width: 20px; color: red", css.StyleString);
+            Assert.Null(new ME.Css.RuleSetInner(null).StyleString);
+        }
     }
 }
