@@ -1581,7 +1581,7 @@ namespace FentaNex.FileFormat.Html
     }
     private static string RemoveMultiWhiteSpaces(this string strText)
     {
-      TextBuilder builder = new TextBuilder(TextBuilderMode.Memory); bool bIsWhite = false;
+      TextBuilder builder = new TextBuilder(); bool bIsWhite = false;
       foreach (char c in strText)
       {
         if (c.IsWhiteToNormalize())
