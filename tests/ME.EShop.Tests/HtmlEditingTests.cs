@@ -17,13 +17,21 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
-        public void CssRuleWeight_IdBeatsClassAndTag()
+        public void CssSelector_WeightAndTag_IdBeatsClassAndTag()
         {
-            var id = new CssRuleWeight { ArrWeight = new[] { 0, 1, 0, 0 } };
-            var classAndTag = new CssRuleWeight { ArrWeight = new[] { 0, 0, 1, 1 } };
-            Assert.True(id.IsGreaterThan(classAndTag));
-            Assert.False(classAndTag.IsGreaterThan(id));
-            Assert.False(id.IsGreaterThan(id));
+            CssRuleWeight Weight(string selector)
+            {
+                var descriptor = new CssTypeDescriptor();
+                descriptor.Initialize(selector);
+                return descriptor.ComputeWeight();
+            }
+            var id = new CssTypeDescriptor();
+            id.Initialize("#header");
+            Assert.Equal("*", id.TagName);
+            Assert.Equal(new[] { 0, 0, 1, 1 }, Weight("ul li.menu").ArrWeight);
+            Assert.True(Weight("#header").IsGreaterThan(Weight("div.header")));
+            Assert.False(Weight("div.header").IsGreaterThan(Weight("#header")));
+            Assert.False(Weight("p").IsGreaterThan(Weight("td")));
         }
     }
 }
