@@ -586,7 +586,7 @@ namespace ME.Html
 
 			// Only content of the exact form "delay;url=..." is accepted. Any other number of ';'
 			// sections returns null.
-			string[] arrStr = content.SplitToSectionsStr(';');
+			string[] arrStr = Text.SplitToSectionsStr(content, ';');
 			if (arrStr.Length == 2)
 				{
 				string strUrlPart = arrStr[1];
@@ -826,7 +826,7 @@ namespace ME.Html
 				{
 				case k.link:
 					string strRel = elem[k.rel];
-					if (strRel.EqualNoCase("stylesheet"))
+					if (strRel.EqualsNoCase("stylesheet"))
 						return true;
 					break;
 				}
@@ -857,7 +857,7 @@ namespace ME.Html
 		/// <returns></returns>
 		public Element[] XPathGetElements(string strPath)
 			{
-			string[] arrPaths = strPath.SplitToSectionsStr('/');
+			string[] arrPaths = Text.SplitToSectionsStr(strPath, '/');
 
 			// Najdu XML element, kterym by mel soubor vzdy zacinat
 			if (ElemXML == null) throw new ExceptionMessage("XML soubor neobsahuje element <?xml version= ... ?> :: " + URL);
@@ -879,7 +879,7 @@ namespace ME.Html
 					{
 					foreach (Element child in elem.ChildAtoms)
 						{
-						if (child.TagName.EqualNoCase(strXPathSection))
+						if (child.TagName.EqualsNoCase(strXPathSection))
 							arrChilds2.Add(child);
 						}
 					}

@@ -544,7 +544,7 @@ namespace ME.Html {
 
     public bool GetFirstKidInnerBool(string strTagName, bool bDefault) {
       string strVal = GetFirstKidInnerText(strTagName);
-      return strVal != null ? strVal.EqualNoCase ("true") : bDefault;
+      return strVal != null ? strVal.EqualsNoCase ("true") : bDefault;
     }
 
     public string GetFirstKidInnerText(string strTagName) => GetFirstKidOfType(strTagName)?.InnerText.Trim();
@@ -1160,7 +1160,7 @@ namespace ME.Html {
           else if (strTag.LastChar() == '/') {
             // Only the end tag matching this element sets HasEndTag and consumes the tag;
             // exact-mode output uses HasEndTag to decide whether to write a closing tag.
-            if (strEndTag.EqualNoCase(strTag)) {
+            if (strEndTag.EqualsNoCase(strTag)) {
               HasEndTag = true;
               nPos = nEnd;
               break;
@@ -1403,7 +1403,7 @@ namespace ME.Html {
         strNext = null;
       }
       foreach (Element elemChild in ChildElements) {
-        if (!elemChild.TagName.EqualNoCase(strFirst))
+        if (!elemChild.TagName.EqualsNoCase(strFirst))
           continue;
         if (strNext == null)
           yield return elemChild;

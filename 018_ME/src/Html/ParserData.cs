@@ -196,7 +196,7 @@ namespace ME.Html
 				return stcPath.Value;
 			else
 			{
-				string strRet = FentaNex.IO.Path.CompleteURL(stcPath.Value, BaseURL, FentaNex.IO.Path.ProtocolType.http);
+				string strRet = FentaNex.IO.Path.CompleteURL(stcPath.Value, BaseURL, FentaNex.IO.Path.ProtocolType.HTTP);
 				return strRet;
 			}
 		}
@@ -218,7 +218,7 @@ namespace ME.Html
 				if (strLink.StartsWith(strJSbegin) && strLink.EndsWith(strJSend))
 				{
 					strLink = Ut.Text.ParseStringBetween(strLink, strJSbegin, strJSend);
-					strAbsolutePath = FentaNex.IO.Path.CompleteURL(strLink, BaseURL, FentaNex.IO.Path.ProtocolType.http);
+					strAbsolutePath = FentaNex.IO.Path.CompleteURL(strLink, BaseURL, FentaNex.IO.Path.ProtocolType.HTTP);
 				}
 				else
 					return;

@@ -125,7 +125,7 @@ namespace ME.Ut
 			string strMessage;
 			// For these two exception types the message alone is shown; every other exception also
 			// shows its stack trace.
-			if (ex is FentaNex.Sys.ExceptionMessage || ex is ExceptionUserBreak)
+			if (ex is FentaNex.Sys.ExceptionMessage || ex is FentaNex.Sys.ExceptionUserBreak)
 				strMessage = ex.Message;
 			else
 				strMessage = ex.Message + "\n\n" + ex.StackTrace;

@@ -9,7 +9,7 @@ namespace ME.Ut
 	/// Čtení těla pravidla CSS ("jméno: hodnota; jméno2: hodnota2"), např. atributu style.
 	/// Středník nebo dvojtečka v uvozovkách či v závorkách (url(data:...;base64,...)) dělí nic.
 	/// </summary>
-	public class ParserCss
+	public partial class ParserCss
 	{
 		private ParserCss() {}
 

@@ -238,7 +238,7 @@ namespace ME.Ut
             strVal = strVal.Trim();
             // The number ends at the first character that is not a digit, '.', '+' or '-';
             // "12.5pt" splits into 12.5 and "pt", and "1e3px" splits at 'e'.
-            var idx = strVal.IndexOfFirst(c => !c.IsDigit() && !c.IsOneOfChars(".+-"));
+            var idx = Array.FindIndex(strVal.ToCharArray(), c => !c.IsDigit() && !c.IsOneOfChars(".+-"));
             if (idx < 0)
             {
                 // Parsing uses en-US, so a decimal comma fails and the value falls back to 0.

@@ -6,6 +6,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 using ME.Ut;
+using FentaNex.Sys;
 
 namespace ME.WinForm
 {
