@@ -93,5 +93,26 @@ namespace ME.EShop.Tests
             Assert.Equal("width: 20px; color: red", css.StyleString);
             Assert.Null(new ME.Css.RuleSetInner(null).StyleString);
         }
+    
+        [Fact]
+        public void MeterSuspendable_CountsOnlyWhileSwitchedOn()
+        {
+            var meter = new ME.Time.MeterSuspendable();
+            meter.SwitchOn();
+            Thread.Sleep(20);
+            meter.SwitchOff();
+            TimeSpan span = meter.Span;
+            Assert.True(span >= TimeSpan.FromMilliseconds(15));
+            Thread.Sleep(20);
+            Assert.Equal(span, meter.Span);
+        }
+
+        [Fact]
+        public void Tristate_BothMatchesEither_DefaultMatchesOnlyTrue()
+        {
+            Assert.True(ME.Tristate.Both.Matches(false) && ME.Tristate.Both.Matches(true));
+            Assert.False(default(ME.Tristate).Matches(false));
+            Assert.False(ME.Tristate.False.Matches(true));
+        }
     }
 }

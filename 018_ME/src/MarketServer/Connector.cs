@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Web;
 using System.Xml;
-using FentaNex.Globalization;
 using FentaNex.IO;
 using FentaNex.Net;
 using FentaNex.Sys;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections;
 using ME.Ut;
 using FentaNex.Security.Cryptography;
-using FentaNex.Globalization;
 using FentaNex.IO;
 using System.Web;
 
