@@ -30,7 +30,7 @@ namespace ME.MarketServer {
             url.AddParam("u", UserName);
             url.AddParam("p", Password);
             XmlDocument xmlDocument = HttpClient_XmlDocument.Download(url.URL);
-            if (Connector.AnalyzeResult_Text(xmlDocument, out string html) != EConnectorResult.OK) {
+            if (Connector.AnalyzeResult_Text(xmlDocument, out string html) != 0) {
                 throw new Exception("Chyba vytváření e-mailové schránky \"" + strMailAddress + "\": " + html);
             }
         }
@@ -82,7 +82,7 @@ namespace ME.MarketServer {
                 url.AddParam("u", UserName);
                 url.AddParam("p", Password);
                 XmlDocument xmlDocument = HttpClient_XmlDocument.Download(url.URL);
-                if (Connector.AnalyzeResult_Text(xmlDocument, out string html) != EConnectorResult.OK) {
+                if (Connector.AnalyzeResult_Text(xmlDocument, out string html) != 0) {
                     throw new Exception("Chyba vytváření domény na secondary mail serveru: \"" + strDomain + "\": " + html);
                 }
                 Debug.WriteLine("Vytvořena doména na secondary mail serveru: " + strDomain);

@@ -8,7 +8,7 @@ namespace ME.Ut
 	/// Hands out XmlNode objects from an XPath iterator; it is forward-only, and Reset only
 	/// asserts.
 	/// </summary>
-	public class XmlEnumerator: IEnumerator
+	public class XmlEnumerator: IEnumerator, IEnumerable
 	{
 		XPathNodeIterator Iter { get; }
 		public XmlEnumerator ( XPathNodeIterator iter )
