@@ -222,7 +222,7 @@ namespace ME.Region
 
         public void AddObec(Obec obec)
         {
-            if (this.ObceList.NotExists(a => (a.ID == obec.ID))) this.ObceList.Add(obec);
+            if (!this.ObceList.Exists(a => (a.ID == obec.ID))) this.ObceList.Add(obec);
         }
 
     }

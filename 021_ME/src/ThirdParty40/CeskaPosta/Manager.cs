@@ -1,5 +1,4 @@
 using FentaNex.Collections.Generic;
-using FentaNex.UI;
 using System.Windows.Forms;
 
 namespace ME.ThirdParty40.CeskaPosta

@@ -1,4 +1,5 @@
 using ME.Csv;
+using FentaNex.Sys;
 using FentaNex.Collections.Generic;
 
 namespace ME.ThirdParty40.CeskaPosta

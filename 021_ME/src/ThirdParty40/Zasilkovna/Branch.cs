@@ -1,7 +1,9 @@
+using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using FentaNex.FileFormat.Xml;
 
 namespace ME.ThirdParty40.Zasilkovna
 {

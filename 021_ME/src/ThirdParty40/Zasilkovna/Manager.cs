@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using FentaNex.FileFormat.Xml;
 using static System.Linq.Enumerable;
 
 namespace ME.ThirdParty40.Zasilkovna

@@ -2,6 +2,7 @@ using FentaNex.Sys.Globalization;
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using FentaNex.FileFormat.Xml;
 
 namespace ME.ThirdParty40.Zasilkovna
 {

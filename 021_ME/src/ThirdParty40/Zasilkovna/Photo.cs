@@ -1,4 +1,5 @@
 using System.Xml;
+using FentaNex.FileFormat.Xml;
 
 namespace ME.ThirdParty40.Zasilkovna
 {

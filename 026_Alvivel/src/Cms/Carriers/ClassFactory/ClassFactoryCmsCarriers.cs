@@ -17,14 +17,14 @@ namespace Alvivel.Cms.Carriers.ClassFactory
         {
             switch (carrierType)
             {
-                case ETypDopravce.PPL_DeliveryToAddress:
+                case ETypDopravce.PPL_Doruceni_na_adresu:
                     return PPL_DeliveryToAddress;
 
                 case ETypDopravce.PPL_ParcelBox:
                     return PPL_ParcelBox;
 
                 // This enum value is served by the parcel-shop manager.
-                case ETypDopravce.PPL_PpecialDeliveryAddress:
+                case ETypDopravce.PPL_ParcelShop:
                     return PPL_ParcelShop;
 
                 default:

@@ -92,7 +92,7 @@ namespace Alvivel.Cms.Carriers.PPL.Services
             {
                 switch (country)
                 {
-                    case EPPL_Country.Czech:
+                    case EPPL_Country.Czechia:
                         countiresList.Add("cz");
                         break;
                     case EPPL_Country.Slovakia:
@@ -160,9 +160,9 @@ namespace Alvivel.Cms.Carriers.PPL.Services
         {
             switch (lang)
             {
-                case EPPL_WidgetLanguage.Czech:
+                case EPPL_WidgetLanguage.CS:
                     return "cs";
-                case EPPL_WidgetLanguage.English:
+                case EPPL_WidgetLanguage.EN:
                     return "en";
                 default:
                     throw new NotImplementedException();

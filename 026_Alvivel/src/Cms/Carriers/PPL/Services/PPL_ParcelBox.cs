@@ -19,7 +19,7 @@ namespace Alvivel.Cms.Carriers.PPL.Services
         {
             // Restricting the filter to ParcelBox keeps parcel shops off the map for this carrier.
             var filters = new EPPL_Filter[] { EPPL_Filter.ParcelBox };
-            return base.GetWidgetCodeForHtmlBody(new EPPL_Country[] { EPPL_Country.Czech }, Filters: filters);
+            return base.GetWidgetCodeForHtmlBody(new EPPL_Country[] { EPPL_Country.Czechia }, Filters: filters);
         }
     }
 }

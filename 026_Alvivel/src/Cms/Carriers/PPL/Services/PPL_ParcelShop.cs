@@ -20,7 +20,7 @@ namespace Alvivel.Cms.Carriers.PPL.Services
             // Restricting the filter to ParcelShop keeps parcel boxes off the map for this
             // carrier.
             var filters = new EPPL_Filter[] { EPPL_Filter.ParcelShop };
-            return base.GetWidgetCodeForHtmlBody(new EPPL_Country[] { EPPL_Country.Czech }, Filters: filters);
+            return base.GetWidgetCodeForHtmlBody(new EPPL_Country[] { EPPL_Country.Czechia }, Filters: filters);
         }
     }
 }

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Alvivel.Cms.ClassFactory;
+using Alvivel.Interfaces.Cms;
+using Alvivel.Interfaces.Cms.Carriers.BO;
+using Alvivel.Interfaces.Cms.Carriers.DO;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    public class IntegrationsTests
+    {
+        [Fact]
+        public void ClassFactory_CreatesEachServiceOnceAndMapsCarrierTypes()
+        {
+            var cf = new ClassFactoryCms();
+            Assert.Same(cf.VisitorStatusServices, cf.VisitorStatusServices);
+            Assert.NotNull(cf.VisitorCheckoutServices);
+            Assert.Same(cf.Carriers.PPL_DeliveryToAddress, cf.Carriers.GetCarrierManager(ETypDopravce.PPL_Doruceni_na_adresu));
+            Assert.Same(cf.Carriers.PPL_ParcelBox, cf.Carriers.GetCarrierManager(ETypDopravce.PPL_ParcelBox));
+            Assert.Same(cf.Carriers.PPL_ParcelShop, cf.Carriers.GetCarrierManager(ETypDopravce.PPL_ParcelShop));
+            Assert.Null(cf.Carriers.GetCarrierManager(ETypDopravce.Zasilkovna));
+        }
+
+        class CarrierTypesTable : ICarrierTypesDataObject
+        {
+            public List<ETypDopravce> Rows = new List<ETypDopravce> { ETypDopravce.GLS };
+            public bool CarrierTypeExistsInDB(ETypDopravce carrierType) => Rows.Contains(carrierType);
+            public void CreateCarrierType(ETypDopravce carrierType) => Rows.Add(carrierType);
+        }
+
+        [Fact]
+        public void Carriers_UpdateCarrierTypes_AddsOnlyMissingRows()
+        {
+            var table = new CarrierTypesTable();
+            var carriers = new ClassFactoryCms().Carriers;
+            carriers.UpdateCarrierTypes(table);
+            carriers.UpdateCarrierTypes(table);
+            Assert.Equal(Enum.GetValues(typeof(ETypDopravce)).Length, table.Rows.Count);
+        }
+
+        [Fact]
+        public void PPL_ParcelBoxWidget_ShowsCzechParcelBoxes()
+        {
+            ICarrierManager box = new ClassFactoryCms().Carriers.PPL_ParcelBox;
+            Assert.Equal("<div id=\"ppl-parcelshop-map\"  data-countries=\"cz\" data-initialfilters=\"ParcelBox\" ></div>", box.GetWidgetCodeForHtmlBody());
+            Assert.Equal(new[] { "https://www.ppl.cz/sources/map/main.js" }, box.GetWidgetHeaderScriptUrls());
+        }
+
+        [Fact]
+        public void PPL_DeliveryToAddress_HasNoWidgetAndTakesOnlyCZ()
+        {
+            ICarrierManager home = new ClassFactoryCms().Carriers.PPL_DeliveryToAddress;
+            Assert.False(home.NeedsAddressPickingWidget);
+            Assert.Throws<NotSupportedException>(() => home.GetWidgetCodeForHtmlBody());
+            Assert.True(home.DeliversToCountry("CZ"));
+            Assert.False(home.DeliversToCountry("cz"));
+        }
+
+        [Fact]
+        public void Zasilkovna_WidgetIsTheScriptFileAtTheMappedPath()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "h9-zasilkovna-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "widget.js"), "Packeta.Widget.pick();");
+            string asked = null;
+            Func<string, string> map = p => { asked = p; return Path.Combine(dir, "widget.js"); };
+            // Nothing in the program creates this carrier yet; it is internal, so reached by type name.
+            var type = typeof(ClassFactoryCms).Assembly.GetType("Alvivel.Cms.Carriers.Zasilkovna.Zasilkovna_CarrierManager");
+            var zasilkovna = (ICarrierManager)Activator.CreateInstance(type, map);
+
+            Assert.Equal("Packeta.Widget.pick();", zasilkovna.GetWidgetCodeForHtmlBody());
+            Assert.Equal("/glm/internal/Eshop/ProduktDetail/zasilkovna-widget.js", asked);
+            Assert.Empty(zasilkovna.GetWidgetHeaderScriptUrls());
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void VisitorStatus_RoundTripsThroughJson()
+        {
+            var services = new ClassFactoryCms().VisitorStatusServices;
+            var state = services.DeserializeFromJsonString(null);
+            Assert.Null(state.NonemptyObject());
+            state.Ensure_CustomerInfoEx_Data().CustomerID = 42;
+            state.Ensure_EshopCheckout_Data().Jmeno = "Jana";
+            state.CaptchaQuery = "3+4";
+
+            var back = services.DeserializeFromJsonString(services.SerializeToJsonString(state));
+            Assert.Equal(42, back.CustomerInfoEx.CustomerID);
+            Assert.Equal("Jana", back.EshopOrder_Data.Jmeno);
+            Assert.Equal("3+4", back.CaptchaQuery);
+        }
+
+        [Fact]
+        public void VisitorStatus_BrokenJsonStartsAnEmptyState()
+        {
+            var services = new ClassFactoryCms().VisitorStatusServices;
+            var state = services.DeserializeFromJsonString("{ not json");
+            Assert.NotNull(state);
+            Assert.Null(state.NonemptyObject());
+            Assert.Throws<ArgumentNullException>(() => services.SerializeToJsonString(null));
+        }
+
+        [Fact]
+        public void Checkout_NewOrderLoadAndCopyAddress()
+        {
+            var checkout = new ClassFactoryCms().VisitorCheckoutServices;
+            var order = checkout.New_EshopOrder_Data("Jana", "Nová", "Dlouhá", "5", "Brno", "60200", null, "777", "j@example.test",
+                "123", "CZ123", "", "Doma", "Jana", "Krátká", "7", "Praha", "11000", "", "Box", "a1", "a2", "a3", "a4", true, new[] { 1 });
+            Assert.Equal("Box", order.SpecialniDoruceniNazev);
+
+            var copy = checkout.Load_EshopCheckout_Data("{\"Jmeno\":\"X\",\"SpecialniDoruceniNazev\":\"Keep\"}");
+            checkout.CopyAddress(order, copy);
+            Assert.Equal("Jana", copy.Jmeno);
+            Assert.Equal("Praha", copy.DodaciObec);
+            Assert.Equal("Keep", copy.SpecialniDoruceniNazev);
+        }
+
+        [Fact]
+        public void CeskaPosta_LoadPosty_KeysByPscAndTheLastRowWins()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "PSC;OBEC;OKRES\n11000;Praha;Praha\n60200;Brno;Brno-město\n60200;Brno 2;Brno-město\n");
+            var posty = ME.ThirdParty40.CeskaPosta.Posta.LoadPosty(path);
+            File.Delete(path);
+
+            Assert.Equal(2, posty.Count);
+            Assert.Equal("Brno 2", posty[60200].Obec);
+            Assert.Equal("Praha", posty[11000].Okres);
+            Assert.Null(posty[12345]);
+        }
+    }
+}
