@@ -30,5 +30,12 @@ namespace ME.EShop.Tests
             Assert.Equal("#FF8000", CssUtils.ColorToCssFormat(CssUtils.GetColorFromCssFormat("#ff8000")));
             Assert.False(CssUtils.IsItValidCssColor("#ff80"));
         }
+
+        [Fact]
+        public void ParametricCss_FillsPlaceholdersFromUrl()
+        {
+            Assert.Equal("a { color: red; width: $$w$$ }",
+                ParametricCSS.ResolveCSSParametersFromURL("a { color: $$c$$; width: $$w$$ }", "http://shop.local/style.css?c=red"));
+        }
     }
 }

@@ -37,7 +37,8 @@ namespace ME.EShop.Tests
             Assert.Throws<ExceptionMessage>(() => SQLUtils.CheckTableName("Produkt;DROP"));
             Assert.Throws<ExceptionMessage>(() => SQLUtils.CheckDBName(" "));
             SQLUtils.CheckServerName(@"srv\SQLEXPRESS");
-            Assert.Equal("shop", SQLUtils.GetDBNameFromConnectionString(SQLUtils.CreateConnectionString("srv", "shop")));
+            Assert.Equal("shop", new SQLConnectionParams(SQLUtils.CreateConnectionString("srv", "shop"), null).DBName);
+            Assert.Throws<ArgumentException>(() => new SQLConnectionParams("server=srv; database=shop", null));
         }
     }
 }

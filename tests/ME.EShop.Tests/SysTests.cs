@@ -41,8 +41,12 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
-        public void Mime_MapsMimeTypeToMediaType()
+        public void Mime_DetectsFromBytesThenName_AndMapsToMediaType()
         {
+            byte[] png = new byte[24];
+            new byte[] { 137, 80, 78, 71 }.CopyTo(png, 0);
+            Assert.Equal(EMimeType.PNG, MimeTypeUtils.DetectMimeTypeFromBytesOrFileName(png, "x.pdf"));
+            Assert.Equal(EMimeType.PDF, MimeTypeUtils.DetectMimeTypeFromBytesOrFileName(new byte[24], "x.PDF"));
             Assert.Equal(Alvivel.Interfaces.Net.Mime.Enums.EMediaType.Image_Png, "image/png".MimeTypeToMediaType());
             Assert.Equal("image/png", EMimeType.PNG.ToMediaType());
             Assert.Throws<ExceptionNotImplemented>(() => "image/gif".MimeTypeToMediaType());
