@@ -22,7 +22,7 @@ namespace FentaNex.FileFormat.Html.CodeGen {
         /// </summary>
         public virtual string OuterHTML {
             get {
-                var sb = new TextBuilder(FentaNex.Text.TextBuilderMode.CRLF);
+                var sb = new TextBuilder(FentaNex.Text.TextBuilderMode.LF);
                 GenerateHTML(sb);
                 return sb.ToString();
             }

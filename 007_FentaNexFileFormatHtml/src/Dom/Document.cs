@@ -264,7 +264,7 @@ namespace FentaNex.FileFormat.Html.Dom
             {
                 strUrl = Path.JoinPaths(UriBaseDir.AbsoluteUriForIO(), strUrl);
             }
-            else if (Path.GetProtocolType(strUrl) == Path.ProtocolType.None)
+            else if (Path.GetProtocolType(strUrl) == Path.ProtocolType.Unknown)
             {
                 strUrl = Path.JoinPaths(this.UriBaseDir.AbsoluteUriForIO(), strUrl);
             }
@@ -296,7 +296,7 @@ namespace FentaNex.FileFormat.Html.Dom
                     strURLWorking = Path.JoinPaths(uriBase.AbsolutePath, strURLWorking);
                 }
                 else
-                strURLWorking = Path.CompleteURL(strURLWorking, uriBase.AbsolutePath, Path.ProtocolType.File);
+                strURLWorking = Path.CompleteURL(strURLWorking, uriBase.AbsolutePath, Path.ProtocolType.FILE);
             }
 
             return strURLWorking;

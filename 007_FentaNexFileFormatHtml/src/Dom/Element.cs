@@ -420,7 +420,7 @@ namespace FentaNex.FileFormat.Html.Dom
 					{
 						switch (Path.GetProtocolType(strRelative))
 						{
-							case Path.ProtocolType.Relative:
+							case Path.ProtocolType.Unknown:
 								string strUri = Path.JoinPaths(this.Document.UriBaseDir.ToString(), strRelative);
 								return new Uri(strUri);
 							default:
