@@ -1,4 +1,5 @@
 using FentaNex.IO;
+using FentaNex.Net;
 using FentaNex.Sys;
 using ME.Html;
 using System;

@@ -37,11 +37,11 @@ namespace ME.Html
 		}
 
 		/// <summary>
-		/// A file Uri is read from disk, any other is downloaded.
+		/// A file Uri is read from disk, an http(s) one is downloaded.
 		/// </summary>
 		public static HDocument CreateFromUri(Uri uri, HDocumentType type, Func<HDocument, HToken, HElement, HElement> funCreateMex)
 		{
-			string strData = uri.IsFile ? System.IO.File.ReadAllText(uri.LocalPath) : uri.LoadString();
+			string strData = FentaNex.IO.File.ReadAllText(uri);
 			return CreateFromString(strData, uri, type, funCreateMex);
 		}
 

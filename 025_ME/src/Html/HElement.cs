@@ -477,7 +477,7 @@ namespace ME.Html
 		/// </summary>
 		Uri CreateAbsoluteUri(string strRelative)
 		{
-			if (String_Extensions.IsEmpty(strRelative)) return null;
+			if (FentaNex.Sys.String_Extensions.IsEmpty(strRelative)) return null;
 			string strDir;
 			switch (Document.Uri.Scheme)
 			{
@@ -504,7 +504,7 @@ namespace ME.Html
 		/// </summary>
 		Uri CreateUri(string strRelative)
 		{
-			if (String_Extensions.IsEmpty(strRelative)) return null;
+			if (FentaNex.Sys.String_Extensions.IsEmpty(strRelative)) return null;
 			string strDir;
 			switch (Document.Uri.Scheme)
 			{
@@ -601,7 +601,7 @@ namespace ME.Html
 		}
 		public string GenerateInnerHTML(HNodeStatus status)
 		{
-			TextBuilder sb = new TextBuilder(TextBuilderMode.BuildFast);
+			TextBuilder sb = new TextBuilder(TextBuilderMode.CRLF);
 			GenerateInnerHTML(status, sb);
             return sb.ToString();			
 		}
@@ -614,7 +614,7 @@ namespace ME.Html
 		}
         public string GetInnerHTML(HNodeStatus status)
         {
-            TextBuilder sb = new TextBuilder(TextBuilderMode.BuildFast);
+            TextBuilder sb = new TextBuilder(TextBuilderMode.CRLF);
             GenerateInnerHTML(status, sb);
             return sb.ToString();
         }

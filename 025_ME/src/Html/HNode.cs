@@ -39,14 +39,14 @@ namespace ME.Html
         /// </summary>
         public virtual string InnerHTML(HNodeStatus status)
         {
-            TextBuilder sb = new TextBuilder(TextBuilderMode.BuildFast);
+            TextBuilder sb = new TextBuilder(TextBuilderMode.CRLF);
             GenerateInnerHTML(new HNodeStatus(), sb);
             return sb.ToString();
         }
 
         public virtual string OuterHTML(HNodeStatus status)
         {
-            TextBuilder sb = new TextBuilder(TextBuilderMode.BuildFast);
+            TextBuilder sb = new TextBuilder(TextBuilderMode.CRLF);
             GenerateOuterHTML(status, sb);
             return sb.ToString();            
         }
