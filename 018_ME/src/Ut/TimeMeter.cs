@@ -27,13 +27,13 @@ namespace ME.Ut
                 Start();
         }
 
-        [DllImport("Kernel32.dll")]
-		private static extern bool QueryPerformanceCounter(
-			out long lpPerformanceCount);
+        // Stopwatch reads the same high-resolution counter as Kernel32's QueryPerformanceCounter,
+        // and works where Kernel32.dll does not exist (Mono on Linux).
+		private static bool QueryPerformanceCounter(
+			out long lpPerformanceCount) { lpPerformanceCount = Stopwatch.GetTimestamp(); return true; }
 
-		[DllImport("Kernel32.dll")]
-		private static extern bool QueryPerformanceFrequency(
-			out long lpFrequency);
+		private static bool QueryPerformanceFrequency(
+			out long lpFrequency) { lpFrequency = Stopwatch.Frequency; return true; }
 
 
         long StartTSC { get; }
