@@ -114,5 +114,169 @@ namespace ME.EShop.Tests
             Assert.False(default(ME.Tristate).Matches(false));
             Assert.False(ME.Tristate.False.Matches(true));
         }
+    
+        [Fact]
+        public void Calculator_EvaluatesWithPriorityBracketsAndVariables()
+        {
+            Func<string, decimal> vars = name => name == "cena" ? 250m : 0m;
+            Assert.Equal(14m, ME.Calc.Calculator.Compute("2+3*4", vars));
+            Assert.Equal(5m, ME.Calc.Calculator.Compute("10-2-3", vars));
+            Assert.Equal(1m, ME.Calc.Calculator.Compute("(cena+50)/3 >= 100 && cena < 300", vars));
+            Assert.Equal(0m, ME.Calc.Calculator.Compute("", vars));
+        }
+
+        [Fact]
+        public void Calculator_RejectsBadSyntax()
+        {
+            Assert.Throws<ME.Calc.ExceptionSyntaxError>(() => ME.Calc.Calculator.Compute("(1+2", a => 0m));
+            Assert.Throws<ME.Calc.ExceptionSyntaxError>(() => ME.Calc.Calculator.Compute("1+", a => 0m));
+            Assert.Throws<ME.Calc.ExceptionSyntaxError>(() => ME.Calc.Calculator.Compute("1 # 2", a => 0m));
+        }
+
+        [Fact]
+        public void Csv_ReadsHeaderAndRows_CommaInQuotesStaysInValue()
+        {
+            var csv = new ME.FileFormat.CSV { SplitChar = ',', TrimQuotes = true };
+            csv.LoadFromString("Nazev,Cena\r\n\"Stul, dub\",1200\r\nZidle,300");
+            Assert.Equal(2, csv.CountLines);
+            Assert.Equal("Stul, dub", csv[0, "Nazev"]);
+            Assert.Equal("300", csv[1, "Cena"]);
+        }
+
+        [Fact]
+        public void HtmlDoc_ParsesPage_AndWidthComesFromStyleFirst()
+        {
+            ME.Html.Doc doc = ME.Html.Doc.CreateFromString("<html><head><title>Obchod</title></head><body><img src='a.png' width='10' style='width: 20px'><p>Ahoj</p></body></html>");
+            Assert.Equal("Obchod", doc.TITLE);
+            ME.Html.Element img = doc.GetFirstElementOfType("img");
+            Assert.Equal("20px", img.WIDTH);
+            img.Style["width"] = null;
+            Assert.Equal("10", img.WIDTH);
+            Assert.Equal("Ahoj", doc.GetFirstElementOfType("p").InnerTextTrim);
+        }
+
+        [Fact]
+        public void SuperSession_SubmitsFormFieldsWithCookie()
+        {
+            var listener = new HttpListener();
+            int nPort = new Random().Next(20000, 40000);
+            string strBase = "http://127.0.0.1:" + nPort + "/";
+            listener.Prefixes.Add(strBase);
+            listener.Start();
+            var server = new Thread(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    HttpListenerContext ctx;
+                    try { ctx = listener.GetContext(); } catch (HttpListenerException) { return; }
+                    string strBody;
+                    if (ctx.Request.HttpMethod == "GET")
+                    {
+                        ctx.Response.Headers.Add("Set-Cookie", "sid=42; path=/");
+                        strBody = "<html><body><form action='check' method='post'><input name='uri' value=''><input type='hidden' name='lang' value='cs'><input type='submit' name='go' value='Go'></form></body></html>";
+                    }
+                    else
+                    {
+                        string strPosted = new System.IO.StreamReader(ctx.Request.InputStream).ReadToEnd();
+                        strBody = "<html><body><p id='r'>" + (strPosted + "|" + ctx.Request.Headers["Cookie"]).Replace("&", " ") + "</p></body></html>";
+                    }
+                    byte[] arr = System.Text.Encoding.UTF8.GetBytes(strBody);
+                    ctx.Response.ContentType = "text/html; charset=utf-8";
+                    ctx.Response.OutputStream.Write(arr, 0, arr.Length);
+                    ctx.Response.Close();
+                }
+            }) { IsBackground = true };
+            server.Start();
+            try
+            {
+                var session = new ME.Http.SuperSession();
+                ME.Http.SuperForm form = session.Navigate(strBase + "page").Forms[0];
+                form["uri"] = "http://shop.test/a b";
+                ME.Http.SuperPage result = form.Submit();
+                Assert.Equal("uri=http%3A%2F%2Fshop.test%2Fa%20b lang=cs|sid=42;", result.Doc.GetFirstElementOfType("p").InnerTextTrim);
+            }
+            finally { listener.Stop(); }
+        }
+    
+        public class TypPokoje { public string Nazev { get; set; } }
+
+        public class Pokoj : ME.WinForm.IDataObjectBase
+        {
+            public int ID { get; set; }
+            public string Cislo { get; set; }
+            public TypPokoje Typ { get; set; }
+            public bool Volny { get; set; }
+            public string Log = "";
+            public void Insert() => Log += "I";
+            public void Update() => Log += "U";
+            public void Delete() => Log += "D";
+            public ME.WinForm.IDataObjectBase CloneX() => (Pokoj)MemberwiseClone();
+            public string NazevDoComba => Cislo;
+        }
+
+        private class SeznamPokoju : ME.WinForm.FormFullDataGrid
+        {
+            public Pokoj[] Data;
+            protected override ME.DataGridEx.GridFormatter GridFormatter
+            {
+                get
+                {
+                    var gf = new ME.DataGridEx.GridFormatter();
+                    gf.AddColumnFormatter("Cislo", "Č. pokoje", typeof(DataGridTextBoxColumn), 40);
+                    gf.AddColumnFormatter("Typ.Nazev", "Typ pokoje", typeof(DataGridTextBoxColumn), 80);
+                    gf.AddColumnFormatter("Volny", "Volný", typeof(DataGridBoolColumn), 40, true);
+                    return gf;
+                }
+            }
+            protected override object[] GetDataSource(Func<object, bool> funWhere) => Data;
+            public ME.DataGridEx.DataGridView Grid => dataGrid;
+            public void Fill() => RefreshData();
+        }
+
+        [Fact]
+        public void FormFullDataGrid_FillsGridByGridFormatter_DottedKeyReadsThrough()
+        {
+            var typ = new TypPokoje { Nazev = "Dvojlůžkový" };
+            using (var seznam = new SeznamPokoju { Data = new[] { new Pokoj { ID = 1, Cislo = "101", Typ = typ }, new Pokoj { ID = 2, Cislo = "102", Typ = typ, Volny = true } } })
+            {
+                seznam.Fill();
+                Assert.Equal(2, seznam.Grid.Rows.Count);
+                Assert.Equal("Dvojlůžkový", seznam.Grid.Rows[0]["Typ.Nazev"]);
+                Assert.Equal(true, seznam.Grid.Rows[1]["Volny"]);
+                Assert.Same(seznam.Data[1], seznam.Grid[1]);
+                Assert.True(seznam.Grid.GetColumn("Cislo").ReadOnly);
+                Assert.False(seznam.Grid.GetColumn("Volny").ReadOnly);
+            }
+        }
+
+        private class PokojForm : ME.WinForm.FormEditBase
+        {
+            public string Nazev;
+            public override void SaveData(ME.WinForm.IDataObjectBase obj, bool bJustChecking) => ((Pokoj)obj).Cislo = Nazev;
+            protected override void CheckData(bool bIsCanceling)
+            {
+                if (!bIsCanceling && Nazev == null) throw new FentaNex.Sys.ExceptionMessage("Nastavte číslo");
+            }
+            protected override void Insert(ME.WinForm.IDataObjectBase objData) => ((Pokoj)objData).Insert();
+            protected override void Update(ME.WinForm.IDataObjectBase objData) => ((Pokoj)objData).Update();
+            public bool Save(Pokoj p, bool bNew, bool bNoSave) { objCurrent = p; bIsNew = bNew; this.bNoSave = bNoSave; return SaveDialog(); }
+        }
+
+        [Fact]
+        public void FormEditBase_SaveDialog_ChecksThenInsertsOrUpdates()
+        {
+            using (var form = new PokojForm())
+            {
+                var p = new Pokoj();
+                Assert.Throws<FentaNex.Sys.ExceptionMessage>(() => form.Save(p, true, false));
+                Assert.Equal("", p.Log);
+                form.Nazev = "7";
+                form.Save(p, true, false);
+                form.Save(p, false, false);
+                form.Save(p, false, true);
+                Assert.Equal("IU", p.Log);
+                Assert.Equal("7", p.Cislo);
+            }
+        }
     }
 }
