@@ -121,12 +121,12 @@ namespace ME.EShop.Tests
         public void CeskaPosta_LoadPosty_KeysByPscAndTheLastRowWins()
         {
             string path = Path.GetTempFileName();
-            File.WriteAllText(path, "PSC;OBEC;OKRES\n11000;Praha;Praha\n60200;Brno;Brno-město\n60200;Brno 2;Brno-město\n");
+            File.WriteAllText(path, "\"PSC\";\"OBEC\";\"OKRES\"\n11000;Praha;Praha\n60200;Brno;Brno-město\n60200;\"Brno; \"\"2\"\"\";Brno-město\n");
             var posty = ME.ThirdParty40.CeskaPosta.Posta.LoadPosty(path);
             File.Delete(path);
 
             Assert.Equal(2, posty.Count);
-            Assert.Equal("Brno 2", posty[60200].Obec);
+            Assert.Equal("Brno; \"2\"", posty[60200].Obec);
             Assert.Equal("Praha", posty[11000].Okres);
             Assert.Null(posty[12345]);
         }
