@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Xml;
+using FentaNex.Collections.Generic;
 using Alvivel.Cms.ClassFactory;
 using Alvivel.Interfaces.Cms;
 using Alvivel.Interfaces.Cms.Carriers.BO;
@@ -129,6 +132,48 @@ namespace ME.EShop.Tests
             Assert.Equal("Brno; \"2\"", posty[60200].Obec);
             Assert.Equal("Praha", posty[11000].Okres);
             Assert.Null(posty[12345]);
+        }
+
+        [Fact]
+        public void Zasilkovna_BranchXmlIsParsed()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<branch><id>77</id><name>Bratislava, Obchodná 5</name><street>Obchodná 5</street><city>Bratislava</city>" +
+                "<zip>811 06</zip><country>sk</country><latitude>48.1486</latitude><longitude>17.1077</longitude>" +
+                "<wheelchairAccessible>no</wheelchairAccessible><maxWeight>10</maxWeight>" +
+                "<photos><photo><thumbnail>t.jpg</thumbnail><normal>n.jpg</normal></photo></photos>" +
+                "<openingHours><compactShort>Po-Pá 8-18</compactShort><regular><monday>8:00-18:00</monday></regular>" +
+                "<exceptions><exception><date>2026-12-24</date><hours>zavřeno</hours></exception></exceptions></openingHours></branch>");
+            var branch = new ME.ThirdParty40.Zasilkovna.Branch();
+            branch.Load(doc.DocumentElement, null, new SafeDictionary<int, ME.ThirdParty40.CeskaPosta.Posta>());
+
+            Assert.Equal(77, branch.ID);
+            Assert.Equal("Bratislava", branch.City);
+            Assert.Equal(48.1486m, branch.Latidude);
+            Assert.Equal(10, branch.MaxWeight);
+            Assert.Equal("n.jpg", Assert.Single(branch.Photos).Normal);
+            Assert.Equal("8:00-18:00", branch.OpeningHours.Regular.Monday);
+            Assert.Equal(new DateTime(2026, 12, 24), Assert.Single(branch.OpeningHours.Exceptions).Date);
+            Assert.Null(branch.Okres);
+        }
+
+        [Fact]
+        public void Region_PostalCodeListsEachMunicipalityOnce()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "h9-regiony-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Func<string, string, string> table = (name, text) => { string p = Path.Combine(dir, name); File.WriteAllText(p, text); return p; };
+            var kraje = ME.Region.Kraj.LoadKrajeByID(table("Kraje.txt", "ID_Kraj\tNazevKraje\n1\tJihomoravský\n"));
+            var okresy = ME.Region.Okres.LoadOkresy(table("Okresy.txt", "ID_Okres\tID_Kraj\tNazevOkresu\tPoradi\n7\t1\tBrno-venkov\t1\n"), kraje);
+            var obce = ME.Region.Obec.LoadObce(table("Obce.txt", "ID_Obec\tID_Okres\tNazevObce\n100\t7\tŠlapanice\n101\t7\tPonětovice\n"), okresy);
+            var posty = ME.Region.Posta.LoadPosty(table("Posty.txt", "PSC\tNazevPosty\n66451\tŠlapanice u Brna\n"));
+            ME.Region.PscObce.LoadPscObce(table("PscObce.txt", "ID\tID_Obec\tPSC\n1\t100\t66451\n2\t101\t66451\n3\t100\t66451\n"), obce, posty);
+            Directory.Delete(dir, true);
+
+            var posta = posty[66451];
+            Assert.Equal(new[] { "Šlapanice", "Ponětovice" }, posta.ObceList.Select(o => o.Nazev));
+            Assert.Equal("Jihomoravský", posta.ObceList[0].Okres.Kraj.Nazev);
+            Assert.Same(okresy[7], Assert.Single(kraje[1].OkresyList));
         }
     }
 }
