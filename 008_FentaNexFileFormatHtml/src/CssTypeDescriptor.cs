@@ -222,7 +222,7 @@ namespace FentaNex.FileFormat.Html
 			ID = null;
 
 			strSelector = strSelector.TrimSafe();
-			if( String_Extensions.IsEmpty( strSelector ) ) return;
+			if( FentaNex.Sys.String_Extensions.IsEmpty( strSelector ) ) return;
 
 			// Test na jestli je selektor specifován jmenným identifikátorem tagu nebo jenom # nebo .
 			// předpokládáme zde  "* { ... }" nebo "table { ... }" nebo "#header { ... }"  ".item { ... }"
