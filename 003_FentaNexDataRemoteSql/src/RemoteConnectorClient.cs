@@ -27,9 +27,7 @@ namespace FentaNex.Data.RemoteSql
             if (URL == null) throw new NotImplementedException(nameof(RemoteConnectorClient));
 
             transactionRequest.SetRequestsID();
-            byte[] arrResponse;
-            using (HttpClientResponse response = new HttpClientRequestPost_UrlEncoded(URL, transactionRequest.SaveToBytes(), null, EMimeType.JSON).GetResponse())
-                arrResponse = response.GetResponseStream_Bytes();
+            byte[] arrResponse = HttpClient.UploadBytes_DownloadBytes(URL, transactionRequest.SaveToBytes(), EMimeType.JSON, null);
             // Konstruktor kontroluje chybu ze serveru a předá odpovědi požadavkům.
             new TransactionResponse(arrResponse, transactionRequest);
         }

@@ -15,8 +15,7 @@ namespace ME.EShop.Tests
         public void HttpGet_ReadsText()
         {
             using (var server = new LocalHttpServer((rq, body, rs) => Encoding.UTF8.GetBytes(rq.HttpMethod + " " + rq.Url.AbsolutePath)))
-            using (var response = new HttpClientRequestGet(server.Url + "page", null).GetResponse())
-                Assert.Equal("GET /page", response.GetResponseStream_Text());
+                Assert.Equal("GET /page", HttpClient.DownloadText(server.Url + "page"));
         }
 
         [Fact]
@@ -31,8 +30,7 @@ namespace ME.EShop.Tests
                     return ms.ToArray();
                 }
             }))
-            using (var response = new HttpClientRequestPost_UrlEncoded(server.Url, Encoding.UTF8.GetBytes("a=1&b=2"), null, EMimeType.JSON).GetResponse())
-                Assert.Equal("a=1&b=2", response.GetResponseStream_Text());
+                Assert.Equal("a=1&b=2", HttpClient.UploadBytes_DownloadText(server.Url, Encoding.UTF8.GetBytes("a=1&b=2"), EMimeType.JSON));
         }
 
         [Fact]
