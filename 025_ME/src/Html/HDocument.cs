@@ -18,10 +18,10 @@ namespace ME.Html
 		public HDocumentType DocumentType { get; private set; }
 		public Uri Uri { get; set; }
 		/// <summary>
-		/// When set, links of http(s) documents are resolved against it instead of the document's
-		/// folder.
+		/// The folder of the document's Uri, for example http://a.test/cz/ for
+		/// http://a.test/cz/index.html; null without a Uri.
 		/// </summary>
-		public Uri UriBaseDir { get; set; }
+		public Uri UriBaseDir { get { return this.Uri == null ? null : new Uri(this.Uri, "."); } }
 		/// <summary>
 		/// Makes img elements without alt get an empty alt when written.
 		/// </summary>
@@ -62,13 +62,13 @@ namespace ME.Html
 		}
 
 		/// <summary>
-		/// Relative addresses are resolved against UriBaseDir, else against the document's Uri.
+		/// A relative address is resolved against the document's folder.
 		/// </summary>
 		public string MakeURLAbsolute(Uri uri)
 		{
 			if (uri == null) return null;
 			if (uri.IsAbsoluteUri) return uri.AbsoluteUri;
-			return new Uri(this.UriBaseDir ?? this.Uri, uri).AbsoluteUri;
+			return new Uri(this.UriBaseDir, uri).AbsoluteUri;
 		}
 
 		#region Parsing
