@@ -278,5 +278,14 @@ namespace ME.EShop.Tests
                 Assert.Equal("7", p.Cislo);
             }
         }
+    
+        [Fact]
+        public void UtObj_GetDecimal_AcceptsCommaOrPointAndSpaces_ElseDefault()
+        {
+            Assert.Equal(1234.5m, ME.Ut.Obj.GetDecimal("1 234,5"));
+            Assert.Equal(1.5m, ME.Ut.Obj.GetDecimal("1.5"));
+            Assert.Equal(7m, ME.Ut.Obj.GetDecimal("abc", 7m));
+            Assert.Equal("jan@shop.test", ME.Ut.Text.ParseStringBetween("Jan <jan@shop.test>", "<", ">"));
+        }
     }
 }
