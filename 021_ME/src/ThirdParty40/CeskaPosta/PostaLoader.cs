@@ -36,7 +36,7 @@ namespace ME.ThirdParty40.CeskaPosta
 
 		private static void LoadAndUnzip(string strSrcUrl, string strTargetPath)
 		{
-			byte[] aby = HttpClient.DownloadBytes(strSrcUrl, null);
+			byte[] aby = HttpClient.DownloadBytes(strSrcUrl);
 			// Only the first archive entry is saved, under the fixed CSV name whatever that entry
 			// is called.
 			byte[] abyRZipped = Compression.Zip.DecompressFirstEntry(aby);
