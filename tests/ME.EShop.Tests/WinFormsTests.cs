@@ -1,0 +1,53 @@
+using System.Linq;
+using System.Windows.Forms;
+using FentaNex.Collections.Generic;
+using FentaNex.Sys;
+using FentaNex.Windows.Forms.DataGrid;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    public class WinFormsTests
+    {
+        public class Row : IHasID
+        {
+            public int ID { get; set; }
+            public string Nazev { get; set; }
+            public int Pocet { get; set; }
+            public decimal Sazba { get; set; }
+        }
+
+        [Fact]
+        public void Bridge_LoadsObjectsIntoGridRows()
+        {
+            using (var form = new Form())
+            {
+                var grid = new DataGridView();
+                form.Controls.Add(grid);
+                var bridge = new Bridge<Row>(grid);
+                bridge.AddColumn("Název", r => r.Nazev);
+                bridge.AddColumn("Počet", r => r.Pocet, 60);
+                bridge.LoadData(new[] { new Row { ID = 1, Nazev = "A", Pocet = 3 }, new Row { ID = 2, Nazev = "B", Pocet = 5 } }, null);
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal("B", grid.Rows[1].Cells[0].Value);
+            }
+        }
+
+        [Fact]
+        public void ColumnRules_TypeCheckAndAllowedValues()
+        {
+            var bridge = new Bridge<Row>(new DataGridView());
+            var colPocet = bridge.AddColumnNN("Počet", r => r.Pocet, (r, v) => r.Pocet = v);
+            // ValidateCellType answers "rejected?": a number passes (an invalid one would show a message box).
+            Assert.False(colPocet.ValidateCellType("12"));
+            Assert.Equal(12, colPocet.GetValueFromString("12"));
+
+            // As PriceBoxControl does: a column limited to the VAT rates.
+            var colSazba = bridge.AddColumnNN("Sazba", r => r.Sazba, (r, v) => r.Sazba = v, 60, "N0");
+            Assert.True(colSazba.JePovolenaHodnota(10m));
+            colSazba.PovoleneHodnoty = new Mnozina<decimal>(new[] { 21m, 12m });
+            Assert.True(colSazba.JePovolenaHodnota(21m));
+            Assert.False(colSazba.JePovolenaHodnota(10m));
+        }
+    }
+}
