@@ -401,6 +401,26 @@ namespace FentaNex.Collections.Generic
 			 }
 
 		  /// <summary>
+		  /// Keyed by any key (e.g. a text); where two items have the same key, the last one is kept.
+		  /// </summary>
+		  public static SafeDictionary<TKey, TValue> ToSafeDictionary<TKey, TValue>(this IEnumerable<TValue> arrSrc, Func<TValue, TKey> fceGetKey)
+			 {
+				var dic = new SafeDictionary<TKey, TValue>();
+				foreach(var item in arrSrc) dic[fceGetKey(item)] = item;
+				return dic;
+			 }
+
+		  /// <summary>
+		  /// Keyed by any key (e.g. a text); items that share a key are all kept under it.
+		  /// </summary>
+		  public static MultiDictionary<TKey, TValue> ToMultiDictionary<TKey, TValue>(this IEnumerable<TValue> arrSrc, Func<TValue, TKey> fceGetKey)
+			 {
+				var dic = new MultiDictionary<TKey, TValue>();
+				foreach(var item in arrSrc) dic.Add(fceGetKey(item), item);
+				return dic;
+			 }
+
+		  /// <summary>
 		  /// Every item is added, so items that share an ID are all kept under that ID.
 		  /// </summary>
 		  public static MultiDictionary<int, TValue> ToMultiDictionary<TValue>(this IEnumerable<TValue> arrSrc, Func<TValue, int> fceGetID)

@@ -37,11 +37,11 @@ namespace ME.EShop.Tests
         [Fact]
         public void MultiDictionary_KeepsAllValuesPerKey()
         {
-            var multi = new[] { 1, 2, 11 }.ToMultiDictionary(n => n % 10);
-            Assert.Equal(new[] { 1, 11 }, multi[1]);
-            Assert.Empty(multi[7]);
-            multi.Remove(2, 2);
-            Assert.Equal(new[] { 1 }, multi.ToSafeDictionaryValuesToArrays().Keys.ToArray());
+            var multi = new[] { "ab", "b", "ac" }.ToMultiDictionary(s => s.Substring(0, 1));
+            Assert.Equal(new[] { "ab", "ac" }, multi["a"]);
+            Assert.Empty(multi["x"]);
+            multi.Remove("b", "b");
+            Assert.Equal(new[] { "a" }, multi.ToSafeDictionaryValuesToArrays().Keys.ToArray());
         }
 
         [Fact]
