@@ -287,5 +287,18 @@ namespace ME.EShop.Tests
             Assert.Equal(7m, ME.Ut.Obj.GetDecimal("abc", 7m));
             Assert.Equal("jan@shop.test", ME.Ut.Text.ParseStringBetween("Jan <jan@shop.test>", "<", ">"));
         }
+    
+        [Fact]
+        public void Xml_XsdDateTimeAppliesOffset_AndFindOrCreateChildAddsOnce()
+        {
+            Assert.Equal(new DateTime(2024, 3, 1, 11, 45, 30), ME.Xml.Xsd.GetDateTime("2024-03-01T10:15:30.250+01:30"));
+            Assert.Throws<Exception>(() => ME.Xml.Xsd.GetDateTime("2024-03-01 10:15:30"));
+
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<result><status>0</status></result>");
+            var text = ME.Ut.Xml.FindOrCreateChild(doc, "/result", "text", System.Xml.XmlNodeType.Element);
+            Assert.Same(text, ME.Ut.Xml.FindOrCreateChild(doc, "/result", "text", System.Xml.XmlNodeType.Element));
+            Assert.Equal(2, ME.Ut.Xml.GetAllElements(doc, "/result/*").Length);
+        }
     }
 }
