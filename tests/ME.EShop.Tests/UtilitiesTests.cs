@@ -300,5 +300,42 @@ namespace ME.EShop.Tests
             Assert.Same(text, ME.Ut.Xml.FindOrCreateChild(doc, "/result", "text", System.Xml.XmlNodeType.Element));
             Assert.Equal(2, ME.Ut.Xml.GetAllElements(doc, "/result/*").Length);
         }
+    
+        private class EditOk : ME.WinForm.FormBase
+        {
+            public override DialogResult ShowEdit(object obj, object objInfo) => DialogResult.OK;
+        }
+
+        private class SeznamPokojuView : ME.WinForm.FormDataGridView
+        {
+            public Pokoj[] Data;
+            public string Log = "";
+            protected override void LoadData()
+            {
+                DataGrid.EnterDesignMode();
+                DataGrid.AddTextColumn("Cislo", 40);
+                DataGrid.AddObjectColumn(typeof(Pokoj));
+                DataGrid.FinishDesignMode();
+                DataGrid.AddDataArray(Data);
+                Log += "L";
+            }
+            protected override ME.WinForm.FormBase CreateEditingForm() => new EditOk();
+            protected override void UpdateDataGrid(ME.WinForm.IDataObjectBase objBase) => Log += "U" + ((Pokoj)objBase).Cislo;
+            public void Open() => ShowEditForm(null);
+            public void Fill() => LoadData();
+        }
+
+        [Fact]
+        public void FormDataGridView_EditOfSelectedRowUpdatesThatRow()
+        {
+            using (var seznam = new SeznamPokojuView { Data = new[] { new Pokoj { ID = 1, Cislo = "101" }, new Pokoj { ID = 2, Cislo = "102" } } })
+            {
+                seznam.Show();
+                seznam.Fill();
+                seznam.Open();
+                seznam.Close();
+                Assert.Equal("LU101", seznam.Log);
+            }
+        }
     }
 }
