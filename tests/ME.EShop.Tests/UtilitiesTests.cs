@@ -287,5 +287,55 @@ namespace ME.EShop.Tests
             Assert.Equal(7m, ME.Ut.Obj.GetDecimal("abc", 7m));
             Assert.Equal("jan@shop.test", ME.Ut.Text.ParseStringBetween("Jan <jan@shop.test>", "<", ">"));
         }
+    
+        [Fact]
+        public void Xml_XsdDateTimeAppliesOffset_AndFindOrCreateChildAddsOnce()
+        {
+            Assert.Equal(new DateTime(2024, 3, 1, 11, 45, 30), ME.Xml.Xsd.GetDateTime("2024-03-01T10:15:30.250+01:30"));
+            Assert.Throws<Exception>(() => ME.Xml.Xsd.GetDateTime("2024-03-01 10:15:30"));
+
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<result><status>0</status></result>");
+            var text = ME.Ut.Xml.FindOrCreateChild(doc, "/result", "text", System.Xml.XmlNodeType.Element);
+            Assert.Same(text, ME.Ut.Xml.FindOrCreateChild(doc, "/result", "text", System.Xml.XmlNodeType.Element));
+            Assert.Equal(2, ME.Ut.Xml.GetAllElements(doc, "/result/*").Length);
+        }
+    
+        private class EditOk : ME.WinForm.FormBase
+        {
+            public override DialogResult ShowEdit(object obj, object objInfo) => DialogResult.OK;
+        }
+
+        private class SeznamPokojuView : ME.WinForm.FormDataGridView
+        {
+            public Pokoj[] Data;
+            public string Log = "";
+            protected override void LoadData()
+            {
+                DataGrid.EnterDesignMode();
+                DataGrid.AddTextColumn("Cislo", 40);
+                DataGrid.AddObjectColumn(typeof(Pokoj));
+                DataGrid.FinishDesignMode();
+                DataGrid.AddDataArray(Data);
+                Log += "L";
+            }
+            protected override ME.WinForm.FormBase CreateEditingForm() => new EditOk();
+            protected override void UpdateDataGrid(ME.WinForm.IDataObjectBase objBase) => Log += "U" + ((Pokoj)objBase).Cislo;
+            public void Open() => ShowEditForm(null);
+            public void Fill() => LoadData();
+        }
+
+        [Fact]
+        public void FormDataGridView_EditOfSelectedRowUpdatesThatRow()
+        {
+            using (var seznam = new SeznamPokojuView { Data = new[] { new Pokoj { ID = 1, Cislo = "101" }, new Pokoj { ID = 2, Cislo = "102" } } })
+            {
+                seznam.Show();
+                seznam.Fill();
+                seznam.Open();
+                seznam.Close();
+                Assert.Equal("LU101", seznam.Log);
+            }
+        }
     }
 }
