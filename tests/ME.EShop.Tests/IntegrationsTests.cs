@@ -175,5 +175,18 @@ namespace ME.EShop.Tests
             Assert.Equal("Jihomoravský", posta.ObceList[0].Okres.Kraj.Nazev);
             Assert.Same(okresy[7], Assert.Single(kraje[1].OkresyList));
         }
+
+        [Fact]
+        public void SmsGateway_QueueHoldsOneSmsPerNumber()
+        {
+            string xml = new ME.ThirdParty.SMSBrana.Manager().CreateXmlQueue("Objednávka odeslána", new[] { "+420777111222", "+420777333444" });
+            var doc = new XmlDocument();
+            doc.LoadXml(xml);
+            XmlNodeList sms = doc.SelectNodes("/queue/sms");
+            Assert.Equal(2, sms.Count);
+            Assert.Equal("+420777333444", sms[1]["number"].InnerText);
+            Assert.Equal("Objednávka odeslána", sms[0]["message"].InnerText);
+            Assert.Equal("", sms[0]["sender_id"].InnerText);
+        }
     }
 }
