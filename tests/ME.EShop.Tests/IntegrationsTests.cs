@@ -121,12 +121,15 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
-        public void CeskaPosta_LoadPosty_KeysByPscAndTheLastRowWins()
+        public void CeskaPosta_FreshCachedListIsReadWithoutDownload()
         {
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path, "\"PSC\";\"OBEC\";\"OKRES\"\n11000;Praha;Praha\n60200;Brno;Brno-město\n60200;\"Brno; \"\"2\"\"\";Brno-město\n");
-            var posty = ME.ThirdParty40.CeskaPosta.Posta.LoadPosty(path);
-            File.Delete(path);
+            string dir = Path.Combine(Path.GetTempPath(), "h9-posta-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "CeskaPosta", "Data"));
+            // Newer than the date given below, so the loader keeps it and never downloads.
+            File.WriteAllText(Path.Combine(dir, "CeskaPosta", "Data", "zv_posty.csv"),
+                "\"PSC\";\"OBEC\";\"OKRES\"\n11000;Praha;Praha\n60200;Brno;Brno-město\n60200;\"Brno; \"\"2\"\"\";Brno-město\n");
+            var posty = ME.ThirdParty40.CeskaPosta.PostaLoader.LoadDataSources(dir, new DateTime(2000, 1, 1));
+            Directory.Delete(dir, true);
 
             Assert.Equal(2, posty.Count);
             Assert.Equal("Brno; \"2\"", posty[60200].Obec);
