@@ -1,5 +1,6 @@
 using FentaNex.Sys;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ME
 {
@@ -57,9 +58,9 @@ namespace ME
         /// </summary>
         public bool HasChanged()
         {
-            if (ArrUpObjects.HasTrue(a => a.HasChanged())) return true;
-            if (ArrListObjects.HasTrue(a => a.HasChanged())) return true;
-            if (ArrListVazby.HasTrue(a => a.HasChanged())) return true;
+            if (ArrUpObjects.Any(a => a.HasChanged())) return true;
+            if (ArrListObjects.Any(a => a.HasChanged())) return true;
+            if (ArrListVazby.Any(a => a.HasChanged())) return true;
             return false;
         }
 

@@ -73,7 +73,7 @@ namespace ME
         public override bool HasChanged()
         {
             if (ListData.Count != FceGetData().Count()) return true;
-            if (ListData.HasTrue(a => a.HasChanged())) return true;
+            if (ListData.Any(a => a.HasChanged())) return true;
             return false;
         }
 

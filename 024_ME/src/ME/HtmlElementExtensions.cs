@@ -61,13 +61,13 @@ namespace ME
         {
             String strMouseOut = elem["onmouseout"];
             if (strMouseOut == null) return;
-            String[] s = strMouseOut.SplitToSectionsStr(';');
+            String[] s = Text.SplitToSectionsStr(strMouseOut, ';');
             foreach (String onmouseoutPart in s)
             {
-                String[] assignment = onmouseoutPart.SplitToSectionsStr('=');
+                String[] assignment = Text.SplitToSectionsStr(onmouseoutPart, '=');
                 if (assignment.Length != 2) continue;
 
-                String[] leftPart = assignment[0].SplitToSectionsStr('.');
+                String[] leftPart = Text.SplitToSectionsStr(assignment[0], '.');
                 // Only three-part targets such as "this.style.color" are handled; other forms are
                 // skipped.
                 if (leftPart.Length != 3) continue;

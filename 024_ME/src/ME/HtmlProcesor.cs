@@ -85,7 +85,7 @@ namespace ME
                 if (strong.ChildAtoms.Length == 1)
                 {
                     IAtom atom = strong.ChildAtoms[0];
-                    if (atom.Typ == AtomTyp.Data)
+                    if (atom.Typ == AtomTyp.TypData)
                     {
                         Data data = atom as Data;
                         if (Text.IsEmpty(data.Text))

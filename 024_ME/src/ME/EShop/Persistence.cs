@@ -5,6 +5,7 @@ using FentaNex.IO;
 using FentaNex.Text;
 using FentaNex.Sys;
 using Alvivel.Interfaces.Net.Email.Types;
+using Alvivel.Net.Email.Types;
 using Alvivel.Net.Email.Services;
 
 namespace ME.EShop

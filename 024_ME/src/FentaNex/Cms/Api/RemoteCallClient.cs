@@ -270,8 +270,8 @@ namespace FentaNex.Cms.Api
 				this.ServerFunctions.CheckCredentials(requestObj.Credentials);
 
 				var apiResponse = this.ServerFunctions.CallFunction(
-					functionName: requestObj.FunctionName,
-					functionParams: requestObj.FunctionParams
+					strFunctionName: requestObj.FunctionName,
+					dictFunctionParams: requestObj.FunctionParams
 				);
 
 				MakeResponseFromReturnValue(apiResponse, context.Response);

@@ -30,7 +30,7 @@ namespace FentaNex.Net.RemoteCall
         /// Built from WebURL on each access; the endpoint path must match the one the server
         /// listens on.
         /// </summary>
-        private string ApiURL => WebURL.JoinPaths(API_URL_RELATIVE);
+        private string ApiURL => Path.JoinPaths(WebURL, API_URL_RELATIVE);
 
         public ClientProcesor(string strWebURL, Credentials credentials)
         {

@@ -24,7 +24,7 @@ namespace FentaNex.Net.RemoteCall
 
         private string WebURL { get; }
 
-        private string ApiURL => WebURL.JoinPaths(API_URL_RELATIVE);
+        private string ApiURL => Path.JoinPaths(WebURL, API_URL_RELATIVE);
 
         private Credentials Credentials { get; }
 

@@ -1,4 +1,5 @@
 using ME.Ut;
+using FentaNex.Sys;
 using System;
 using System.Diagnostics;
 

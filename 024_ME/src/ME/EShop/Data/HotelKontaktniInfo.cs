@@ -1,7 +1,6 @@
 using ME.EShop.Common;
 using ME.EShop.DataEx;
 using FentaNex.FileFormat.JavaScript;
-using FentaNex.Globalization;
 
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;
