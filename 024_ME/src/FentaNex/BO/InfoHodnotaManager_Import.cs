@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Web;
 using FentaNex.FileFormat.Html;
-using FentaNex.Globalization;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
 using FentaNex;

@@ -44,8 +44,8 @@ namespace FentaNex.Cms.Api
                 throw new ArgumentNullException("strPassword");
 
             var credentials = new RemoteCallCredentials() { AccountName = strUserName, Password = strPassword };
-            // The scheme is fixed to https; strHost must contain no scheme.
-            var strUri = "https://" + Path.JoinPaths(strHost, API_URL);
+            // The scheme is fixed to https; a scheme already in strHost (Shopconnect passes http://...) is turned to https.
+            var strUri = Path.JoinPaths(Path.AddHTTPStoURL(strHost), API_URL);
             var uri = new Uri(strUri);
 
             RC_Client = new RemoteCallClient(uri);

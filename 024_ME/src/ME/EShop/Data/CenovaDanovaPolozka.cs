@@ -1,6 +1,5 @@
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;
 using System.Linq;

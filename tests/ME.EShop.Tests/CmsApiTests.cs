@@ -1,0 +1,62 @@
+using System;
+using System.Text;
+using FentaNex.Cms.Api;
+using FentaNex.FileFormat.JavaScript;
+using ME.Automat.Data;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    public class CmsApiTests
+    {
+        [Fact]
+        public void RemoteCallClient_PostsNameParamsCredentials_AndReturnsReturnValue()
+        {
+            JSDict received = null;
+            using (var server = new LocalHttpServer((req, body, resp) =>
+            {
+                received = JSDict.CreateFromJSONString(Encoding.UTF8.GetString(body));
+                var ret = new JSDict { ["Answer"] = "ok" };
+                return Encoding.UTF8.GetBytes(RemoteCallResponse.CreateFromReturnValue(ret).SaveToJSDict().JSON);
+            }))
+            {
+                var client = new RemoteCallClient(new Uri(server.Url + "cms-api.aspx"));
+                var creds = new RemoteCallCredentials { AccountName = "shop", Password = "pw" };
+                JSDict ret = client.CallServer("VyctovaHodnota_ChangeValue", new JSDict { ["ID"] = "5" }, creds);
+
+                Assert.Equal("ok", ret.GetStringChecked("Answer"));
+                var request = new RemoteCallRequest(received);
+                Assert.Equal("VyctovaHodnota_ChangeValue", request.FunctionName);
+                Assert.Equal("5", request.FunctionParams.GetStringChecked("ID"));
+                Assert.Equal("shop", request.Credentials.AccountName);
+                Assert.Equal("pw", request.Credentials.Password);
+            }
+        }
+
+        [Fact]
+        public void RemoteCallClient_RemoteExceptionIsThrownWithOriginalTypeName()
+        {
+            var remote = new RemoteCallException("Bad password", "System.Security.SecurityException", "at Server");
+            using (var server = new LocalHttpServer((req, body, resp) =>
+                Encoding.UTF8.GetBytes(RemoteCallResponse.CreateFromException(remote).SaveToJSDict().JSON)))
+            {
+                var client = new RemoteCallClient(new Uri(server.Url));
+                var ex = Assert.Throws<RemoteCallException>(() =>
+                    client.CallServer("Any", new JSDict(), new RemoteCallCredentials { AccountName = "a", Password = "b" }));
+                Assert.Equal("Bad password", ex.Message);
+                Assert.Equal("System.Security.SecurityException", ex.OriginalExceptionTypeName);
+                Assert.Equal("at Server", ex.StackTraceEx);
+            }
+        }
+
+        [Fact]
+        public void Money_SumTreatsNullAsZero_AndDphIsGrossLessNet()
+        {
+            var items = new[] { new Money(100m, 121m), null, new Money(10.005m, 12.106m) };
+            Money total = items.Sum(a => a);
+            Assert.Equal(new Money(110.005m, 133.106m), total);
+            Assert.Equal(23.101m, total.DPH);
+            Assert.Equal(new Money(110.00m, 133.11m), total.Round2);
+        }
+    }
+}
