@@ -121,12 +121,15 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
-        public void CeskaPosta_LoadPosty_KeysByPscAndTheLastRowWins()
+        public void CeskaPosta_FreshCachedListIsReadWithoutDownload()
         {
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path, "\"PSC\";\"OBEC\";\"OKRES\"\n11000;Praha;Praha\n60200;Brno;Brno-město\n60200;\"Brno; \"\"2\"\"\";Brno-město\n");
-            var posty = ME.ThirdParty40.CeskaPosta.Posta.LoadPosty(path);
-            File.Delete(path);
+            string dir = Path.Combine(Path.GetTempPath(), "h9-posta-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "CeskaPosta", "Data"));
+            // Newer than the date given below, so the loader keeps it and never downloads.
+            File.WriteAllText(Path.Combine(dir, "CeskaPosta", "Data", "zv_posty.csv"),
+                "\"PSC\";\"OBEC\";\"OKRES\"\n11000;Praha;Praha\n60200;Brno;Brno-město\n60200;\"Brno; \"\"2\"\"\";Brno-město\n");
+            var posty = ME.ThirdParty40.CeskaPosta.PostaLoader.LoadDataSources(dir, new DateTime(2000, 1, 1));
+            Directory.Delete(dir, true);
 
             Assert.Equal(2, posty.Count);
             Assert.Equal("Brno; \"2\"", posty[60200].Obec);
@@ -174,6 +177,19 @@ namespace ME.EShop.Tests
             Assert.Equal(new[] { "Šlapanice", "Ponětovice" }, posta.ObceList.Select(o => o.Nazev));
             Assert.Equal("Jihomoravský", posta.ObceList[0].Okres.Kraj.Nazev);
             Assert.Same(okresy[7], Assert.Single(kraje[1].OkresyList));
+        }
+
+        [Fact]
+        public void SmsGateway_QueueHoldsOneSmsPerNumber()
+        {
+            string xml = new ME.ThirdParty.SMSBrana.Manager().CreateXmlQueue("Objednávka odeslána", new[] { "+420777111222", "+420777333444" });
+            var doc = new XmlDocument();
+            doc.LoadXml(xml);
+            XmlNodeList sms = doc.SelectNodes("/queue/sms");
+            Assert.Equal(2, sms.Count);
+            Assert.Equal("+420777333444", sms[1]["number"].InnerText);
+            Assert.Equal("Objednávka odeslána", sms[0]["message"].InnerText);
+            Assert.Equal("", sms[0]["sender_id"].InnerText);
         }
     }
 }
