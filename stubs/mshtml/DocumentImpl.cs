@@ -550,6 +550,8 @@ namespace mshtml
                 Token t = tokens[i];
                 if (t.Kind == TokenKind.Char && !t.Text.IsRaw)
                     sb.Append(t.Text.Data[t.Char]);
+                else if (t.Kind == TokenKind.Enter && HTMLElementBase.BlockTags.Contains(t.Elem.tagName) && sb.Length > 0 && sb[sb.Length - 1] != '\n')
+                    sb.Append("\r\n");
                 else if (t.Kind == TokenKind.NoScope && t.Elem.tagName == "BR")
                     sb.Append("\r\n");
             }

@@ -226,10 +226,15 @@ namespace mshtml
             sb.Append(IsRaw ? Data : HTMLDocumentClass.EncodeText(Data));
         }
 
+        /// <summary>As MSHTML's innerText: runs of white space as one space, none at the start of a line.</summary>
         internal override void WriteText(StringBuilder sb)
         {
-            if (!IsRaw)
-                sb.Append(Data);
+            if (IsRaw)
+                return;
+            string text = System.Text.RegularExpressions.Regex.Replace(Data, "[ \t\r\n]+", " ");
+            if (sb.Length == 0 || sb[sb.Length - 1] == '\n' || sb[sb.Length - 1] == ' ')
+                text = text.TrimStart(' ');
+            sb.Append(text);
         }
     }
 

@@ -116,7 +116,15 @@ namespace mshtml
             }
             catch (WebException ex)
             {
+                // As IE: the server's error page when it sent one, else the error's message.
                 html = "<html><head><title>Error</title></head><body><h1>" + HTMLDocumentClass.EncodeText(ex.Message) + "</h1></body></html>";
+                if (ex.Response != null)
+                    using (var reader = new StreamReader(ex.Response.GetResponseStream(), Encoding.UTF8))
+                    {
+                        string body = reader.ReadToEnd();
+                        if (body.Length > 0)
+                            html = body;
+                    }
             }
             Load(finalUrl, html);
             return true;
