@@ -11,7 +11,7 @@ namespace ME.EShop
 	using ME.EShop.Common;
 	using ME.Html;
 
-	public class Utils
+	public static class Utils
 	{
 		#region fields
 		static readonly char[] arrToBeReplaced = new char[] { '\r', '\n', ';' };
@@ -43,7 +43,7 @@ namespace ME.EShop
 			sb.Append(';');
 		}
 
-		public static string ToStringFromExport(string strValue)
+		public static string ToStringFromExport(this string strValue)
 		{
 			if (strValue == null)
 				return null;

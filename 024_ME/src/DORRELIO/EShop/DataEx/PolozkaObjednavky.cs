@@ -244,17 +244,17 @@ namespace ME.EShop.DataEx
         {
             if (b == null) return false;
             else if (!EqualsEx(b)) return false;
-            else if (!String_Extensions.EqualsNotNull(this.Code, b.Code)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(this.Code, b.Code)) return false;
             else if (this.DPHProc != b.DPHProc) return false;
             else if (!(this.ID == b.ID)) return false;
             else if (this.JednotkovaCena != b.JednotkovaCena) return false;
-            else if (!String_Extensions.EqualsNotNull(this.Nazev, b.Nazev)) return false;
-            else if (!String_Extensions.EqualsNotNull(this.NazevKompaktni, b.NazevKompaktni)) return false;
-            else if (!String_Extensions.EqualsNotNull(this.NazevKompletni, b.NazevKompletni)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(this.Nazev, b.Nazev)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(this.NazevKompaktni, b.NazevKompaktni)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(this.NazevKompletni, b.NazevKompletni)) return false;
             else if (!(this.ObjednavkaID == b.ObjednavkaID)) return false;
             else if (this.Pocet != b.Pocet) return false;
             else if (!(this.ProduktID == b.ProduktID)) return false;
-            else if (!String_Extensions.EqualsNotNull(this.SellingUnitName, b.SellingUnitName)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(this.SellingUnitName, b.SellingUnitName)) return false;
             else if (!(this.VerzeProduktuID == b.VerzeProduktuID)) return false;
             else return true;
         }

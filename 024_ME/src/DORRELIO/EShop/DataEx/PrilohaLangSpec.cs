@@ -162,7 +162,7 @@ namespace ME.EShop.DataEx
             else if (!(this.ID == b.ID)) return false;
             else if (!(this.LanguageID == b.LanguageID)) return false;
             else if (!(this.MimeTypeID == b.MimeTypeID)) return false;
-            else if (!String_Extensions.EqualsNotNull(this.Popis, b.Popis)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(this.Popis, b.Popis)) return false;
             else if (!(this.PrilohaID == b.PrilohaID)) return false;
             else if (!(this.UrlID == b.UrlID)) return false;
             else return true;
@@ -259,7 +259,7 @@ namespace ME.EShop.DataEx
             string nahled = this.Url.AbsoluteURL;
             if (nahled.StartsWith("https://"))
                 nahled = nahled.Replace("https://", "http://");
-            Misc.ShowInExplorer(nahled);
+            Ut.Misc.ShowInExplorer(nahled);
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace FentaNex.Windows.Forms
 		public CiselnikDPH GetDphSure(DataGridViewRow row)
 		{
 			CiselnikDPH dph;
-			if ( String_Extensions.IsNotEmpty( ColumnNameDPHProc ) )
+			if ( FentaNex.Sys.String_Extensions.IsNotEmpty( ColumnNameDPHProc ) )
 			{
 				var cell = row.Cells[ColumnNameDPHProc];
 				// An empty cell value converts to 0, so the lookup is done for a zero rate.
