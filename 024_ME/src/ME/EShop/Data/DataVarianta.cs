@@ -24,6 +24,22 @@ namespace ME.EShop.Data
 		}
 
 		/// <summary>
+		/// The variant's line in the order item name, like the add-on lines of
+		/// ZboziSDoplnkyAVariantami ("\n" group: choice;): "\nBarva: červená, modrá (2);";
+		/// null when nothing is chosen.
+		/// </summary>
+		public string NazevDoObjednavky
+		{
+			get
+			{
+				if( Polozky.Count == 0 )
+					return null;
+				var strPolozky = string.Join( ", ", Polozky.Select( p => p.Count == null ? p.Polozka?.Nazev : $"{p.Polozka?.Nazev} ({p.Count:0.###})" ) );
+				return "\n" + Varianta?.Nazev + ": " + strPolozky + ";";
+			}
+		}
+
+		/// <summary>
 		/// Each chosen item's web price times its count; an item without a count counts once.
 		/// </summary>
 		public decimal GetCena_ForWeb( bool bSDPH )

@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 namespace ME.EShopCore.DataEx.Modules.Emailing
 {
 	using Alvivel.Interfaces.Net.Email.Types;
+	using Alvivel.Net.Email.Types;
 	using Alvivel.Net.Email.Services;
 	using ME.EShop.Common;
 	using DataEx = ME.EShop.DataEx;
