@@ -9,7 +9,6 @@ namespace FentaNex.Sys {
   /// * ["FirstName ASC","LastName DESC"]
   /// * ["FirstName DESC"]
   /// </summary>
-  public enum ESortOrder { Asc, Desc };
 
   public static class ESortOrder_Extensions {
 
