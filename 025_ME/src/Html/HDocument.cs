@@ -18,10 +18,10 @@ namespace ME.Html
 		public HDocumentType DocumentType { get; private set; }
 		public Uri Uri { get; set; }
 		/// <summary>
-		/// When set, links of http(s) documents are resolved against it instead of the document's
-		/// folder.
+		/// The folder of the document's Uri, for example http://a.test/cz/ for
+		/// http://a.test/cz/index.html; null without a Uri.
 		/// </summary>
-		public Uri UriBaseDir { get; set; }
+		public Uri UriBaseDir { get { return this.Uri == null ? null : new Uri(this.Uri, "."); } }
 		/// <summary>
 		/// Makes img elements without alt get an empty alt when written.
 		/// </summary>
@@ -37,11 +37,11 @@ namespace ME.Html
 		}
 
 		/// <summary>
-		/// A file Uri is read from disk, any other is downloaded.
+		/// A file Uri is read from disk, an http(s) one is downloaded.
 		/// </summary>
 		public static HDocument CreateFromUri(Uri uri, HDocumentType type, Func<HDocument, HToken, HElement, HElement> funCreateMex)
 		{
-			string strData = uri.IsFile ? System.IO.File.ReadAllText(uri.LocalPath) : uri.LoadString();
+			string strData = FentaNex.IO.File.ReadAllText(uri);
 			return CreateFromString(strData, uri, type, funCreateMex);
 		}
 
@@ -62,13 +62,13 @@ namespace ME.Html
 		}
 
 		/// <summary>
-		/// Relative addresses are resolved against UriBaseDir, else against the document's Uri.
+		/// A relative address is resolved against the document's folder.
 		/// </summary>
 		public string MakeURLAbsolute(Uri uri)
 		{
 			if (uri == null) return null;
 			if (uri.IsAbsoluteUri) return uri.AbsoluteUri;
-			return new Uri(this.UriBaseDir ?? this.Uri, uri).AbsoluteUri;
+			return new Uri(this.UriBaseDir, uri).AbsoluteUri;
 		}
 
 		#region Parsing
