@@ -3,7 +3,7 @@ using System.Linq;
 using System.Diagnostics;
 using ME.EShopCore.DataEx;
 
-namespace ME.EShop
+namespace ME.EShop.DataEx
 {
 	using FentaNex.Text;
 	using FentaNex.Sys.Globalization;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Web.UI;
 using System.Web;
 using System.Web.SessionState;
-using FentaNex.Globalization;
 using FentaNex.Windows.Forms;
 using FentaNex.Drawing;
 using FentaNex.Data.Sql;

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 
 using FentaNex.Data.Sql;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Text;
 

@@ -6,7 +6,6 @@ using ME.EShop.Common;
 using System.Windows.Forms;
 
 using FentaNex.Data.Sql;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Text;
 using FentaNex.Sys.Globalization;

@@ -16,7 +16,6 @@ using FentaNex.FileFormat.Html;
 using FentaNex.Data.Sql;
 
 using Alvivel.Interfaces.Cms;
-using FentaNex.Globalization;
 using FentaNex.Drawing;
 
 

@@ -12,7 +12,6 @@ using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
 using FentaNex.FileFormat.JavaScript;
 using FentaNex.FileFormat.Css;
-using FentaNex.Globalization;
 using FentaNex.IO;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;

@@ -12,7 +12,6 @@ namespace ME.EShop.DataEx
     using FentaNex.Sys;
     using ME.WinForm;
     using System.Collections;
-    using FentaNex.Globalization;
 
     /// <summary>
     /// Edit wrapper that joins an article record with its web address, editable content and one

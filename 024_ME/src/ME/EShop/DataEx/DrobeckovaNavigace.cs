@@ -4,7 +4,6 @@ using System.Web;
 using FentaNex.FileFormat.Css;
 using FentaNex.FileFormat.Html.CodeGen;
 using FentaNex.FileFormat.Html.Enum;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Text;
 using ME.EShop.Common;

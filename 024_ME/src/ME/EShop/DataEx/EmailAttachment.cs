@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FentaNex.Sys;
 using FentaNex.Data.Sql;
-using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Web;
 

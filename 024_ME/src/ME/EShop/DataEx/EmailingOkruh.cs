@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FentaNex.Sys;
 using FentaNex.Data.Sql;
-using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Web;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Data.Sql;
-using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Web;
 

@@ -8,7 +8,6 @@ using FentaNex.Collections.Generic;
 using FentaNex.IO;
 using FentaNex.Data.Sql;
 using FentaNex.Data.RemoteSql;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Text;
 using FentaNex.Windows.Forms;

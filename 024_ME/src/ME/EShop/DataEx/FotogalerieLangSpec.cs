@@ -5,7 +5,6 @@ using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using ME.EShop.Common;
 using FentaNex.Text;
-using FentaNex.Globalization;
 
 namespace ME.EShop.DataEx
 {

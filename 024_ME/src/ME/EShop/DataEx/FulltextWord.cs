@@ -6,7 +6,6 @@ using ME.EShop.Common;
 using FentaNex.Sys;
 using ME.WinForm;
 using FentaNex.Text;
-using FentaNex.Globalization;
 
 namespace ME.EShop.DataEx
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FentaNex.Collections.Generic;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 
 namespace ME.EShop.DataEx

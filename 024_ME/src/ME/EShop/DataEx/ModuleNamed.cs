@@ -18,7 +18,6 @@ using FentaNex.Data.Sql;
 using ME.Ut;
 using System.Linq.Expressions;
 using Alvivel.Interfaces.Cms;
-using FentaNex.Globalization;
 
 
 

@@ -1,7 +1,6 @@
 using FentaNex.Collections.Generic;
 using FentaNex.Data.RemoteSql;
 using FentaNex.Data.Sql;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Text;
 using FentaNex.Web;

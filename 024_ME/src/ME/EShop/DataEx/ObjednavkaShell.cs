@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using ME.DataGridEx;
-using FentaNex.Globalization;
 using Alvivel.Interfaces;
 using FentaNex.Sys;
 

@@ -7,7 +7,6 @@ using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Text;
 using System.Text;
-using FentaNex.Globalization;
 
 namespace ME.EShop.DataEx {
 	

@@ -12,13 +12,11 @@ namespace ME.EShop.DataEx {
     using FentaNex.Text;
     using FentaNex.Collections.Generic;
     using FentaNex.IO;
-    using FentaNex.Globalization;
     using FentaNex.Windows.Forms;
     using FentaNex.Windows.Forms.DataGrid;
     using FentaNex.Data;
     using FentaNex.FileFormat.Html;
 
-    using ME.EShop.Tools;
     using ME.EShop.Common;
     using Ut = ME.Ut;
 

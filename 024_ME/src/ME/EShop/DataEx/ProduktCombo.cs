@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using FentaNex.Collections.Generic;
 using FentaNex.Data;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 
 namespace ME.EShop.DataEx

@@ -7,7 +7,6 @@ namespace ME.EShop.DataEx {
     using FentaNex.Data.Sql;
     using FentaNex.Text;
 
-    using ME.EShop.Tools;
     using ME.EShop.Common;
     using ME.EShop.DataEx;
     using FentaNex.Windows.Forms.DataGrid;

@@ -8,7 +8,6 @@ using System.Data.Sql;
 using System.Net.Mail;
 
 using ME.EShop.Forms;
-using FentaNex.Globalization;
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;
 using ME.EShop.Common;

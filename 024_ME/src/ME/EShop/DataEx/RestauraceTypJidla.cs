@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
 using FentaNex.FileFormat.JavaScript;
-using FentaNex.Globalization;
 using FentaNex.IO;
 using FentaNex.Sys;
 using FentaNex.Text;

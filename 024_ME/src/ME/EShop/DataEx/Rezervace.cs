@@ -8,7 +8,6 @@ using Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types;
 using FentaNex.Collections.Generic;
 using FentaNex.Data.Sql;
 using FentaNex.FileFormat.JavaScript;
-using FentaNex.Globalization;
 using FentaNex.IO;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;

@@ -7,7 +7,6 @@ using ME.EShop.Common;
 using ME.EShop.Data;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
-using FentaNex.Globalization;
 using FentaNex.Text;
 using System.Data.SqlClient;
 namespace ME.EShop.DataEx

@@ -9,7 +9,6 @@ using ME.EShop.Data;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using Alvivel.Net.Email.Types;
-using FentaNex.Globalization;
 using FentaNex.Text;
 using System.Data.SqlClient;
 using FentaNex.FileFormat.Html;

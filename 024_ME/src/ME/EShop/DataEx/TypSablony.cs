@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;

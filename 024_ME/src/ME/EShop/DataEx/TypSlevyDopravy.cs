@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Windows.Forms;
 
-using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using ME.EShop.Common;
-using FentaNex.Globalization;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
 using FentaNex.Collections.Generic;

@@ -2,7 +2,6 @@ using ME.EShop.Common;
 using System;
 using System.Diagnostics;
 using FentaNex.Sys;
-using FentaNex.Globalization;
 using ME.WinForm;
 using FentaNex.Collections.Generic;
 

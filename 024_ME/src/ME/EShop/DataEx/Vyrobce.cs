@@ -7,7 +7,6 @@ namespace ME.EShop.DataEx {
 
 	using FentaNex.Sys;
 	using FentaNex.Data.Sql;
-	using FentaNex.Globalization;
 	using FentaNex.Net;
 	
 	#pragma warning disable CS1591,0108,0114,1584,CS0108
