@@ -31,7 +31,7 @@ namespace ME.EShop.DataEx
 			elemImg[strImageVersionIDMark] = nImageVersionID.ToString();
 		}
 
-		public static void AddString(object objStr, TextBuilder sb)
+		public static void AddString(this object objStr, TextBuilder sb)
 		{
 			string strObj = objStr as string;
 			if (strObj != null)
@@ -52,7 +52,7 @@ namespace ME.EShop.DataEx
 			return strValue;
 		}
 
-		public static void AddInt(object objInt, TextBuilder sb)
+		public static void AddInt(this object objInt, TextBuilder sb)
 		{
 			int nInt = objInt.ToIntOrDefault();
 			string str = nInt.ToString(Culture.csCZ);
@@ -87,14 +87,14 @@ namespace ME.EShop.DataEx
 			sb.Append(str).Append(';');
 		}
 
-		public static void AddBool(object objBool, TextBuilder sb)
+		public static void AddBool(this object objBool, TextBuilder sb)
 		{
 			bool bBool = objBool.ToBoolOrDefault();
 			string str = bBool.ToString(Culture.csCZ);
 			sb.Append(str).Append(';');
 		}
 
-		public static void AddDateTime(object objDateTime, TextBuilder sb)
+		public static void AddDateTime(this object objDateTime, TextBuilder sb)
 		{
 			DateTime nDateTime = objDateTime.ToDateTimeOrDefault(Culture.enUS);
 			string str = nDateTime.ToString(Culture.csCZ);

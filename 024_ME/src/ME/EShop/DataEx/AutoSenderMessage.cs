@@ -161,13 +161,13 @@ public virtual DateTime DatumPosilani { get ; set ; }
 public const int Info_MaxLength = 500 ;
 protected string _strInfo ;
 public virtual string Info { get { return _strInfo ; }
-						set { FentaNex.Data.Utils__.CheckLength(value, "Info", Info_MaxLength) ; 
+						set { Utils__.CheckLength(value, "Info", Info_MaxLength) ; 
 								_strInfo = value ; }}
 public virtual bool JePredanoDoQueue { get ; set ; }
 public const int Nazev_MaxLength = 250 ;
 protected string _strNazev ;
 public virtual string Nazev { get { return _strNazev ; }
-						set { FentaNex.Data.Utils__.CheckLength(value, "Nazev", Nazev_MaxLength) ; 
+						set { Utils__.CheckLength(value, "Nazev", Nazev_MaxLength) ; 
 								_strNazev = value ; }}
 /// <summary>
 /// Obsah has no length limit, unlike Info and Nazev.

@@ -186,17 +186,17 @@ public virtual int AutoSenderBodyFileID { get ; set ; }
 public const int MailBCC_MaxLength = 250 ;
 protected string _strMailBCC ;
 public virtual string MailBCC { get { return _strMailBCC ; }
-						set { FentaNex.Data.Utils__.CheckLength(value, "MailBCC", MailBCC_MaxLength) ; 
+						set { Utils__.CheckLength(value, "MailBCC", MailBCC_MaxLength) ; 
 								_strMailBCC = value ; }}
 public const int MailCC_MaxLength = 250 ;
 protected string _strMailCC ;
 public virtual string MailCC { get { return _strMailCC ; }
-						set { FentaNex.Data.Utils__.CheckLength(value, "MailCC", MailCC_MaxLength) ; 
+						set { Utils__.CheckLength(value, "MailCC", MailCC_MaxLength) ; 
 								_strMailCC = value ; }}
 public const int MailFrom_MaxLength = 250 ;
 protected string _strMailFrom ;
 public virtual string MailFrom { get { return _strMailFrom ; }
-						set { FentaNex.Data.Utils__.CheckLength(value, "MailFrom", MailFrom_MaxLength) ; 
+						set { Utils__.CheckLength(value, "MailFrom", MailFrom_MaxLength) ; 
 								_strMailFrom = value ; }}
 public virtual bool MailIsHTML { get ; set ; }
 /// <summary>
@@ -205,17 +205,17 @@ public virtual bool MailIsHTML { get ; set ; }
 public const int MailLanguageCode_MaxLength = 8 ;
 protected string _strMailLanguageCode ;
 public virtual string MailLanguageCode { get { return _strMailLanguageCode ; }
-						set { FentaNex.Data.Utils__.CheckLength(value, "MailLanguageCode", MailLanguageCode_MaxLength) ; 
+						set { Utils__.CheckLength(value, "MailLanguageCode", MailLanguageCode_MaxLength) ; 
 								_strMailLanguageCode = value ; }}
 public const int MailSubject_MaxLength = 250 ;
 protected string _strMailSubject ;
 public virtual string MailSubject { get { return _strMailSubject ; }
-						set { FentaNex.Data.Utils__.CheckLength(value, "MailSubject", MailSubject_MaxLength) ; 
+						set { Utils__.CheckLength(value, "MailSubject", MailSubject_MaxLength) ; 
 								_strMailSubject = value ; }}
 public const int MailTo_MaxLength = 250 ;
 protected string _strMailTo ;
 public virtual string MailTo { get { return _strMailTo ; }
-						set { FentaNex.Data.Utils__.CheckLength(value, "MailTo", MailTo_MaxLength) ; 
+						set { Utils__.CheckLength(value, "MailTo", MailTo_MaxLength) ; 
 								_strMailTo = value ; }}
 public virtual DateTime TimeToSend { get ; set ; }
 

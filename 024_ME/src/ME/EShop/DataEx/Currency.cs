@@ -486,7 +486,7 @@ namespace ME.EShop.DataEx
 			var strValue = decValue.ToString(strFormat, DataSource.Status.CurrentLanguage.Culture.NumberFormat);
 			// The symbol and amount are joined with a non-breaking space, so a line break cannot
 			// split them. SymbolJeZaCenou puts the symbol after the number.
-			return SymbolJeZaCenou ? strValue + C0.nbsp + GetSymbolLang() : GetSymbolLang() + C0.nbsp + strValue;
+			return SymbolJeZaCenou ? strValue + Constant.NBSP + GetSymbolLang() : GetSymbolLang() + Constant.NBSP + strValue;
 		}
 
 		public static string StringNumberFormat(int nPocetDesetinnychMist)
@@ -509,7 +509,7 @@ namespace ME.EShop.DataEx
 
 		private string GetMenaFormat()
 		{
-			return SymbolJeZaCenou ? "#" + C0.nbsp + Symbol : Symbol + C0.nbsp + "#";
+			return SymbolJeZaCenou ? "#" + Constant.NBSP + Symbol : Symbol + Constant.NBSP + "#";
 		}
 
 		public string DPHToString(decimal decValue)

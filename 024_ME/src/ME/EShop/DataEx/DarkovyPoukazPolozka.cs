@@ -6,6 +6,7 @@ using ME.DataGridEx;
 using ME.EShop.Common;
 using ME.EShop.Data;
 using FentaNex.Sys;
+using FentaNex.Sys.Globalization;
 using FentaNex.Net;
 using FentaNex.Security.Cryptography;
 using FentaNex.Data.Sql;

@@ -155,7 +155,7 @@ namespace ME.EShop.DataEx
 		/// </summary>
 		public static DiskusniPrispevekImage[] FindImages(DiskusniPrispevek prisp)
 		{
-			return prisp.DataSource.SelectWhereArray<DiskusniPrispevekImage>
+			return prisp.DataSource.SelectWhereArray<DiskusniPrispevekImage, int>
 				("DiskusniPrispevekID", prisp.ID, a => a.DiskusniPrispevekID);
 		}
 		

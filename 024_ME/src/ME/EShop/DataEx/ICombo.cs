@@ -34,7 +34,7 @@ namespace ME.EShop.DataEx
 	/// <summary>
 	/// A language version held in the master's slave list.
 	/// </summary>
-	public interface IComboSlaveLang<TMaster, TSlave> : IComboSlave<TMaster, TSlave>, ILangObject, IHasJoinedMasterID
+	public interface IComboSlaveLang<TMaster, TSlave> : IComboSlave<TMaster, TSlave>, ILangObject, IHasJoinedMasterID, IHasLanguageID
 	{
 	}
 

@@ -5,9 +5,9 @@ namespace ME.EShop.DataEx
 {
 	/// <summary>
 	/// Data common to the master and the language versions of an object (the part that differs by
-	/// language); reached through FindLangCommonData.
+	/// language); reached through FindLangCommonData. Each holder is itself one language version.
 	/// </summary>
-	public interface ILangCommonData
+	public interface ILangCommonData : ILangObject
 	{
 	}
 

@@ -257,6 +257,11 @@ namespace ME.EShop.DataEx
 		public object GetInfoHodnota(string strName) => Kids_InfoHodnotyProduktu.FirstOrDefault(a => a.Hodnota?.Vlastnost?.Nazev == strName)?.Hodnota?.Value;
 
 		/// <summary>
+		/// The value of the product's property; null when it has none.
+		/// </summary>
+		public object GetInfoHodnota(Vlastnost vlastnost) => Kids_InfoHodnotyProduktu.FirstOrDefault(a => a.Hodnota?.VlastnostID == vlastnost.ID)?.Hodnota?.Value;
+
+		/// <summary>
 		/// Rebuilds the product's fulltext index.
 		/// </summary>
 		public void UpdateFulltext() => FulltextWordLocation.UpdateProdukt(this);

@@ -1,3 +1,4 @@
+using System;
 using FentaNex.Sys;
 namespace ME.EShop.DataEx;
 

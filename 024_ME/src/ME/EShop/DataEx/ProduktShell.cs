@@ -1158,7 +1158,7 @@ namespace ME.EShop.DataEx
 
 			// An empty recommended price takes the CZK VAT rate of the main price, so a later net
 			// value converts with the same rate.
-			var CZK = ME.EShop.Data.Currency.CZK(this.DataSource);
+			var CZK = Currency.CZK(this.DataSource);
 			var decDPHProc = this.CenaShell.DPHProc(CZK, null);
 			if (CenaDoporucenaShell.IsEmpty && CenaDoporucenaShell.DPHProc(CZK, null) != decDPHProc) CenaDoporucenaShell.SetDPHProc(CZK, null, decDPHProc);
 

@@ -10,6 +10,7 @@ using FentaNex.Sys.Globalization;
 using FentaNex.Data.Sql;
 
 using ME.Calc;
+using Alvivel.Interfaces.Cms;
 using Alvivel.Interfaces.Cms.DataEx;
 using System.Diagnostics;
 using System.Collections;
