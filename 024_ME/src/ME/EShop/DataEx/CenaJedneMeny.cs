@@ -415,12 +415,12 @@ namespace ME.EShop.DataEx
             // Zero values, prices included, go out as null, so a zero price and an unset price
             // look the same to the visitor services.
             var dd = this.DataSource.CF.Cms.VisitorStatusServices.NewCenaJedneMeny(
-                        cenaID: this.CenaID.NullifyZero(),
-                        currencyID: this.CurrencyID.NullifyZero(),
-                        dphID: this.DphID.NullifyZero(),
-                        zaokrouhleniID: this.ZaokrouhleniID.NullifyZero(),
-                        cenaBezDPH: this.CenaBezDPH.NullifyZero(),
-                        cenaSDPH: this.CenaSDPH.NullifyZero()
+                        CenaID: this.CenaID.NullifyZero(),
+                        CurrencyID: this.CurrencyID.NullifyZero(),
+                        DphID: this.DphID.NullifyZero(),
+                        ZaokrouhleniID: this.ZaokrouhleniID.NullifyZero(),
+                        CenaBezDPH: this.CenaBezDPH.NullifyZero(),
+                        CenaSDPH: this.CenaSDPH.NullifyZero()
                         );
             return dd;
         }

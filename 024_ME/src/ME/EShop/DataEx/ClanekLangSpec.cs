@@ -8,7 +8,7 @@ using ME.EShop;
 using ME.Ut;
 namespace ME.EShop.DataEx
 {
-	public class ClanekLangSpec :  BaseDataObjectEx<ClanekLangSpec>, IEditableContentLang, IClanekLangSpecData , IHasUrl , ILangCommonData
+	public class ClanekLangSpec :  BaseDataObjectEx<ClanekLangSpec>, IEditableContentLang, IClanekLangSpecData , IHasUrl , ILangCommonData, ICmsGenTemplates
 	{
 		#region Constants
 

@@ -610,7 +610,7 @@ namespace ME.EShop.DataEx
 			return decValue;
 		}
 
-		public decimal ConvertDefaultCurrencyToThis(decimal decOrig, bool bSDPH)
+		public decimal ConvertDefaultCurrencyToThis(decimal decOrig, bool bSDPH = false)
 		{
 			// A currency equal to the shop's default currency is only rounded, never divided, so
 			// its own KurzKHlavniMene is not read in that case.

@@ -7,7 +7,7 @@ namespace ME.EShop.DataEx
 	/// <summary>
 	/// Language-specific article data.
 	/// </summary>
-	public interface IClanekLangSpecData : IHasUrl, ILangCommonData, IHasLanguage
+	public interface IClanekLangSpecData : IHasUrl, ILangCommonData, IHasLanguage, ILangObjectUrl
 	{
 		string Nazev { get; set; }
 		string Title { get; set; }

@@ -21,9 +21,8 @@ namespace ME.EShop.DataEx
 	/// <summary>
 	/// Language object whose versions each have their own web address.
 	/// </summary>
-	public interface ILangObjectUrl : ILangObject
+	public interface ILangObjectUrl : ILangObject, IHasUrl
 	{
-		Url Url { get; }
 	}
 
 	public interface ILangObjectEditUrl : ILangObjectEdit, ILangObjectUrl

@@ -224,10 +224,25 @@ namespace ME.EShop.DataEx
 		/// The page contents of the product and of its language versions.
 		/// </summary>
 		public EditableContent[] AllEditableContents => new[] { EditableContent }.Concat(Kids_ProduktyLangSpecs.Select(a => a.EditableContent)).Where(a => a != null).ToArray();
+		public object MainObject => this;
 		public Template OuterTemplate => new Template(DataSource.Nastaveni.SablonaProdukt, null, "default", DataSource);
 		public Template InnerTemplate => new Template(DataSource.Nastaveni.SablonaProduktContent, null, "produkt", DataSource);
 		public MenuItem[] Kids_MenuItems => ID > 0 ? DataSource.SelectWhereArray<MenuItem, int>("ProduktID", ID, a => a.ProduktID) : new MenuItem[0];
 		public MenuItem[] MenuItems => Kids_MenuItems;
+		#endregion
+
+		#region IMenuLike (a product listed among a category's kids)
+		public Url IUrlLang => UrlLang;
+		public MenuLikeType MenuLikeTyp => MenuLikeType.Produkt;
+		public string MenuLikeNazev => NazevForWeb;
+		public string MenuLikeURL => UrlLang?.URL;
+		public bool MenuLikeOtevritVNovemOkne => false;
+		public string MenuLikeID => string.Format("menu-produkt-id-{0}", ID);
+		public string MenuLikeTitle => TitleSure;
+		/// <summary>
+		/// A product has no kids in a menu.
+		/// </summary>
+		public IEnumerable<IMenuLike> MenuLikeKids => new IMenuLike[0];
 		#endregion
 
 		#region Versions, variants, sets, related products, links

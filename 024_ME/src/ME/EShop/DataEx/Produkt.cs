@@ -15,7 +15,7 @@ namespace ME.EShop.DataEx
 	/// <summary>
 	/// A product of the shop: its default-language texts, prices, stock, pictures, categories, versions and links to other products; the language versions are ProduktLangSpec.
 	/// </summary>
-	public partial class Produkt : BaseDataObjectEx<Produkt>, IZbozi, IComboMasterLang<Produkt>, IComboReferenced, IComboComponent<Produkt>, IProduktLangSpecData, ILangObjectEditUrl, IHasStoredValue<Produkt>
+	public partial class Produkt : BaseDataObjectEx<Produkt>, IZbozi, IMenuLike, ICmsGenTemplates, IComboMasterLang<Produkt>, IComboReferenced, IComboComponent<Produkt>, IProduktLangSpecData, ILangObjectEditUrl, IHasStoredValue<Produkt>
 	{
 		public const string TABLE_NAME = "Produkty";
 		public override string DBTableName { get { return TABLE_NAME; } }

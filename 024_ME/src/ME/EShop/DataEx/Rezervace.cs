@@ -524,14 +524,14 @@ namespace ME.EShop.DataEx
 		{
 			I_Rezervace_Data dst =
 				this.DataSource.CF.Cms.VisitorStatusServices.NewRezervace(
-					stavRezervaceID: this.StavRezervaceID,
-					datumVytvoreni: this.DatumVytvoreni,
-					schvalilUserID: this.SchvalilUserID,
-					objednavatelID: this.ObjednavatelID,
-					poznamkaObjednatele: this.PoznamkaObjednatele,
-					terminOd: this.TerminOd,
-					terminDo: this.TerminDo,
-					datumSchvaleni: this.DatumSchvaleni
+					StavRezervaceID: this.StavRezervaceID,
+					DatumVytvoreni: this.DatumVytvoreni,
+					SchvalilUserID: this.SchvalilUserID,
+					ObjednavatelID: this.ObjednavatelID,
+					PoznamkaObjednatele: this.PoznamkaObjednatele,
+					TerminOd: this.TerminOd,
+					TerminDo: this.TerminDo,
+					DatumSchvaleni: this.DatumSchvaleni
 				);
 			return dst;
 		}

@@ -14,4 +14,12 @@ namespace ME.EShop.DataEx
 		public const string URL = "URL";
 		public const string VyrobceID = "VyrobceID";
 	}
+
+	/// <summary>
+	/// Column names of the EditableContentToURLRedirect table.
+	/// </summary>
+	public static class SchemaImmutableEditableContentToURLRedirect
+	{
+		public const string URLRedirectID = "URLRedirectID";
+	}
 }

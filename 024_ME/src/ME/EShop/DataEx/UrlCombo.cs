@@ -120,7 +120,7 @@ namespace ME.EShop.DataEx
 
         private ComboList_MN<Url, UrlAccessGroup, CustomerGroup> CreateListUrlAccessGroup(Url urlSrc)
         {
-            return this.ComboManager.AddSlaveObjectListJoinMN(
+            return this.ComboManager.AddSlaveObjectListJoinMN<UrlAccessGroup, CustomerGroup>(
                 urlSrc.Kids_UrlAccessGroup,
                 this.CreateUrlAccessGroup);
         }

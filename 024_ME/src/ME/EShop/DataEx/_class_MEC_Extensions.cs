@@ -16,7 +16,7 @@ using FentaNex.Text;
 
 namespace ME.EShop.DataEx
 {
-	public class KategorieLangSpec : BaseDataObjectEx<KategorieLangSpec>, IEditableContentLang, IUrlOld, ICmsGenHeaderTags, IHasNazev, IHasMetaDescription, ILangObjectEditUrl
+	public class KategorieLangSpec : BaseDataObjectEx<KategorieLangSpec>, IEditableContentLang, IUrlOld, ICmsGenHeaderTags, ICmsGenTemplates, IMenuLike, IHasNazev, IHasMetaDescription, ILangObjectEditUrl
 	{
 		public const string TABLE_NAME = @"KategorieLangSpecs";
 		/// <summary>
