@@ -123,6 +123,12 @@ namespace ME.EShop.DataEx
 			return Convert.FromBase64String(strValue);
 		}
 
+		/// <summary>
+		/// The length check of Utils__ under the names its callers use (Utils.CheckLength and
+		/// value.CheckLength).
+		/// </summary>
+		public static void CheckLength(this string strValue, string strNazev, int nMaxLength) => Utils__.CheckLength(strValue, strNazev, nMaxLength);
+
 		public static string EncodeForTransfer(string strValue)
 		{
 			if (strValue.IndexOfAny(arrToBeReplaced) < 0)

@@ -304,12 +304,12 @@ namespace ME.EShop.DataEx
             // ConvInit.Init is called with this data source before any columns are added.
             ConvInit.Init(dataSource);
 
-            Url[] arrUrl = dataSource.SelectAll<Url>();
+            Url[] arrUrl = dataSource.SelectAll<Url>().ToArray();
             // The start page combo offers every Url's URL text. Selecting one goes through
             // UvodniURL, which looks the Url up again by that text.
             string[] arrUrlStr = arrUrl.Select(a => a.URL).ToArray();
 
-            CenovaSkupinaZakazniku[] arrCenovaSkupinaZakazniku = dataSource.SelectAll<CenovaSkupinaZakazniku>();
+            CenovaSkupinaZakazniku[] arrCenovaSkupinaZakazniku = dataSource.SelectAll<CenovaSkupinaZakazniku>().ToArray();
             // A leading empty entry lets the user clear the price group. FindByNazev on "" is
             // expected to return no group, which sets the key to 0.
             string[] arrCenovaSkupinaZakaznikuStr = new[] { "" }.Concat(arrCenovaSkupinaZakazniku.Select(a => a.Nazev)).ToArray();

@@ -148,7 +148,7 @@ namespace ME.EShop.DataEx
             return true;
          if (this.Polozky.Exists(a => a.HasChanged()))
             return true;
-         if (this.DanovePolozky.Exists(array => array.HasChanged()))
+         if (this.DanovePolozky.Any(array => array.HasChanged()))
             return true;
 
 

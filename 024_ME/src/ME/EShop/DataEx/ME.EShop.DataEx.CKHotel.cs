@@ -894,7 +894,7 @@ namespace ME.EShop.DataEx
 		public static CKHotel[] HotelySLastMinuteZajezdy(IDataManager dataSource)
 		{
 			ArrayList list = new ArrayList();
-			CKHotel[] all = dataSource.SelectAll<CKHotel>();
+			CKHotel[] all = dataSource.SelectAll<CKHotel>().ToArray();
 			foreach(CKHotel hotel in all)
 				if(hotel.MaVolnyLastMinute) list.Add(hotel);
 			return list.ToArray(typeof(CKHotel)) as CKHotel[];

@@ -225,7 +225,7 @@ namespace ME.EShop.DataEx
 
 		public ImageOriginal Get_ImageOriginal_ByID(int nID) => IDataSource.SelectByID<ImageOriginal>(nID);
 
-		public ImageVersion Get_ImageVersion_ByID(int nID) => IDataSource.SelectByID<ImageVersion>(nID);
+		public ImageVersion Get_ImageVersion_ByID(int? nID) => IDataSource.SelectByID<ImageVersion>(nID);
 
 		public Cena Get_Cena_ByID(int nID) => IDataSource.SelectByID<Cena>(nID);
 

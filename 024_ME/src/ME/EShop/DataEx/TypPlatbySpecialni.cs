@@ -105,6 +105,19 @@ namespace ME.EShop.DataEx
 
 		public TypPlatby JoinedMaster { get { return TypPlatby; } set { TypPlatby = value; } }
 		public TypPlatby Master { get { return TypPlatby; } set { TypPlatby = value; } }
+		/// <summary>
+		/// The special price in the current currency, as TypDopravySpecialni.GetCena: stored in the default currency, converted only when ComputeForeignPriceWhenMissing is set; the VAT rate falls back to the payment type's.
+		/// </summary>
+		public decimal GetCena(bool bSDPH, Alvivel.Interfaces.Cms.DataEx.ICountry country)
+		{
+			decimal decCena;
+			var cur = DataSource.Status.CurrentCurrency;
+			if (cur.IsDefault) decCena = CenaBezDPH;
+			else if (DataSource.Status.ComputeForeignPriceWhenMissing) decCena = cur.ConvertDefaultCurrencyToThis(CenaBezDPH, bSDPH);
+			else throw new Exception("Nelze zjistit cenu platby v měně " + cur.Code);
+			if (bSDPH) decCena = (Dph ?? TypPlatby.Dph).ComputeCenaSDPH_Presna(decCena);
+			return cur.RoundCena(decCena, bSDPH);
+		}
 
 		protected override bool IsEmptyRaw { get { return CenaBezDPH.IsEmpty() && DphID.IsEmpty() && Nazev.IsEmpty() && Podminka.IsEmpty() && PoradiVyhodnoceni.IsEmpty() && TypPlatbyID.IsEmpty(); } }
 
