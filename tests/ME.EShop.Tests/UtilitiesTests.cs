@@ -337,5 +337,43 @@ namespace ME.EShop.Tests
                 Assert.Equal("LU101", seznam.Log);
             }
         }
+    
+        [Fact]
+        public void HttpClientHtmlDoc_DownloadsPageAsDoc_FromLocalServer()
+        {
+            var listener = new HttpListener();
+            string strBase = "http://127.0.0.1:" + new Random().Next(40001, 60000) + "/";
+            listener.Prefixes.Add(strBase);
+            listener.Start();
+            var server = new Thread(() =>
+            {
+                try
+                {
+                    HttpListenerContext ctx = listener.GetContext();
+                    byte[] arr = System.Text.Encoding.UTF8.GetBytes("<html><head><title>Košík</title></head></html>");
+                    ctx.Response.ContentType = "text/html; charset=utf-8";
+                    ctx.Response.OutputStream.Write(arr, 0, arr.Length);
+                    ctx.Response.Close();
+                }
+                catch (HttpListenerException) { }
+            }) { IsBackground = true };
+            server.Start();
+            try
+            {
+                ME.Html.Doc doc = FentaNex.Net.HttpClient_HtmlDoc.Download(strBase + "kosik");
+                Assert.Equal("Košík", doc.TITLE);
+                Assert.Equal(strBase + "kosik", doc.URL);
+            }
+            finally { listener.Stop(); }
+        }
+
+        [Fact]
+        public void Connector_CheckDomainName_RejectsWwwBadCharsAndFirstLevel()
+        {
+            ME.MarketServer.Connector.CheckDomainName("obchod-1.example");
+            Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("www.obchod.example"));
+            Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("obchod_1.example"));
+            Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("example"));
+        }
     }
 }
