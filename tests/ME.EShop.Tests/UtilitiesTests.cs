@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using ME.Html;
 
 namespace ME.EShop.Tests
 {
@@ -374,6 +375,15 @@ namespace ME.EShop.Tests
             Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("www.obchod.example"));
             Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("obchod_1.example"));
             Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("example"));
+        }
+    
+        [Fact]
+        public void HtmlDoc_FromEditorDocument_KeepsMarkupAndAddress()
+        {
+            mshtml.IHTMLDocument2 ax = new mshtml.HTMLDocumentClass("<html><head><title>Stránka</title></head><body><p>x</p></body></html>", "http://127.0.0.1/stranka");
+            ME.Html.Doc doc = ax.HtmlDoc();
+            Assert.Equal("Stránka", doc.TITLE);
+            Assert.Equal("http://127.0.0.1/stranka", doc.URL);
         }
     }
 }
