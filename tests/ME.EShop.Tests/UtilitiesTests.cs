@@ -385,5 +385,18 @@ namespace ME.EShop.Tests
             Assert.Equal("Stránka", doc.TITLE);
             Assert.Equal("http://127.0.0.1/stranka", doc.URL);
         }
+    
+        [Fact]
+        public void PageHitAnalysis_ReadsOnly21FieldLines_RefererFromRParam()
+        {
+            string strHit = "2024-05-06 13:14:15 f2 f3 f4 f5 /c.gif?r=http%3A%2F%2Fhledej.test%2F f7 f8 10.0.0.9 f10 f11 f12 /zbozi.html f14 f15 f16 f17 f18 f19 f20";
+            var hits = new MarketManager.PageHitAnalysis().GetPageHits(strHit + "\r\nkratky radek\r\n");
+            Assert.Single(hits);
+            var hit = (MarketManager.PageHit)hits[0];
+            Assert.Equal("10.0.0.9", hit.strIP);
+            Assert.Equal("/zbozi.html", hit.strURL);
+            Assert.Equal("http://hledej.test/", hit.strReferer);
+            Assert.Equal(new DateTime(2024, 5, 6), hit.date);
+        }
     }
 }
