@@ -398,5 +398,21 @@ namespace ME.EShop.Tests
             Assert.Equal("http://hledej.test/", hit.strReferer);
             Assert.Equal(new DateTime(2024, 5, 6), hit.date);
         }
+    
+        [Fact]
+        public void ComboEx_SetCombo_SelectsObject_NullMemberStandsForNone()
+        {
+            var p1 = new Pokoj { ID = 1, Cislo = "101" };
+            var p2 = new Pokoj { ID = 2, Cislo = "102" };
+            using (var combo = new ME.WinForm.ComboEx())
+            {
+                ME.WinForm.Util.SetCombo(combo, new[] { p1, p2 }, p2, "-- nedefinováno --");
+                Assert.Equal(3, combo.Items.Count);
+                Assert.Same(p2, combo.Value);
+                ME.WinForm.Util.SetCombo(combo, new[] { p1, p2 }, null, "-- nedefinováno --");
+                Assert.Equal(0, combo.SelectedIndex);
+                Assert.Null(combo.Value);
+            }
+        }
     }
 }
