@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using ME.DataGridEx;
 
@@ -93,12 +94,13 @@ namespace ME.WinForm
 					RefreshData();
 			}
 		}
+
 		/// <summary>
 		/// Vybrané záznamy (IDataObjectBase) smaže po potvrzení uživatelem.
 		/// </summary>
 		private void DeleteSelected()
 		{
-			IDataObjectBase[] arrData = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<IDataObjectBase>(dataGrid.SelectedItems));
+			IDataObjectBase[] arrData = dataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray();
 			if (arrData.Length == 0)
 				return;
 			if (!ME.Ut.Message.WarningYNC_B("Chcete opravdu smazat vybrané záznamy (celkem " + arrData.Length.ToString() + ")?"))
