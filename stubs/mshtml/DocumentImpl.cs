@@ -343,6 +343,7 @@ namespace mshtml
             /// <summary>For each place, how many text steps (characters, elements without end tag) lie before it.</summary>
             public readonly List<int> TextBefore = new List<int>();
             public readonly List<HTMLElementBase> Elements = new List<HTMLElementBase>();
+            public readonly Dictionary<HTMLElementBase, int> ElementIndex = new Dictionary<HTMLElementBase, int>();
         }
 
         Stream stream;
@@ -373,6 +374,7 @@ namespace mshtml
             switch (node)
             {
                 case HTMLElementBase elem:
+                    s.ElementIndex[elem] = s.Elements.Count;
                     s.Elements.Add(elem);
                     if (elem.IsVoid)
                         s.Tokens.Add(new Token { Kind = TokenKind.NoScope, Elem = elem });
@@ -399,6 +401,9 @@ namespace mshtml
         internal List<Token> Tokens => Current.Tokens;
 
         internal List<HTMLElementBase> AllElements() => Current.Elements;
+
+        /// <summary>The element's place in the all collection; -1 when it is not in the document.</summary>
+        internal int SourceIndex(HTMLElementBase elem) => Current.ElementIndex.TryGetValue(elem, out int index) ? index : -1;
 
         internal int TextOffset(int position) => Current.TextBefore[position];
 

@@ -384,7 +384,7 @@ namespace mshtml
 
         public object document => Doc;
 
-        public int sourceIndex => Doc.AllElements().IndexOf(this);
+        public int sourceIndex => Doc.SourceIndex(this);
 
         // No layout here: elements have no size.
         public int offsetWidth => 0;

@@ -131,7 +131,7 @@ namespace mshtml
         }
 
         /// <summary>Reads a page over HTTP (or a file); the character set is the response's, else UTF-8.</summary>
-        protected virtual string Fetch(Uri url, out Uri finalUrl)
+        static string Fetch(Uri url, out Uri finalUrl)
         {
             finalUrl = url;
             if (url.Scheme == "about")
