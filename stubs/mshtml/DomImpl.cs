@@ -565,9 +565,13 @@ namespace mshtml
         public IEnumerator GetEnumerator() => list.GetEnumerator();
     }
 
-    public class HTMLBodyClass : HTMLElementBase, IHTMLBodyElement
+    public class HTMLBodyClass : HTMLElementBase, IHTMLBodyElement, HTMLBody
     {
         internal HTMLBodyClass(HTMLDocumentClass doc, string name) : base(doc, name) { }
+
+        // No layout here: the scroll position is only kept.
+        public int scrollLeft { get; set; }
+        public int scrollTop { get; set; }
 
         public IHTMLTxtRange createTextRange()
         {

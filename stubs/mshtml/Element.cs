@@ -84,6 +84,13 @@ namespace mshtml
         IHTMLTxtRange createTextRange();
     }
 
+    /// <summary>The BODY element's coclass interface (scroll position).</summary>
+    public interface HTMLBody
+    {
+        int scrollLeft { get; set; }
+        int scrollTop { get; set; }
+    }
+
     public interface IHTMLGenericElement
     {
     }

@@ -40,6 +40,18 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void Italic_WithOnlyTheCaretInAWord_TakesThatWord()
+        {
+            IHTMLDocument2 doc = Page("<p id=\"p\">Hello world again</p>");
+            In(doc, "p", 8).MoveCaretToMe(true);
+            Assert.Equal("None", doc.selection.type);
+
+            doc.InvertItalicStatus_OfSelectedText();
+
+            Assert.Equal("<p id=\"p\">Hello <span style=\"font-style: italic;\">world</span> again</p>", Elem(doc, "p").outerHTML);
+        }
+
+        [Fact]
         public void PasteToSelection_PutsElementAtCaretInsideText_CaretAfterIt()
         {
             IHTMLDocument2 doc = Page("<p id=\"p\">Hello world</p>");
