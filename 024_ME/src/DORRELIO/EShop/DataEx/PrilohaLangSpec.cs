@@ -9,7 +9,7 @@ using global::ME.Ut;
 
 namespace ME.EShop.DataEx
 {
-    public class PrilohaLangSpec : BaseDataObjectEx<PrilohaLangSpec>, IComboMaster<PrilohaLangSpec>, IUrlOld, IHasID, IHasNazev, IPrilohaLangSpecData // zde IHasNazev pokrývá akorát nazev souboru
+    public class PrilohaLangSpec : BaseDataObjectEx<PrilohaLangSpec>, IComboMaster<PrilohaLangSpec>, IUrlOld, IHasID, IHasNazev, IPrilohaLangSpecData, ILangObject // zde IHasNazev pokrývá akorát nazev souboru
     {
         public const string TABLE_NAME = "PrilohaLangSpec";
         /// <summary>

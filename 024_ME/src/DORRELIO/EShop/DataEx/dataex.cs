@@ -178,7 +178,7 @@ namespace ME.EShop.DataEx
         IHasClone<HodnotaVyctovaCombo>,
         IHasDuplicate<HodnotaVyctovaCombo>,
         IHasCopyTo<HodnotaVyctovaCombo>,
-        IHasClone<IHodnotaShell>,
+        IHasClone<IHodnotaShell>, IHodnotaShell,
         IComboSlave<Vlastnost, HodnotaVyctovaCombo>,
         IObjectComboLang<HodnotaVyctova, HodnotaVyctovaLangSpec, IHodnotaVyctovaLangSpecData>
     {
