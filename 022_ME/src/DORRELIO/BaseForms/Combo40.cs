@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using FentaNex.Collections.Generic;
 using FentaNex.Sys;
 
-namespace DORRELIO.BaseForms
+namespace ME.BaseForms
 {
     /// <summary>
     /// A ComboBox whose Items are display names, with ArrData mapping each name to its object.

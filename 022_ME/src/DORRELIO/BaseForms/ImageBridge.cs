@@ -6,11 +6,11 @@ using System.Windows.Forms;
 using FentaNex.Drawing;
 using FentaNex.IO;
 using FentaNex.Windows.Forms;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.Ut;
+using ME.EShop.Common;
+using ME.EShop.DataEx;
+using ME.Ut;
 
-namespace DORRELIO.BaseForms
+namespace ME.BaseForms
 {
     /// <summary>
     /// Binds one image panel and its insert, remove and preview buttons to a single current image,
@@ -159,7 +159,7 @@ namespace DORRELIO.BaseForms
                 if (arrCurrentImageData == null && strCurrentImageURL == null)
                     return;
                 
-                if (WinForm.Succeeded(DORRELIO.Ut.Message.WarningYNC("Opravdu chcete odstranit tento obrázek?")))
+                if (WinForm.Succeeded(ME.Ut.Message.WarningYNC("Opravdu chcete odstranit tento obrázek?")))
                 {
                     arrCurrentImageData = null;
                     strCurrentImageURL = null;

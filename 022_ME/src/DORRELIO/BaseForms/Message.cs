@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using FentaNex.Sys;
 using FentaNex.Windows.Forms;
 
-namespace DORRELIO.BaseForms
+namespace ME.BaseForms
 {
     /// <summary>
     /// Only static members; the private constructor prevents instances. The question boxes make the

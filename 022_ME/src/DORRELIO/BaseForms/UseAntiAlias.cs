@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-namespace DORRELIO.BaseForms
+namespace ME.BaseForms
 {
     /// <summary>
     /// Turns on AntiAlias smoothing until Dispose restores the previous mode. Use it in a using

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Text;
 
-namespace DORRELIO.BaseForms
+namespace ME.BaseForms
 {
 
   /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-namespace DORRELIO.BaseForms
+namespace ME.BaseForms
 {
     /// <summary>
     /// Narrows the clip to its intersection with the given shape, so nested uses narrow it further.
@@ -11,24 +11,24 @@ namespace DORRELIO.BaseForms
     public class UseClipping : IDisposable
     {
         private readonly Graphics _g;
-        private readonly Region _old;
+        private readonly System.Drawing.Region _old;
 
         public UseClipping(Graphics g, GraphicsPath path)
         {
             _g = g;
             _old = g.Clip;
 
-            Region region = _old.Clone();
+            System.Drawing.Region region = _old.Clone();
             region.Intersect(path);
             _g.Clip = region;
         }
 
-        public UseClipping(Graphics g, Region region)
+        public UseClipping(Graphics g, System.Drawing.Region region)
         {
             _g = g;
             _old = g.Clip;
 
-            Region region2 = _old.Clone();
+            System.Drawing.Region region2 = _old.Clone();
             region2.Intersect(region);
             _g.Clip = region2;
         }

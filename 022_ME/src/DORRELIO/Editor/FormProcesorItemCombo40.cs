@@ -1,11 +1,11 @@
 using System;
 using System.Drawing;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     using FentaNex.Sys;
     using FentaNex.Windows.Forms;
-    using DORRELIO.BaseForms;
+    using ME.BaseForms;
 
     /// <summary>
     /// Binds a Combo40 to one field of the edited record; the combo's selected value is the field

@@ -2,11 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     using FentaNex.Sys;
     using FentaNex.Windows.Forms;
-    using DORRELIO.WinForm;
+    using ME.WinForm;
 
     /// <summary>
     /// Binds a ComboEx to one record field, with the same null rules as the Combo40 helper but

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     using FentaNex.Sys;
     using FentaNex.Windows.Forms;

@@ -1,11 +1,11 @@
 using System.Windows.Forms;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     using FentaNex.Sys;
     using FentaNex.Windows.Forms;
-    using DORRELIO.EShop.DataEx;
-    using DORRELIO.BaseForms;
+    using ME.EShop.DataEx;
+    using ME.BaseForms;
 
     /// <summary>
     /// Passes a picture between the record and an ImageBridge; there is no required check and no

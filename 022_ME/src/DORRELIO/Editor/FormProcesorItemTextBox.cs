@@ -5,7 +5,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     /// <summary>
     /// Binds a TextBox to a record field of type TItem through the converter for TItem; the empty

@@ -5,7 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     /// <summary>
     /// Binds a ToolStripTextBox to a field of type TItem; unlike the form text box, CheckNull

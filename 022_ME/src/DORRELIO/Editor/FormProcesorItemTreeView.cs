@@ -1,6 +1,6 @@
 using FentaNex.Sys;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     /// <summary>
     /// Attaches a TreeViewProcesor to the record; Load hands the record to FceLoad and ignores the

@@ -1,6 +1,6 @@
 using FentaNex.Sys;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
 
     /// <summary>

@@ -4,8 +4,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Linq.Expressions;
 
-using FentaNex.Collection.Generic;
-using FentaNex.System;
+using FentaNex.Collections.Generic;
 using FentaNex.Sys;
 using FentaNex.Windows.Forms;
 using FentaNex.Windows.Forms.DataGrid;

@@ -49,7 +49,7 @@ namespace ME.Editor
         /// </summary>
         public void TryFun(Action func)
         {
-            using (new ME.BaseForms.CursorWait(this.form))
+            using (new FentaNex.Windows.Forms.CursorWait(this.form))
             {
                 try
                 {
