@@ -50,6 +50,23 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void CmsApiResponse_SurvivesJson_WithChangedObjectsByEnumName()
+        {
+            var response = new CmsApiResponse
+            {
+                ReturnData = new JSDict { ["Nazev"] = "Modrá" },
+                ChangedObjects = new CmsApiChangedObjects(new[] { ECmsObjectType.HodnotaVyctova, ECmsObjectType.Produkt }),
+            };
+            string strJson = response.SaveToJSDict().JSON;
+            Assert.Contains("\"HodnotaVyctova\"", strJson);
+
+            var back = new CmsApiResponse(JSDict.CreateFromJSONString(strJson));
+            Assert.Equal("Modrá", back.ReturnData.GetStringChecked("Nazev"));
+            Assert.Equal(new[] { ECmsObjectType.HodnotaVyctova, ECmsObjectType.Produkt }, back.ChangedObjects.NeedReload);
+            Assert.Null(new CmsApiResponse(new JSDict()).ChangedObjects);
+        }
+
+        [Fact]
         public void Money_SumTreatsNullAsZero_AndDphIsGrossLessNet()
         {
             var items = new[] { new Money(100m, 121m), null, new Money(10.005m, 12.106m) };
