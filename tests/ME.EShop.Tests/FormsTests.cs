@@ -1,7 +1,11 @@
 using System;
 using System.Linq;
 using FentaNex.Sys;
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
 using ME.BaseForms;
+using ME.Editor;
 using Xunit;
 
 namespace ME.EShop.Tests
@@ -11,6 +15,101 @@ namespace ME.EShop.Tests
         class Row : IHasID
         {
             public int ID { get; set; }
+        }
+
+        class Zaznam : IHasChanged, IHasUpdateSmart
+        {
+            public int Pocet;
+            public string Nazev;
+            public DateTime Termin;
+            public Row Typ;
+            public int Ulozeno;
+            public bool HasChanged() => true;
+            public void UpdateSmart() => Ulozeno++;
+        }
+
+        static bool Validating(Control c)
+        {
+            var e = new CancelEventArgs();
+            typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            return e.Cancel;
+        }
+
+        [Fact]
+        public void FormProcesor_LoadsTextBoxes_SavesConvertedValues_AndRefusesEmptyRequiredField()
+        {
+            var rec = new Zaznam { Pocet = 5, Nazev = "Stůl" };
+            using (var form = new Form())
+            {
+                var proc = new FormProcesor<Zaznam>(form, rec);
+                TextBox tbPocet = new TextBox(), tbNazev = new TextBox(), tbJenCist = new TextBox();
+                proc.AddItem<int>(tbPocet, "Počet", a => a.Pocet, (a, v) => a.Pocet = v);
+                proc.AddItemNotNull<string>(tbNazev, "Název", a => a.Nazev, (a, v) => a.Nazev = v);
+                proc.AddItem<string>(tbJenCist, "Jen číst", a => a.Nazev);
+                proc.EndInit();
+                Assert.Equal("5", tbPocet.Text);
+                Assert.True(tbJenCist.ReadOnly);
+
+                tbPocet.Text = "7";
+                tbNazev.Text = "  Židle ";
+                proc.CheckAndSave();
+                Assert.Equal(7, rec.Pocet);
+                Assert.Equal("Židle", rec.Nazev);
+                Assert.Equal(1, rec.Ulozeno);
+
+                tbNazev.Text = "   ";
+                var ex = Assert.Throws<ExceptionMessage>(() => proc.CheckAndSave());
+                Assert.Contains("Název", ex.Message);
+                Assert.Equal(1, rec.Ulozeno);
+            }
+        }
+
+        [Fact]
+        public void FormProcesorDatumACas_ShowsDateAndTime_SavesThem_AndRefusesBadDate()
+        {
+            var rec = new Zaznam { Termin = new DateTime(2026, 3, 5, 8, 15, 0) };
+            using (var form = new Form())
+            {
+                var proc = new FormProcesor<Zaznam>(form, rec);
+                TextBox tbDatum = new TextBox(), tbCas = new TextBox();
+                proc.AddItemsDatumCas(tbDatum, tbCas, new Label { Text = "Datum" }, new Label { Text = "Čas" }, a => a.Termin, (a, v) => a.Termin = v);
+                proc.EndInit();
+                Assert.Equal("08:15", tbCas.Text);
+                Assert.Equal(new DateTime(2026, 3, 5), DateTime.Parse(tbDatum.Text, new System.Globalization.CultureInfo("cs-CZ")));
+
+                tbDatum.Text = "6.4.2026";
+                tbCas.Text = "17:30";
+                proc.SaveToDB();
+                Assert.Equal(new DateTime(2026, 4, 6, 17, 30, 0), rec.Termin);
+
+                tbDatum.Text = "32.13.2026";
+                Assert.True(Validating(tbDatum));
+                Assert.Throws<ExceptionMessage>(() => proc.SaveToDB());
+                Assert.Equal(new DateTime(2026, 4, 6, 17, 30, 0), rec.Termin);
+            }
+        }
+
+        [Fact]
+        public void FormProcesorCombo40_OffersNullEntry_LoadsAndSavesTheChosenObject()
+        {
+            var arr = new[] { new Row { ID = 1 }, new Row { ID = 2 } };
+            var rec = new Zaznam { Typ = new Row { ID = 2 } };
+            using (var form = new Form())
+            using (var combo = new Combo40())
+            {
+                var proc = new FormProcesor<Zaznam>(form, rec);
+                proc.AddComboItem(combo, "Typ", arr, r => "Typ " + r.ID, a => a.Typ, (a, v) => a.Typ = v, "-- žádný --");
+                Assert.Equal("-- žádný --", combo.Items[0]);
+                proc.EndInit();
+                Assert.Equal("Typ 2", combo.Text);
+
+                combo.SelectedIndex = 0;
+                proc.SaveToDB();
+                Assert.Null(rec.Typ);
+                combo.ValueName = "Typ 1";
+                proc.SaveToDB();
+                Assert.Same(arr[0], rec.Typ);
+            }
         }
 
         [Fact]
