@@ -142,7 +142,7 @@ namespace ME.BaseForms
             openFileDialog_Images.CheckFileExists = true;
             openFileDialog_Images.Multiselect = bMultiSelect;
                         
-            if (WinForm.Succeeded(openFileDialog_Images.ShowDialog()))
+            if (ME.Ut.WinForm.Succeeded(openFileDialog_Images.ShowDialog()))
             {
                 return openFileDialog_Images.FileNames;
             }
@@ -159,7 +159,7 @@ namespace ME.BaseForms
                 if (arrCurrentImageData == null && strCurrentImageURL == null)
                     return;
                 
-                if (WinForm.Succeeded(ME.Ut.Message.WarningYNC("Opravdu chcete odstranit tento obrázek?")))
+                if (ME.Ut.WinForm.Succeeded(ME.Ut.Message.WarningYNC("Opravdu chcete odstranit tento obrázek?")))
                 {
                     arrCurrentImageData = null;
                     strCurrentImageURL = null;

@@ -38,6 +38,30 @@ namespace ME.Editor
             // ArgumentNullException.
             if (FceLoad == null) throw new ArgumentNullException("FceLoad");
             if (FceSave == null) throw new ArgumentNullException("FceSave");
+            _numericUpDown_CenaBezDPH = numericUpDown_CenaBezDPH;
+            _labelProcentoDPH = numericUpDown_ProcentoDPH;
+            _numericUpDown_CenaSDPH = numericUpDown_CenaSDPH;
+            _labelCenaBezDPH = labelCenaBezDPH;
+            _labelCenaSDPH = labelCenaSDPH;
+            this.FceLoad = FceLoad;
+            this.FceSave = FceSave;
+        }
+
+        public override void Load()
+        {
+            CenaPlusDph cena = FceLoad(Procesor.DataObject);
+            _numericUpDown_CenaBezDPH.Value = cena.CenaBezDPH;
+            _labelProcentoDPH.SelectedItem = cena.SazbaDPH;
+            _numericUpDown_CenaSDPH.Value = cena.CenaSDPH;
+        }
+
+        /// <summary>
+        /// Hands the three shown values to FceSave as they stand; the rate is the combo's selected
+        /// CiselnikDPH, or null.
+        /// </summary>
+        public override void Save()
+        {
+            FceSave(Procesor.DataObject, new CenaPlusDph { CenaBezDPH = _numericUpDown_CenaBezDPH.Value, SazbaDPH = _labelProcentoDPH.SelectedItem as CiselnikDPH, CenaSDPH = _numericUpDown_CenaSDPH.Value });
         }
 
         public override void SetBgColor()
