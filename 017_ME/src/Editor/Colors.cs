@@ -518,5 +518,47 @@ namespace ME.Editor
     /// built yet.
     /// </summary>
     private static ColorDef[] arrColorList = null;
+
+    /// <summary>
+    /// HTML/CSS colour text ("#rrggbb", a colour name, "transparent") to a system colour; empty or
+    /// unreadable text gives null.
+    /// </summary>
+    public static System.Drawing.Color? ColorHTMLToNETX(string strColor) {
+      if (string.IsNullOrWhiteSpace(strColor)) return null;
+      try {
+        return System.Drawing.ColorTranslator.FromHtml(strColor.Trim());
+      }
+      catch (Exception) {
+        return null;
+      }
+    }
+
+    /// <summary>
+    /// Empty or unreadable text gives Color.Empty and bFailed = true.
+    /// </summary>
+    public static System.Drawing.Color ColorHTMLToNET(string strColor, out bool bFailed) {
+      System.Drawing.Color? color = ColorHTMLToNETX(strColor);
+      bFailed = color == null;
+      return color ?? System.Drawing.Color.Empty;
+    }
+
+    public static System.Drawing.Color ColorHTMLToNET(string strColor) => ColorHTMLToNET(strColor, out bool bFailed);
+
+    /// <summary>
+    /// null gives null, a transparent colour "transparent", otherwise "#rrggbb".
+    /// </summary>
+    public static string ColorNETToHTML(System.Drawing.Color? color) {
+      if (color == null) return null;
+      if (color.Value.A == 0) return "transparent";
+      return FentaNex.FileFormat.Css.CssUtils.ColorToCssFormat(color.Value);
+    }
+
+    /// <summary>
+    /// Equal in R, G and B; two nulls are equal.
+    /// </summary>
+    public static bool EqualsRGB(System.Drawing.Color? color1, System.Drawing.Color? color2) {
+      if (color1 == null || color2 == null) return color1 == null && color2 == null;
+      return color1.Value.R == color2.Value.R && color1.Value.G == color2.Value.G && color1.Value.B == color2.Value.B;
+    }
 	} //class Colors
 }//namespace

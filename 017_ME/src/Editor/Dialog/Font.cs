@@ -109,15 +109,15 @@ public class Font : IntelliForm
     IHTMLElement[] array = arrElemsIn.ToArray<IHTMLElement>();
     if (array.Length == 0)
       return;
-    Color color1 = ME.Ut.Color.ColorHTMLToNET(array.GetCommonCurrentCssProperty(ECssPropertyType.Color), out bool bFailed);
+    Color color1 = ME.Editor.Colors.ColorHTMLToNET(array.GetCommonCurrentCssProperty(ECssPropertyType.Color), out bool bFailed);
     if (bFailed)
       return;
     color = color1;
   }
   
-  public static void MenuSetForeColor(Color color, WebEngine engine) => engine.Browser.AxDoc.PrepareForEdit().ToArray<IHTMLElement>().SetCommonCssPropertyChildrenAlso(ECssPropertyType.Color, ME.Ut.Color.ColorNETToHTML(new Color?(color)));
+  public static void MenuSetForeColor(Color color, WebEngine engine) => engine.Browser.AxDoc.PrepareForEdit().ToArray<IHTMLElement>().SetCommonCssPropertyChildrenAlso(ECssPropertyType.Color, ME.Editor.Colors.ColorNETToHTML(new Color?(color)));
 
-  public static void MenuSetBackgroundColor(Color color, WebEngine engine) => engine.Browser.AxDoc.PrepareForEdit().SetCommonCssPropertyChildrenAlso(ECssPropertyType.BackgroundColor, ME.Ut.Color.ColorNETToHTML(new Color?(color)));
+  public static void MenuSetBackgroundColor(Color color, WebEngine engine) => engine.Browser.AxDoc.PrepareForEdit().SetCommonCssPropertyChildrenAlso(ECssPropertyType.BackgroundColor, ME.Editor.Colors.ColorNETToHTML(new Color?(color)));
 
   public static Color MenuGetBackgroundColor(WebEngine engine)
   {
@@ -132,7 +132,7 @@ public class Font : IntelliForm
   {
     if (!arrElemsIn.Any<IHTMLElement>())
       return Color.Transparent;
-    Color color = ME.Ut.Color.ColorHTMLToNET(arrElemsIn.GetCommonCurrentCssProperty(ECssPropertyType.BackgroundColor), out bool bFailed);
+    Color color = ME.Editor.Colors.ColorHTMLToNET(arrElemsIn.GetCommonCurrentCssProperty(ECssPropertyType.BackgroundColor), out bool bFailed);
     return !bFailed ? color : Color.Transparent;
   }
 

@@ -125,7 +125,7 @@ namespace ME.Editor.Dialog
 			}
 
 			if (strColor == null) return false;
-			Color color = ME.Ut.Color.ColorHTMLToNET(strColor);
+			Color color = ME.Editor.Colors.ColorHTMLToNET(strColor);
 			// Colours within 20 of white in every channel count as invisible on a light page.
 			// #F0F0F0 gives 255-240=15 on each channel, so it is treated as having no border.
 			const int maxDiff = 20;

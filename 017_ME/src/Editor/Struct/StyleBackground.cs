@@ -77,7 +77,7 @@ public class StyleBackground
 
     // If there was a mismatch "GetCurrentCommonCssProperty" returned no value, thus the dialog cannot set the value of this. 
     // As a result the dialog will leave the value of this property untouched.
-    backColor = ME.Ut.Color.ColorHTMLToNETX(FentaNex.FileFormat.Html.IHTMLElement_Extensions.GetCommonCurrentCssProperty(arrElems, ECssPropertyType.BackgroundColor));
+    backColor = ME.Editor.Colors.ColorHTMLToNETX(FentaNex.FileFormat.Html.IHTMLElement_Extensions.GetCommonCurrentCssProperty(arrElems, ECssPropertyType.BackgroundColor));
 
     strImageURI = FentaNex.FileFormat.Html.IHTMLElement_Extensions.GetCommonCurrentCssProperty(arrElems, ECssPropertyType.BackgroundImage, out bMismatchY);
     if ((strImageURI != null) && (strImageURI.ToLower() == "none"))
@@ -202,7 +202,7 @@ public class StyleBackground
         break;
     }
     // Write CSS-String
-    string? strColor = ME.Ut.Color.ColorNETToHTML(backColor);
+    string? strColor = ME.Editor.Colors.ColorNETToHTML(backColor);
     FentaNex.FileFormat.Html.IHTMLElement_Extensions.SetCommonCssProperty(arrElems, ECssPropertyType.BackgroundColor, strColor);
 
     // If there was a mismatch "GetCurrentCommonCssProperty" returned no value, thus the dialog cannot set the value of this. 

@@ -74,24 +74,24 @@ namespace ME.Editor.Struct
 
                 // A null result from the common lookup becomes LineStyle.Undefined, which
                 // LineStyleEnumToStr turns back into null on save.
-                BorderStyle[0] = LineStyleStrToEnum(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_top_style));
-                BorderStyle[1] = LineStyleStrToEnum(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_right_style));
-                BorderStyle[2] = LineStyleStrToEnum(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_bottom_style));
-                BorderStyle[3] = LineStyleStrToEnum(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_left_style));
+                BorderStyle[0] = LineStyleStrToEnum(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderTopStyle));
+                BorderStyle[1] = LineStyleStrToEnum(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderRightStyle));
+                BorderStyle[2] = LineStyleStrToEnum(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderBottomStyle));
+                BorderStyle[3] = LineStyleStrToEnum(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderLeftStyle));
 
                 string strVal;
-                strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_top_width);
+                strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderTopWidth);
                 // Widths are stored in pixels. Null becomes -1, so SaveBorderWidth skips that side
                 // instead of writing a width.
                 if (strVal != null) BorderWidth[0] = Units.GetNumberInUnits(strVal, "px");
                 else BorderWidth[0] = -1;
-                strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_right_width);
+                strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderRightWidth);
                 if (strVal != null) BorderWidth[1] = Units.GetNumberInUnits(strVal, "px");
                 else BorderWidth[1] = -1;
-                strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_bottom_width);
+                strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderBottomWidth);
                 if (strVal != null) BorderWidth[2] = Units.GetNumberInUnits(strVal, "px");
                 else BorderWidth[2] = -1;
-                strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_left_width);
+                strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderLeftWidth);
                 if (strVal != null) BorderWidth[3] = Units.GetNumberInUnits(strVal, "px");
                 else BorderWidth[3] = -1;
                 // This must run after both styles and widths are loaded. A side with width 0 is
@@ -100,25 +100,25 @@ namespace ME.Editor.Struct
                 for (int i = 0; i < 4; ++i)
                     if (BorderWidth[i] == 0) BorderStyle[i] = LineStyle.None;
 
-                BorderColor[0] = Ut.Color.ColorHTMLToNETX(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_top_color));
-                BorderColor[1] = Ut.Color.ColorHTMLToNETX(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_right_color));
-                BorderColor[2] = Ut.Color.ColorHTMLToNETX(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_bottom_color));
-                BorderColor[3] = Ut.Color.ColorHTMLToNETX(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_left_color));
+                BorderColor[0] = Colors.ColorHTMLToNETX(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderTopColor));
+                BorderColor[1] = Colors.ColorHTMLToNETX(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderRightColor));
+                BorderColor[2] = Colors.ColorHTMLToNETX(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderBottomColor));
+                BorderColor[3] = Colors.ColorHTMLToNETX(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderLeftColor));
             }
             // Unlike the widths, null handling is left to GetNumberInUnitsOrNegative. A negative
             // result makes SaveMargin and SavePadding skip that side.
-            Margin[0] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.margin_top), "px");
-            Margin[1] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.margin_right), "px");
-            Margin[2] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.margin_bottom), "px");
-            Margin[3] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.margin_left), "px");
+            Margin[0] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.MarginTop), "px");
+            Margin[1] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.MarginRight), "px");
+            Margin[2] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.MarginBottom), "px");
+            Margin[3] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.MarginLeft), "px");
 
-            Padding[0] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.padding_top), "px");
-            Padding[1] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.padding_right), "px");
-            Padding[2] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.padding_bottom), "px");
-            Padding[3] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.padding_left), "px");
+            Padding[0] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.PaddingTop), "px");
+            Padding[1] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.PaddingRight), "px");
+            Padding[2] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.PaddingBottom), "px");
+            Padding[3] = Units.GetNumberInUnitsOrNegative(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.PaddingLeft), "px");
 
            
-            string strBorderCollapse = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_collapse);
+            string strBorderCollapse = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderCollapse);
             // A missing value falls back to Separate, the CSS default. Any unknown keyword also
             // falls back to Separate, and it asserts in debug builds.
             switch (Text.ToLower(strBorderCollapse))
@@ -128,7 +128,7 @@ namespace ME.Editor.Struct
                 case "separate": eCollapse = BorderCollapse.Separate; break;
                 default: eCollapse = BorderCollapse.Separate; Debug.Assert(false); break;
             }
-            BorderSpacing = Units.GetTwoNumbersInUnit(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_spacing), "px");
+            BorderSpacing = Units.GetTwoNumbersInUnit(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderSpacing), "px");
         }
 
         /**
@@ -172,13 +172,13 @@ namespace ME.Editor.Struct
         {
             string strWidth = Units.SetNumberAndUnit(BorderWidth[0], "px");
             string strStyle = LineStyleEnumToStr(BorderStyle[0]);
-            string strColor = Ut.Color.ColorNETToHTML(BorderColor[0]);
+            string strColor = Colors.ColorNETToHTML(BorderColor[0]);
             string strBorder;
             // A none style or a zero width collapses the whole shorthand to "0". For example,
             // width 0 with style solid writes "border: 0" rather than "0px solid #...".
             if (strStyle == "none" || strWidth == "0px") strBorder = "0";
             else strBorder = strWidth + " " + strStyle + " " + strColor;
-            arrElems.SetCommonCssProperty(ECssPropertyType.border, strBorder);
+            arrElems.SetCommonCssProperty(ECssPropertyType.Border, strBorder);
         }
 
         /// <summary>
@@ -189,14 +189,14 @@ namespace ME.Editor.Struct
         {
             if (bIsSingleWidth)
             {
-                if (BorderWidth[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_width, Units.SetNumberAndUnit(BorderWidth[0], "px"));
+                if (BorderWidth[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderWidth, Units.SetNumberAndUnit(BorderWidth[0], "px"));
             }
             else
             {
-                if (BorderWidth[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_top_width, Units.SetNumberAndUnit(BorderWidth[0], "px"));
-                if (BorderWidth[1] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_right_width, Units.SetNumberAndUnit(BorderWidth[1], "px"));
-                if (BorderWidth[2] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_bottom_width, Units.SetNumberAndUnit(BorderWidth[2], "px"));
-                if (BorderWidth[3] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_left_width, Units.SetNumberAndUnit(BorderWidth[3], "px"));
+                if (BorderWidth[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderTopWidth, Units.SetNumberAndUnit(BorderWidth[0], "px"));
+                if (BorderWidth[1] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderRightWidth, Units.SetNumberAndUnit(BorderWidth[1], "px"));
+                if (BorderWidth[2] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderBottomWidth, Units.SetNumberAndUnit(BorderWidth[2], "px"));
+                if (BorderWidth[3] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderLeftWidth, Units.SetNumberAndUnit(BorderWidth[3], "px"));
 
             }
         }
@@ -207,13 +207,13 @@ namespace ME.Editor.Struct
         private void SaveBorderStyle(IEnumerable<IHTMLElement> arrElems, bool bIsSingleStyle)
         {
             if (bIsSingleStyle)
-                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_style, LineStyleEnumToStr(BorderStyle[0]));
+                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderStyle, LineStyleEnumToStr(BorderStyle[0]));
             else
             {
-                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_top_style, LineStyleEnumToStr(BorderStyle[0]));
-                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_right_style, LineStyleEnumToStr(BorderStyle[1]));
-                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_bottom_style, LineStyleEnumToStr(BorderStyle[2]));
-                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_left_style, LineStyleEnumToStr(BorderStyle[3]));
+                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderTopStyle, LineStyleEnumToStr(BorderStyle[0]));
+                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderRightStyle, LineStyleEnumToStr(BorderStyle[1]));
+                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderBottomStyle, LineStyleEnumToStr(BorderStyle[2]));
+                arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderLeftStyle, LineStyleEnumToStr(BorderStyle[3]));
             }
         }
         /// <summary>
@@ -226,31 +226,31 @@ namespace ME.Editor.Struct
             {
                 if (BorderColor[0] != null)
                 {
-                    string strColor = Ut.Color.ColorNETToHTML(BorderColor[0]);
-                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_color, strColor);
+                    string strColor = Colors.ColorNETToHTML(BorderColor[0]);
+                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderColor, strColor);
                 }
             }
             else
             {
                 if (BorderColor[0] != null)
                 {
-                    string strColor = Ut.Color.ColorNETToHTML(BorderColor[0]);
-                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_top_color, strColor);
+                    string strColor = Colors.ColorNETToHTML(BorderColor[0]);
+                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderTopColor, strColor);
                 }
                 if (BorderColor[1] != null)
                 {
-                    string strColor = Ut.Color.ColorNETToHTML(BorderColor[1]);
-                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_right_color, strColor);
+                    string strColor = Colors.ColorNETToHTML(BorderColor[1]);
+                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderRightColor, strColor);
                 }
                 if (BorderColor[2] != null)
                 {
-                    string strColor = Ut.Color.ColorNETToHTML(BorderColor[2]);
-                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_bottom_color, strColor);
+                    string strColor = Colors.ColorNETToHTML(BorderColor[2]);
+                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderBottomColor, strColor);
                 }
                 if (BorderColor[3] != null)
                 {
-                    string strColor = Ut.Color.ColorNETToHTML(BorderColor[3]);
-                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_left_color, strColor);
+                    string strColor = Colors.ColorNETToHTML(BorderColor[3]);
+                    arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderLeftColor, strColor);
                 }
             }
         }
@@ -263,14 +263,14 @@ namespace ME.Editor.Struct
         {
             if (IsSingleMargin())
             {
-                if (Margin[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.margin, Units.SetNumberAndUnit(Margin[0], "px"));
+                if (Margin[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.Margin, Units.SetNumberAndUnit(Margin[0], "px"));
             }
             else
             {
-                if (Margin[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.margin_top, Units.SetNumberAndUnit(Margin[0], "px"));
-                if (Margin[1] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.margin_right, Units.SetNumberAndUnit(Margin[1], "px"));
-                if (Margin[2] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.margin_bottom, Units.SetNumberAndUnit(Margin[2], "px"));
-                if (Margin[3] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.margin_left, Units.SetNumberAndUnit(Margin[3], "px"));
+                if (Margin[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.MarginTop, Units.SetNumberAndUnit(Margin[0], "px"));
+                if (Margin[1] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.MarginRight, Units.SetNumberAndUnit(Margin[1], "px"));
+                if (Margin[2] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.MarginBottom, Units.SetNumberAndUnit(Margin[2], "px"));
+                if (Margin[3] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.MarginLeft, Units.SetNumberAndUnit(Margin[3], "px"));
 
             }
         }
@@ -279,10 +279,10 @@ namespace ME.Editor.Struct
         /// </summary>
         private void SavePadding(IEnumerable<IHTMLElement> arrElems)
         {
-            if (Padding[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.padding_top, Units.SetNumberAndUnit(Padding[0], "px"));
-            if (Padding[1] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.padding_right, Units.SetNumberAndUnit(Padding[1], "px"));
-            if (Padding[2] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.padding_bottom, Units.SetNumberAndUnit(Padding[2], "px"));
-            if (Padding[3] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.padding_left, Units.SetNumberAndUnit(Padding[3], "px"));
+            if (Padding[0] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.PaddingTop, Units.SetNumberAndUnit(Padding[0], "px"));
+            if (Padding[1] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.PaddingRight, Units.SetNumberAndUnit(Padding[1], "px"));
+            if (Padding[2] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.PaddingBottom, Units.SetNumberAndUnit(Padding[2], "px"));
+            if (Padding[3] >= 0) arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.PaddingLeft, Units.SetNumberAndUnit(Padding[3], "px"));
 
         }
 
@@ -291,8 +291,8 @@ namespace ME.Editor.Struct
             // Both states are written explicitly, including the default separate.
             switch (eCollapse)
             {
-                case BorderCollapse.Collapse: arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_collapse, "collapse"); break;
-                case BorderCollapse.Separate: arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_collapse, "separate"); break; //separate is default
+                case BorderCollapse.Collapse: arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderCollapse, "collapse"); break;
+                case BorderCollapse.Separate: arrElems.SetCommonCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderCollapse, "separate"); break; //separate is default
             }
         }
         /// <summary>
@@ -306,7 +306,7 @@ namespace ME.Editor.Struct
                 string strBorderSpacing = null;
                 if (oElem.IsTagName("TABLE"))
                     strBorderSpacing = Units.SetTwoNumbersInUnit(BorderSpacing[0], BorderSpacing[1], "px");
-                oElem.SetCssProperty_KeepChildrenUnchanged(ECssPropertyType.border_spacing, strBorderSpacing);
+                oElem.SetCssProperty_KeepChildrenUnchanged(ECssPropertyType.BorderSpacing, strBorderSpacing);
             }
         }
 
@@ -328,7 +328,7 @@ namespace ME.Editor.Struct
         /// </summary>
         public bool IsSingleColor()
         {
-            return (Ut.Color.EqualsRGB(BorderColor[0], BorderColor[1]) && Ut.Color.EqualsRGB(BorderColor[2], BorderColor[3]) && Ut.Color.EqualsRGB(BorderColor[0], BorderColor[2])
+            return (Colors.EqualsRGB(BorderColor[0], BorderColor[1]) && Colors.EqualsRGB(BorderColor[2], BorderColor[3]) && Colors.EqualsRGB(BorderColor[0], BorderColor[2])
                 && BorderColor[0] != null && BorderColor[1] != null && BorderColor[2] != null && BorderColor[3] != null);
         }
         public bool IsSingleMargin()

@@ -70,13 +70,13 @@ namespace ME.Editor.UserControl
 		{
             bShowScroll = SupportsScroll(arrElems);
 
-			LoadDataWidthHeight(arrElems, FentaNex.FileFormat.Html.ECssPropertyType.width,
+			LoadDataWidthHeight(arrElems, FentaNex.FileFormat.Html.ECssPropertyType.Width,
 				numericUpDown_Width, comboBox_WidthType);
 
-			LoadDataWidthHeight(arrElems, FentaNex.FileFormat.Html.ECssPropertyType.height,
+			LoadDataWidthHeight(arrElems, FentaNex.FileFormat.Html.ECssPropertyType.Height,
 				numericUpDown_Height, comboBox_HeightType);
 
-			string strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.textAlign);
+			string strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.TextAlign);
 			string strAlign = null;
 			switch (ME.Ut.Text.ToLower(strVertAlign))
 			{
@@ -140,7 +140,7 @@ namespace ME.Editor.UserControl
 
 			// Any unlisted clear value, or a mixed one, deselects the combo, and a deselected
 			// combo is skipped on save.
-			strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.clear);
+			strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Clear);
 			switch(ME.Ut.Text.ToLower(strVertAlign))
 			{
 				case "none":
@@ -168,7 +168,7 @@ namespace ME.Editor.UserControl
             // Indeterminate, and an Indeterminate box is not written back on save.
             if (bShowScroll)
             {
-                strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.overflow);
+                strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Overflow);
                 switch (ME.Ut.Text.ToLower(strVertAlign))
                 {
                     case "scroll":
@@ -185,7 +185,7 @@ namespace ME.Editor.UserControl
                 }
             }
 
-			strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.verticalAlign);
+			strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.VerticalAlign);
 			switch(ME.Ut.Text.ToLower(strVertAlign))
 			{
 				case "top":
@@ -209,7 +209,7 @@ namespace ME.Editor.UserControl
 					break;
 			}
 
-			strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.display);
+			strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Display);
 			switch(ME.Ut.Text.ToLower(strVertAlign))
 			{
                 // Index 0 stands for "undefined". This label text is matched here just as it
@@ -287,7 +287,7 @@ namespace ME.Editor.UserControl
 					break;
 			}
 
-            strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.position);
+            strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Position);
             switch (ME.Ut.Text.ToLower(strVertAlign))
             {
                 case "static":
@@ -313,7 +313,7 @@ namespace ME.Editor.UserControl
 
             // The z-index box is enabled only when the elements share a value. A shared value that
             // is not a plain number leaves the previous number in the box.
-            strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.zIndex);
+            strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.ZIndex);
             numericUpDown_ZIndex.Enabled = strVertAlign != null;
             if (strVertAlign != null && strVertAlign.IsPureNumber())
             {
@@ -323,10 +323,10 @@ namespace ME.Editor.UserControl
 
             // An empty top or left box is never saved, so clearing the text does not remove an
             // existing offset.
-            strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.top);
+            strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Top);
             this.textBox_Top.Text = strVertAlign;
 
-            strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.left);
+            strVertAlign = arrElems.GetCommonCurrentCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Left);
             this.textBox_Left.Text = strVertAlign;
             
             UpdateControls();
@@ -373,10 +373,10 @@ namespace ME.Editor.UserControl
 
         internal void SaveDataTo(IEnumerable<mshtml.IHTMLElement> arrElems)
         {
-            SaveDataWidthHeight(arrElems, FentaNex.FileFormat.Html.ECssPropertyType.width,
+            SaveDataWidthHeight(arrElems, FentaNex.FileFormat.Html.ECssPropertyType.Width,
                 numericUpDown_Width, comboBox_WidthType);
 
-            SaveDataWidthHeight(arrElems, FentaNex.FileFormat.Html.ECssPropertyType.height,
+            SaveDataWidthHeight(arrElems, FentaNex.FileFormat.Html.ECssPropertyType.Height,
                 numericUpDown_Height, comboBox_HeightType);
 
             // Align
@@ -409,7 +409,7 @@ namespace ME.Editor.UserControl
             // on every element.
             if (align != HorizAlign.Undefined)
             {
-                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.textAlign, strAlign);
+                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.TextAlign, strAlign);
                 SetMultiAlign(arrElems, strMultiAlign);
             }
 
@@ -437,7 +437,7 @@ namespace ME.Editor.UserControl
             // Only indices 0 to 3 produce a value. With no selection, each element keeps its own
             // clear.
             if (strClear != null)
-                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.clear, strClear);
+                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Clear, strClear);
 
 
             // overflow:scroll
@@ -446,11 +446,11 @@ namespace ME.Editor.UserControl
                 switch (checkBox_Scroll.CheckState)
                 {
                     case CheckState.Checked:
-                        arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.overflow, "scroll");
+                        arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Overflow, "scroll");
                         break;
 
                     case CheckState.Unchecked:
-                        arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.overflow, "visible");
+                        arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Overflow, "visible");
                         break;
                 }
             }
@@ -480,7 +480,7 @@ namespace ME.Editor.UserControl
             }
 
             if (strMultiAlign != null)
-                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.verticalAlign, strMultiAlign);
+                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.VerticalAlign, strMultiAlign);
 
             // Display
             bool bNullDisplay = false;
@@ -558,7 +558,7 @@ namespace ME.Editor.UserControl
             }
 
             if (strDisplay != null || bNullDisplay)
-                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.display, strDisplay);
+                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Display, strDisplay);
 
             // Position
             if (comboBox_Position.SelectedIndex >= 0)
@@ -566,17 +566,17 @@ namespace ME.Editor.UserControl
                 // The selected item text is written as the CSS value, so the combo items must be
                 // valid position keywords.
                 string strPos = comboBox_Position.Text;
-                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.position, strPos);
+                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Position, strPos);
             }
 
             if (this.textBox_Top.Text.Length > 0)
             {
-                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.top, textBox_Top.Text);
+                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Top, textBox_Top.Text);
             }
 
             if (this.textBox_Left.Text.Length > 0)
             {
-                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.left, textBox_Left.Text);
+                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Left, textBox_Left.Text);
             }
 
             // This refreshes the enabled states, because the saved values may have changed which
@@ -989,11 +989,11 @@ namespace ME.Editor.UserControl
             string strVal;
             switch (type)
             {
-                case FentaNex.FileFormat.Html.ECssPropertyType.width:
+                case FentaNex.FileFormat.Html.ECssPropertyType.Width:
                     strVal = arrElems.GetCommonCurrentWidth();
                     break;
 
-                case FentaNex.FileFormat.Html.ECssPropertyType.height:
+                case FentaNex.FileFormat.Html.ECssPropertyType.Height:
                     strVal = arrElems.GetCommonCurrentHeight();
                     break;
 
@@ -1012,11 +1012,11 @@ namespace ME.Editor.UserControl
                 nOneValue = 0;
                 switch (type)
                 {
-                    case FentaNex.FileFormat.Html.ECssPropertyType.width:
+                    case FentaNex.FileFormat.Html.ECssPropertyType.Width:
                         nOneValue = item.offsetWidth;
                         break;
 
-                    case FentaNex.FileFormat.Html.ECssPropertyType.height:
+                    case FentaNex.FileFormat.Html.ECssPropertyType.Height:
                         nOneValue = item.offsetHeight;
                         break;
 
@@ -1038,7 +1038,7 @@ namespace ME.Editor.UserControl
                 // "auto" has no number, so the spinner shows its minimum, and index 3 disables it
                 // through UpdateControls.
                 case "auto":
-                    numericUpDown.SafeSetValue(numericUpDown.Minimum);
+                    ME.Ut.WinForm.SafeSetValue(numericUpDown, numericUpDown.Minimum);
                     numericUpDown.ForeColor = SystemColors.WindowText;
                     comboBox.SelectedIndex = 3;
                     break;
@@ -1047,13 +1047,13 @@ namespace ME.Editor.UserControl
                 // SaveDataWidthHeight writes nothing, and the grey colour marks the number as a
                 // placeholder until the user edits it.
                 case null:
-                    numericUpDown.SafeSetValue(numericUpDown.Minimum);
+                    ME.Ut.WinForm.SafeSetValue(numericUpDown, numericUpDown.Minimum);
                     numericUpDown.ForeColor = Color.Silver;
                     comboBox.SelectedIndex = -1;
                     break;
 
                 default:
-                    var sizeType = strVal.ReadNumberAndUnitDecimal();
+                    var sizeType = Units.ReadNumberAndUnitDecimal(strVal);
                     var nValue = sizeType.Item1;
                     var strType = sizeType.Item2;
 
@@ -1074,7 +1074,7 @@ namespace ME.Editor.UserControl
                         // Units other than mm, px and % are converted to px and shown as px (index
                         // 1), so saving writes px.
                         default:
-                            nValue = nValue.ConvertToUnit(strType, "px");
+                            nValue = Units.ConvertToUnit(nValue, strType, "px");
                             strType = "px";
                             comboBox.SelectedIndex = 1;
                             break;
@@ -1088,7 +1088,7 @@ namespace ME.Editor.UserControl
                     {
                         if (strType != "%")
                         {
-                            decimal nNewValue = nValue.ConvertToUnit("px", strType);
+                            decimal nNewValue = Units.ConvertToUnit(nValue, "px", strType);
 
                             if (nNewValue < 1)
                             {
@@ -1098,7 +1098,7 @@ namespace ME.Editor.UserControl
                         }
                     }
 
-                    numericUpDown.SafeSetValue(nValue);
+                    ME.Ut.WinForm.SafeSetValue(numericUpDown, nValue);
 
                     break;
             }
@@ -1130,7 +1130,7 @@ namespace ME.Editor.UserControl
                         break;
                 }
 
-                strSave = strSave.CorrectSize();
+                strSave = IHTMLElement_Extensions.CorrectSize(strSave);
 
                 arrElems.SetCommonCssProperty(type, strSave);
             }

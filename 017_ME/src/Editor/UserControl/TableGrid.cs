@@ -67,16 +67,16 @@ namespace ME.Editor.UserControl
             string strVal;
 
             //Border-style
-            strVal = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_top_style);
+            strVal = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderTopStyle);
             // Only the top style is read and only the top style is written in SaveData, so the
             // other sides are left as they are.
             usrCtrlLineProps.Style = StyleBorder.LineStyleStrToEnum(strVal);
 
             //Width
-            string strValGl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_top_width);
-            string strValVl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_left_width);
-            string strValPr = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_right_width);
-            string strValDl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_bottom_width);
+            string strValGl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderTopWidth);
+            string strValVl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderLeftWidth);
+            string strValPr = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderRightWidth);
+            string strValDl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderBottomWidth);
 
             // Width is treated as common only when all four sides agree; any mismatch becomes null
             // and is shown as -1.
@@ -91,10 +91,10 @@ namespace ME.Editor.UserControl
                 usrCtrlLineProps.LineWidth = -1;
 
             //Colors
-            strValGl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_top_color);
-            strValVl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_left_color);
-            strValPr = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_right_color);
-            strValDl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.border_bottom_color);
+            strValGl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderTopColor);
+            strValVl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderLeftColor);
+            strValPr = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderRightColor);
+            strValDl = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderBottomColor);
 
             // Same four-side rule for colour; null goes to ColorHTMLToNETX when the sides differ.
             if (strValGl == strValVl && strValPr == strValDl && strValGl == strValPr)
@@ -102,10 +102,10 @@ namespace ME.Editor.UserControl
             else
                 strVal = null;
 
-            usrCtrlLineProps.LineColor = ME.Ut.Color.ColorHTMLToNETX(strVal);
+            usrCtrlLineProps.LineColor = ME.Editor.Colors.ColorHTMLToNETX(strVal);
 
             //Border-links between cells - spacing between cells
-            strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.border_collapse);
+            strVal = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.BorderCollapse);
             string strVal2;
             bool bCellPaddingValuesAreNotSame;
             // border_collapse is taken from the elements passed in, not from the cells; null means
@@ -127,7 +127,7 @@ namespace ME.Editor.UserControl
                     break;
             }
 
-            strVal = arrCells.GetCommonCurrentCssProperty(ECssPropertyType.padding, out bCellPaddingValuesAreNotSame);
+            strVal = arrCells.GetCommonCurrentCssProperty(ECssPropertyType.Padding, out bCellPaddingValuesAreNotSame);
 
             //Pokud se padding ruzni, pak je treba to u tabulky/td vynulovat a nastavit atribut cellpadding
             strVal2 = GetCellPadding(arrElems);
@@ -188,24 +188,24 @@ namespace ME.Editor.UserControl
             {
                 //Set width
                 strVal = ME.Ut.Units.SetNumberAndUnit(usrCtrlLineProps.LineWidthToOutput, "px");
-                this.arrCells.SetCommonCssProperty(ECssPropertyType.border_top_width, strVal);
-                this.arrCells.SetCommonCssProperty(ECssPropertyType.border_left_width, strVal);
-                this.arrCells.SetCommonCssProperty(ECssPropertyType.border_right_width, strVal);
-                this.arrCells.SetCommonCssProperty(ECssPropertyType.border_bottom_width, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderTopWidth, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderLeftWidth, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderRightWidth, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderBottomWidth, strVal);
             }
 
             if (usrCtrlLineProps.StyleToOutput != StyleBorder.LineStyle.Undefined)
             {
                 strVal = StyleBorder.LineStyleEnumToStr(usrCtrlLineProps.StyleToOutput);
-                this.arrCells.SetCommonCssProperty(ECssPropertyType.border_top_style, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderTopStyle, strVal);
             }
 
             if (usrCtrlLineProps.LineColor.HasValue)
             {
-                strVal = ME.Ut.Color.ColorNETToHTML(usrCtrlLineProps.LineColor);
+                strVal = ME.Editor.Colors.ColorNETToHTML(usrCtrlLineProps.LineColor);
                 // Colour is written through the border_color shorthand, unlike width, which is set
                 // side by side.
-                this.arrCells.SetCommonCssProperty(ECssPropertyType.border_color, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderColor, strVal);
             }
 
 
@@ -214,13 +214,13 @@ namespace ME.Editor.UserControl
             switch (comboBox_TypMrizky.SelectedIndex)
             {
                 case 0:
-                    this.arrTables.SetCommonCssProperty(ECssPropertyType.border_collapse, "collapse");
+                    this.arrTables.SetCommonCssProperty(ECssPropertyType.BorderCollapse, "collapse");
                     // Collapsed borders ignore spacing, so the attribute is reset to 0px whatever
                     // the spin box shows.
                     this.SetCellSpacing("0px", this.arrTables); //zero the cellspacing attribute
                     break;
                 case 1:
-                    this.arrTables.SetCommonCssProperty(ECssPropertyType.border_collapse, "separate");
+                    this.arrTables.SetCommonCssProperty(ECssPropertyType.BorderCollapse, "separate");
                     // Spacing is written only when the user gave a real value; a silver box left
                     // from loading keeps whatever each table had.
                     if (numericUpDown_CellSpacing.ForeColor != Color.Silver)
@@ -514,7 +514,7 @@ namespace ME.Editor.UserControl
             }
 
             /* Adjust all styles */
-            this.arrCells.SetCommonCssProperty(ECssPropertyType.padding, strValue);
+            this.arrCells.SetCommonCssProperty(ECssPropertyType.Padding, strValue);
         }
 
         private void SetCellSpacing(string strValue, List<mshtml.IHTMLElement> arrElems)

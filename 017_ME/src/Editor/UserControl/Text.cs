@@ -133,7 +133,7 @@ namespace ME.Editor.UserControl
 			if (strColor == null || strColor == "")
 				usrCtrlColorProps.ColorValue = null;
 			else
-				usrCtrlColorProps.ColorValue = ME.Ut.Color.ColorHTMLToNETX(strColor);
+				usrCtrlColorProps.ColorValue = ME.Editor.Colors.ColorHTMLToNETX(strColor);
 
 			// index
 			int nNumSub = 0, nNumSup = 0, nNumAll = 0;
@@ -249,7 +249,7 @@ namespace ME.Editor.UserControl
 			// color
 			if (usrCtrlColorProps.ColorValue.HasValue)
 			{
-				arrElems.SetCommonCssPropertyChildrenAlso(ECssPropertyType.Color, ME.Ut.Color.ColorNETToHTML(usrCtrlColorProps.ColorValue));
+				arrElems.SetCommonCssPropertyChildrenAlso(ECssPropertyType.Color, ME.Editor.Colors.ColorNETToHTML(usrCtrlColorProps.ColorValue));
 			}
 
 			foreach (mshtml.IHTMLElement ihelemParent in arrElems)

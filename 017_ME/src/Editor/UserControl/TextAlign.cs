@@ -54,7 +54,7 @@ namespace ME.Editor.UserControl
 		internal void LoadDataFrom(List<mshtml.IHTMLElement> arrElems)
 		{
 			// troufnu si ujistit, že všchny ctrl jsou uvnitř stejného stylu...
-			string strAlign = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.text_align);
+			string strAlign = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.TextAlign);
 			// Lower-casing lets "Center" match. A null value falls through to the default case.
 			string strLowerAlign = strAlign?.ToLower();
 			switch (strLowerAlign)
@@ -75,7 +75,7 @@ namespace ME.Editor.UserControl
 					comboBox_Align.SelectedIndex = -1;
 					break;
 			}
-			strAlign = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.line_height);
+			strAlign = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.LineHeight);
 			switch (strAlign?.ToLower())
 			{
 				case null:
@@ -105,7 +105,7 @@ namespace ME.Editor.UserControl
 			}
 			UpdateLineHeightStatus();
 
-			strAlign = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.text_indent);
+			strAlign = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.TextIndent);
 			// Setting Value raises ValueChanged, which turns the text black. So the silver colour,
 			// which marks the indent as unset, must be set after the value.
 			if (strAlign is null || strAlign == "")
@@ -148,7 +148,7 @@ namespace ME.Editor.UserControl
 					break;
 			}
 			if (strAlign != null)
-				arrElems.SetCommonCssProperty(ECssPropertyType.text_align, strAlign);
+				arrElems.SetCommonCssProperty(ECssPropertyType.TextAlign, strAlign);
 
 			switch (comboBox_LineHeight.SelectedIndex)
 			{
@@ -156,19 +156,19 @@ namespace ME.Editor.UserControl
 					break;
 				case 0:
 					strAlign = Convert.ToString(numericUpDown_LineHeight.Value);
-					arrElems.SetCommonCssProperty(ECssPropertyType.line_height, strAlign);
+					arrElems.SetCommonCssProperty(ECssPropertyType.LineHeight, strAlign);
 					break;
 				case 1:
 					// For example, 150 becomes "150%". Index 0 writes a bare multiple such as
 					// "1.5".
 					strAlign = Convert.ToString(numericUpDown_LineHeight.Value) + "%";
-					arrElems.SetCommonCssProperty(ECssPropertyType.line_height, strAlign);
+					arrElems.SetCommonCssProperty(ECssPropertyType.LineHeight, strAlign);
 					break;
 			}
 			if (numericUpDown_Indent.ForeColor != Color.Silver)
 			{
 				strAlign = Convert.ToString(numericUpDown_Indent.Value) + "mm";
-				arrElems.SetCommonCssProperty(ECssPropertyType.text_indent, strAlign);
+				arrElems.SetCommonCssProperty(ECssPropertyType.TextIndent, strAlign);
 			}
 		}
 		#endregion

@@ -12,17 +12,17 @@ using Path = FentaNex.IO.Path;
 using FentaNex.Collections.Generic;
 using FentaNex.FileFormat;
 using FentaNex.Windows.Forms;
-using DORRELIO.Dialog;
-using DORRELIO.Editor;
-using DORRELIO.Editor.Forms;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.EShop.WinForm;
-using DORRELIO.Html;
-using DORRELIO.WinForm;
+using ME.Dialog;
+using ME.Editor;
+using ME.Editor.Forms;
+using ME.EShop.Common;
+using ME.EShop.DataEx;
+using ME.EShop.WinForm;
+using ME.Html;
+using ME.WinForm;
 using mshtml;
 
-namespace DORRELIO.EShop.FormEdit
+namespace ME.EShop.FormEdit
 {
 	/// <summary>
 	/// Modal dialog for editing one hyperlink. The static Menu* entry points create it, run it
@@ -246,16 +246,16 @@ namespace DORRELIO.EShop.FormEdit
 		private TabPage tabPage_Visited;
 		private TabPage tabPage_Title;
 
-		private DORRELIO.Editor.UserControl.Text usrCtrlText;
-		private DORRELIO.Editor.UserControl.Text usrCtrlHover;
-		private DORRELIO.Editor.UserControl.Text usrCtrlVisited;
+		private ME.Editor.UserControl.Text usrCtrlText;
+		private ME.Editor.UserControl.Text usrCtrlHover;
+		private ME.Editor.UserControl.Text usrCtrlVisited;
 
 		private MenuStrip mainMenu1;
 		private ToolStripMenuItem menuItem_Jazyk;
 		private ToolStripMenuItem menuItem2;
 		private ComboEx comboEx_TypOdkazu;
 
-		private DORRELIO.Editor.UserControl.Title usrCtrlTitle;
+		private ME.Editor.UserControl.Title usrCtrlTitle;
 		private Button button_Nastavit;
 		private Button button_NovaPriloha;
 		private CheckBox checkBox_RelNoFollow;
@@ -316,23 +316,23 @@ namespace DORRELIO.EShop.FormEdit
 			this.label_OdkazNa = new System.Windows.Forms.Label();
 			this.button_OK = new System.Windows.Forms.Button();
 			this.button_Cancel = new System.Windows.Forms.Button();
-			this.comboBox_Stranka = new DORRELIO.WinForm.ComboEx();
+			this.comboBox_Stranka = new ME.WinForm.ComboEx();
 			this.tabControl1 = new System.Windows.Forms.TabControl();
 			this.tabPage_Anchor = new System.Windows.Forms.TabPage();
 			this.button_Nahled = new System.Windows.Forms.Button();
 			this.checkBox_RelNoFollow = new System.Windows.Forms.CheckBox();
 			this.button_Nastavit = new System.Windows.Forms.Button();
-			this.comboEx_TypOdkazu = new DORRELIO.WinForm.ComboEx();
+			this.comboEx_TypOdkazu = new ME.WinForm.ComboEx();
 			this.button_NovaPriloha = new System.Windows.Forms.Button();
 			this.checkBox_OpenNewWindow = new System.Windows.Forms.CheckBox();
 			this.tabPage_Text = new System.Windows.Forms.TabPage();
-			this.usrCtrlText = new DORRELIO.Editor.UserControl.Text();
+			this.usrCtrlText = new ME.Editor.UserControl.Text();
 			this.tabPage_Hover = new System.Windows.Forms.TabPage();
-			this.usrCtrlHover = new DORRELIO.Editor.UserControl.Text();
+			this.usrCtrlHover = new ME.Editor.UserControl.Text();
 			this.tabPage_Visited = new System.Windows.Forms.TabPage();
-			this.usrCtrlVisited = new DORRELIO.Editor.UserControl.Text();
+			this.usrCtrlVisited = new ME.Editor.UserControl.Text();
 			this.tabPage_Title = new System.Windows.Forms.TabPage();
-			this.usrCtrlTitle = new DORRELIO.Editor.UserControl.Title();
+			this.usrCtrlTitle = new ME.Editor.UserControl.Title();
 			this.button_Apply = new System.Windows.Forms.Button();
 			this.mainMenu1 = new System.Windows.Forms.MenuStrip();
 			this.menuItem_Jazyk = new System.Windows.Forms.ToolStripMenuItem();
@@ -1304,7 +1304,7 @@ namespace DORRELIO.EShop.FormEdit
 		{
 			if ((EAnchorFormat)comboEx_TypOdkazu.Value != EAnchorFormat.Priloha) return;
 
-			var priloha1 = DORRELIO.Editor.Forms.PrilohaForm.RunFormNew(DataSource, null);
+			var priloha1 = ME.Editor.Forms.PrilohaForm.RunFormNew(DataSource, null);
 			if (priloha1 != null)
 			{
 				LoadPrilohaList();

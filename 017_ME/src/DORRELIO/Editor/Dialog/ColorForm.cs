@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DORRELIO.Dialog;
+using ME.Dialog;
 using FentaNex.FileFormat.Html;
 using FentaNex.Sys;
 using FentaNex.Collections.Generic;
 
-namespace DORRELIO.Editor.Dialog
+namespace ME.Editor.Dialog
 {
 	/// <summary>
 	/// Colour picker. The list shows either the colours passed in UsedColors or the whole named

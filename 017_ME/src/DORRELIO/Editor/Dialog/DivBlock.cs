@@ -5,14 +5,14 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using DORRELIO.Editor.UserControl;
-using DORRELIO.Dialog;
-using DORRELIO.WebBrowser;
+using ME.Editor.UserControl;
+using ME.Dialog;
+using ME.WebBrowser;
 using FentaNex.FileFormat.Html;
-using DORRELIO.Html;
+using ME.Html;
 using mshtml;
 
-namespace DORRELIO.Editor.Dialog {
+namespace ME.Editor.Dialog {
   /// <summary>
   ///  Menu pro práci s textovým blokem
   /// </summary>
@@ -182,17 +182,17 @@ namespace DORRELIO.Editor.Dialog {
       this.button_Cancel = new System.Windows.Forms.Button();
       this.tabControl1 = new System.Windows.Forms.TabControl();
       this.tabPage_Border = new System.Windows.Forms.TabPage();
-      this.usrCtrlBorder = new DORRELIO.Editor.UserControl.Border();
+      this.usrCtrlBorder = new ME.Editor.UserControl.Border();
       this.tabPage_Position = new System.Windows.Forms.TabPage();
-      this.usrCtrlElementSize = new DORRELIO.Editor.UserControl.SizeAndPosition();
+      this.usrCtrlElementSize = new ME.Editor.UserControl.SizeAndPosition();
       this.tabPage_Background = new System.Windows.Forms.TabPage();
-      this.usrCtrlBackground = new DORRELIO.Editor.UserControl.Background();
+      this.usrCtrlBackground = new ME.Editor.UserControl.Background();
       this.tabPage_Title = new System.Windows.Forms.TabPage();
-      this.usrCtrlTitle = new DORRELIO.Editor.UserControl.Title();
+      this.usrCtrlTitle = new ME.Editor.UserControl.Title();
       this.button_Apply = new System.Windows.Forms.Button();
       this.button_OK = new System.Windows.Forms.Button();
       this.tabPage_Events = new System.Windows.Forms.TabPage();
-      this.usrCtrlEvents = new DORRELIO.Editor.UserControl.MouseEvents();
+      this.usrCtrlEvents = new ME.Editor.UserControl.MouseEvents();
       this.tabControl1.SuspendLayout();
       this.tabPage_Border.SuspendLayout();
       this.tabPage_Position.SuspendLayout();

@@ -5,21 +5,21 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using DORRELIO.Ut;
+using ME.Ut;
 
 using mshtml;
 
-using DORRELIO;
+using ME;
 using FentaNex.FileFormat.Html;
 
 #pragma warning disable CS0618, CS0168, CS8602, CS4014, CS8625, CS8618, CS8604, CS1998, CS8600, CS4024, CS8629, CS8644, CS1501
 
-namespace DORRELIO.Editor.Dialog
+namespace ME.Editor.Dialog
 {
 	/// <summary>
 	/// Dialog formátu formuláře
 	/// </summary>
-	public class Form_Form : DORRELIO.Dialog.IntelliForm
+	public class Form_Form : ME.Dialog.IntelliForm
 	{
 		// List všech vzájemně editovatelných IHTMLElementů
 		List<IHTMLElement> arrElems;
@@ -135,13 +135,13 @@ namespace DORRELIO.Editor.Dialog
 
         private System.Windows.Forms.TabControl tabControl1;
 		private System.Windows.Forms.TabPage tabPage_Border;
-		private DORRELIO.Editor.UserControl.Border usrCtrlBorder;
+		private ME.Editor.UserControl.Border usrCtrlBorder;
 		private System.Windows.Forms.TabPage tabPage_Position;
-		private DORRELIO.Editor.UserControl.SizeAndPosition usrCtrlElementSize;
+		private ME.Editor.UserControl.SizeAndPosition usrCtrlElementSize;
 		private System.Windows.Forms.TabPage tabPage_Background;
-		private DORRELIO.Editor.UserControl.Background usrCtrlBackground;
+		private ME.Editor.UserControl.Background usrCtrlBackground;
 		private System.Windows.Forms.TabPage tabPage_Title;
-		private DORRELIO.Editor.UserControl.Title usrCtrlTitle;
+		private ME.Editor.UserControl.Title usrCtrlTitle;
 		private System.Windows.Forms.Button button_OK;
 		private System.Windows.Forms.Button button_Apply;
 		private System.Windows.Forms.Button button_Cancel;
@@ -193,13 +193,13 @@ namespace DORRELIO.Editor.Dialog
 			this.textBox_Action = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
 			this.tabPage_Position = new System.Windows.Forms.TabPage();
-			this.usrCtrlElementSize = new DORRELIO.Editor.UserControl.SizeAndPosition();
+			this.usrCtrlElementSize = new ME.Editor.UserControl.SizeAndPosition();
 			this.tabPage_Background = new System.Windows.Forms.TabPage();
-			this.usrCtrlBackground = new DORRELIO.Editor.UserControl.Background();
+			this.usrCtrlBackground = new ME.Editor.UserControl.Background();
 			this.tabPage_Border = new System.Windows.Forms.TabPage();
-			this.usrCtrlBorder = new DORRELIO.Editor.UserControl.Border();
+			this.usrCtrlBorder = new ME.Editor.UserControl.Border();
 			this.tabPage_Title = new System.Windows.Forms.TabPage();
-			this.usrCtrlTitle = new DORRELIO.Editor.UserControl.Title();
+			this.usrCtrlTitle = new ME.Editor.UserControl.Title();
 			this.button_OK = new System.Windows.Forms.Button();
 			this.button_Apply = new System.Windows.Forms.Button();
 			this.button_Cancel = new System.Windows.Forms.Button();
@@ -562,7 +562,7 @@ namespace DORRELIO.Editor.Dialog
             var s = frm.method;
             // The match ignores case. Any other method leaves no selection, and on save index -1
             // leaves the form's method as it was.
-            switch(DORRELIO.Ut.Text.ToLower(s))
+            switch(ME.Ut.Text.ToLower(s))
             {
                 case "get":
                     comboBox_Method.SelectedIndex = 0;
@@ -625,11 +625,11 @@ namespace DORRELIO.Editor.Dialog
             // inputs nested deeper in the form are found too, in document order.
             foreach(IHTMLElement child in el.all as IHTMLElementCollection)
             {
-                if(DORRELIO.Ut.Text.EqualNoCase(child.tagName, "input"))
+                if(ME.Ut.Text.EqualNoCase(child.tagName, "input"))
                 {
                     IHTMLInputElement currentInput = child as IHTMLInputElement;
 
-                    if(DORRELIO.Ut.Text.EqualNoCase(currentInput.type, "hidden"))
+                    if(ME.Ut.Text.EqualNoCase(currentInput.type, "hidden"))
                         result.Add(currentInput);
                 }
             }

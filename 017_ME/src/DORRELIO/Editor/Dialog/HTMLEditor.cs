@@ -3,11 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FentaNex.FileFormat.Html;
-using DORRELIO.Dialog;
-using DORRELIO.Html;
-using DORRELIO;
+using ME.Dialog;
+using ME.Html;
+using ME;
 
-namespace DORRELIO.Editor.Dialog
+namespace ME.Editor.Dialog
 {
 	/// <summary>
 	///  HTMLEditor
@@ -179,7 +179,7 @@ namespace DORRELIO.Editor.Dialog
 		  }
 		  catch (Exception ex)
 		  {
-			DORRELIO.Ut.Message.Error(ex);
+			ME.Ut.Message.Error(ex);
 		  }
 		}
 

@@ -7,11 +7,11 @@ using System.Windows.Forms;
 using mshtml;
 
 using FentaNex.FileFormat.Html;
-using DORRELIO.Editor.Struct;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.Calrora;
+using ME.Editor.Struct;
+using ME.EShop.DataEx;
+using ME.Calrora;
 
-namespace DORRELIO.Editor.UserControl
+namespace ME.Editor.UserControl
 {
     #region [ ImageSpec ]
     /// <summary>
@@ -331,7 +331,7 @@ namespace DORRELIO.Editor.UserControl
         /// <summary>
         /// A width of 0 is written out as no line, whatever style is picked.
         /// </summary>
-        public DORRELIO.Editor.Struct.StyleBorder.LineStyle StyleToOutput {
+        public ME.Editor.Struct.StyleBorder.LineStyle StyleToOutput {
             get {
                 if (this.LineWidth == 0) return StyleBorder.LineStyle.None;
                 else return Style;
@@ -341,9 +341,9 @@ namespace DORRELIO.Editor.UserControl
         /// This casts the list index straight to the enum, so the item order in comboBox_Style must
         /// match the LineStyle values. No selection gives -1.
         /// </summary>
-        public DORRELIO.Editor.Struct.StyleBorder.LineStyle Style {
+        public ME.Editor.Struct.StyleBorder.LineStyle Style {
             get {
-                return (DORRELIO.Editor.Struct.StyleBorder.LineStyle)comboBox_Style.SelectedIndex;
+                return (ME.Editor.Struct.StyleBorder.LineStyle)comboBox_Style.SelectedIndex;
             }
             set {
                 comboBox_Style.SelectedIndex = (int)value;
