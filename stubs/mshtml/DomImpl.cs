@@ -226,10 +226,15 @@ namespace mshtml
             sb.Append(IsRaw ? Data : HTMLDocumentClass.EncodeText(Data));
         }
 
+        /// <summary>As MSHTML's innerText: runs of white space as one space, none at the start of a line.</summary>
         internal override void WriteText(StringBuilder sb)
         {
-            if (!IsRaw)
-                sb.Append(Data);
+            if (IsRaw)
+                return;
+            string text = System.Text.RegularExpressions.Regex.Replace(Data, "[ \t\r\n]+", " ");
+            if (sb.Length == 0 || sb[sb.Length - 1] == '\n' || sb[sb.Length - 1] == ' ')
+                text = text.TrimStart(' ');
+            sb.Append(text);
         }
     }
 
@@ -379,7 +384,7 @@ namespace mshtml
 
         public object document => Doc;
 
-        public int sourceIndex => Doc.AllElements().IndexOf(this);
+        public int sourceIndex => Doc.SourceIndex(this);
 
         // No layout here: elements have no size.
         public int offsetWidth => 0;
@@ -560,9 +565,13 @@ namespace mshtml
         public IEnumerator GetEnumerator() => list.GetEnumerator();
     }
 
-    public class HTMLBodyClass : HTMLElementBase, IHTMLBodyElement
+    public class HTMLBodyClass : HTMLElementBase, IHTMLBodyElement, HTMLBody
     {
         internal HTMLBodyClass(HTMLDocumentClass doc, string name) : base(doc, name) { }
+
+        // No layout here: the scroll position is only kept.
+        public int scrollLeft { get; set; }
+        public int scrollTop { get; set; }
 
         public IHTMLTxtRange createTextRange()
         {

@@ -116,14 +116,22 @@ namespace mshtml
             }
             catch (WebException ex)
             {
+                // As IE: the server's error page when it sent one, else the error's message.
                 html = "<html><head><title>Error</title></head><body><h1>" + HTMLDocumentClass.EncodeText(ex.Message) + "</h1></body></html>";
+                if (ex.Response != null)
+                    using (var reader = new StreamReader(ex.Response.GetResponseStream(), Encoding.UTF8))
+                    {
+                        string body = reader.ReadToEnd();
+                        if (body.Length > 0)
+                            html = body;
+                    }
             }
             Load(finalUrl, html);
             return true;
         }
 
         /// <summary>Reads a page over HTTP (or a file); the character set is the response's, else UTF-8.</summary>
-        protected virtual string Fetch(Uri url, out Uri finalUrl)
+        static string Fetch(Uri url, out Uri finalUrl)
         {
             finalUrl = url;
             if (url.Scheme == "about")
