@@ -1,3 +1,6 @@
+using System.Drawing;
+using mshtml;
+using ME.Editor.Struct;
 using System.Linq;
 using System.Windows.Forms;
 using ME.EShop.Forms;
@@ -36,6 +39,30 @@ namespace ME.EShop.Tests
                 Application.DoEvents();
                 Assert.False(frm.Visible);
             }
+        }
+
+        static IHTMLElement Element(string html, string id)
+            => ((IHTMLDocument3)new HTMLDocumentClass("<html><body>" + html + "</body></html>", "http://127.0.0.1/")).getElementById(id);
+
+        /// <summary>
+        /// The border dialog's data: a uniform border is read side by side and written back as one
+        /// shorthand; a zero width reads as style None and writes "border: 0".
+        /// </summary>
+        [Fact]
+        public void StyleBorder_ReadsSidesAndWritesShorthand_ZeroWidthIsNone()
+        {
+            var border = new StyleBorder();
+            border.LoadDataFrom(new[] { Element("<table id='t' style='border:2px solid #ff0000'></table>", "t") });
+            Assert.Equal(StyleBorder.LineStyle.Solid, border.BorderStyle[3]);
+            Assert.Equal(2m, border.BorderWidth[0]);
+            Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), border.BorderColor[2].Value.ToArgb());
+
+            var target = Element("<div id='d'></div>", "d");
+            border.SaveDataTo(new[] { target });
+            Assert.Contains("2px solid #ff0000", target.style.cssText.ToLower());
+
+            border.LoadDataFrom(new[] { Element("<div id='z' style='border:0px solid #000000'></div>", "z") });
+            Assert.Equal(StyleBorder.LineStyle.None, border.BorderStyle[0]);
         }
     }
 }
