@@ -3,7 +3,6 @@ using FentaNex.Data;
 using FentaNex.Net;
 using FentaNex.Sys;
 using ME.ThirdParty;
-using ME.Utilities;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
@@ -42,6 +41,19 @@ namespace ME
         public void UpdateSmart()
         {
         }
+
+        public void CopyTo(TreeSpec obj)
+        {
+            obj.FceGetRoot = this.FceGetRoot;
+            obj.FceHasChanged = this.FceHasChanged;
+        }
+
+        public TreeSpec Clone()
+        {
+            var obj = new TreeSpec();
+            this.CopyTo(obj);
+            return obj;
+        }
     }
     public partial class TreeNodeSpec : IHasChanged, IHasStoredValue<TreeNodeSpec>, IHasClone<TreeNodeSpec>, IHasCopyTo<TreeNodeSpec>
     {
@@ -71,6 +83,22 @@ namespace ME
         public TreeNodeSpec StoredValue()
         {
             return null;
+        }
+
+        public void CopyTo(TreeNodeSpec obj)
+        {
+            obj.FceIsRoot = this.FceIsRoot;
+            obj.FceGetID = this.FceGetID;
+            obj.FceHasChanged = this.FceHasChanged;
+            obj.FceGetNazev = this.FceGetNazev;
+            obj.GetAllKids = this.GetAllKids;
+        }
+
+        public TreeNodeSpec Clone()
+        {
+            var obj = new TreeNodeSpec();
+            this.CopyTo(obj);
+            return obj;
         }
     }
 }

@@ -3,13 +3,13 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 
-using DORRELIO.WinForm;
+using ME.WinForm;
 using FentaNex.Sys;
-using DORRELIO.Editor.Forms;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.EShop.UserControl;
+using ME.Editor.Forms;
+using ME.EShop.DataEx;
+using ME.EShop.UserControl;
 
-namespace DORRELIO.EShop.Forms
+namespace ME.EShop.Forms
 {
 	/// <summary>
 	/// Edit dialog for one resort (středisko) under a region (oblast) of a country, with an SEO
@@ -23,19 +23,19 @@ namespace DORRELIO.EShop.Forms
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.TextBox textBox_Stredisko;
 		private System.Windows.Forms.Label label2;
-		private DORRELIO.WinForm.ComboEx comboBox_Country;
+		private ME.WinForm.ComboEx comboBox_Country;
 		private System.Windows.Forms.Label label3;
-		private DORRELIO.WinForm.ComboEx comboEx_Oblast;
+		private ME.WinForm.ComboEx comboEx_Oblast;
 		private System.Windows.Forms.Button button_OtevritStranku;
 		private System.Windows.Forms.TabControl tabControl;
 		private System.Windows.Forms.TabPage tabPage_Zakladni;
 		private System.Windows.Forms.TabPage tabPage_SEO;
-		private DORRELIO.EShop.UserControl.UrlSeo usrUrlSeo;
+		private ME.EShop.UserControl.UrlSeo usrUrlSeo;
 		private System.Windows.Forms.Button button_Fotogalerie;
 		private MasterInfo Master { get; }
 		private IMultiClosingForm FormCaller { get; }
 
-		private DORRELIO.EShop.DataEx.CKDestinaceStrediskoShell shell = null;	//database object
+		private ME.EShop.DataEx.CKDestinaceStrediskoShell shell = null;	//database object
 
 		private readonly System.ComponentModel.Container components = null;
 
@@ -46,12 +46,12 @@ namespace DORRELIO.EShop.Forms
 			InitializeComponent();
 		}
 
-		public override DORRELIO.WinForm.IDataObjectBase CreateNew()
+		public override ME.WinForm.IDataObjectBase CreateNew()
 		{
 			return new CKDestinaceStrediskoShell(Master.DataManagerCached, 0);
 		}
 
-		public override System.Windows.Forms.DialogResult ShowEdit(DORRELIO.WinForm.IDataObjectBase obj, object objInfo)
+		public override System.Windows.Forms.DialogResult ShowEdit(ME.WinForm.IDataObjectBase obj, object objInfo)
 		{
 			try
 			{
@@ -59,9 +59,9 @@ namespace DORRELIO.EShop.Forms
 				this.objInfo = objInfo;
 				this.bRepeatRequested = false;
 
-				DORRELIO.EShop.DataEx.CKDestinaceStredisko realObj = obj as DORRELIO.EShop.DataEx.CKDestinaceStredisko;
+				ME.EShop.DataEx.CKDestinaceStredisko realObj = obj as ME.EShop.DataEx.CKDestinaceStredisko;
 
-				DORRELIO.EShop.DataEx.CKDestinaceStrediskoShell o = new CKDestinaceStrediskoShell(
+				ME.EShop.DataEx.CKDestinaceStrediskoShell o = new CKDestinaceStrediskoShell(
 					Master.DataManagerCached
 					, realObj
 				);
@@ -91,10 +91,10 @@ namespace DORRELIO.EShop.Forms
 			return true;
 		}
 
-		public override void LoadData(DORRELIO.WinForm.IDataObjectBase obj)
+		public override void LoadData(ME.WinForm.IDataObjectBase obj)
 		{
-			shell = obj as DORRELIO.EShop.DataEx.CKDestinaceStrediskoShell;
-			DORRELIO.EShop.DataEx.CKDestinaceStredisko s = shell.Stredisko;
+			shell = obj as ME.EShop.DataEx.CKDestinaceStrediskoShell;
+			ME.EShop.DataEx.CKDestinaceStredisko s = shell.Stredisko;
 
 			// A new resort may pick any country and region; an existing one shows only its current
 			// country and region, read-only, so its place cannot be moved here.
@@ -102,17 +102,17 @@ namespace DORRELIO.EShop.Forms
 			{
 				// arrCountries[0] assumes at least one country exists; with none this throws
 				// before the dialog opens.
-				DORRELIO.EShop.DataEx.CKDestinaceCountry[] arrCountries = Master.DataManagerCached.SelectAll<DORRELIO.EShop.DataEx.CKDestinaceCountry>().ToArray();
+				ME.EShop.DataEx.CKDestinaceCountry[] arrCountries = Master.DataManagerCached.SelectAll<ME.EShop.DataEx.CKDestinaceCountry>().ToArray();
 				this.SetCombo(comboBox_Country, arrCountries, arrCountries[0]);
 				comboBox_Country.ReadOnly = false;
 				comboEx_Oblast.ReadOnly = false;
 			}
 			else
 			{
-				DORRELIO.EShop.DataEx.CKDestinaceCountry[] arrCurrentCountry = new[] { s.DestinaceOblast.DestinaceCountry };
+				ME.EShop.DataEx.CKDestinaceCountry[] arrCurrentCountry = new[] { s.DestinaceOblast.DestinaceCountry };
 				this.SetCombo(comboBox_Country, arrCurrentCountry, arrCurrentCountry[0]);
 				comboBox_Country.ReadOnly = true;
-				DORRELIO.EShop.DataEx.CKDestinaceOblast[] arrOblasti = { s.DestinaceOblast };
+				ME.EShop.DataEx.CKDestinaceOblast[] arrOblasti = { s.DestinaceOblast };
 				this.SetCombo(comboEx_Oblast, arrOblasti, arrOblasti[0]);
 				comboEx_Oblast.ReadOnly = true;
 			}
@@ -121,10 +121,10 @@ namespace DORRELIO.EShop.Forms
 			this.usrUrlSeo.LoadData(shell.Url);
 		}
 
-		public override void SaveData(DORRELIO.WinForm.IDataObjectBase obj, bool bJustChecking)
+		public override void SaveData(ME.WinForm.IDataObjectBase obj, bool bJustChecking)
 		{
-			DORRELIO.EShop.DataEx.CKDestinaceStrediskoShell o = obj as DORRELIO.EShop.DataEx.CKDestinaceStrediskoShell;
-			DORRELIO.EShop.DataEx.CKDestinaceStredisko s = o.Stredisko;
+			ME.EShop.DataEx.CKDestinaceStrediskoShell o = obj as ME.EShop.DataEx.CKDestinaceStrediskoShell;
+			ME.EShop.DataEx.CKDestinaceStredisko s = o.Stredisko;
 
 			// The cast yields null when nothing is selected, and that null is stored as the
 			// region.
@@ -137,19 +137,19 @@ namespace DORRELIO.EShop.Forms
 
 		private void ReloadOblasti()
 		{
-			DORRELIO.EShop.DataEx.CKDestinaceStrediskoShell o = this.CurrentObject as DORRELIO.EShop.DataEx.CKDestinaceStrediskoShell;
-			DORRELIO.EShop.DataEx.CKDestinaceStredisko s = o.Stredisko;
+			ME.EShop.DataEx.CKDestinaceStrediskoShell o = this.CurrentObject as ME.EShop.DataEx.CKDestinaceStrediskoShell;
+			ME.EShop.DataEx.CKDestinaceStredisko s = o.Stredisko;
 			// Only a new resort refills the region list; for an existing one the single fixed
 			// region must stay.
 			if (s.ID != 0) return;
 
-			DORRELIO.EShop.DataEx.CKDestinaceCountry c = comboBox_Country.Value as DORRELIO.EShop.DataEx.CKDestinaceCountry;
+			ME.EShop.DataEx.CKDestinaceCountry c = comboBox_Country.Value as ME.EShop.DataEx.CKDestinaceCountry;
 			if (c == null) return;
 
-			DORRELIO.EShop.DataEx.CKDestinaceOblast[] arrOblasti = c.Kids_CKDestinaceOblasti;
+			ME.EShop.DataEx.CKDestinaceOblast[] arrOblasti = c.Kids_CKDestinaceOblasti;
 			// A country without regions leaves the region combo empty with no selection, so
 			// SaveData stores a null region.
-			DORRELIO.EShop.DataEx.CKDestinaceOblast firstOblast = arrOblasti.Length > 0 ? arrOblasti[0] : null;
+			ME.EShop.DataEx.CKDestinaceOblast firstOblast = arrOblasti.Length > 0 ? arrOblasti[0] : null;
 			this.SetCombo(comboEx_Oblast, c.Kids_CKDestinaceOblasti, firstOblast);
 		}
 
@@ -167,12 +167,12 @@ namespace DORRELIO.EShop.Forms
 			}
 		}
 
-		protected override void Insert(DORRELIO.WinForm.IDataObjectBase objData)
+		protected override void Insert(ME.WinForm.IDataObjectBase objData)
 		{
 			((FentaNex.Sys.IHasInsert)objData).Insert();
 		}
 
-		protected override void Update(DORRELIO.WinForm.IDataObjectBase objData)
+		protected override void Update(ME.WinForm.IDataObjectBase objData)
 		{
 			((FentaNex.Sys.IHasUpdate)objData).Update();
 		}
@@ -205,14 +205,14 @@ namespace DORRELIO.EShop.Forms
 			this.label1 = new System.Windows.Forms.Label();
 			this.textBox_Stredisko = new System.Windows.Forms.TextBox();
 			this.label2 = new System.Windows.Forms.Label();
-			this.comboBox_Country = new DORRELIO.WinForm.ComboEx();
+			this.comboBox_Country = new ME.WinForm.ComboEx();
 			this.label3 = new System.Windows.Forms.Label();
-			this.comboEx_Oblast = new DORRELIO.WinForm.ComboEx();
+			this.comboEx_Oblast = new ME.WinForm.ComboEx();
 			this.button_OtevritStranku = new System.Windows.Forms.Button();
 			this.tabControl = new System.Windows.Forms.TabControl();
 			this.tabPage_Zakladni = new System.Windows.Forms.TabPage();
 			this.tabPage_SEO = new System.Windows.Forms.TabPage();
-			this.usrUrlSeo = new DORRELIO.EShop.UserControl.UrlSeo();
+			this.usrUrlSeo = new ME.EShop.UserControl.UrlSeo();
 			this.button_Fotogalerie = new System.Windows.Forms.Button();
 			this.tabControl.SuspendLayout();
 			this.tabPage_Zakladni.SuspendLayout();
@@ -380,7 +380,7 @@ namespace DORRELIO.EShop.Forms
 			}
 			catch (Exception ex)
 			{
-				DORRELIO.Ut.Message.Error(ex);
+				ME.Ut.Message.Error(ex);
 			}
 		}
 
@@ -402,13 +402,13 @@ namespace DORRELIO.EShop.Forms
 			}
 			catch (Exception ex)
 			{
-				DORRELIO.Ut.Message.Error(ex);
+				ME.Ut.Message.Error(ex);
 			}
 		}
 
 		private void Button_OtevritStranku_Click(object sender, System.EventArgs e)
 		{
-			using (new DORRELIO.WinForm.CursorWait(this))
+			using (new ME.WinForm.CursorWait(this))
 			{
 				try
 				{
@@ -429,14 +429,14 @@ namespace DORRELIO.EShop.Forms
 				}
 				catch (Exception ex)
 				{
-					DORRELIO.Ut.Message.Error(ex);
+					ME.Ut.Message.Error(ex);
 				}
 			}
 		}
 
 		private void Button_Fotogalerie_Click(object sender, System.EventArgs e)
 		{
-			using (new DORRELIO.WinForm.CursorWait(this))
+			using (new ME.WinForm.CursorWait(this))
 			{
 				try
 				{
@@ -444,7 +444,7 @@ namespace DORRELIO.EShop.Forms
 					// saved first; declining leaves everything unchanged.
 					if (this.shell.Stredisko.ID == 0)
 					{
-						if (!DORRELIO.Ut.Message.WarningYNC_B(
+						if (!ME.Ut.Message.WarningYNC_B(
 							"Před touto akcí je potřeba uložit provedené změny. Chcete je nyní uložit?"
 						))
 						{
@@ -455,10 +455,10 @@ namespace DORRELIO.EShop.Forms
 							return;
 					}
 
-					DORRELIO.EShop.DataEx.Fotogalerie fg = shell.Stredisko.Fotogalerie;
+					ME.EShop.DataEx.Fotogalerie fg = shell.Stredisko.Fotogalerie;
 					if (fg is null)
 					{
-						fg = new DORRELIO.EShop.DataEx.Fotogalerie(Master.DataManagerCached)
+						fg = new ME.EShop.DataEx.Fotogalerie(Master.DataManagerCached)
 						{
 							Nazev = "Středisko " + shell.Stredisko.Nazev
 						};
@@ -478,7 +478,7 @@ namespace DORRELIO.EShop.Forms
 				}
 				catch (Exception ex)
 				{
-					DORRELIO.Ut.Message.Error(ex);
+					ME.Ut.Message.Error(ex);
 				}
 			}
 		}

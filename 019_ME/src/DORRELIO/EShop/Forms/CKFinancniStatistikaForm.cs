@@ -1,12 +1,12 @@
 #pragma warning disable CS1591, CS1573, CS0419, CS1574, CS8618, CS0067
 using System.Windows.Forms;
 using System.Diagnostics;
-using DORRELIO.WinForm;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.DataGridEx;
+using ME.WinForm;
+using ME.EShop.Common;
+using ME.EShop.DataEx;
+using ME.DataGridEx;
 
-namespace DORRELIO.EShop.Forms
+namespace ME.EShop.Forms
 {
 	/// <summary>
 	/// Read-only summary of active bookings in three rows: tours, other bookings and the total of
@@ -15,7 +15,7 @@ namespace DORRELIO.EShop.Forms
 	public class CKFinancniStatistikaForm : Form
 	{
 		private System.Windows.Forms.Label label1;
-		private DORRELIO.DataGridEx.DataGridView dataGridView_CelkovyPrehled;
+		private ME.DataGridEx.DataGridView dataGridView_CelkovyPrehled;
 		private System.Windows.Forms.Button button_OK;
 
 		private IDataManager DataSource { get; }
@@ -132,7 +132,7 @@ namespace DORRELIO.EShop.Forms
 				set { decVyplaceneProvize = value; }
 			}
 
-			public static void FillDataGridView(Prehled[] arrPrehled, DORRELIO.DataGridEx.DataGridView dataGrid)
+			public static void FillDataGridView(Prehled[] arrPrehled, ME.DataGridEx.DataGridView dataGrid)
 			{
 				// Columns are defined here on each call, so it is meant to run once per grid.
 				dataGrid.EnterDesignMode();
@@ -172,7 +172,7 @@ namespace DORRELIO.EShop.Forms
 		private void InitializeComponent()
 		{
 			this.label1 = new System.Windows.Forms.Label();
-			this.dataGridView_CelkovyPrehled = new DORRELIO.DataGridEx.DataGridView();
+			this.dataGridView_CelkovyPrehled = new ME.DataGridEx.DataGridView();
 			this.button_OK = new System.Windows.Forms.Button();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridView_CelkovyPrehled)).BeginInit();
 			this.SuspendLayout();

@@ -4,10 +4,10 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
-using DORRELIO.WinForm;
-using DORRELIO.EShop.DataEx;
+using ME.WinForm;
+using ME.EShop.DataEx;
 
-namespace DORRELIO.EShop.Forms
+namespace ME.EShop.Forms
 {
 	/// <summary> Seznam hotelů.
 	/// </summary>
@@ -61,7 +61,7 @@ namespace DORRELIO.EShop.Forms
 			// and keeps the remaining selected hotels.
 			foreach (CKHotel aObj in arrData)
 			{
-				if (DORRELIO.Ut.Message.WarningYNC_B("Chcete opravdu smazat hotel " + aObj.Nazev + "?"))
+				if (ME.Ut.Message.WarningYNC_B("Chcete opravdu smazat hotel " + aObj.Nazev + "?"))
 					aObj.DeleteSmart();
 				else
 					break;
@@ -235,7 +235,7 @@ namespace DORRELIO.EShop.Forms
 				}
 				catch (Exception ex)
 				{
-					DORRELIO.Ut.Message.Error(ex);
+					ME.Ut.Message.Error(ex);
 				}
 			}
 		}

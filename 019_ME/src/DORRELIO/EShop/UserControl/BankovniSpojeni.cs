@@ -3,11 +3,11 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DORRELIO;
-using DORRELIO.Ut;
-using DORRELIO.WinForm;
+using ME;
+using ME.Ut;
+using ME.WinForm;
 
-namespace DORRELIO.EShop.UserControl
+namespace ME.EShop.UserControl
 {
 	/// <summary>
 	/// Summary description for BankovniSpojeni.
@@ -23,7 +23,7 @@ namespace DORRELIO.EShop.UserControl
 		private System.Windows.Forms.TextBox textBox_SWIFT;
 		private System.Windows.Forms.TextBox textBox_IBAN;
 		private System.Windows.Forms.TextBox textBox_CisloUctu;
-        private DORRELIO.EShop.UserControl.Adresa usrAdresa;
+        private ME.EShop.UserControl.Adresa usrAdresa;
 
         /// <summary>
         /// When true, a record whose text fields and address are all blank passes CheckData, so the
@@ -55,10 +55,10 @@ namespace DORRELIO.EShop.UserControl
         {
 			get
             {
-                if (!DORRELIO.Ut.Text.IsEmpty(textBox_CisloUctu.Text)) return false;
-                if (!DORRELIO.Ut.Text.IsEmpty(textBox_IBAN.Text)) return false;
-                if (!DORRELIO.Ut.Text.IsEmpty(textBox_NazevUctu.Text)) return false;
-                if (!DORRELIO.Ut.Text.IsEmpty(textBox_SWIFT.Text)) return false;
+                if (!ME.Ut.Text.IsEmpty(textBox_CisloUctu.Text)) return false;
+                if (!ME.Ut.Text.IsEmpty(textBox_IBAN.Text)) return false;
+                if (!ME.Ut.Text.IsEmpty(textBox_NazevUctu.Text)) return false;
+                if (!ME.Ut.Text.IsEmpty(textBox_SWIFT.Text)) return false;
                 if (!usrAdresa.IsEmpty) return false;
                 return true;
             }
@@ -99,7 +99,7 @@ namespace DORRELIO.EShop.UserControl
                 return;
 
             // Only the account number is enforced. Name, IBAN and SWIFT may stay blank.
-            if (DORRELIO.Ut.Text.IsEmpty(this.textBox_CisloUctu.Text))
+            if (ME.Ut.Text.IsEmpty(this.textBox_CisloUctu.Text))
 			{
 				this.textBox_CisloUctu.Focus();
 				throw new Exception("Vyplňte číslo účtu");
@@ -121,7 +121,7 @@ namespace DORRELIO.EShop.UserControl
 			{
 				// Reported rather than thrown, because this runs from TextChanged handlers while
 				// the user types.
-				DORRELIO.Ut.Message.Error(err);
+				ME.Ut.Message.Error(err);
 			}
 		}
 
@@ -150,7 +150,7 @@ namespace DORRELIO.EShop.UserControl
             this.label1 = new System.Windows.Forms.Label();
             this.textBox_NazevUctu = new System.Windows.Forms.TextBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.usrAdresa = new DORRELIO.EShop.UserControl.Adresa();
+            this.usrAdresa = new ME.EShop.UserControl.Adresa();
             this.textBox_SWIFT = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.textBox_IBAN = new System.Windows.Forms.TextBox();

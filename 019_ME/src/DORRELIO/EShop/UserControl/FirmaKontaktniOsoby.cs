@@ -3,10 +3,10 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DORRELIO;
-using DORRELIO.Ut;
+using ME;
+using ME.Ut;
 
-namespace DORRELIO.EShop.UserControl
+namespace ME.EShop.UserControl
 {
 	/// <summary>
 	/// Summary description for FirmaKontaktniOsoby.
@@ -16,7 +16,7 @@ namespace DORRELIO.EShop.UserControl
 		/// <summary>
 		/// The grid is read-only, and the panel loads, saves and checks no data of its own.
 		/// </summary>
-		private DORRELIO.DataGridEx.DataGridView dataGrid_Kategorie;
+		private ME.DataGridEx.DataGridView dataGrid_Kategorie;
 		private System.Windows.Forms.Button button_Pridat;
 		private System.Windows.Forms.Button button_Otevrit;
 		private System.Windows.Forms.Button button_Smazat;
@@ -66,7 +66,7 @@ namespace DORRELIO.EShop.UserControl
 			{}
 			catch (Exception err)
 			{
-				DORRELIO.Ut.Message.Error(err);
+				ME.Ut.Message.Error(err);
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace DORRELIO.EShop.UserControl
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.dataGrid_Kategorie = new DORRELIO.DataGridEx.DataGridView();
+			this.dataGrid_Kategorie = new ME.DataGridEx.DataGridView();
 			this.button_Pridat = new System.Windows.Forms.Button();
 			this.button_Otevrit = new System.Windows.Forms.Button();
 			this.button_Smazat = new System.Windows.Forms.Button();

@@ -3,11 +3,11 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DORRELIO;
-using DORRELIO.Ut;
-using DORRELIO.WinForm;
+using ME;
+using ME.Ut;
+using ME.WinForm;
 
-namespace DORRELIO.EShop.UserControl
+namespace ME.EShop.UserControl
 {
 	/// <summary>
 	/// Summary description for FirmaZakladniUdaje.
@@ -24,7 +24,7 @@ namespace DORRELIO.EShop.UserControl
         /// Loaded and saved from the same FirmaShell as the company fields, through
         /// shell.SubjektShell.
         /// </summary>
-        private DORRELIO.EShop.UserControl.SubjektZakladniUdaje usrSubjektZakladniUdaje;
+        private ME.EShop.UserControl.SubjektZakladniUdaje usrSubjektZakladniUdaje;
 
 		public bool WholeNullAllowed
 		{
@@ -76,7 +76,7 @@ namespace DORRELIO.EShop.UserControl
         /// </summary>
         public void CheckData()
         {
-            if (DORRELIO.Ut.Text.IsEmpty(this.textBox_Nazev.Text))
+            if (ME.Ut.Text.IsEmpty(this.textBox_Nazev.Text))
 			{
 				this.textBox_Nazev.Focus();
 				throw new Exception("Vyplňte název firmy");
@@ -92,7 +92,7 @@ namespace DORRELIO.EShop.UserControl
             }
 			catch (Exception err)
 			{
-				DORRELIO.Ut.Message.Error(err);
+				ME.Ut.Message.Error(err);
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace DORRELIO.EShop.UserControl
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.usrSubjektZakladniUdaje = new DORRELIO.EShop.UserControl.SubjektZakladniUdaje();
+            this.usrSubjektZakladniUdaje = new ME.EShop.UserControl.SubjektZakladniUdaje();
             this.label1 = new System.Windows.Forms.Label();
             this.textBox_Nazev = new System.Windows.Forms.TextBox();
             this.textBox_IC = new System.Windows.Forms.TextBox();

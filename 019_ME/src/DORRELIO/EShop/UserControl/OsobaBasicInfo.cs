@@ -3,11 +3,11 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DORRELIO;
-using DORRELIO.Ut;
-using DORRELIO.WinForm;
+using ME;
+using ME.Ut;
+using ME.WinForm;
 
-namespace DORRELIO.EShop.UserControl
+namespace ME.EShop.UserControl
 {
 	/// <summary>
 	/// Summary description for OsobaBasicInfo.
@@ -68,13 +68,13 @@ namespace DORRELIO.EShop.UserControl
 		/// </summary>
 		public void CheckData()
 		{
-			if (DORRELIO.Ut.Text.IsEmpty(this.textBox_Jmeno.Text))
+			if (ME.Ut.Text.IsEmpty(this.textBox_Jmeno.Text))
 			{
 				this.textBox_Jmeno.Focus();
 				throw new Exception("Nastavte jméno");
 			}
 
-			if (DORRELIO.Ut.Text.IsEmpty(this.textBox_Prijmeni.Text))
+			if (ME.Ut.Text.IsEmpty(this.textBox_Prijmeni.Text))
 			{
 				this.textBox_Prijmeni.Focus();
 				throw new Exception("Nastavte příjmení");
@@ -95,7 +95,7 @@ namespace DORRELIO.EShop.UserControl
 			{
 				// Reported rather than rethrown, because this runs inside TextChanged on every
 				// keystroke.
-				DORRELIO.Ut.Message.Error(err);
+				ME.Ut.Message.Error(err);
 			}
 		}
 

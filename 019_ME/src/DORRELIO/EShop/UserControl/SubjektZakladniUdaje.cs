@@ -3,12 +3,12 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DORRELIO;
-using DORRELIO.Ut;
-using DORRELIO.WinForm;
+using ME;
+using ME.Ut;
+using ME.WinForm;
 using System.Linq;
 
-namespace DORRELIO.EShop.UserControl
+namespace ME.EShop.UserControl
 {
 	/// <summary>
 	/// Summary description for SubjektZakladniUdaje.
@@ -18,9 +18,9 @@ namespace DORRELIO.EShop.UserControl
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.TextBox textBox_TitulZa;
-		private DORRELIO.WinForm.ComboEx comboBox_TypSubjektu;
-		private DORRELIO.WinForm.ComboEx comboEx_Login;
-		private DORRELIO.EShop.UserControl.Adresa usrAdresa;
+		private ME.WinForm.ComboEx comboBox_TypSubjektu;
+		private ME.WinForm.ComboEx comboEx_Login;
+		private ME.EShop.UserControl.Adresa usrAdresa;
 		private System.Windows.Forms.GroupBox groupBox1;
 
 		/// <summary>
@@ -81,7 +81,7 @@ namespace DORRELIO.EShop.UserControl
 			}
 			catch (Exception err)
 			{
-				DORRELIO.Ut.Message.Error(err);
+				ME.Ut.Message.Error(err);
 			}
 		}
 
@@ -112,7 +112,7 @@ namespace DORRELIO.EShop.UserControl
 			this.textBox_TitulZa = new System.Windows.Forms.TextBox();
 			this.comboBox_TypSubjektu = new WinForm.ComboEx();
 			this.comboEx_Login = new WinForm.ComboEx();
-			this.usrAdresa = new DORRELIO.EShop.UserControl.Adresa();
+			this.usrAdresa = new ME.EShop.UserControl.Adresa();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();

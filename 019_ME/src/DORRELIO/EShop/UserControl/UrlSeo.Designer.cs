@@ -1,4 +1,4 @@
-namespace DORRELIO.EShop.UserControl
+namespace ME.EShop.UserControl
 {
     partial class UrlSeo
     {

@@ -1,12 +1,12 @@
 using System;
 using System.Windows.Forms;
-using DORRELIO.WinForm;
-using DORRELIO.EShop.Common;
-using DORRELIO.Ut;
+using ME.WinForm;
+using ME.EShop.Common;
+using ME.Ut;
 using FentaNex.Sys;
-using DORRELIO.EShop.Forms;
+using ME.EShop.Forms;
 
-namespace DORRELIO.EShop.UserControl
+namespace ME.EShop.UserControl
 {
     public partial class UrlSeo: System.Windows.Forms.UserControl
 	{
@@ -25,7 +25,7 @@ namespace DORRELIO.EShop.UserControl
         /// <summary>
         /// url must not be null. Its Title, URL and MetaDescription are shown unchanged.
         /// </summary>
-        public void LoadData( DORRELIO.EShop.DataEx.Url url )
+        public void LoadData( ME.EShop.DataEx.Url url )
         {
             textBox_Title.Set( url.Title );
             textBox_URL.Set( url.URL );
@@ -37,7 +37,7 @@ namespace DORRELIO.EShop.UserControl
         /// Saves all three values trimmed, so leading and trailing spaces typed by the user are
         /// never stored.
         /// </summary>
-        public void SaveData( DORRELIO.EShop.DataEx.Url url )
+        public void SaveData( ME.EShop.DataEx.Url url )
         {
             url.Title           = textBox_Title.GetTrim();
             url.URL             = textBox_URL.GetTrim();
@@ -52,7 +52,7 @@ namespace DORRELIO.EShop.UserControl
             }
             catch (Exception ex)
             {
-                DORRELIO.Ut.Message.Error(ex);
+                ME.Ut.Message.Error(ex);
             }
         }
         #endregion

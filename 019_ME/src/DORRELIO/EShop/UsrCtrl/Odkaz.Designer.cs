@@ -1,4 +1,4 @@
-namespace DORRELIO.EShop.UsrCtrl
+namespace ME.EShop.UsrCtrl
 {
     partial class Odkaz
     {
@@ -7,8 +7,8 @@ namespace DORRELIO.EShop.UsrCtrl
         private System.Windows.Forms.Label label_Odkaz;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.CheckBox checkBox_OpenNewWindow;
-        private DORRELIO.WinForm.ComboEx comboEx_TypOdkazu;
-        private DORRELIO.WinForm.ComboEx ComboEx_Odkaz;
+        private ME.WinForm.ComboEx comboEx_TypOdkazu;
+        private ME.WinForm.ComboEx ComboEx_Odkaz;
         private System.Windows.Forms.Label Label_Nazev;
         private System.Windows.Forms.Button Button_Vynulovat;
 
@@ -33,10 +33,10 @@ namespace DORRELIO.EShop.UsrCtrl
             this.textBox_Nazev = new System.Windows.Forms.TextBox();
             this.Label_Nazev = new System.Windows.Forms.Label();
             this.button_OtevriStranku = new System.Windows.Forms.Button();
-            this.comboEx_TypOdkazu = new DORRELIO.WinForm.ComboEx();
+            this.comboEx_TypOdkazu = new ME.WinForm.ComboEx();
             this.label_Odkaz = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.ComboEx_Odkaz = new DORRELIO.WinForm.ComboEx();
+            this.ComboEx_Odkaz = new ME.WinForm.ComboEx();
             this.Button_Vynulovat = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 

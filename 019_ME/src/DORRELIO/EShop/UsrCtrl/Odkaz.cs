@@ -1,13 +1,13 @@
-namespace DORRELIO.EShop.UsrCtrl
+namespace ME.EShop.UsrCtrl
 {
     using System;
     using System.Linq;
     using System.Windows.Forms;
 
-    using DORRELIO.EShop.Common;
-    using DORRELIO.EShop.DataEx;
-    using DORRELIO.WinForm;
-    using DORRELIO.EShop.Forms;
+    using ME.EShop.Common;
+    using ME.EShop.DataEx;
+    using ME.WinForm;
+    using ME.EShop.Forms;
 
     public partial class Odkaz : UserControl
     {
@@ -179,7 +179,7 @@ namespace DORRELIO.EShop.UsrCtrl
             }
             catch (Exception ex)
             {
-                DORRELIO.Ut.Message.Error(ex);
+                ME.Ut.Message.Error(ex);
             }
         }
 
@@ -196,7 +196,7 @@ namespace DORRELIO.EShop.UsrCtrl
             }
             catch (Exception ex)
             {
-                DORRELIO.Ut.Message.Error(ex);
+                ME.Ut.Message.Error(ex);
             }
         }
 
@@ -205,7 +205,7 @@ namespace DORRELIO.EShop.UsrCtrl
             // Computed before the list is rebuilt, because the rebuild changes ComboEx_Odkaz.Value
             // and with it GetDefaultNazev. The name is renamed afterwards only if it was empty or
             // still equal to the old default, so a name the user typed is kept.
-            bool bUpdateName = DORRELIO.Ut.Text.IsEmpty( textBox_Nazev.Text ) || GetDefaultNazev() == textBox_Nazev.Text;
+            bool bUpdateName = ME.Ut.Text.IsEmpty( textBox_Nazev.Text ) || GetDefaultNazev() == textBox_Nazev.Text;
 
             if ( comboEx_TypOdkazu.Value == null )
             {
@@ -271,15 +271,15 @@ namespace DORRELIO.EShop.UsrCtrl
 
             switch( oValue.GetType().FullName )
             {
-                case "DORRELIO.EShop.DataEx.Page": return ((Page)oValue).Nazev;
-                case "DORRELIO.EShop.DataEx.PageLangSpec": return ((PageLangSpec)oValue).Nazev;
-                case "DORRELIO.EShop.DataEx.Clanek": return ((Clanek)oValue).Nazev;
-                case "DORRELIO.EShop.DataEx.ClanekLangSpec": return ((ClanekLangSpec)oValue).Nazev;
-                case "DORRELIO.EShop.DataEx.Kategorie": return ((Kategorie)oValue).Nazev;
-                case "DORRELIO.EShop.DataEx.KategorieLangSpec": return ((KategorieLangSpec)oValue).Nazev;
-                case "DORRELIO.EShop.DataEx.Produkt": return ((Produkt)oValue).Nazev;
-                case "DORRELIO.EShop.DataEx.ProduktLangSpec": return ((ProduktLangSpec)oValue).Nazev;
-                case "DORRELIO.EShop.DataEx.Priloha": return ((Priloha)oValue).Nazev;
+                case "ME.EShop.DataEx.Page": return ((Page)oValue).Nazev;
+                case "ME.EShop.DataEx.PageLangSpec": return ((PageLangSpec)oValue).Nazev;
+                case "ME.EShop.DataEx.Clanek": return ((Clanek)oValue).Nazev;
+                case "ME.EShop.DataEx.ClanekLangSpec": return ((ClanekLangSpec)oValue).Nazev;
+                case "ME.EShop.DataEx.Kategorie": return ((Kategorie)oValue).Nazev;
+                case "ME.EShop.DataEx.KategorieLangSpec": return ((KategorieLangSpec)oValue).Nazev;
+                case "ME.EShop.DataEx.Produkt": return ((Produkt)oValue).Nazev;
+                case "ME.EShop.DataEx.ProduktLangSpec": return ((ProduktLangSpec)oValue).Nazev;
+                case "ME.EShop.DataEx.Priloha": return ((Priloha)oValue).Nazev;
                 default: return null;
             }
         }
@@ -483,7 +483,7 @@ namespace DORRELIO.EShop.UsrCtrl
             }
             catch (Exception ex)
             {
-                DORRELIO.Ut.Message.Error(ex);
+                ME.Ut.Message.Error(ex);
             }
         }
 
@@ -491,7 +491,7 @@ namespace DORRELIO.EShop.UsrCtrl
         /// Gives the Url of the chosen object, or null when nothing is chosen. Types are matched by
         /// exact full name, and a type not listed here also gives null.
         /// </summary>
-        public DORRELIO.EShop.DataEx.Url UrlTarget
+        public ME.EShop.DataEx.Url UrlTarget
         {
             get
             {
@@ -501,15 +501,15 @@ namespace DORRELIO.EShop.UsrCtrl
 
                 switch (oOdkaz.GetType().FullName)
                 {
-                    case "DORRELIO.EShop.DataEx.Page":                return ((Page)oOdkaz).Url;
-                    case "DORRELIO.EShop.DataEx.PageLangSpec":        return ((PageLangSpec)oOdkaz).Url;
-                    case "DORRELIO.EShop.DataEx.Clanek":              return ((Clanek)oOdkaz).Url;
-                    case "DORRELIO.EShop.DataEx.ClanekLangSpec":      return ((ClanekLangSpec)oOdkaz).Url;
-                    case "DORRELIO.EShop.DataEx.Kategorie":           return ((Kategorie)oOdkaz).Url;
-                    case "DORRELIO.EShop.DataEx.KategorieLangSpec":   return ((KategorieLangSpec)oOdkaz).Url;
-                    case "DORRELIO.EShop.DataEx.Produkt":             return ((Produkt)oOdkaz).Url;
-                    case "DORRELIO.EShop.DataEx.ProduktLangSpec":     return ((ProduktLangSpec)oOdkaz).Url;
-                    case "DORRELIO.EShop.DataEx.Priloha":             return ((Priloha)oOdkaz).Url;
+                    case "ME.EShop.DataEx.Page":                return ((Page)oOdkaz).Url;
+                    case "ME.EShop.DataEx.PageLangSpec":        return ((PageLangSpec)oOdkaz).Url;
+                    case "ME.EShop.DataEx.Clanek":              return ((Clanek)oOdkaz).Url;
+                    case "ME.EShop.DataEx.ClanekLangSpec":      return ((ClanekLangSpec)oOdkaz).Url;
+                    case "ME.EShop.DataEx.Kategorie":           return ((Kategorie)oOdkaz).Url;
+                    case "ME.EShop.DataEx.KategorieLangSpec":   return ((KategorieLangSpec)oOdkaz).Url;
+                    case "ME.EShop.DataEx.Produkt":             return ((Produkt)oOdkaz).Url;
+                    case "ME.EShop.DataEx.ProduktLangSpec":     return ((ProduktLangSpec)oOdkaz).Url;
+                    case "ME.EShop.DataEx.Priloha":             return ((Priloha)oOdkaz).Url;
                     default:                                    return null;
                 }
             }

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.KlientForms.Modules.EShop.Produkt;
+using ME.EShop.DataEx;
+using ME.KlientForms.Modules.EShop.Produkt;
 
-namespace DORRELIO.Editor.Forms
+namespace ME.Editor.Forms
 {
     public partial class ProduktForm : Form, IClosingForm
     {

@@ -1,4 +1,4 @@
-namespace DORRELIO.Editor.Forms
+namespace ME.Editor.Forms
 {
     partial class SablonaForm
     {
@@ -162,7 +162,7 @@ namespace DORRELIO.Editor.Forms
             // 
             // toolStripButtonSave
             // 
-            this.toolStripButtonSave.Image = global::DORRELIO.KlientForms.Properties.Resources.disk;
+            this.toolStripButtonSave.Image = global::ME.KlientForms.Properties.Resources.disk;
             this.toolStripButtonSave.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButtonSave.Name = "toolStripButtonSave";
             this.toolStripButtonSave.Size = new System.Drawing.Size(57, 22);
@@ -171,7 +171,7 @@ namespace DORRELIO.Editor.Forms
             // 
             // toolStripButtonKOnec
             // 
-            this.toolStripButtonKOnec.Image = global::DORRELIO.KlientForms.Properties.Resources.exit;
+            this.toolStripButtonKOnec.Image = global::ME.KlientForms.Properties.Resources.exit;
             this.toolStripButtonKOnec.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButtonKOnec.Name = "toolStripButtonKOnec";
             this.toolStripButtonKOnec.Size = new System.Drawing.Size(60, 22);
@@ -180,7 +180,7 @@ namespace DORRELIO.Editor.Forms
             // 
             // toolStripButtonOpen
             // 
-            this.toolStripButtonOpen.Image = global::DORRELIO.KlientForms.Properties.Resources.mail_new;
+            this.toolStripButtonOpen.Image = global::ME.KlientForms.Properties.Resources.mail_new;
             this.toolStripButtonOpen.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButtonOpen.Name = "toolStripButtonOpen";
             this.toolStripButtonOpen.Size = new System.Drawing.Size(63, 22);

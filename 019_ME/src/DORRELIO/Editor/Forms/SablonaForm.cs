@@ -1,5 +1,5 @@
-using DORRELIO.EShop.DataEx;
-using DORRELIO.Ut;
+using ME.EShop.DataEx;
+using ME.Ut;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,7 +13,7 @@ using System.Diagnostics;
 using FentaNex.Sys.Globalization;
 using FentaNex.IO;
 
-namespace DORRELIO.Editor.Forms
+namespace ME.Editor.Forms
 {
     public partial class SablonaForm : Form, IClosingForm
     {
@@ -22,7 +22,7 @@ namespace DORRELIO.Editor.Forms
 
         private DataManagerCached DataManagerCached { get; }
 
-        public DORRELIO.IClosingForm _caller { get; set; }
+        public ME.IClosingForm _caller { get; set; }
 
         public static void RunFormModeless(DataManagerCached dataSource, Sablona sablona)
         {
@@ -353,7 +353,7 @@ namespace DORRELIO.Editor.Forms
             string strFound = DataManagerCached.Shopconnect.ProcessCssList().FirstOrDefault(a => a == strName);
             if (strFound == null)
             {
-                if (DORRELIO.Ut.Message.WarningYNC_B("Soubor " + strName + " neexistuje. Chcete ho vytvořit?"))
+                if (ME.Ut.Message.WarningYNC_B("Soubor " + strName + " neexistuje. Chcete ho vytvořit?"))
                 {
                     // vytvoř prázdný soubor
                     DataManagerCached.Shopconnect.ProcessCssSave(strName, "/****** " + strName + " ******/");
@@ -366,7 +366,7 @@ namespace DORRELIO.Editor.Forms
         private void ToolStripButton_Upravit_Click(object sender, EventArgs e) => this.TryFun(UpravitHtml);
         private void UpravitHtml()
         {
-            DORRELIO.Html.Doc doc = new DORRELIO.Html.Doc();
+            ME.Html.Doc doc = new ME.Html.Doc();
             doc.LoadFromString(TextBox_Data.Text);
             // Assigning Text drops all colouring, so the text is coloured again right after.
             TextBox_Data.Text = doc.OuterHTML;

@@ -1,13 +1,13 @@
 using System;
-using DORRELIO.EShop.Common;
-using DORRELIO.EShop.DataEx;
-using DORRELIO.Ut;
+using ME.EShop.Common;
+using ME.EShop.DataEx;
+using ME.Ut;
 using FentaNex.Windows.Forms.DataGrid;
 using System.Linq;
 
 
 
-namespace DORRELIO.Editor.Forms
+namespace ME.Editor.Forms
 {
     /// <summary>
     /// Couples the property editing form to a VlastnostCombo working copy. All control-to-data
@@ -74,7 +74,7 @@ namespace DORRELIO.Editor.Forms
 
         #region Hodnoty
 
-        private DORRELIO.EShop.Common.IDataManager DataSource => _vlastnostForm.DataSource;
+        private ME.EShop.Common.IDataManager DataSource => _vlastnostForm.DataSource;
 
 
         /// <summary>

@@ -5,11 +5,9 @@ using System.Windows.Forms;
 
 using FentaNex;
 using FentaNex.Sys;
-using FentaNex.WinForm;
 using ME.EShop.Common;
 using ME.EShop.Data;
 using ME.EShop.DataEx;
-using ME.EShop.Editor.Forms;
 using ME.WinForm;
 
 namespace ME.EShop.Forms

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using FentaNex.Globalization;
 using ME.EShop.DataEx;
 
 namespace ME.EShop.Forms

@@ -7,7 +7,6 @@ using ME.EShop.Common;
 using ME.EShop.DataEx;
 using ME.Html;
 
-using FentaNex.Globalization;
 using FentaNex.Sys;
 
 namespace ME.EShop.Tools

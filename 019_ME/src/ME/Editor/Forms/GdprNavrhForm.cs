@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.Runtime;
-using FentaNex.Collection.Generic;
-using FentaNex.Collection.Serializer;
 using FentaNex.Net;
 using FentaNex.IO;
 using FentaNex;

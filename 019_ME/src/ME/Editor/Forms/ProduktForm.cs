@@ -10,7 +10,6 @@ using FentaNex.Windows.Forms.DataGrid;
 using System.Collections.Generic;
 using ME.BaseForms;
 using FentaNex.BO;
-using FentaNex.Globalization;
 using ME.Graphics.Editor;
 using ME.KlientForms.Base.Url;
 using ME.KlientForms.Modules.EShop.Produkt;
