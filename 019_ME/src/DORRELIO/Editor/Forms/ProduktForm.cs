@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ME.EShop.DataEx;
-using ME.KlientForms.Modules.EShop.Produkt;
 
 namespace ME.Editor.Forms
 {

@@ -1,7 +1,4 @@
 using FentaNex.Sys;
-using FentaNex.Sys.Collections;
-using FentaNex.Sys.Data;
-using FentaNex.Sys.IO;
 using ME.Editor;
 using ME.EShop;
 using ME.EShop.Common;

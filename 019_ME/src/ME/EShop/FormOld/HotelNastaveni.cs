@@ -4,7 +4,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ME.Collection.Old;
 using ME.Ut;
 using ME.EShop.DataEx;
 

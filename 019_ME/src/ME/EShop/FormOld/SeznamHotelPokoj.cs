@@ -1,9 +1,6 @@
 using ME.EShop.DataEx;
 using ME.EShop.FormsOld;
-using ME.EShop.Providers;
 using ME.WinForm;
-using ME.WinForm.Collection;
-using ME.WinForm.Dialog;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using FentaNex.Sys;
 using ME.EShop.DataEx;
-using ME.EShop.Drawing;
 
 namespace ME.EShop.Forms
 {

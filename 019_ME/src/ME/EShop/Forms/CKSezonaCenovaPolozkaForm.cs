@@ -3,13 +3,11 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 
-using ME.Common;
 
 using ME.Ut;
 using ME.WinForm;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.CommonControls;
 using ME.EShop.UserControl;
 
 namespace ME.EShop.Forms

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 
-using ME.Common;
 
 using ME.Ut;
 using ME.WinForm;

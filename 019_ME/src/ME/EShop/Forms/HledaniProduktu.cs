@@ -7,9 +7,7 @@ using System.Windows.Forms;
 
 using FentaNex;
 using FentaNex.Sys;
-using FentaNex.WinForm.Dialogs;
 using ME.WinForm;
-using ME.Utilities;
 using ME.EShop.Data;
 using ME.EShop.DataEx;
 using ME.Editor.Forms;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FentaNex.Sys;
-using FentaNex.Ut;
 using ME.Ut;
 using ME.WinForm;
 

@@ -1,4 +1,3 @@
-using ME.Data;
 using FentaNex.Sys;
 
 using System;

@@ -7,14 +7,12 @@ using System.Windows.Forms;
 using System.Linq;
 using ME.Ut;
 
-using ME.Common;
 using ME.DataGridEx;
 
 using ME.WinForm;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
 
-using FormBase;
 
 namespace ME.EShop.Forms
 {

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using FentaNex.System;
 using FentaNex.Data;
 using ME.WinForm;
 using ME.EShop.DataEx;
-using FentaNex.Controls;
-using FentaNex.Forms;
 using ME.Ut;
 using Message = ME.Ut.Message;
 

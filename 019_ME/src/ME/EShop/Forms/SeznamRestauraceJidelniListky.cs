@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using FentaNex.Ut;
 using ME.EShop.Data;
 using ME.WinForm;
 

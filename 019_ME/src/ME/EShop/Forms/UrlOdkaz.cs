@@ -6,17 +6,10 @@ using System.Diagnostics;
 
 using FentaNex;
 using FentaNex.Sys;
-using FentaNex.WinForm;
-using FentaNex.WinForm.Dialogs;
-using FentaNex.WinForm.Descriptors;
 using ME.WinForm;
 using ME.EShop.Common;
 using ME.EShop.Data;
 using ME.EShop.DataEx;
-using ME.EShop.DataExEnums;
-using ME.EShop.DataSaver;
-using ME.EShop.Editor.Forms;
-using ME.EShop.Editor.WinForms;
 using ME.EShop.UsrCtrl;
 using IDataTagList = ME.EShop.DataEx.IDataTagList;
 

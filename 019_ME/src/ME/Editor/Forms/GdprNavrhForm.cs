@@ -8,15 +8,11 @@ using FentaNex.Net;
 using FentaNex.IO;
 using FentaNex;
 using FentaNex.Windows.Forms;
-using FentaNex.Cms.Textedit;
 using FentaNex.Cms.Forms;
-using FentaNex.E;
-using FentaNex.Data.Interface;
 
 using ME.EShop.Common;
 using ME.EShop.DataEx;
 using ME.Settings;
-using ME.Classes;
 
 namespace ME.Editor.Forms
 {

@@ -10,14 +10,10 @@ using FentaNex.Windows.Forms.DataGrid;
 using System.Collections.Generic;
 using ME.BaseForms;
 using FentaNex.BO;
-using ME.Graphics.Editor;
-using ME.KlientForms.Base.Url;
-using ME.KlientForms.Modules.EShop.Produkt;
 using ME.ThirdParty.Google;
 using ME.ThirdParty;
 using ME.ThirdParty.Seznam;
 using ME.Ut;
-using ME.Utilities;
 using FentaNex;
 
 namespace ME.Editor.Forms
