@@ -78,10 +78,10 @@ namespace ME.EShop.Forms
 		/// Keyed by Nazev. The list box shows these keys, and the selection is mapped back through
 		/// them.
 		/// </summary>
-		private FentaNex.Collections.Generic.SafeDictionary<string, IHledani> ArrProdukty
+		private FentaNex.Collections.Generic.SafeDictionary<string, IHasNazev> ArrProdukty
 		{
 			get;
-		} = new FentaNex.Collections.Generic.SafeDictionary<string, IHledani>();
+		} = new FentaNex.Collections.Generic.SafeDictionary<string, IHasNazev>();
 
 
 
@@ -135,13 +135,13 @@ namespace ME.EShop.Forms
 
 
 		public T HledejSingle<T>(T[] arrData)
-			where T : class, IHledani
+			where T : class, IHasNazev
 		{
 			// Null when the dialog is cancelled or nothing was selected.
 			return Hledej(arrData, false).FirstOrDefault();
 		}
 		public T[] HledejMulti<T>(T[] arrData)
-			where T : class, IHledani
+			where T : class, IHasNazev
 		{
 			return Hledej(arrData, true);
 		}
@@ -150,7 +150,7 @@ namespace ME.EShop.Forms
 		/// cancel gives an empty array, and selected entries that are not a T are skipped.
 		/// </summary>
 		public T[] Hledej<T>(T[] arrData, bool bReturnMode)
-			where T : class, IHledani
+			where T : class, IHasNazev
 		{
 			if (bReturnMode)
 				listBox_Nalezeno.SelectionMode = SelectionMode.MultiExtended;
@@ -207,7 +207,7 @@ namespace ME.EShop.Forms
 			string sSrarchFor = textBox_Hledej.Text.Trim();
 			List<string> lsMatched = new List<string>();
 
-			foreach (KeyValuePair<string, IHledani> kvp in ArrProdukty)
+			foreach (KeyValuePair<string, IHasNazev> kvp in ArrProdukty)
 			{
 				string sKlic = kvp.Key;
 				// A blank or whitespace-only filter lists every name.
@@ -352,7 +352,7 @@ namespace ME.EShop.Forms
 					string sKlic = listBox_Nalezeno.SelectedItem as string;
 					if (sKlic == null) return;
 
-					// Only Produkt entries open the editor; other IHledani types do nothing here.
+					// Only Produkt entries open the editor; other IHasNazev types do nothing here.
 					Produkt iProd = ArrProdukty[sKlic] as Produkt;
 					if (iProd == null) return;
 

@@ -60,6 +60,27 @@ namespace ME.Editor.Forms
             }
         }
 
+        public SeznamSkupinDoplnku(MasterInfo master, IClosingForm caller)
+        {
+            this.Master = master;
+            this._caller = caller;
+            InitializeComponent();
+
+            this.Bridge = new FentaNex.Windows.Forms.DataGrid.Bridge<SkupinaDoplnku>(this.dataGrid);
+            Bridge.SetLoad(() => DataManagerCached.SelectAll<SkupinaDoplnku>());
+            Bridge.SetCreate(sk, this.toolStripButton_Nova);
+            Bridge.SetEdit(sl, this.toolStripButton_Otevrit);
+            Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
+            Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
+            Bridge.AddStringColumn("Název", a => a.Nazev, (a, v) => a.Nazev = v, 300);
+            Bridge.SetHookOnFormClosing();
+
+            this.Procesor = new SeznamProcesor<SkupinaDoplnku>(this, DataManagerCached, this.Bridge, this.toolStrip1)
+            {
+                LanguageCombo = this.toolStripComboBox_Jazyk
+            };
+        }
+
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>

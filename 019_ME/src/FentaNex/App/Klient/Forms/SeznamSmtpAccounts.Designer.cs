@@ -126,8 +126,8 @@ namespace FentaNex.App.Klient.Forms {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(784, 564);
             this.Controls.Add(this.toolStripContainer1);
-            this.Name = "SeznamDarkovyPoukazKampan";
-            this.Text = "Seznam kampaní dárkových poukazů";
+            this.Name = "SeznamSmtpAccounts";
+            this.Text = "Seznam SMTP účtů";
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGrid)).EndInit();

@@ -22,6 +22,29 @@ namespace FentaNex.App.Klient.Forms {
             }
         }
 
+        public SeznamSmtpAccounts(IDataManager dataSource, ME.IClosingForm caller) {
+            DataSource = dataSource;
+            _caller = caller;
+            InitializeComponent();
+
+            Bridge = new Bridge<SmtpAccount>(dataGrid);
+            Bridge.SetLoad(() => DataSource.SelectAll<SmtpAccount>());
+            Bridge.SetCreate(CreateSmtpAccount, toolStripButton_Nova);
+            Bridge.SetEdit(EditSmtpAccount, toolStripButton_Otevrit);
+            Bridge.SetSave(a => a.UpdateSmart());
+            Bridge.SetDelete(a => a.Delete(), toolStripButton_Smazat);
+            Bridge.AddStringColumn("Název", a => a.Name, 200);
+            Bridge.AddStringColumn("Adresa", a => a.Address, 200);
+            Bridge.AddStringColumn("Server", a => a.Host, 200);
+            Bridge.AddIntColumn("Port", a => a.Port);
+            Bridge.AddCheckBoxColumn("SSL", a => a.EnableSSL);
+            Bridge.SetHookOnFormClosing();
+
+            Procesor = new SeznamProcesor<SmtpAccount>(this, DataSource, Bridge, toolStrip1) {
+                LanguageCombo = toolStripComboBox_Jazyk
+            };
+        }
+
         public ME.IClosingForm _caller { get; set; }
 
         SmtpAccount EditSmtpAccount(SmtpAccount smtpAccount) {
