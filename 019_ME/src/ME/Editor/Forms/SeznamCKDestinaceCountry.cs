@@ -36,6 +36,27 @@ namespace ME.Editor.Forms
             }
         }
 
+        public SeznamCKDestinaceCountry(IDataManager dataSource, IClosingForm caller)
+        {
+            this.DataSource = dataSource;
+            this._caller = caller;
+            InitializeComponent();
+
+            this.Bridge = new Bridge<CKDestinaceCountry>(this.dataGrid);
+            this.Bridge.SetLoad(() => this.DataSource.SelectAll<CKDestinaceCountry>());
+            this.Bridge.SetCreate(NewCountry, this.toolStripButton_Nova);
+            this.Bridge.SetEdit(EditCountry, this.toolStripButton_Otevrit);
+            this.Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
+            this.Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
+            this.Bridge.AddStringColumn("Název", a => a.NazevLang, 300);
+            this.Bridge.SetHookOnFormClosing();
+
+            this.Procesor = new SeznamProcesor<CKDestinaceCountry>(this, this.DataSource, this.Bridge, this.toolStrip1)
+            {
+                LanguageCombo = this.toolStripComboBox_Jazyk
+            };
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
