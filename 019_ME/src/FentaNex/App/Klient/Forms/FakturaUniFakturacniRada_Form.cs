@@ -21,6 +21,15 @@ namespace FentaNex.App.Klient.Forms {
             ME.GridSettings.SetGrid_FakturaUniFakturacniRadaX(bridge);
         }
 
+        public static void RunSeznam(IDataManager dataSource) {
+            var form = new FentaNex.Cms.Forms.UniversalSeznamFormData<FakturaUniFakturacniRada>(dataSource, "Seznam fakturačních řad", () =>
+                dataSource.SelectAll<FakturaUniFakturacniRada>()) {
+                ActionGridSettings = (bridge, ds) => SetGrid(bridge),
+                FceEditObject = i => RunForm(dataSource, i)
+            };
+            form.Run();
+        }
+
         public static FakturaUniFakturacniRada RunForm(IDataManager dataSource, FakturaUniFakturacniRada rada) {
             using (FakturaUniFakturacniRada_Form x = new FakturaUniFakturacniRada_Form(dataSource)) {
                 return x.ShowEdit(rada);
