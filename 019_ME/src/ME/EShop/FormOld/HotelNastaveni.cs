@@ -232,7 +232,7 @@ namespace ME.EShop.FormOld
 			{
 				try
 				{
-					using(ME.EShop.Forms.MailDescriptor mailSetting = new ME.EShop.Forms.MailDescriptor(master))
+					using(ME.Editor.Forms.MailDescriptorForm mailSetting = new ME.Editor.Forms.MailDescriptorForm(master))
 					{
 						mailSetting.Text = "Nastavení mailu pro recepci";
 						// A missing template is replaced by a blank one, so the editor always gets
@@ -241,7 +241,7 @@ namespace ME.EShop.FormOld
 						var mail = Shell.MailRecepce;
 						if(mail == null) mail = new ME.EShop.DataEx.MailDescriptor(master.DataManagerCached);
 
-						if(mailSetting.ShowEdit(mail).Succeeded())
+						if(mailSetting.ShowEdit(mail) != null && mailSetting.DialogResult.Succeeded())
 						{
 							Shell.MailRecepce = mail;
 							Shell.UpdateSmart();
@@ -263,7 +263,7 @@ namespace ME.EShop.FormOld
 			{
 				try
 				{
-					using(ME.EShop.Forms.MailDescriptor mailSetting = new ME.EShop.Forms.MailDescriptor(master))
+					using(ME.Editor.Forms.MailDescriptorForm mailSetting = new ME.Editor.Forms.MailDescriptorForm(master))
 					{
 						mailSetting.Text = "Nastavení mailu pro zákazníka - rezervace s fakturou";
 						// Same pattern as the reception mail: the new or edited template is
@@ -271,7 +271,7 @@ namespace ME.EShop.FormOld
 						var mail = Shell.MailZakaznikProforma;
 						if(mail == null) mail = new ME.EShop.DataEx.MailDescriptor(master.DataManagerCached);
 
-						if(mailSetting.ShowEdit(mail).Succeeded())
+						if(mailSetting.ShowEdit(mail) != null && mailSetting.DialogResult.Succeeded())
 						{
 							Shell.MailZakaznikProforma = mail;
 							Shell.UpdateSmart();
@@ -291,14 +291,14 @@ namespace ME.EShop.FormOld
 			{
 				try
 				{
-					using(ME.EShop.Forms.MailDescriptor mailSetting = new ME.EShop.Forms.MailDescriptor(master))
+					using(ME.Editor.Forms.MailDescriptorForm mailSetting = new ME.Editor.Forms.MailDescriptorForm(master))
 					{
 						mailSetting.Text = "Nastavení mailu pro zákazníka - blokace a platba kartou";
 						// Same pattern; this template covers blocking and card payment.
 						var mail = Shell.MailZakaznikBlokace;
 						if(mail == null) mail = new ME.EShop.DataEx.MailDescriptor(master.DataManagerCached);
 
-						if(mailSetting.ShowEdit(mail).Succeeded())
+						if(mailSetting.ShowEdit(mail) != null && mailSetting.DialogResult.Succeeded())
 						{
 							Shell.MailZakaznikBlokace = mail;
 							Shell.UpdateSmart();
@@ -318,7 +318,7 @@ namespace ME.EShop.FormOld
 			{
 				try
 				{
-					using(ME.EShop.Forms.MailDescriptor mailSetting = new ME.EShop.Forms.MailDescriptor(master))
+					using(ME.Editor.Forms.MailDescriptorForm mailSetting = new ME.Editor.Forms.MailDescriptorForm(master))
 					{
 						mailSetting.Text = "Nastavení mailu - výsledek platby kartou";
 						// Same pattern; this template is the card payment result sent to the
@@ -326,7 +326,7 @@ namespace ME.EShop.FormOld
 						var mail = Shell.MailZakaznikWebPayResult;
 						if(mail == null) mail = new ME.EShop.DataEx.MailDescriptor(master.DataManagerCached);
 
-						if(mailSetting.ShowEdit(mail).Succeeded())
+						if(mailSetting.ShowEdit(mail) != null && mailSetting.DialogResult.Succeeded())
 						{
 							Shell.MailZakaznikWebPayResult = mail;
 							Shell.UpdateSmart();

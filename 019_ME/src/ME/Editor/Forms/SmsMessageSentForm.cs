@@ -79,7 +79,7 @@ namespace ME.Editor.Forms
             Procesor.FceUpdateSmart = (obj) => obj.UpdateSmart();
 
             //-prepare bridge & preloads
-            bridgeZakaznici = SmsZakaznik.CreateGridVewBridge(dataGridView_Zakaznici, DataSource, () => shell.Kids_SmsMessagesUsersSent.Select(x => x.SmsZakaznik).ToArray(), (a) => SmsZakaznikForm.RunForm(Master, this, a), null, null, toolStripButton_OtevritZakaznika, null, null);
+            bridgeZakaznici = SmsZakaznik.CreateGridVewBridge(dataGridView_Zakaznici, DataSource, () => shell.Kids_SmsMessagesUsersSent.Select(x => x.SmsZakaznik).ToArray(), (a) => { using (var f = new ME.EShop.Forms.SmsZakaznik(Master)) f.ShowEdit(a, null); return a; }, null, null, toolStripButton_OtevritZakaznika, null, null);
 
             //-add items
             Procesor.AddItemBridge(bridgeZakaznici, "Zákazníci");
