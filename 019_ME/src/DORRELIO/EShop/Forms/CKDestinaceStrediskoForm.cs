@@ -408,7 +408,7 @@ namespace ME.EShop.Forms
 
 		private void Button_OtevritStranku_Click(object sender, System.EventArgs e)
 		{
-			using (new ME.WinForm.CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -436,7 +436,7 @@ namespace ME.EShop.Forms
 
 		private void Button_Fotogalerie_Click(object sender, System.EventArgs e)
 		{
-			using (new ME.WinForm.CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

@@ -218,7 +218,7 @@ namespace ME.EShop.Forms
 		/// </summary>
 		private void MenuItem_ObsazeniPokoju_Otevrit_Click(object sender, EventArgs e)
 		{
-			using (new CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

@@ -228,7 +228,7 @@ namespace ME.EShop.FormOld
 
 		private void Button_Rezervace_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -259,7 +259,7 @@ namespace ME.EShop.FormOld
 
 		private void Button_Faktrura_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -287,7 +287,7 @@ namespace ME.EShop.FormOld
 
 		private void Button_Blokace_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -314,7 +314,7 @@ namespace ME.EShop.FormOld
 
 		private void Button_VysledekKartou_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

@@ -321,7 +321,7 @@ namespace ME.EShop.FormOld
         /// </summary>
         private void ChangeX(object sender, MouseEventArgs e)
         {
-            using (new CursorWait(this))
+            using (new FentaNex.Windows.Forms.CursorWait(this))
             {
                 HotelRezervaceDen hrd = GetRezDen(sender, e);
                 if (hrd != null)

@@ -291,7 +291,7 @@ namespace ME.EShop.Forms
 
 		private void Button_OtevritStranku_Click(object sender, System.EventArgs e)
 		{
-			using (new CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

@@ -347,7 +347,7 @@ namespace ME.EShop.Forms
 
 		private void Button_OtevritStranku_Click(object sender, System.EventArgs e)
 		{
-			using (new CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -370,7 +370,7 @@ namespace ME.EShop.Forms
 
         private void Button_Fotogalerie_Click(object sender, EventArgs e)
         {
-            using (new CursorWait(this))
+            using (new FentaNex.Windows.Forms.CursorWait(this))
             {
                 try
                 {

@@ -345,7 +345,7 @@ namespace ME.EShop.Forms
 
 		private void ShowVyber()
 		{
-			using (new ME.WinForm.CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

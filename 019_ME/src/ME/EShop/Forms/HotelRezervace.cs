@@ -617,7 +617,7 @@ namespace ME.EShop.Forms
 		private void Button_ZrusitRezervaci_Click(object sender, System.EventArgs e)
 		{
 			// The wait cursor is restored when the block exits, including on return or exception.
-			using (new ME.WinForm.CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

@@ -206,7 +206,7 @@ namespace ME.EShop.Forms
 
 		private void MenuItem_OtevritRezervaci_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -298,7 +298,7 @@ namespace ME.EShop.Forms
 
 		private void MenuItem_ZobrazeniPoDnech_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -316,7 +316,7 @@ namespace ME.EShop.Forms
 
 		private void MenuItem_ZobrazeniPoTerminech_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

@@ -449,7 +449,7 @@ namespace ME.EShop.Forms
 
 	    protected override void ManageOKClick()
 		{
-            using (new CursorWait(this))
+            using (new FentaNex.Windows.Forms.CursorWait(this))
             {
                 try
                 {

@@ -275,7 +275,7 @@ namespace ME.EShop.Forms
 
         private void Button_NovyZakaznik_Click(object sender, EventArgs e)
         {
-            using (new CursorWait(this))
+            using (new FentaNex.Windows.Forms.CursorWait(this))
             {
                 using (SmsNovyZakaznik form = new SmsNovyZakaznik(Master))
                 {

@@ -111,7 +111,7 @@ namespace ME.EShop
 		{
 			try
 			{
-				using (new CursorWait(this))
+				using (new FentaNex.Windows.Forms.CursorWait(this))
 				{
 					CheckData();
 					SaveData();

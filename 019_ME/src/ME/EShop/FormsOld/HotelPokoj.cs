@@ -736,7 +736,7 @@ namespace ME.EShop.FormsOld
 		
         private void Button_SezonniCena_Nova_Click(object sender, System.EventArgs e)
         {
-            using (new CursorWait(this))
+            using (new FentaNex.Windows.Forms.CursorWait(this))
             {
                 try
                 {
@@ -752,7 +752,7 @@ namespace ME.EShop.FormsOld
 
         private void Button_SezonniCena_Smazat_Click(object sender, System.EventArgs e)
         {
-            using (new CursorWait(this))
+            using (new FentaNex.Windows.Forms.CursorWait(this))
             {
                 try
                 {

@@ -297,7 +297,7 @@ namespace ME.EShop.UserControl
 
         private void Button_Vlozit_Click(object sender, EventArgs e)
         {
-            using (new ME.WinForm.CursorWait(formMaster))
+            using (new FentaNex.Windows.Forms.CursorWait(formMaster))
             {
                 try
                 {

@@ -83,7 +83,7 @@ namespace ME.Editor.Forms
 
 		private void Button_OK_Click(object sender, EventArgs e)
 		{
-			using (new ME.WinForm.CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
