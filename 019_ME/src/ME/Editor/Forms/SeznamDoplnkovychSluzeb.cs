@@ -35,6 +35,26 @@ namespace ME.Editor.Forms
             }
         }
 
+        public SeznamDoplnkovychSluzeb(EShop.MasterInfo master, IClosingForm caller)
+        {
+            this.Master = master;
+            this._caller = caller;
+            InitializeComponent();
+
+            this.Bridge = new Bridge<DoplnkovaSluzba>(this.dataGrid);
+            this.Bridge.SetLoad(() => this.DataSource.SelectAll<DoplnkovaSluzba>());
+            this.Bridge.SetCreate(() => new DoplnkovaSluzba(this.DataSource), this.toolStripButton_Nova, true);
+            this.Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
+            this.Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
+            this.Bridge.AddStringColumn("Název", a => a.Nazev, (a, v) => a.Nazev = v, 300);
+            this.Bridge.SetHookOnFormClosing();
+
+            this.Procesor = new SeznamProcesor<DoplnkovaSluzba>(this, this.DataSource, this.Bridge, this.toolStrip1)
+            {
+                LanguageCombo = this.toolStripComboBox_Jazyk
+            };
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
