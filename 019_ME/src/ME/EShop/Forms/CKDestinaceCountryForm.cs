@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BaseForms;
 using FentaNex.Sys;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.Kernel;
 using ME.Ut;
 using ME.WinForm;
 using System.Linq;
@@ -293,7 +291,7 @@ namespace ME.EShop.Forms
 
 		private void Button_OtevritStranku_Click(object sender, System.EventArgs e)
 		{
-			using (new CursorWait(this))
+			using (new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

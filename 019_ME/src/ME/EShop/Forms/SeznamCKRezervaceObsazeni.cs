@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using FentaNex.System;
 using FentaNex.Data;
 using ME.WinForm;
 using ME.EShop.DataEx;
-using FentaNex.Controls;
-using FentaNex.Forms;
 using ME.Ut;
 using Message = ME.Ut.Message;
 
@@ -209,7 +206,7 @@ namespace ME.EShop.Forms
 
 		private void MenuItem_OtevritRezervaci_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -301,7 +298,7 @@ namespace ME.EShop.Forms
 
 		private void MenuItem_ZobrazeniPoDnech_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
@@ -319,7 +316,7 @@ namespace ME.EShop.Forms
 
 		private void MenuItem_ZobrazeniPoTerminech_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{

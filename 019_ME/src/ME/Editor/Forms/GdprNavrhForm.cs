@@ -4,21 +4,15 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.Runtime;
-using FentaNex.Collection.Generic;
-using FentaNex.Collection.Serializer;
 using FentaNex.Net;
 using FentaNex.IO;
 using FentaNex;
 using FentaNex.Windows.Forms;
-using FentaNex.Cms.Textedit;
 using FentaNex.Cms.Forms;
-using FentaNex.E;
-using FentaNex.Data.Interface;
 
 using ME.EShop.Common;
 using ME.EShop.DataEx;
 using ME.Settings;
-using ME.Classes;
 
 namespace ME.Editor.Forms
 {
