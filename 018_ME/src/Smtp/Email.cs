@@ -133,7 +133,7 @@ namespace ME.Smtp {
 				//
 				// HDD: Uloz to na HDD.
 				//
-				string strDir = TempFile.TempDir;
+				string strDir = Path.GetTempPath();
 				// Each memory attachment gets its own unique subdirectory, so the given file name
 				// can be kept without clashing with other attachments.
 				this.strDir = Path.JoinPaths(strDir, Ut.Random.GenerateUniqueID());
