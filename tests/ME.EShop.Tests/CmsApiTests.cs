@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using FentaNex.Cms.Api;
 using FentaNex.FileFormat.JavaScript;
@@ -64,6 +65,25 @@ namespace ME.EShop.Tests
             Assert.Equal("Modrá", back.ReturnData.GetStringChecked("Nazev"));
             Assert.Equal(new[] { ECmsObjectType.HodnotaVyctova, ECmsObjectType.Produkt }, back.ChangedObjects.NeedReload);
             Assert.Null(new CmsApiResponse(new JSDict()).ChangedObjects);
+        }
+
+        [Fact]
+        public void RssChannel_LoadsFromUrl_NewestFirst_AndCapsLastItems()
+        {
+            const string strRss = "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>Shop</title>"
+                + "<item><title>Old</title><link>http://shop.example/a</link><description>A</description><pubDate>Mon, 01 Jun 2026 08:00:00 GMT</pubDate></item>"
+                + "<item><title>New</title><link>http://shop.example/b</link><description>B</description><pubDate>Wed, 03 Jun 2026 08:00:00 GMT</pubDate></item>"
+                + "</channel></rss>";
+            using (var server = new LocalHttpServer((req, body, resp) => { resp.ContentType = "text/xml; charset=utf-8"; return Encoding.UTF8.GetBytes(strRss); }))
+            {
+                var channel = new ME.EShop.Data.RSSChannel();
+                channel.LoadFromURL(server.Url + "rss.xml");
+
+                Assert.Equal(new[] { "New", "Old" }, channel.Items.Select(a => a.Title).ToArray());
+                Assert.Equal("http://shop.example/b", channel.Items[0].Link);
+                Assert.Single(channel.GetLastItems(1));
+                Assert.Equal(2, channel.GetLastItems(5).Length);
+            }
         }
 
         [Fact]
