@@ -73,12 +73,12 @@ namespace ME.Editor
         {
             TextBoxDatum.BackColor = 
                 (NotNull && TextBoxDatum.Text.Trim().IsEmpty())
-                    ? ColorDef.GetColorNull()
-                    : ColorDef.GetColorOK();
+                    ? FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorNull()
+                    : FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
             TextBoxCas.BackColor =
                 (NotNull && TextBoxCas.Text.Trim().IsEmpty())
-                    ? ColorDef.GetColorNull()
-                    : ColorDef.GetColorOK();
+                    ? FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorNull()
+                    : FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
         }
         public override void CheckNull()
         {

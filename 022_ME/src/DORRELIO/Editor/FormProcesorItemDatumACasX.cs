@@ -59,8 +59,8 @@ namespace ME.Editor
 
         public override void SetBgColor()
         {
-            TextBoxDatum.BackColor = ColorDef.GetColorOK();
-            TextBoxCas.BackColor = ColorDef.GetColorOK();
+            TextBoxDatum.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
+            TextBoxCas.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
         }
         public override void CheckNull()
         {

@@ -44,9 +44,9 @@ namespace ME.Editor
             // The highlight always trims, so whitespace-only text shows as empty whatever
             // DoNotTrimTextOnSave is set to.
             if (NotNull && textBox.Text.Trim().IsEmpty())
-                textBox.BackColor = ColorDef.GetColorNull();
+                textBox.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorNull();
             else
-                textBox.BackColor = ColorDef.GetColorOK();
+                textBox.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
         }
         public override void CheckNull()
         {

@@ -41,9 +41,9 @@ namespace ME.Editor
         public override void SetBgColor()
         {
             if (NotNull && textBox.Text.Trim().IsEmpty())
-                textBox.BackColor = ColorDef.GetColorNull();
+                textBox.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorNull();
             else
-                textBox.BackColor = ColorDef.GetColorOK();
+                textBox.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
         }
         public override void CheckNull()
         {
