@@ -13,7 +13,7 @@ namespace ME.EShop.Forms
     /// <summary>
     /// Otevřený web: prohlížeč stránek, WebEngine nad ním, přihlášení a správce dat.
     /// </summary>
-    public partial class AppForm
+    public partial class AppForm : ILanguagedForm
     {
         public WebBrowserEx Browser { get; private set; }
 
@@ -90,6 +90,14 @@ namespace ME.EShop.Forms
             this.menuItem_AktualniProdukt.Enabled = url?.Produkt != null;
             foreach (ToolStripItem item in this.menuItem_AktualniProdukt.DropDownItems)
                 item.Tag = new ProduktAKategorie { Produkt = url?.Produkt, Kategorie = url?.Kategorie };
+        }
+
+        /// <summary>
+        /// Volba v menu Jazyk: web se ukáže v daném jazyce.
+        /// </summary>
+        public void SwitchLanguageTo(Language lang)
+        {
+            TryFunWait(() => this.WebEngine.SwitchLanguageTo(lang));
         }
 
         /// <summary>

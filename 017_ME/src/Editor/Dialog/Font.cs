@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using mshtml;
-using FentaNex.Collection.Generic;
+using FentaNex.Collections.Generic;
 using FentaNex.FileFormat.Html;
 using ME.Dialog;
 

@@ -12,7 +12,6 @@ using mshtml;
 
 using ME.Dialog;
 using ME.Editor.UserControl;
-using ME.Enum;
 using ME.Ut;
 using ME.Editor;
 

@@ -91,20 +91,20 @@ namespace ME.Editor.Dialog
 			{
 				if (!IsBorderVisible(elem))
 				{
-					elem.SetCssProperty(ECssPropertyType.BORDER_TOP_WIDTH, "1px");
-					elem.SetCssProperty(ECssPropertyType.BORDER_TOP_STYLE, "solid");
-					elem.SetCssProperty(ECssPropertyType.BORDER_TOP_COLOR, "black");
+					elem.SetCssProperty(ECssPropertyType.BorderTopWidth, "1px");
+					elem.SetCssProperty(ECssPropertyType.BorderTopStyle, "solid");
+					elem.SetCssProperty(ECssPropertyType.BorderTopColor, "black");
 				}
 				// Set padding
-				elem.SetCssProperty(ECssPropertyType.PADDING_LEFT, "5px");
-				elem.SetCssProperty(ECssPropertyType.PADDING_TOP, "5px");
+				elem.SetCssProperty(ECssPropertyType.PaddingLeft, "5px");
+				elem.SetCssProperty(ECssPropertyType.PaddingTop, "5px");
 			}
 		}
 		static bool IsBorderVisible(IHTMLElement elem)
 		{
-			string strWidth = elem.GetCurrentCssProperty(ECssPropertyType.BORDER_TOP_WIDTH);
-			string strColor = elem.GetCurrentCssProperty(ECssPropertyType.BORDER_TOP_COLOR);
-			string strStyle = elem.GetCurrentCssProperty(ECssPropertyType.BORDER_TOP_STYLE);
+			string strWidth = elem.GetCurrentCssProperty(ECssPropertyType.BorderTopWidth);
+			string strColor = elem.GetCurrentCssProperty(ECssPropertyType.BorderTopColor);
+			string strStyle = elem.GetCurrentCssProperty(ECssPropertyType.BorderTopStyle);
 
 			// A missing style or "none" hides the border whatever its width or colour.
 			switch (strStyle.ToLowerSafe())

@@ -7,7 +7,6 @@ using FentaNex.FileFormat.Html;
 using FentaNex.IO;
 using System.Collections.Generic;
 using System.Diagnostics;
-using ME.Editor.Properties;
 using Path = FentaNex.IO.Path;
 using File = System.IO.File;
 using mshtml;
