@@ -41,6 +41,29 @@ namespace ME.EShop.Tests
             }
         }
 
+        /// <summary>
+        /// The editor's message filter decoding: a character, a Ctrl key, and a second release of
+        /// the same side mouse button in time counting as a double click (go back / forward).
+        /// </summary>
+        [Fact]
+        public void KeyboardStatus_DecodesKeysAndSideButtonDoubleClick()
+        {
+            var status = new ME.Editor.KeyboardStatus();
+            var chr = status.ProcessMessage(Message.Create(System.IntPtr.Zero, 0x0102, (System.IntPtr)'ž', (System.IntPtr)1));
+            Assert.Equal('ž', chr.UnicodeChar);
+            Assert.True(chr.IsKeyboardMessage);
+            var key = status.ProcessMessage(Message.Create(System.IntPtr.Zero, 0x0100, (System.IntPtr)(int)Keys.B, (System.IntPtr)1));
+            Assert.Equal(Keys.B, key.VirtualKeyCode);
+            Assert.Equal(1, key.RepeatCount);
+
+            System.IntPtr xButton1 = (System.IntPtr)(1 << 16);
+            Assert.False(status.ProcessMessage(Message.Create(System.IntPtr.Zero, 0x020C, xButton1, System.IntPtr.Zero)).MouseXButton1DoubleClick);
+            var second = status.ProcessMessage(Message.Create(System.IntPtr.Zero, 0x020C, xButton1, System.IntPtr.Zero));
+            Assert.True(second.MouseXButton1DoubleClick);
+            Assert.False(second.MouseXButton2DoubleClick);
+            Assert.True(second.IsMouseActionMessage);
+        }
+
         static IHTMLElement Element(string html, string id)
             => ((IHTMLDocument3)new HTMLDocumentClass("<html><body>" + html + "</body></html>", "http://127.0.0.1/")).getElementById(id);
 
