@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using ME.Html;
 
 namespace ME.EShop.Tests
 {
@@ -335,6 +336,82 @@ namespace ME.EShop.Tests
                 seznam.Open();
                 seznam.Close();
                 Assert.Equal("LU101", seznam.Log);
+            }
+        }
+    
+        [Fact]
+        public void HttpClientHtmlDoc_DownloadsPageAsDoc_FromLocalServer()
+        {
+            var listener = new HttpListener();
+            string strBase = "http://127.0.0.1:" + new Random().Next(40001, 60000) + "/";
+            listener.Prefixes.Add(strBase);
+            listener.Start();
+            var server = new Thread(() =>
+            {
+                try
+                {
+                    HttpListenerContext ctx = listener.GetContext();
+                    byte[] arr = System.Text.Encoding.UTF8.GetBytes("<html><head><title>Košík</title></head></html>");
+                    ctx.Response.ContentType = "text/html; charset=utf-8";
+                    ctx.Response.OutputStream.Write(arr, 0, arr.Length);
+                    ctx.Response.Close();
+                }
+                catch (HttpListenerException) { }
+            }) { IsBackground = true };
+            server.Start();
+            try
+            {
+                ME.Html.Doc doc = FentaNex.Net.HttpClient_HtmlDoc.Download(strBase + "kosik");
+                Assert.Equal("Košík", doc.TITLE);
+                Assert.Equal(strBase + "kosik", doc.URL);
+            }
+            finally { listener.Stop(); }
+        }
+
+        [Fact]
+        public void Connector_CheckDomainName_RejectsWwwBadCharsAndFirstLevel()
+        {
+            ME.MarketServer.Connector.CheckDomainName("obchod-1.example");
+            Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("www.obchod.example"));
+            Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("obchod_1.example"));
+            Assert.Throws<Exception>(() => ME.MarketServer.Connector.CheckDomainName("example"));
+        }
+    
+        [Fact]
+        public void HtmlDoc_FromEditorDocument_KeepsMarkupAndAddress()
+        {
+            mshtml.IHTMLDocument2 ax = new mshtml.HTMLDocumentClass("<html><head><title>Stránka</title></head><body><p>x</p></body></html>", "http://127.0.0.1/stranka");
+            ME.Html.Doc doc = ax.HtmlDoc();
+            Assert.Equal("Stránka", doc.TITLE);
+            Assert.Equal("http://127.0.0.1/stranka", doc.URL);
+        }
+    
+        [Fact]
+        public void PageHitAnalysis_ReadsOnly21FieldLines_RefererFromRParam()
+        {
+            string strHit = "2024-05-06 13:14:15 f2 f3 f4 f5 /c.gif?r=http%3A%2F%2Fhledej.test%2F f7 f8 10.0.0.9 f10 f11 f12 /zbozi.html f14 f15 f16 f17 f18 f19 f20";
+            var hits = new MarketManager.PageHitAnalysis().GetPageHits(strHit + "\r\nkratky radek\r\n");
+            Assert.Single(hits);
+            var hit = (MarketManager.PageHit)hits[0];
+            Assert.Equal("10.0.0.9", hit.strIP);
+            Assert.Equal("/zbozi.html", hit.strURL);
+            Assert.Equal("http://hledej.test/", hit.strReferer);
+            Assert.Equal(new DateTime(2024, 5, 6), hit.date);
+        }
+    
+        [Fact]
+        public void ComboEx_SetCombo_SelectsObject_NullMemberStandsForNone()
+        {
+            var p1 = new Pokoj { ID = 1, Cislo = "101" };
+            var p2 = new Pokoj { ID = 2, Cislo = "102" };
+            using (var combo = new ME.WinForm.ComboEx())
+            {
+                ME.WinForm.Util.SetCombo(combo, new[] { p1, p2 }, p2, "-- nedefinováno --");
+                Assert.Equal(3, combo.Items.Count);
+                Assert.Same(p2, combo.Value);
+                ME.WinForm.Util.SetCombo(combo, new[] { p1, p2 }, null, "-- nedefinováno --");
+                Assert.Equal(0, combo.SelectedIndex);
+                Assert.Null(combo.Value);
             }
         }
     }

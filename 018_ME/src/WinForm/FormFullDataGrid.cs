@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using ME.DataGridEx;
 
@@ -91,6 +92,7 @@ namespace ME.WinForm
 					RefreshData();
 			}
 		}
+
 		#endregion
 
 		/// <summary>
@@ -119,17 +121,34 @@ namespace ME.WinForm
 			dataGrid.ResumeLayout();
 		}
 
+		/// <summary>
+		/// Chybu z lišty nebo dvojkliku ukáže uživateli.
+		/// </summary>
 		private void ToolBar_Base_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
 		{
-			if (e.Button == toolBarButton_Novy)
-				ShowNewForm(objInfo);
-			else if (e.Button == toolBarButton_Otevrit)
-				ShowEditForm(objInfo);
+			try
+			{
+				if (e.Button == toolBarButton_Novy)
+					ShowNewForm(objInfo);
+				else if (e.Button == toolBarButton_Otevrit)
+					ShowEditForm(objInfo);
+			}
+			catch (Exception ex)
+			{
+				ME.Ut.Message.Error(ex);
+			}
 		}
 
 		private void DataGrid_DoubleClick(object sender, EventArgs e)
 		{
-			ShowEditForm(objInfo);
+			try
+			{
+				ShowEditForm(objInfo);
+			}
+			catch (Exception ex)
+			{
+				ME.Ut.Message.Error(ex);
+			}
 		}
 
 		protected override void Dispose(bool disposing)

@@ -4,7 +4,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ME.Collection.Old;
 using ME.Ut;
 using ME.EShop.DataEx;
 
@@ -229,11 +228,11 @@ namespace ME.EShop.FormOld
 
 		private void Button_Rezervace_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
-					using(ME.EShop.Forms.MailDescriptor mailSetting = new ME.EShop.Forms.MailDescriptor(master))
+					using(ME.Editor.Forms.MailDescriptorForm mailSetting = new ME.Editor.Forms.MailDescriptorForm(master))
 					{
 						mailSetting.Text = "Nastavení mailu pro recepci";
 						// A missing template is replaced by a blank one, so the editor always gets
@@ -242,7 +241,7 @@ namespace ME.EShop.FormOld
 						var mail = Shell.MailRecepce;
 						if(mail == null) mail = new ME.EShop.DataEx.MailDescriptor(master.DataManagerCached);
 
-						if(mailSetting.ShowEdit(mail).Succeeded())
+						if(mailSetting.ShowEdit(mail) != null && mailSetting.DialogResult.Succeeded())
 						{
 							Shell.MailRecepce = mail;
 							Shell.UpdateSmart();
@@ -260,11 +259,11 @@ namespace ME.EShop.FormOld
 
 		private void Button_Faktrura_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
-					using(ME.EShop.Forms.MailDescriptor mailSetting = new ME.EShop.Forms.MailDescriptor(master))
+					using(ME.Editor.Forms.MailDescriptorForm mailSetting = new ME.Editor.Forms.MailDescriptorForm(master))
 					{
 						mailSetting.Text = "Nastavení mailu pro zákazníka - rezervace s fakturou";
 						// Same pattern as the reception mail: the new or edited template is
@@ -272,7 +271,7 @@ namespace ME.EShop.FormOld
 						var mail = Shell.MailZakaznikProforma;
 						if(mail == null) mail = new ME.EShop.DataEx.MailDescriptor(master.DataManagerCached);
 
-						if(mailSetting.ShowEdit(mail).Succeeded())
+						if(mailSetting.ShowEdit(mail) != null && mailSetting.DialogResult.Succeeded())
 						{
 							Shell.MailZakaznikProforma = mail;
 							Shell.UpdateSmart();
@@ -288,18 +287,18 @@ namespace ME.EShop.FormOld
 
 		private void Button_Blokace_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
-					using(ME.EShop.Forms.MailDescriptor mailSetting = new ME.EShop.Forms.MailDescriptor(master))
+					using(ME.Editor.Forms.MailDescriptorForm mailSetting = new ME.Editor.Forms.MailDescriptorForm(master))
 					{
 						mailSetting.Text = "Nastavení mailu pro zákazníka - blokace a platba kartou";
 						// Same pattern; this template covers blocking and card payment.
 						var mail = Shell.MailZakaznikBlokace;
 						if(mail == null) mail = new ME.EShop.DataEx.MailDescriptor(master.DataManagerCached);
 
-						if(mailSetting.ShowEdit(mail).Succeeded())
+						if(mailSetting.ShowEdit(mail) != null && mailSetting.DialogResult.Succeeded())
 						{
 							Shell.MailZakaznikBlokace = mail;
 							Shell.UpdateSmart();
@@ -315,11 +314,11 @@ namespace ME.EShop.FormOld
 
 		private void Button_VysledekKartou_Click(object sender, System.EventArgs e)
 		{
-			using(new CursorWait(this))
+			using(new FentaNex.Windows.Forms.CursorWait(this))
 			{
 				try
 				{
-					using(ME.EShop.Forms.MailDescriptor mailSetting = new ME.EShop.Forms.MailDescriptor(master))
+					using(ME.Editor.Forms.MailDescriptorForm mailSetting = new ME.Editor.Forms.MailDescriptorForm(master))
 					{
 						mailSetting.Text = "Nastavení mailu - výsledek platby kartou";
 						// Same pattern; this template is the card payment result sent to the
@@ -327,7 +326,7 @@ namespace ME.EShop.FormOld
 						var mail = Shell.MailZakaznikWebPayResult;
 						if(mail == null) mail = new ME.EShop.DataEx.MailDescriptor(master.DataManagerCached);
 
-						if(mailSetting.ShowEdit(mail).Succeeded())
+						if(mailSetting.ShowEdit(mail) != null && mailSetting.DialogResult.Succeeded())
 						{
 							Shell.MailZakaznikWebPayResult = mail;
 							Shell.UpdateSmart();
