@@ -1346,7 +1346,8 @@ namespace ME.EShop.Forms
             // ToolStripTextBox_URL
             // 
             this.ToolStripTextBox_URL.Name = "ToolStripTextBox_URL";
-            this.ToolStripTextBox_URL.Size = new System.Drawing.Size(300, 25);
+            this.ToolStripTextBox_URL.AutoSize = false;
+            this.ToolStripTextBox_URL.Size = new System.Drawing.Size(300, 23);
             // 
             // toolStripSeparator15
             // 
@@ -1788,6 +1789,7 @@ namespace ME.EShop.Forms
             this.toolbox_Odkaz,
             this.toolbox_Obrazek,
             this.toolbox_PrejitNaCil});
+            this.toolStrip_Edit.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
             this.toolStrip_Edit.Name = "toolStrip_Edit";
             this.toolStrip_Edit.TabIndex = 1;
             // 
@@ -1817,6 +1819,7 @@ namespace ME.EShop.Forms
             this.toolbox_VnejsiSablona,
             this.toolbox_VnitrniSablona,
             this.toolbox_W3C});
+            this.toolStrip_Web.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
             this.toolStrip_Web.Name = "toolStrip_Web";
             this.toolStrip_Web.TabIndex = 2;
             // 
