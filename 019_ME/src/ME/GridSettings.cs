@@ -1,4 +1,5 @@
 using FentaNex.Windows.Forms.DataGrid;
+using ME.EShop.Common;
 using ME.EShop.DataEx;
 
 namespace ME
@@ -48,6 +49,30 @@ namespace ME
             bridge.AddDecimalColumn("Cena bez DPH", a => a.CenaBezDPH, null, 90, "N2");
             bridge.AddDecimalColumn("DPH", a => a.DPH, null, 80, "N2");
             bridge.AddDecimalColumn("Cena s DPH", a => a.CenaSDPH, null, 90, "N2");
+        }
+
+        /// <summary>
+        /// Sloupce cen pokoje: volitelně období, pak cena za každé lůžko a přistýlku (Kč s DPH).
+        /// Volá se znovu při změně počtu lůžek, proto nejdřív smaže dosavadní sloupce.
+        /// </summary>
+        public static void SetGridHotelCenaPokojeShellX(Bridge<HotelCenaPokojeShell> bridge, bool bShowDatum, int nLuzek, int nPristylek, IDataManager dataSource)
+        {
+            bridge.ClearColumns();
+            if (bShowDatum)
+            {
+                bridge.AddDateColumn("Platí od:", a => a.PlatiOd, (a, v) => a.PlatiOd = v, true, 80);
+                bridge.AddDateColumn("Platí do:", a => a.PlatiDo, (a, v) => a.PlatiDo = v, true, 80);
+            }
+            for (int i = 0; i < nLuzek; i++)
+            {
+                int n = i;
+                bridge.AddDecimalColumn((n + 1) + " Lůž.:", a => a.CenyLuzekShell[n].CenaSDPH_ForWeb, (a, v) => a.CenyLuzekShell[n].SetCenaSDPH(Currency.CZK(dataSource), null, v), true, 60, "N0");
+            }
+            for (int i = 0; i < nPristylek; i++)
+            {
+                int n = i;
+                bridge.AddDecimalColumn((n + 1) + " Přist.:", a => a.CenyPristylekShell[n].CenaSDPH_ForWeb, (a, v) => a.CenyPristylekShell[n].SetCenaSDPH(Currency.CZK(dataSource), null, v), true, 60, "N0");
+            }
         }
 
         public static void SetGridHotelVlastnostPokojeX(Bridge<HotelVlastnostPokoje> bridge)
