@@ -132,7 +132,7 @@ namespace ME.EShop
 			CloseThisForm(DialogResult.Cancel);
 		}
 
-		private void CloseThisForm(DialogResult result)
+		protected void CloseThisForm(DialogResult result)
 		{
 			DialogResult = result;
 			Close();
@@ -142,6 +142,16 @@ namespace ME.EShop
 		#region Prvky formuláře (přes ME.WinForm.Util)
 		protected void Set(TextBox textBox, string strData) => Util.Set(textBox, strData);
 		protected void Set(NumericUpDown num, decimal decValue) => Util.Set(num, decValue);
+
+		/// <summary>
+		/// Nastaví hodnotu i mimo dosavadní rozsah prvku (rozsah se rozšíří).
+		/// </summary>
+		protected void SetSure(NumericUpDown num, decimal decValue)
+		{
+			if (decValue > num.Maximum) num.Maximum = decValue;
+			if (decValue < num.Minimum) num.Minimum = decValue;
+			Util.Set(num, decValue);
+		}
 		protected void Set(CheckBox checkBox, bool bValue) => Util.Set(checkBox, bValue);
 		protected void Set(DateTimePicker picker, DateTime dtDate) => Util.Set(picker, dtDate);
 
@@ -149,6 +159,7 @@ namespace ME.EShop
 		protected int GetInt(NumericUpDown num) => Util.GetInt(num);
 		protected DateTime Get(DateTimePicker picker) => Util.Get(picker);
 
+		protected void WarnIfEmpty(TextBox textBox) => Util.WarnIfEmpty(textBox);
 		protected void WarnIfEmpty(ComboBox combo) => Util.WarnIfEmpty(combo);
 		protected void WarnIfEmpty(NumericUpDown num) => Util.WarnIfEmpty(num);
 
