@@ -10,7 +10,7 @@ namespace ME.ThirdParty40.Browser
     /// </summary>
     public class BrowserForm : Form
     {
-        WebBrowser browser = new WebBrowser() { Dock = DockStyle.Fill, ScriptErrorsSuppressed = true };
+        System.Windows.Forms.WebBrowser browser = new System.Windows.Forms.WebBrowser() { Dock = DockStyle.Fill, ScriptErrorsSuppressed = true };
 
         public BrowserForm()
         {
