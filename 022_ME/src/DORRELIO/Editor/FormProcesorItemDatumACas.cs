@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     using FentaNex.Sys;
     using FentaNex.Windows.Forms;
@@ -73,12 +73,12 @@ namespace DORRELIO.Editor
         {
             TextBoxDatum.BackColor = 
                 (NotNull && TextBoxDatum.Text.Trim().IsEmpty())
-                    ? ColorDef.GetColorNull()
-                    : ColorDef.GetColorOK();
+                    ? FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorNull()
+                    : FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
             TextBoxCas.BackColor =
                 (NotNull && TextBoxCas.Text.Trim().IsEmpty())
-                    ? ColorDef.GetColorNull()
-                    : ColorDef.GetColorOK();
+                    ? FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorNull()
+                    : FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
         }
         public override void CheckNull()
         {

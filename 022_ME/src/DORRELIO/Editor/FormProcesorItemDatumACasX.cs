@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     using FentaNex.Sys;
     using FentaNex.Windows.Forms;
@@ -59,8 +59,8 @@ namespace DORRELIO.Editor
 
         public override void SetBgColor()
         {
-            TextBoxDatum.BackColor = ColorDef.GetColorOK();
-            TextBoxCas.BackColor = ColorDef.GetColorOK();
+            TextBoxDatum.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
+            TextBoxCas.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
         }
         public override void CheckNull()
         {

@@ -5,7 +5,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     /// <summary>
     /// Binds a TextBox to a record field of type TItem through the converter for TItem; the empty
@@ -44,9 +44,9 @@ namespace DORRELIO.Editor
             // The highlight always trims, so whitespace-only text shows as empty whatever
             // DoNotTrimTextOnSave is set to.
             if (NotNull && textBox.Text.Trim().IsEmpty())
-                textBox.BackColor = ColorDef.GetColorNull();
+                textBox.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorNull();
             else
-                textBox.BackColor = ColorDef.GetColorOK();
+                textBox.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
         }
         public override void CheckNull()
         {

@@ -5,7 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace DORRELIO.Editor
+namespace ME.Editor
 {
     /// <summary>
     /// Binds a ToolStripTextBox to a field of type TItem; unlike the form text box, CheckNull
@@ -41,9 +41,9 @@ namespace DORRELIO.Editor
         public override void SetBgColor()
         {
             if (NotNull && textBox.Text.Trim().IsEmpty())
-                textBox.BackColor = ColorDef.GetColorNull();
+                textBox.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorNull();
             else
-                textBox.BackColor = ColorDef.GetColorOK();
+                textBox.BackColor = FentaNex.Windows.Forms.DataGrid.ColorDef.GetColorOK();
         }
         public override void CheckNull()
         {

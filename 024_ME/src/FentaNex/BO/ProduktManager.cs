@@ -1,37 +1,29 @@
 using System;
-using System.Linq;
-using FentaNex.Sys;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
 
 namespace FentaNex.BO
 {
 	/// <summary>
-	/// Checks run on a product before it is saved.
+	/// Checks run on a product before it is saved (ProduktShell.UpdateSmart).
 	/// </summary>
 	public class ProduktManager
 	{
-		protected readonly IDataManager DataSource;
+		protected readonly IDataManager _dataSource;
 
 		public ProduktManager(IDataManager dataSource)
 		{
-			DataSource = dataSource ?? throw new ArgumentNullException(nameof(dataSource));
+			_dataSource = dataSource;
 		}
 
 		/// <summary>
-		/// The product code must not be taken by another product. With savingParams its callbacks
-		/// make the code and the name unique instead (e.g. by changing them); without them a taken
-		/// code throws.
+		/// Runs the callbacks that keep the product's code and name unique; without savingParams
+		/// there is nothing to run.
 		/// </summary>
 		public void CheckBeforeSaving(Produkt produkt, ProduktSavingParams savingParams)
 		{
-			if (savingParams?.FunEnsureUniqueProduktCode != null) savingParams.FunEnsureUniqueProduktCode(produkt);
-			else if (produkt.Code.IsNotEmpty())
-			{
-				var other = DataSource.SelectWhereArray<Produkt, string>("Code", produkt.Code, a => a.Code).FirstOrDefault(a => a.ID != produkt.ID);
-				if (other != null) throw new ExceptionMessage("Kód produktu \"" + produkt.Code + "\" už má produkt \"" + other.Nazev + "\".");
-			}
-
+			if (produkt == null) throw new ArgumentNullException(nameof(produkt));
+			savingParams?.FunEnsureUniqueProduktCode?.Invoke(produkt);
 			savingParams?.FunEnsureUniqueProduktNazev?.Invoke(produkt);
 		}
 	}

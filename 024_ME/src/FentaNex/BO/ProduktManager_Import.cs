@@ -1,111 +1,114 @@
 using System;
 using System.Linq;
-using FentaNex.Sys;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
+using FentaNex.Sys;
 
 namespace FentaNex.BO
 {
 	/// <summary>
-	/// Product part of an import from an external source (ExternalSource): finds or creates the
-	/// product of an imported item, and sets its prices with the source's price coefficient.
+	/// Finds or creates the shop product for an imported one and sets its prices, by the settings
+	/// of the import source (ExternalSource.ImportProduktInner).
 	/// </summary>
-	public class ProduktManager_Import
+	public class ProduktManager_Import : ProduktManager
 	{
-		private readonly IDataManager DataSource;
-		private readonly ExternalSource ExternalSource;
-		private readonly KategorieManager_Import KategorieManager;
-		private readonly TypProduktuManager_Import TypProduktuManager;
-		private readonly ImageManager_Import ImageManager;
+		private readonly ExternalSource _externalSource;
+		private readonly KategorieManager_Import _kategorieManager;
+		private readonly TypProduktuManager_Import _typProduktuManager;
+		private readonly ImageManager_Import _imageManager;
 
-		public ProduktManager_Import(IDataManager dataSource, ExternalSource externalSource, KategorieManager_Import kategorieManager, TypProduktuManager_Import typProduktuManager, ImageManager_Import imageManager)
+		public ProduktManager_Import(IDataManager dataSource, ExternalSource externalSource, KategorieManager_Import kategorieManager, TypProduktuManager_Import typProduktuManager, ImageManager_Import imageManager) : base(dataSource)
 		{
-			DataSource = dataSource ?? throw new ArgumentNullException(nameof(dataSource));
-			ExternalSource = externalSource ?? throw new ArgumentNullException(nameof(externalSource));
-			KategorieManager = kategorieManager;
-			TypProduktuManager = typProduktuManager;
-			ImageManager = imageManager;
+			_externalSource = externalSource ?? throw new ArgumentNullException(nameof(externalSource));
+			_kategorieManager = kategorieManager;
+			_typProduktuManager = typProduktuManager;
+			_imageManager = imageManager;
 		}
 
 		/// <summary>
-		/// The supplier's price times the source's price coefficient (ExternalSource.CenovyKoeficient).
-		/// </summary>
-		public decimal PripocitejMarzi(decimal decCena) => decCena * ExternalSource.CenovyKoeficient;
-
-		/// <summary>
-		/// The product that the item came from before (same source and UniqueIdent); with
-		/// VcucnoutProduktyBezExternalSource_ByExternalSourceIdent also a product without a source
-		/// that has the item's UniqueIdent, which is then taken over. Otherwise a new product. A
-		/// product of another source with the item's code is deleted when ProduktCodeConflictStrategy
-		/// says so, and then nothing is imported (deleted is true); with LeaveProduktAlone it stays
-		/// and a new product is made.
+		/// The source's own product with the imported ident; else (when the source takes them over)
+		/// a product without a source with that ident; else a new one. A product of another source
+		/// or of the shop with the same code or name is handled by the source's conflict strategy:
+		/// left alone (a new product is created beside it), imported into (name conflict with an
+		/// externally sourced product), or deleted, and then nothing is imported in this run
+		/// (deleted is true, produkt null).
 		/// </summary>
 		public (Produkt produkt, bool bIsNew, bool deleted) FindOrCreateProdukt(IProduktImport produktImport)
 		{
-			string strIdent = produktImport.UniqueIdent;
-			var arrByIdent = DataSource.SelectWhereArray<Produkt, string>("ExternalSourceIdent", strIdent, a => a.ExternalSourceIdent);
+			if (produktImport == null) throw new ArgumentNullException(nameof(produktImport));
 
-			var existing = arrByIdent.FirstOrDefault(a => a.ExternalSourceID == ExternalSource.ID);
-			if (existing != null) return (existing, false, false);
+			var strIdent = produktImport.UniqueIdent;
+			var produkt = _externalSource.Kids_Produkty.FirstOrDefault(a => a.ExternalSourceIdent == strIdent);
+			if (produkt != null) return (produkt, false, false);
 
-			if (ExternalSource.VcucnoutProduktyBezExternalSource_ByExternalSourceIdent)
+			if (_externalSource.VcucnoutProduktyBezExternalSource_ByExternalSourceIdent && strIdent.IsNotEmptyTrim())
 			{
-				var orphan = arrByIdent.FirstOrDefault(a => a.ExternalSourceID == 0);
-				if (orphan != null)
-				{
-					orphan.ExternalSourceID = ExternalSource.ID;
-					orphan.UpdateSmart();
-					return (orphan, false, false);
-				}
+				produkt = _dataSource.SelectWhereArray<Produkt, string>("ExternalSourceIdent", strIdent, a => a.ExternalSourceIdent).FirstOrDefault(a => a.ExternalSourceID == 0);
+				if (produkt != null) return (produkt, false, false);
 			}
 
-			if (produktImport.Code.IsNotEmpty())
+			if (produktImport.Code.IsNotEmptyTrim())
 			{
-				var byCode = DataSource.SelectWhereFirst<Produkt, string>("Code", produktImport.Code, a => a.Code);
-				if (byCode != null && byCode.ExternalSourceID != ExternalSource.ID
-					&& ExternalSource.ProduktCodeConflictStrategy == ExternalSource.EProduktCodeConflictStrategy.DeleteProduktAndCreateNew)
+				var conflict = _dataSource.SelectWhereArray<Produkt, string>("Code", produktImport.Code, a => a.Code).FirstOrDefault(a => a.ExternalSourceID != _externalSource.ID);
+				if (conflict != null && _externalSource.ProduktCodeConflictStrategy == ExternalSource.EProduktCodeConflictStrategy.DeleteProduktAndCreateNew)
 				{
-					byCode.DeleteSmart();
+					conflict.DeleteSmart();
 					return (null, false, true);
 				}
 			}
 
-			var produkt = new Produkt(DataSource)
+			if (produktImport.Nazev.IsNotEmptyTrim())
 			{
-				ExternalSourceID = ExternalSource.ID,
-				ExternalSourceIdent = strIdent,
-				Nazev = produktImport.Nazev,
-				Code = produktImport.Code,
-			};
-			produkt.Insert();
-			return (produkt, true, false);
+				var conflict = _dataSource.SelectWhereArray<Produkt, string>("Nazev", produktImport.Nazev, a => a.Nazev).FirstOrDefault(a => a.ExternalSourceID != _externalSource.ID);
+				if (conflict != null)
+				{
+					switch (_externalSource.ProduktNameConflictStrategy)
+					{
+						case ExternalSource.EProduktNameConflictStrategy.ImportExternalSourced_LeaveOtherwise:
+							if (conflict.ExternalSourceID != 0) return (conflict, false, false);
+							break;
+						case ExternalSource.EProduktNameConflictStrategy.DeleteProduktAndCreateNew:
+							conflict.DeleteSmart();
+							return (null, false, true);
+					}
+				}
+			}
+
+			return (new Produkt(_dataSource), true, false);
 		}
 
 		/// <summary>
-		/// The sale price (with the coefficient) becomes the product's price in the default
-		/// currency; a missing price leaves the product's price as it is.
+		/// Sets the selling price (with the source's markup) in the default currency at the
+		/// product's VAT rate, which ImportBasicData has set; the original price, when the import
+		/// gives one, becomes the recommended price.
 		/// </summary>
 		public void ImportCena(IProduktImport produktImport, ProduktCombo produktCombo, CenaSetting cenaSetting)
 		{
-			var dph = produktImport.Dph ?? produktCombo.Dph;
-			var currency = DataSource.Status.DefaultCurrency;
+			var currency = _dataSource.Status.DefaultCurrency;
+			var dph = produktCombo.Dph;
 
-			ICena prodejni = produktImport.GetProdejniCena(cenaSetting);
+			var prodejni = produktImport.GetProdejniCena(cenaSetting);
 			if (prodejni != null)
-				produktCombo.SetCenaBezDPH(PripocitejMarzi(prodejni.CenaBezDPH), currency, null, dph);
+				produktCombo.SetCenaBezDPH(dph.ComputeCenaBezDPH_Presna(PripocitejMarzi(prodejni.CenaSDPH)), currency, null, dph);
+
+			var puvodni = produktImport.GetPuvodniCena(cenaSetting);
+			if (puvodni != null)
+			{
+				var cena = produktCombo.DoporucenaCena ?? new Cena(_dataSource);
+				cena.SetCenaBezDPHWithoutSave(currency, null, dph.ComputeCenaBezDPH_Presna(PripocitejMarzi(puvodni.CenaSDPH)));
+				produktCombo.DoporucenaCena = cena;
+			}
 		}
-	}
 
-	/// <summary>
-	/// Product-type part of an import from an external source.
-	/// </summary>
-	public class TypProduktuManager_Import
-	{
-		private readonly ExternalSource ExternalSource;
-
-		public TypProduktuManager_Import(ExternalSource externalSource)
+		/// <summary>
+		/// Applies the source's price coefficient, e.g. 1.2 and 100 give 120; a coefficient below 1
+		/// is refused, as in VerzeProduktuManager_Import.
+		/// </summary>
+		public decimal PripocitejMarzi(decimal decCena)
 		{
-			ExternalSource = externalSource;
+			var decKoeficient = _externalSource.CenovyKoeficient;
+			if (decKoeficient < decimal.One) throw new Exception($"Cenový koeficient nesmí být menší než 1: {decKoeficient}");
+			return decKoeficient * decCena;
 		}
 	}
 }
