@@ -153,7 +153,7 @@ namespace ME.EShop.DataEx
 
 		public static DateTime GetDateTime(this IHodnotaBase hodnota) => CheckDateTime(hodnota).HodnotaDateTime;
 		public static void SetDateTime(this IHodnotaBase hodnota, DateTime dtValue) => CheckDateTime(hodnota).HodnotaDateTime = dtValue;
-		public static void SetDateTimeX(this IHodnotaBase hodnota, DateTime? dtValue) => SetDateTime(hodnota, DateTimeExtension.FromDateTimeX(dtValue));
+		public static void SetDateTimeX(this IHodnotaBase hodnota, DateTime? dtValue) => SetDateTime(hodnota, FentaNex.Sys.DateTimeExtension.FromDateTimeX(dtValue));
 
 		public static DateTime? GetDateTimeX(this IHodnotaBase hodnota) => CheckDateTime(hodnota).HodnotaDateTime.ToDateTimeX();
 

@@ -74,7 +74,7 @@ namespace ME.EShop.DataEx
             {
                 return DecimalExt.IsEmpty(DenniSazba)
                     && BooleanExtensions.IsEmpty(ExportovatProPojistovnu)
-                    && String_Extensions.IsEmpty(Nazev);
+                    && FentaNex.Sys.String_Extensions.IsEmpty(Nazev);
             }
         }
 
@@ -179,7 +179,7 @@ namespace ME.EShop.DataEx
         }
 
         /// <summary>
-        /// The name is compared with String_Extensions.EqualsNotNull, and the other fields, ID
+        /// The name is compared with FentaNex.Sys.String_Extensions.EqualsNotNull, and the other fields, ID
         /// included, must also match.
         /// </summary>
         public override bool EqualsDataEx(CKTypPojisteni other)
@@ -191,7 +191,7 @@ namespace ME.EShop.DataEx
             return DenniSazba == other.DenniSazba
                 && ExportovatProPojistovnu == other.ExportovatProPojistovnu
                 && ID == other.ID
-                && String_Extensions.EqualsNotNull(Nazev, other.Nazev);
+                && FentaNex.Sys.String_Extensions.EqualsNotNull(Nazev, other.Nazev);
         }
     }
 }

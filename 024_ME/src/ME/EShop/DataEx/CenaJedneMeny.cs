@@ -1,3 +1,4 @@
+using FentaNex.Data.Sql;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;

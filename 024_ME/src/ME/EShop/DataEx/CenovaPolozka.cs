@@ -6,6 +6,7 @@ using FentaNex.Windows.Forms;
 using FentaNex.Drawing;
 using FentaNex.Data.Sql;
 
+using FentaNex.Sys;
 using FentaNex.Text;
 namespace ME.EShop.DataEx
 {

@@ -1,3 +1,4 @@
+using FentaNex.Data.Sql;
 using ME.EShop.Common;
 using FentaNex.Text;
 using FentaNex.Sys;

@@ -253,17 +253,17 @@ namespace ME.EShop.DataEx
             get
             {
                 return
-                    IntExt.IsEmpty(CRC) &&
-                    IntExt.IsEmpty(FileSize) &&
-                    IntExt.IsEmpty(Height) &&
-                    DateTimeExtension.IsEmpty(LastConsistencyCheck) &&
-                    IntExt.IsEmpty(MasterID) &&
-                    String_Extensions.IsEmpty(Nazev) &&
-                    String_Extensions.IsEmpty(OldRelativeURL) &&
-                    String_Extensions.IsEmpty(RelativeURL) &&
-                    IntExt.IsEmpty(TrueHeight) &&
-                    IntExt.IsEmpty(TrueWidth) &&
-                    IntExt.IsEmpty(Width);
+                    FentaNex.Sys.IntExt.IsEmpty(CRC) &&
+                    FentaNex.Sys.IntExt.IsEmpty(FileSize) &&
+                    FentaNex.Sys.IntExt.IsEmpty(Height) &&
+                    FentaNex.Sys.DateTimeExtension.IsEmpty(LastConsistencyCheck) &&
+                    FentaNex.Sys.IntExt.IsEmpty(MasterID) &&
+                    FentaNex.Sys.String_Extensions.IsEmpty(Nazev) &&
+                    FentaNex.Sys.String_Extensions.IsEmpty(OldRelativeURL) &&
+                    FentaNex.Sys.String_Extensions.IsEmpty(RelativeURL) &&
+                    FentaNex.Sys.IntExt.IsEmpty(TrueHeight) &&
+                    FentaNex.Sys.IntExt.IsEmpty(TrueWidth) &&
+                    FentaNex.Sys.IntExt.IsEmpty(Width);
             }
         }
 
@@ -307,11 +307,11 @@ namespace ME.EShop.DataEx
             { return false; }
             if (!(MasterID == b.MasterID))
             { return false; }
-            if (!(String_Extensions.EqualsNotNull(Nazev, b.Nazev)))
+            if (!(FentaNex.Sys.String_Extensions.EqualsNotNull(Nazev, b.Nazev)))
             { return false; }
-            if (!(String_Extensions.EqualsNotNull(OldRelativeURL, b.OldRelativeURL)))
+            if (!(FentaNex.Sys.String_Extensions.EqualsNotNull(OldRelativeURL, b.OldRelativeURL)))
             { return false; }
-            if (!(String_Extensions.EqualsNotNull(RelativeURL, b.RelativeURL)))
+            if (!(FentaNex.Sys.String_Extensions.EqualsNotNull(RelativeURL, b.RelativeURL)))
             { return false; }
             if (!(TrueHeight == b.TrueHeight))
             { return false; }

@@ -1,3 +1,4 @@
+using FentaNex.Data.Sql;
 using System;
 using System.Data.SqlClient;
 using System.Collections;

@@ -295,7 +295,7 @@ namespace ME.EShop.DataEx {
     /// <summary>
     /// A page counts as empty only when every stored field holds its default.
     /// </summary>
-    protected override bool IsEmptyRaw =>       IntExt.IsEmpty(EditableContentID) &&       String_Extensions.IsEmpty(ExternalSourceIdent) &&       BooleanExtensions.IsEmpty(JeChranenaSekce) &&       String_Extensions.IsEmpty(MetaDescription) &&       String_Extensions.IsEmpty(Nazev) &&       BooleanExtensions.IsEmpty(NoDefaultLanguageVersion) &&       String_Extensions.IsEmpty(RelativeURL) &&       IntExt.IsEmpty(SablonaContentID) &&       IntExt.IsEmpty(SablonaID) &&       String_Extensions.IsEmpty(Title) &&       IntExt.IsEmpty(UrlID) ;
+    protected override bool IsEmptyRaw =>       FentaNex.Sys.IntExt.IsEmpty(EditableContentID) &&       FentaNex.Sys.String_Extensions.IsEmpty(ExternalSourceIdent) &&       BooleanExtensions.IsEmpty(JeChranenaSekce) &&       FentaNex.Sys.String_Extensions.IsEmpty(MetaDescription) &&       FentaNex.Sys.String_Extensions.IsEmpty(Nazev) &&       BooleanExtensions.IsEmpty(NoDefaultLanguageVersion) &&       FentaNex.Sys.String_Extensions.IsEmpty(RelativeURL) &&       FentaNex.Sys.IntExt.IsEmpty(SablonaContentID) &&       FentaNex.Sys.IntExt.IsEmpty(SablonaID) &&       FentaNex.Sys.String_Extensions.IsEmpty(Title) &&       FentaNex.Sys.IntExt.IsEmpty(UrlID) ;
     public override void CopyTo(Page a) {
       CopyToEx(a);
       a.EditableContentID = EditableContentID;
@@ -324,16 +324,16 @@ namespace ME.EShop.DataEx {
       if (b==null) return false;
       else if (!EqualsEx(b)) return false;
       else if (!(EditableContentID == b.EditableContentID)) return false;
-      else if (!String_Extensions.EqualsNotNull(ExternalSourceIdent, b.ExternalSourceIdent)) return false;
+      else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(ExternalSourceIdent, b.ExternalSourceIdent)) return false;
       else if (!(ID == b.ID)) return false;
       else if (!(JeChranenaSekce == b.JeChranenaSekce)) return false;
-      else if (!String_Extensions.EqualsNotNull(MetaDescription, b.MetaDescription)) return false;
-      else if (!String_Extensions.EqualsNotNull(Nazev, b.Nazev)) return false;
+      else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(MetaDescription, b.MetaDescription)) return false;
+      else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(Nazev, b.Nazev)) return false;
       else if (!(NoDefaultLanguageVersion == b.NoDefaultLanguageVersion)) return false;
-      else if (!String_Extensions.EqualsNotNull(RelativeURL, b.RelativeURL)) return false;
+      else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(RelativeURL, b.RelativeURL)) return false;
       else if (!(SablonaContentID == b.SablonaContentID)) return false;
       else if (!(SablonaID == b.SablonaID)) return false;
-      else if (!String_Extensions.EqualsNotNull(Title, b.Title)) return false;
+      else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(Title, b.Title)) return false;
       else if (!(UrlID == b.UrlID)) return false;
       else return true;
     }

@@ -1,5 +1,6 @@
 namespace ME.EShop.DataEx
 {
+	using FentaNex.Data.Sql;
 	using System;
 	using System.Collections.Generic;
     using System.Data.SqlClient;
@@ -325,10 +326,10 @@ namespace ME.EShop.DataEx
 
 			if (ExternalSourceID != b.ExternalSourceID) return false;
 			// Texts are compared with EqualsNotNull.
-			if (!String_Extensions.EqualsNotNull(ExternalSourceIdent, b.ExternalSourceIdent)) return false;
+			if (!FentaNex.Sys.String_Extensions.EqualsNotNull(ExternalSourceIdent, b.ExternalSourceIdent)) return false;
 			if (ID != b.ID) return false;
 			if (JeShowAutomatickyNastaveno != b.JeShowAutomatickyNastaveno) return false;
-			if (!String_Extensions.EqualsNotNull(Nazev, b.Nazev)) return false;
+			if (!FentaNex.Sys.String_Extensions.EqualsNotNull(Nazev, b.Nazev)) return false;
 			if (SablonaDetailID != b.SablonaDetailID) return false;
 			if (SablonaNahledID != b.SablonaNahledID) return false;
 			if (ShowDoplnky != b.ShowDoplnky) return false;

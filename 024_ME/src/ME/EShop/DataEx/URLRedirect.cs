@@ -250,7 +250,7 @@ namespace ME.EShop.DataEx
       if (PageID != b.PageID) return false;
       if (ProduktID != b.ProduktID) return false;
       if (TargetUrlID != b.TargetUrlID) return false;
-      if (!String_Extensions.EqualsNotNull(URL, b.URL)) return false;
+      if (!FentaNex.Sys.String_Extensions.EqualsNotNull(URL, b.URL)) return false;
       if (VyrobceID != b.VyrobceID) return false;
       return true;
     }

@@ -1,3 +1,4 @@
+using FentaNex.Data.Sql;
 using System.Linq;
 using System;
 using System.Collections.Generic;

@@ -139,20 +139,20 @@ namespace ME.EShop.DataEx
             dict["CenaBezDPH"] = CenaBezDPH;
             // Zero foreign keys are saved as NULL, so "no link" is stored as a database null, not
             // as row 0.
-            dict["CenaExID"] = IntExt.NullifyZero(CenaExID, true);
+            dict["CenaExID"] = FentaNex.Sys.IntExt.NullifyZero(CenaExID, true);
             dict["EAN"] = EAN;
             dict["ExternalSourceIdent"] = ExternalSourceIdent;
-            dict["HodnotaNormalni1ID"] = IntExt.NullifyZero(HodnotaNormalni1ID, true);
-            dict["HodnotaNormalni2ID"] = IntExt.NullifyZero(HodnotaNormalni2ID, true);
-            dict["HodnotaNormalni3ID"] = IntExt.NullifyZero(HodnotaNormalni3ID, true);
-            dict["HodnotaNormalni4ID"] = IntExt.NullifyZero(HodnotaNormalni4ID, true);
-            dict["HodnotaNormalni5ID"] = IntExt.NullifyZero(HodnotaNormalni5ID, true);
-            dict["HodnotaVyctova1ID"] = IntExt.NullifyZero(HodnotaVyctova1ID, true);
-            dict["HodnotaVyctova2ID"] = IntExt.NullifyZero(HodnotaVyctova2ID, true);
-            dict["HodnotaVyctova3ID"] = IntExt.NullifyZero(HodnotaVyctova3ID, true);
-            dict["HodnotaVyctova4ID"] = IntExt.NullifyZero(HodnotaVyctova4ID, true);
-            dict["HodnotaVyctova5ID"] = IntExt.NullifyZero(HodnotaVyctova5ID, true);
-            dict["ImageID"] = IntExt.NullifyZero(ImageID, true);
+            dict["HodnotaNormalni1ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaNormalni1ID, true);
+            dict["HodnotaNormalni2ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaNormalni2ID, true);
+            dict["HodnotaNormalni3ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaNormalni3ID, true);
+            dict["HodnotaNormalni4ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaNormalni4ID, true);
+            dict["HodnotaNormalni5ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaNormalni5ID, true);
+            dict["HodnotaVyctova1ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaVyctova1ID, true);
+            dict["HodnotaVyctova2ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaVyctova2ID, true);
+            dict["HodnotaVyctova3ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaVyctova3ID, true);
+            dict["HodnotaVyctova4ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaVyctova4ID, true);
+            dict["HodnotaVyctova5ID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaVyctova5ID, true);
+            dict["ImageID"] = FentaNex.Sys.IntExt.NullifyZero(ImageID, true);
             dict["Kod"] = Kod;
             dict["MaxPocetKusuDoKosiku"] = MaxPocetKusuDoKosiku;
             dict["MinPocetKusuDoKosiku"] = MinPocetKusuDoKosiku;
@@ -160,7 +160,7 @@ namespace ME.EShop.DataEx
             dict["PocetKusuSkladem"] = PocetKusuSkladem;
             dict["Popis"] = Popis;
             dict["Priorita"] = Priorita;
-            dict["ProduktID"] = IntExt.NullifyZero(ProduktID, true);
+            dict["ProduktID"] = FentaNex.Sys.IntExt.NullifyZero(ProduktID, true);
             dict["SpecHodnota1"] = SpecHodnota1;
             dict["SpecHodnota2"] = SpecHodnota2;
             dict["Vyprodano"] = Vyprodano;

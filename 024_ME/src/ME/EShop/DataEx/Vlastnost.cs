@@ -305,15 +305,15 @@ namespace ME.EShop.DataEx
         {
             if (b == null) return false;
             else if (!EqualsEx(b)) return false;
-            else if (!String_Extensions.EqualsNotNull(ExternalSourceIdent, b.ExternalSourceIdent)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(ExternalSourceIdent, b.ExternalSourceIdent)) return false;
             else if (!(ID == b.ID)) return false;
             else if (!(JeCenovaPolozka == b.JeCenovaPolozka)) return false;
             else if (!(JednotkaID == b.JednotkaID)) return false;
-            else if (!String_Extensions.EqualsNotNull(Nazev, b.Nazev)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(Nazev, b.Nazev)) return false;
             else if (!(Nezobrazovat == b.Nezobrazovat)) return false;
             else if (!(NoDefaultLanguageVersion == b.NoDefaultLanguageVersion)) return false;
             else if (!(PouzitObrazekZVerzeProduktu == b.PouzitObrazekZVerzeProduktu)) return false;
-            else if (!String_Extensions.EqualsNotNull(PreferovaneRazeniHodnot, b.PreferovaneRazeniHodnot)) return false;
+            else if (!FentaNex.Sys.String_Extensions.EqualsNotNull(PreferovaneRazeniHodnot, b.PreferovaneRazeniHodnot)) return false;
             else if (!(TypID == b.TypID)) return false;
             else if (!(VelicinaID == b.VelicinaID)) return false;
 

@@ -75,9 +75,9 @@ namespace ME.EShop.DataEx
             get
             {
                 // ID is left out, so a record holding only an ID still counts as empty.
-                return IntExt.IsEmpty(HodnotaVyctovaID)
-                    && IntExt.IsEmpty(TypProduktuID)
-                    && IntExt.IsEmpty(VlastnostID);
+                return FentaNex.Sys.IntExt.IsEmpty(HodnotaVyctovaID)
+                    && FentaNex.Sys.IntExt.IsEmpty(TypProduktuID)
+                    && FentaNex.Sys.IntExt.IsEmpty(VlastnostID);
             }
         }
 
@@ -115,9 +115,9 @@ namespace ME.EShop.DataEx
         {
             // A zero ID is stored as null rather than 0, so an unset link does not point at a row
             // with ID 0.
-            dict["HodnotaVyctovaID"] = IntExt.NullifyZero(HodnotaVyctovaID, true);
-            dict["TypProduktuID"] = IntExt.NullifyZero(TypProduktuID, true);
-            dict["VlastnostID"] = IntExt.NullifyZero(VlastnostID, true);
+            dict["HodnotaVyctovaID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaVyctovaID, true);
+            dict["TypProduktuID"] = FentaNex.Sys.IntExt.NullifyZero(TypProduktuID, true);
+            dict["VlastnostID"] = FentaNex.Sys.IntExt.NullifyZero(VlastnostID, true);
             // ID is written only when asked, leaving it out on inserts where the database assigns
             // it.
             if (bSaveID)

@@ -67,9 +67,9 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return IntExt.IsEmpty(HodnotaVyctovaID)
-                    && IntExt.IsEmpty(TypProduktuID)
-                    && IntExt.IsEmpty(VlastnostID);
+                return FentaNex.Sys.IntExt.IsEmpty(HodnotaVyctovaID)
+                    && FentaNex.Sys.IntExt.IsEmpty(TypProduktuID)
+                    && FentaNex.Sys.IntExt.IsEmpty(VlastnostID);
             }
         }
 
@@ -104,9 +104,9 @@ namespace ME.EShop.DataEx
         public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
         {
             // Zero IDs go to the database as null.
-            dict["HodnotaVyctovaID"] = IntExt.NullifyZero(HodnotaVyctovaID, true);
-            dict["TypProduktuID"] = IntExt.NullifyZero(TypProduktuID, true);
-            dict["VlastnostID"] = IntExt.NullifyZero(VlastnostID, true);
+            dict["HodnotaVyctovaID"] = FentaNex.Sys.IntExt.NullifyZero(HodnotaVyctovaID, true);
+            dict["TypProduktuID"] = FentaNex.Sys.IntExt.NullifyZero(TypProduktuID, true);
+            dict["VlastnostID"] = FentaNex.Sys.IntExt.NullifyZero(VlastnostID, true);
             if (bSaveID)
                 dict["ID"] = ID;
         }

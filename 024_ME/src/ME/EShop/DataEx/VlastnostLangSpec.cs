@@ -100,9 +100,9 @@ namespace ME.EShop.DataEx
             get
             {
                 // Empty only when language, name and master are all unset; ID is ignored.
-                return IntExt.IsEmpty(LanguageID)
-                    && String_Extensions.IsEmpty(Nazev)
-                    && IntExt.IsEmpty(VlastnostID);
+                return FentaNex.Sys.IntExt.IsEmpty(LanguageID)
+                    && FentaNex.Sys.String_Extensions.IsEmpty(Nazev)
+                    && FentaNex.Sys.IntExt.IsEmpty(VlastnostID);
             }
         }
 
@@ -137,10 +137,10 @@ namespace ME.EShop.DataEx
 
         public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
         {
-            dict["LanguageID"] = IntExt.NullifyZero(LanguageID, true);
+            dict["LanguageID"] = FentaNex.Sys.IntExt.NullifyZero(LanguageID, true);
             // Unlike the IDs, the name is stored as given, with null kept as null.
             dict["Nazev"] = Nazev;
-            dict["VlastnostID"] = IntExt.NullifyZero(VlastnostID, true);
+            dict["VlastnostID"] = FentaNex.Sys.IntExt.NullifyZero(VlastnostID, true);
             if (bSaveID)
                 dict["ID"] = ID;
         }
@@ -194,7 +194,7 @@ namespace ME.EShop.DataEx
                 && EqualsEx(b)
                 && ID == b.ID
                 && LanguageID == b.LanguageID
-                && String_Extensions.EqualsNotNull(Nazev, b.Nazev)
+                && FentaNex.Sys.String_Extensions.EqualsNotNull(Nazev, b.Nazev)
                 && VlastnostID == b.VlastnostID;
         }
 
