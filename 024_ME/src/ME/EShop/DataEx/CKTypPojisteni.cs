@@ -72,7 +72,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return DecimalExt.IsEmpty(DenniSazba)
+                return FentaNex.Sys.DecimalExt.IsEmpty(DenniSazba)
                     && BooleanExtensions.IsEmpty(ExportovatProPojistovnu)
                     && FentaNex.Sys.String_Extensions.IsEmpty(Nazev);
             }

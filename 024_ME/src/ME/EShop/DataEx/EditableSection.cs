@@ -146,7 +146,7 @@ namespace ME.EShop.DataEx
             if (ID != b.ID) return false;
             // EqualsNotNull is used for the name so the comparison does not dereference a null
             // Nazev.
-            if (!EqualsNotNull(Nazev, b.Nazev)) return false;
+            if (!FentaNex.Sys.String_Extensions.EqualsNotNull(Nazev, b.Nazev)) return false;
             return true;
         }
 

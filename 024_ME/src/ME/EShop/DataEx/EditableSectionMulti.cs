@@ -131,7 +131,7 @@ namespace ME.EShop.DataEx
             if (b == null) return false;
             if (!EqualsEx(b)) return false;
             if (ID != b.ID) return false;
-            if (!EqualsNotNull(Name, b.Name)) return false;
+            if (!FentaNex.Sys.String_Extensions.EqualsNotNull(Name, b.Name)) return false;
             return true;
         }
 

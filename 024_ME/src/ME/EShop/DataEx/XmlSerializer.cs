@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using ME.EShop.Common;
 using ME.EShop.Data;
 using FentaNex.Text;
+using FentaNex.FileFormat.Xml;
 
 namespace ME.EShop.DataEx
 {
