@@ -29,7 +29,7 @@ namespace ME.EShop.DataEx
                 return null;
         }
 
-        public HodnotaCombo(Vlastnost vlastnost, object objValue, bool bDuplicating) : this(new Hodnota(vlastnost, objValue), bDuplicating)
+        public HodnotaCombo(Vlastnost vlastnost, object objValue, bool bDuplicating = false) : this(new Hodnota(vlastnost, objValue), bDuplicating)
         {
 
         }
@@ -39,7 +39,7 @@ namespace ME.EShop.DataEx
 
         }
 
-        public HodnotaCombo(Hodnota hodnotaSrc,  bool bDuplicating) : base(hodnotaSrc.DataSource)
+        public HodnotaCombo(Hodnota hodnotaSrc,  bool bDuplicating = false) : base(hodnotaSrc.DataSource)
         {
             this.HodnotaSrc = hodnotaSrc;
             // A value with no owning property (VlastnostID 0) is rejected before the manager is
@@ -550,7 +550,7 @@ namespace ME.EShop.DataEx
             this.ComboManager.DeleteSmart();
         }
 
-        public InfoHodnotaProduktuCombo(Produkt produkt, Hodnota hodnota, bool bDuplicate) : base(produkt.DataSource)
+        public InfoHodnotaProduktuCombo(Produkt produkt, Hodnota hodnota, bool bDuplicate = false) : base(produkt.DataSource)
         {
             InfoHodnotaProduktu iprod = new InfoHodnotaProduktu(produkt.DataSource);
             // A fresh empty record serves as the source, so the combo starts as a new link between

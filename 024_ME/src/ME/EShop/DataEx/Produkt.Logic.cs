@@ -277,6 +277,11 @@ namespace ME.EShop.DataEx
 		public object GetInfoHodnota(Vlastnost vlastnost) => Kids_InfoHodnotyProduktu.FirstOrDefault(a => a.Hodnota?.VlastnostID == vlastnost.ID)?.Hodnota?.Value;
 
 		/// <summary>
+		/// The property of the product's type with the name; null when the type has none.
+		/// </summary>
+		public Vlastnost GetVlastnostByName(string strName) => TypProduktu?.GetInfoVlastnost(strName);
+
+		/// <summary>
 		/// Rebuilds the product's fulltext index.
 		/// </summary>
 		public void UpdateFulltext() => FulltextWordLocation.UpdateProdukt(this);
