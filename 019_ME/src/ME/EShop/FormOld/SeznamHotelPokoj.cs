@@ -61,7 +61,7 @@ namespace ME.EShop.FormOld
 		/// </summary>
 		protected override IFormBasic CreateEditingForm()
 		{
-			return new HotelPokoj(Master);
+			return new FormsOld.HotelPokoj(Master);
 		}
 
 		/// <summary>
