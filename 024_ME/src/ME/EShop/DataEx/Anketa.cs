@@ -679,11 +679,11 @@ namespace ME.EShop.DataEx
 			get
 			{
 				// Converts the stored HTML colour text in Barva to a drawing colour on every read.
-				return ME.Ut.Color.ColorHTMLToNET(Barva);
+				return ME.Editor.Colors.ColorHTMLToNET(Barva);
 			}
 			set
 			{
-				Barva = ME.Ut.Color.ColorNETToHTML(value);
+				Barva = ME.Editor.Colors.ColorNETToHTML(value);
 			}
 		}
 

@@ -7,6 +7,7 @@ using System.Web.SessionState;
 using FentaNex.Windows.Forms;
 using FentaNex.Drawing;
 using FentaNex.Data.Sql;
+using FentaNex.Sys;
 
 namespace ME.EShop.DataEx
 {
@@ -44,11 +45,11 @@ namespace ME.EShop.DataEx
 				break;
 
 			case "Datum":
-				Datum = objValue.ToDateTimeOrDefault();
+				Datum = objValue.ToDateTimeOrDefault(FentaNex.Sys.Globalization.Culture.enUS);
 				break;
 
 			case "DatumInsert":
-				DatumInsert = objValue.ToDateTimeOrDefault();
+				DatumInsert = objValue.ToDateTimeOrDefault(FentaNex.Sys.Globalization.Culture.enUS);
 				break;
 
 			case "ID":

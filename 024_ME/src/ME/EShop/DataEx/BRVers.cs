@@ -5,6 +5,7 @@ using System.Web.SessionState;
 using FentaNex.Windows.Forms;
 using FentaNex.Drawing;
 using FentaNex.Data.Sql;
+using FentaNex.Sys;
 
 using FentaNex.Text;
 namespace ME.EShop.DataEx

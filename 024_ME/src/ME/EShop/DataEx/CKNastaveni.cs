@@ -367,7 +367,7 @@ namespace ME.EShop.DataEx
 			dict["KonecSezony"]= KonecSezony;
 			// MajitelID goes through NullifyZero, so an owner of 0 is not stored as a plain
 			// integer zero.
-			dict["MajitelID"]= IntExt.NullifyZero(MajitelID, true);
+			dict["MajitelID"]= FentaNex.Sys.IntExt.NullifyZero(MajitelID, true);
 			dict["RadaFakturyProRezervaceDoplatek"]= RadaFakturyProRezervaceDoplatek;
 			dict["RadaFakturyProRezervaceUplna"]= RadaFakturyProRezervaceUplna;
 			dict["RadaFakturyProRezervaceZaloha"]= RadaFakturyProRezervaceZaloha;
@@ -526,8 +526,8 @@ namespace ME.EShop.DataEx
 		/// </summary>
 		protected override bool IsEmptyRaw
 		{
-			get { return (DateTimeExtension.IsEmpty(KonecSezony)
-				 && IntExt.IsEmpty(MajitelID)
+			get { return (FentaNex.Sys.DateTimeExtension.IsEmpty(KonecSezony)
+				 && FentaNex.Sys.IntExt.IsEmpty(MajitelID)
 				 && !RadaFakturyProRezervaceDoplatek.HasValue
 				 && !RadaFakturyProRezervaceUplna.HasValue
 				 && !RadaFakturyProRezervaceZaloha.HasValue
@@ -551,7 +551,7 @@ namespace ME.EShop.DataEx
 				 && !SablonaOznameniVoucherNaStravu.HasValue
 				 && !SablonaOznameniVoucherNaUbytovani.HasValue
 				 && BooleanExtensions.IsEmpty(UniqueBlock)
-				 && DateTimeExtension.IsEmpty(ZacatekSezony));
+				 && FentaNex.Sys.DateTimeExtension.IsEmpty(ZacatekSezony));
 			}
 		}
 		/// <summary>

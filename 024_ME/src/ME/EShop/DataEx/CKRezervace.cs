@@ -6,6 +6,7 @@ using System.Text;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
+using FentaNex.Collections.Generic;
 using ME.DataGridEx;
 using ME.EShop.Common;
 using ME.Ut;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using FentaNex.Data.Sql;
 using ME.Ut;
 using ME.DataGridEx;
 using System.Linq;
@@ -265,18 +266,18 @@ namespace ME.EShop.DataEx
         	// Zero foreign keys go through NullifyZero before they reach the dictionary, so an
         	// unset hotel is not stored as the number 0. The currency and meal-type keys below are
         	// handled the same way.
-        	dict["HotelID"] = IntExt.NullifyZero(HotelID, true);
+        	dict["HotelID"] = FentaNex.Sys.IntExt.NullifyZero(HotelID, true);
         	dict["LetisteBratislava"] = LetisteBratislava;
         	dict["LetisteBrno"] = LetisteBrno;
         	dict["LetisteOstrava"] = LetisteOstrava;
         	dict["LetistePraha"] = LetistePraha;
         	dict["LetisteViden"] = LetisteViden;
-        	dict["NakupniCenyCurrencyID"] = IntExt.NullifyZero(NakupniCenyCurrencyID, true);
+        	dict["NakupniCenyCurrencyID"] = FentaNex.Sys.IntExt.NullifyZero(NakupniCenyCurrencyID, true);
         	dict["NakupniCenyJsouZaCelyPobyt"] = NakupniCenyJsouZaCelyPobyt;
         	// NakupniCenyJsouZaDni is a plain count, not a key, so zero is stored as it is.
         	dict["NakupniCenyJsouZaDni"] = NakupniCenyJsouZaDni;
-        	dict["NakupniCenyZaAutobusovouDopravuCurrencyID"] = IntExt.NullifyZero(NakupniCenyZaAutobusovouDopravuCurrencyID, true);
-        	dict["NakupniCenyZaLeteckouDopravuCurrencyID"] = IntExt.NullifyZero(NakupniCenyZaLeteckouDopravuCurrencyID, true);
+        	dict["NakupniCenyZaAutobusovouDopravuCurrencyID"] = FentaNex.Sys.IntExt.NullifyZero(NakupniCenyZaAutobusovouDopravuCurrencyID, true);
+        	dict["NakupniCenyZaLeteckouDopravuCurrencyID"] = FentaNex.Sys.IntExt.NullifyZero(NakupniCenyZaLeteckouDopravuCurrencyID, true);
         	dict["Nazev"] = Nazev;
         	dict["Poznamka"] = Poznamka;
         	dict["ProvizeDealerDopravaProc"] = ProvizeDealerDopravaProc;
@@ -284,7 +285,7 @@ namespace ME.EShop.DataEx
         	dict["ProvizeDealerStravaProc"] = ProvizeDealerStravaProc;
         	dict["ProvizeDealerTaxaProc"] = ProvizeDealerTaxaProc;
         	dict["ProvizeDealerUbytovaniProc"] = ProvizeDealerUbytovaniProc;
-        	dict["TypStravyID"] = IntExt.NullifyZero(TypStravyID, true);
+        	dict["TypStravyID"] = FentaNex.Sys.IntExt.NullifyZero(TypStravyID, true);
         	// ID is written only when the caller asks for it, so the dictionary can also be used
         	// without an ID column.
         	if (bSaveID) dict["ID"] = ID;
@@ -433,7 +434,7 @@ namespace ME.EShop.DataEx
 				{
 					foreach (var typApart in term.DostupneTypyApartmanu) { alTypApartmanu[typApart.ID] = typApart; }
 				}
-				return alTypApartmanu.ValuesToArray(typeof(CKTypApartmanu)) as CKTypApartmanu[];
+				return ME.Ut.List.ValuesToArray(alTypApartmanu, typeof(CKTypApartmanu)) as CKTypApartmanu[];
 			}
 		}
 

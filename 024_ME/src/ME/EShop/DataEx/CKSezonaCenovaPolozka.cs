@@ -81,11 +81,11 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return IntExt.IsEmpty(CenovaPolozkaID)
-                    && IntExt.IsEmpty(Poradi)
-                    && IntExt.IsEmpty(SezonaID)
-                    && IntExt.IsEmpty(TypApartmanuID)
-                    && IntExt.IsEmpty(TypID);
+                return FentaNex.Sys.IntExt.IsEmpty(CenovaPolozkaID)
+                    && FentaNex.Sys.IntExt.IsEmpty(Poradi)
+                    && FentaNex.Sys.IntExt.IsEmpty(SezonaID)
+                    && FentaNex.Sys.IntExt.IsEmpty(TypApartmanuID)
+                    && FentaNex.Sys.IntExt.IsEmpty(TypID);
             }
         }
 
@@ -156,11 +156,11 @@ namespace ME.EShop.DataEx
         /// </summary>
         public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
         {
-            dict["CenovaPolozkaID"] = IntExt.NullifyZero(CenovaPolozkaID, true);
+            dict["CenovaPolozkaID"] = FentaNex.Sys.IntExt.NullifyZero(CenovaPolozkaID, true);
             dict["Poradi"] = Poradi;
-            dict["SezonaID"] = IntExt.NullifyZero(SezonaID, true);
-            dict["TypApartmanuID"] = IntExt.NullifyZero(TypApartmanuID, true);
-            dict["TypID"] = IntExt.NullifyZero(TypID, true);
+            dict["SezonaID"] = FentaNex.Sys.IntExt.NullifyZero(SezonaID, true);
+            dict["TypApartmanuID"] = FentaNex.Sys.IntExt.NullifyZero(TypApartmanuID, true);
+            dict["TypID"] = FentaNex.Sys.IntExt.NullifyZero(TypID, true);
             if (bSaveID)
                 dict["ID"] = ID;
         }

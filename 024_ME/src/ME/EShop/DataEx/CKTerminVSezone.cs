@@ -57,9 +57,9 @@ namespace ME.EShop.DataEx
             {
                 return BooleanExtensions.IsEmpty(LastMinute)
                     && BooleanExtensions.IsEmpty(SdovolenaXML)
-                    && IntExt.IsEmpty(SezonaID)
-                    && DateTimeExtension.IsEmpty(TerminDo)
-                    && DateTimeExtension.IsEmpty(TerminOd);
+                    && FentaNex.Sys.IntExt.IsEmpty(SezonaID)
+                    && FentaNex.Sys.DateTimeExtension.IsEmpty(TerminDo)
+                    && FentaNex.Sys.DateTimeExtension.IsEmpty(TerminOd);
             }
         }
 
@@ -204,7 +204,7 @@ namespace ME.EShop.DataEx
         {
             dict["LastMinute"] = LastMinute;
             dict["SdovolenaXML"] = SdovolenaXML;
-            dict["SezonaID"] = IntExt.NullifyZero(SezonaID, true);
+            dict["SezonaID"] = FentaNex.Sys.IntExt.NullifyZero(SezonaID, true);
             dict["TerminDo"] = TerminDo;
             dict["TerminOd"] = TerminOd;
             if (bSaveID)

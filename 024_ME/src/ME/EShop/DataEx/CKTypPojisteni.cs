@@ -72,9 +72,9 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return DecimalExt.IsEmpty(DenniSazba)
+                return FentaNex.Sys.DecimalExt.IsEmpty(DenniSazba)
                     && BooleanExtensions.IsEmpty(ExportovatProPojistovnu)
-                    && String_Extensions.IsEmpty(Nazev);
+                    && FentaNex.Sys.String_Extensions.IsEmpty(Nazev);
             }
         }
 
@@ -191,7 +191,7 @@ namespace ME.EShop.DataEx
             return DenniSazba == other.DenniSazba
                 && ExportovatProPojistovnu == other.ExportovatProPojistovnu
                 && ID == other.ID
-                && String_Extensions.EqualsNotNull(Nazev, other.Nazev);
+                && FentaNex.Sys.String_Extensions.EqualsNotNull(Nazev, other.Nazev);
         }
     }
 }

@@ -62,8 +62,8 @@ namespace ME.EShop.DataEx
             dict["CisloDne"] = (object)this.CisloDne;
             dict["PocetPosteli"] = (object)this.PocetPosteli;
             // A zero reference is stored as NULL rather than as a foreign key of zero.
-            dict["PokojID"] = (object)IntExt.NullifyZero(this.PokojID, true);
-            dict["RezervaceID"] = (object)IntExt.NullifyZero(this.RezervaceID, true);
+            dict["PokojID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.PokojID, true);
+            dict["RezervaceID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.RezervaceID, true);
             // ID is written only when asked, so an insert can leave it to the database.
             if (bSaveID)
                 dict["ID"] = (object)this.ID;
@@ -128,7 +128,7 @@ namespace ME.EShop.DataEx
             {
                 // The record counts as empty only when every data field is zero; ID is not
                 // considered.
-                return IntExt.IsEmpty(this.CisloDne) && IntExt.IsEmpty(this.PocetPosteli) && IntExt.IsEmpty(this.PokojID) && IntExt.IsEmpty(this.RezervaceID);
+                return FentaNex.Sys.IntExt.IsEmpty(this.CisloDne) && FentaNex.Sys.IntExt.IsEmpty(this.PocetPosteli) && FentaNex.Sys.IntExt.IsEmpty(this.PokojID) && FentaNex.Sys.IntExt.IsEmpty(this.RezervaceID);
             }
         }
 

@@ -91,7 +91,7 @@ namespace ME.EShop.DataEx
         /// <summary>
         /// Emptiness depends on the price reference only.
         /// </summary>
-        protected override bool IsEmptyRaw => IntExt.IsEmpty(this.CenaID);
+        protected override bool IsEmptyRaw => FentaNex.Sys.IntExt.IsEmpty(this.CenaID);
 
         public override void CopyTo(HotelSluzba a)
         {

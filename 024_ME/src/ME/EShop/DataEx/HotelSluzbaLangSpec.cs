@@ -55,8 +55,8 @@ namespace ME.EShop.DataEx
         public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
         {
             // Zero references are stored as NULL.
-            dict["HotelSluzbaID"] = (object)IntExt.NullifyZero(this.HotelSluzbaID, true);
-            dict["LanguageID"] = (object)IntExt.NullifyZero(this.LanguageID, true);
+            dict["HotelSluzbaID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.HotelSluzbaID, true);
+            dict["LanguageID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.LanguageID, true);
             dict["Nazev"] = (object)this.Nazev;
             if (bSaveID)
                 dict["ID"] = (object)this.ID;
@@ -125,7 +125,7 @@ namespace ME.EShop.DataEx
             get
             {
                 // Empty only when both references are zero and the name is empty.
-                return IntExt.IsEmpty(this.HotelSluzbaID) && IntExt.IsEmpty(this.LanguageID) && String_Extensions.IsEmpty(this.Nazev);
+                return FentaNex.Sys.IntExt.IsEmpty(this.HotelSluzbaID) && FentaNex.Sys.IntExt.IsEmpty(this.LanguageID) && FentaNex.Sys.String_Extensions.IsEmpty(this.Nazev);
             }
         }
 
@@ -144,7 +144,7 @@ namespace ME.EShop.DataEx
         {
             // Names are compared with EqualsNotNull, so how null names compare depends on that
             // helper.
-            if (b == null || !this.EqualsEx(b) || this.HotelSluzbaID != b.HotelSluzbaID || this.ID != b.ID || this.LanguageID != b.LanguageID || !String_Extensions.EqualsNotNull(this.Nazev, b.Nazev))
+            if (b == null || !this.EqualsEx(b) || this.HotelSluzbaID != b.HotelSluzbaID || this.ID != b.ID || this.LanguageID != b.LanguageID || !FentaNex.Sys.String_Extensions.EqualsNotNull(this.Nazev, b.Nazev))
                 return false;
             return true;
         }

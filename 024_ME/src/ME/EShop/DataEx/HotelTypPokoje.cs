@@ -55,8 +55,8 @@ namespace ME.EShop.DataEx
         public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
         {
             // Missing price references are stored as NULL.
-            dict["CenaZaNocBezSnidaneID"] = (object)IntExt.NullifyZero(this.CenaZaNocBezSnidaneID, true);
-            dict["CenaZaNocSeSnidaniID"] = (object)IntExt.NullifyZero(this.CenaZaNocSeSnidaniID, true);
+            dict["CenaZaNocBezSnidaneID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.CenaZaNocBezSnidaneID, true);
+            dict["CenaZaNocSeSnidaniID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.CenaZaNocSeSnidaniID, true);
             dict["Nazev"] = (object)this.Nazev;
             if (bSaveID)
                 dict["ID"] = (object)this.ID;
@@ -155,7 +155,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return IntExt.IsEmpty(this.CenaZaNocBezSnidaneID) && IntExt.IsEmpty(this.CenaZaNocSeSnidaniID) && String_Extensions.IsEmpty(this.Nazev);
+                return FentaNex.Sys.IntExt.IsEmpty(this.CenaZaNocBezSnidaneID) && FentaNex.Sys.IntExt.IsEmpty(this.CenaZaNocSeSnidaniID) && FentaNex.Sys.String_Extensions.IsEmpty(this.Nazev);
             }
         }
 
@@ -172,7 +172,7 @@ namespace ME.EShop.DataEx
 
         public override bool EqualsDataEx(HotelTypPokoje b)
         {
-            if (b == null || !this.EqualsEx(b) || this.CenaZaNocBezSnidaneID != b.CenaZaNocBezSnidaneID || this.CenaZaNocSeSnidaniID != b.CenaZaNocSeSnidaniID || this.ID != b.ID || !String_Extensions.EqualsNotNull(this.Nazev, b.Nazev))
+            if (b == null || !this.EqualsEx(b) || this.CenaZaNocBezSnidaneID != b.CenaZaNocBezSnidaneID || this.CenaZaNocSeSnidaniID != b.CenaZaNocSeSnidaniID || this.ID != b.ID || !FentaNex.Sys.String_Extensions.EqualsNotNull(this.Nazev, b.Nazev))
                 return false;
             return true;
         }

@@ -79,7 +79,7 @@ namespace ME.EShop.DataEx
     /// Member names are stored as Nazev, so renaming a member breaks the match with existing rows
     /// and creates a new row.
     /// </summary>
-    public enum ETyp { Blokace, KartouGPWebpay, Proforma }
+    public enum ETyp { NN = -1, Blokace, KartouGPWebpay, Proforma }
     /// <summary>
     /// Matches Nazev to a member name with exact, case-sensitive comparison. With no match it
     /// returns -1, which is not a defined member, so callers must handle that value.
