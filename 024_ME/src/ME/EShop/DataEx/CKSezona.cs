@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using FentaNex.Data.Sql;
 using ME.Ut;
 using ME.DataGridEx;
 using System.Linq;
@@ -434,7 +435,7 @@ namespace ME.EShop.DataEx
 				{
 					foreach (var typApart in term.DostupneTypyApartmanu) { alTypApartmanu[typApart.ID] = typApart; }
 				}
-				return alTypApartmanu.ValuesToArray(typeof(CKTypApartmanu)) as CKTypApartmanu[];
+				return ME.Ut.List.ValuesToArray(alTypApartmanu, typeof(CKTypApartmanu)) as CKTypApartmanu[];
 			}
 		}
 
