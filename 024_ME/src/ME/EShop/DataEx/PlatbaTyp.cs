@@ -13,7 +13,7 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// A payment kind (table of ClassFactoryAutogen); the program uses only its ID.
 	/// </summary>
 	public partial class PlatbaTyp : BaseDataObjectEx<PlatbaTyp>
 	{

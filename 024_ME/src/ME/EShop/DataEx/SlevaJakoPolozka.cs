@@ -13,7 +13,7 @@ using ME.EShop.Common;
 namespace ME.EShop.DataEx
 {
 	/// <summary>
-	/// TODO
+	/// A discount given as an order line (table of ClassFactoryAutogen); the program uses only its ID.
 	/// </summary>
 	public partial class SlevaJakoPolozka : BaseDataObjectEx<SlevaJakoPolozka>
 	{
