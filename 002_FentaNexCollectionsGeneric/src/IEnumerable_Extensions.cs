@@ -502,5 +502,35 @@ namespace FentaNex.Collections.Generic
 				return new string(arrChar);
 			 }
 
+	 		  /// <summary>
+		  /// The items of the first collection that the comparer finds in no item of the second, in their order.
+		  /// </summary>
+		  public static IEnumerable<T> JustInTheFirst<T>(this IEnumerable<T> arrFirst, IEnumerable<T> arrSecond, IEqualityComparer<T> comparer)
+			 {
+				var setSecond = new HashSet<T>(arrSecond, comparer);
+				return arrFirst.Where(a => !setSecond.Contains(a));
+			 }
+
+		  /// <summary>
+		  /// Runs action on each item of the first collection whose key is not the key of any item
+		  /// of the second; the items are picked before the first action runs.
+		  /// </summary>
+		  public static void RunJustInTheFirst<T, TKey>(this IEnumerable<T> arrFirst, IEnumerable<T> arrSecond, Func<T, TKey> fceGetKey, Action<T> action)
+			 {
+				var setSecond = new HashSet<TKey>(arrSecond.Select(fceGetKey));
+				foreach(T item in arrFirst.Where(a => !setSecond.Contains(fceGetKey(a))).ToArray())
+					action(item);
+			 }
+
+		  /// <summary>
+		  /// Of the items with the same key only the first stays; the order is kept.
+		  /// </summary>
+		  public static IEnumerable<T> FilterDuplicity<T, TKey>(this IEnumerable<T> arrSrc, Func<T, TKey> fceGetKey)
+			 {
+				var setKeys = new HashSet<TKey>();
+				foreach(T item in arrSrc)
+					if(setKeys.Add(fceGetKey(item))) yield return item;
+			 }
+
 	 }
   }

@@ -35,6 +35,35 @@ namespace FentaNex.Collections.Generic
         }
 
         /// <summary>
+        /// An item whose key is already present is skipped, as in AddRange.
+        /// </summary>
+        public void Add(T item)
+        {
+            AddRange(new[] { item });
+        }
+
+        /// <summary>
+        /// Removes the item with the same key as item.
+        /// </summary>
+        public bool Remove(T item)
+        {
+            return DictItems.Remove(FceGetKey(item));
+        }
+
+        public void Clear()
+        {
+            DictItems.Clear();
+        }
+
+        /// <summary>
+        /// True when an item with the same key is present.
+        /// </summary>
+        public bool Contains(T item)
+        {
+            return DictItems.ContainsKey(FceGetKey(item));
+        }
+
+        /// <summary>
         /// True when both hold the same keys.
         /// </summary>
         public bool EqualsTo(MnozinaComplex<TKey, T> arrB)

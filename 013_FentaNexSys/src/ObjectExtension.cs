@@ -69,6 +69,17 @@ namespace FentaNex.Sys
         public static byte[] ToByteArr(this object obj) => obj.IsNull() ? throw new Exception("Nepovolená hodnota NULL") : obj as byte[];
 		public static string ToStr(this object obj) => ToStringSafe(obj);
 		public static string ToStringSafe(this object obj) => obj.IsNull() ? null : obj.ToString();
+		/// <summary>
+		/// Text for people: like ToStringSafe, but a decimal loses its trailing zeros (12.5000 → "12.5")
+		/// and a date at midnight is written without the time.
+		/// </summary>
+		public static string ToStringSmart(this object obj)
+		{
+			if (obj.IsNull()) return null;
+			if (obj is decimal dec) return dec.ToString("G29");
+			if (obj is DateTime dt && dt.TimeOfDay == TimeSpan.Zero) return dt.ToShortDateString();
+			return obj.ToString();
+		}
 		public static string ToStr(this object obj, IFormatProvider provider) => ToStringSafe(obj, provider);
 		public static string ToStringSafe(this object obj, IFormatProvider provider) => obj.IsNull() ? null : Convert.ToString(obj, provider);
 		/// <summary>

@@ -470,7 +470,7 @@ namespace FentaNex.Sys
              c == '•' || c == '–' || c == '…' || c == '(' || c == ')';
          }
       /// <summary>Like String.Split, but returns string[]</summary>
-      public static string[] SplitToSectionsStr(string strSrc, string strDelim)
+      public static string[] SplitToSectionsStr(this string strSrc, string strDelim)
          {
          return SplitToSections(strSrc, strDelim).ToArray();
          }
@@ -480,6 +480,14 @@ namespace FentaNex.Sys
          return strText.SplitToSections(strSplitter).Select(a => a.Trim()).ToArray();
          }
       /// <summary>Like String.Split, but returns empty sections too!</summary>
+      /// <summary>
+      /// The digits of the text joined into one number ("100 g" → 100, "1-2" → 12); a text without digits gives 0.
+      /// </summary>
+      public static int GetJoinedIntValue(this string strText)
+         {
+         string strDigits = new string((strText ?? "").Where(c => c >= '0' && c <= '9').ToArray());
+         return strDigits.Length == 0 ? 0 : int.Parse(strDigits);
+         }
       public static string[] SplitToSections(this string strSrc, string strDelim)
          {
          return strSrc.SplitToSectionsInternal(strDelim).ToArray();

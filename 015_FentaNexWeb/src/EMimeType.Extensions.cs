@@ -136,6 +136,7 @@ namespace FentaNex.Web
 				case EMimeType.EXE: return "application/vnd.microsoft.portable-executable";
 
 				case EMimeType.OCTET_STREAM: return "application/octet-stream";
+				case EMimeType.FormUrlEncoded: return "application/x-www-form-urlencoded";
 				default:
 					throw new ExceptionNotImplemented($"Neimplementováno: ToMediaType({eMimeType})", true);
 			}

@@ -51,7 +51,9 @@ namespace FentaNex.Web
 
 		EXE,//application/x-msdos-program
 
-		OCTET_STREAM//application/octet-stream
+		OCTET_STREAM,//application/octet-stream
+
+		FormUrlEncoded//application/x-www-form-urlencoded
 	}
 
 

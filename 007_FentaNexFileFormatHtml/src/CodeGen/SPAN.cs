@@ -13,5 +13,11 @@ namespace FentaNex.FileFormat.Html.CodeGen
 		public SPAN() :
 			base(null, null, null, false, false, null)
 		{ }
+
+		public SPAN(string ID, string Class, string InnerHTML, string Title) :
+			base(ID, Class, null, false, false, null, null, InnerHTML)
+		{
+			this.Title = Title;
+		}
 	}
 }

@@ -73,6 +73,14 @@ namespace ME.Css
 			}
 		}
 
+		/// <summary>
+		/// Jména vlastností v pořadí zápisu (kopie: volající smí během procházení vlastnosti odebírat).
+		/// </summary>
+		public string[] AttributeNames
+		{
+			get { return ArrProps.ConvertAll(a => a.Key).ToArray(); }
+		}
+
 		public RuleSetInner Clone()
 		{
 			return new RuleSetInner(new List<KeyValuePair<string, string>>(ArrProps));

@@ -10,9 +10,26 @@ namespace ME.Http
 	/// Klient HTTP, který si mezi požadavky drží cookies (ME.Http.CookieCollection) a odpověď
 	/// vrací jako dokument ME.Html.Doc.
 	/// </summary>
-	public class Session
+	public class Session : IDisposable
 	{
-		private CookieCollection Cookies { get; } = new CookieCollection();
+		private CookieCollection Cookies { get; set; } = new CookieCollection();
+
+		/// <summary>
+		/// Konec session: zahodí její cookies.
+		/// </summary>
+		public void Dispose()
+		{
+			Cookies = new CookieCollection();
+		}
+
+		/// <summary>
+		/// Celý text odpovědi serveru (UTF-8, i chybové odpovědi z WebException.Response).
+		/// </summary>
+		public static string ReadResponseStringEx(Stream stream)
+		{
+			using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
+				return reader.ReadToEnd();
+		}
 
 		/// <summary>
 		/// Pošle strData (UTF-8) metodou POST jako application/x-www-form-urlencoded.

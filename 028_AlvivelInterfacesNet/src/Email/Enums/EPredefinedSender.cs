@@ -31,5 +31,12 @@ namespace Alvivel.Interfaces.Net.Email.Enums
         Automat20_CalnoLia,
         ZpravaZVasehoWebu_CalnoLia,
         ZpravaZWebu_CalnoLia,
+
+        // Names under which the shop program reads the predefined accounts above: its fallback
+        // for shop mail when the shop has no SMTP account of its own is the e-shop account, its
+        // own reports go from the general sender.
+        Depot = Eshopy_CalnoLia,
+        evmeMFServices = Eshopy_CalnoLia,
+        evmeDefault = Sender_CalnoLia,
     }
 }

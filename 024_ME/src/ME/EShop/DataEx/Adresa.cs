@@ -248,7 +248,7 @@ namespace ME.EShop.DataEx
 			// Empty addresses serialize to null instead of a dictionary of empty values.
 			if (SerializationNeededReason == null) return null;
 			JSDict ret = new JSDict(160);
-			FentaNex.Collections.Generic.SafeDictionary<object, object> items = ret;
+			JSDict items = ret;
 			items[ULICE] = Ulice;
 			items[CISLO_POPISNE] = CisloPopisne;
 			items[OBEC] = Obec;

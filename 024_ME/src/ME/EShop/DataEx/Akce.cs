@@ -491,7 +491,7 @@ namespace ME.EShop.DataEx
 				var barva = AkcePoradatel.Barva;
 				// An invalid organiser colour stops the whole calendar build, since
 				// CalendarEventJSArray reads this property for every event.
-				if (!barva.IsItValidCssColor()) throw new ExceptionMessage("Barva označující pořadatele " + AkcePoradatel.Nazev + " nemá správný formát: " + barva);
+				if (!FentaNex.FileFormat.Css.CssUtils.IsItValidCssColor(barva)) throw new ExceptionMessage("Barva označující pořadatele " + AkcePoradatel.Nazev + " nemá správný formát: " + barva);
 				var dict = new JSDict();
 				dict["title"] = Nazev;
 				dict["start"] = Zacatek.ToStringYYYY_MM_DD_HH_MM();

@@ -265,7 +265,7 @@ namespace ME.EShop.DataEx
 			set {
 				// The value is parsed by splitting on the dash. Only exactly two sections are read
 				// as a prefix plus number with an optional "/bankcode".
-				var sections = value.SplitToSectionsStr('-');
+				var sections = value.SplitToSectionsStr("-");
 				switch(sections.Length) {
 					case 0: 
 						PredcisliUctu = CisloUctu = KodBanky = null;

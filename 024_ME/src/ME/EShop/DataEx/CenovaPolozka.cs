@@ -47,7 +47,7 @@ namespace ME.EShop.DataEx
 				break;
 
 			case "CenaProcent":
-				CenaProcent = objValue.ToDecimalOrDefault();
+				CenaProcent = objValue.ToDecimalOrDefault(FentaNex.Sys.Globalization.Culture.enUS);
 				break;
 
 			case "CenaProdejID":

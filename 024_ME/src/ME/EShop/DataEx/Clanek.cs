@@ -312,12 +312,12 @@ IDrobeckovaNavigace
 	public void ToRssItem(XmlElement elem)
 	{
 		// uzel položka/zpráva
-		Xml.AddChildElement(elem, "title", this.Nazev);
+		Ut.Xml.AddChildElement(elem, "title", this.Nazev);
 		// Url is loaded lazily from UrlID; an article without a URL makes this line throw.
-		Xml.AddChildElement(elem, "link", this.Url.AbsoluteURL);
-		Xml.AddChildElement(elem, "description", this.Anotace);
+		Ut.Xml.AddChildElement(elem, "link", this.Url.AbsoluteURL);
+		Ut.Xml.AddChildElement(elem, "description", this.Anotace);
 		// RSS pubDate is written in RFC 1123 form, for example "Tue, 05 Mar 2024 10:00:00 GMT".
-		Xml.AddChildElement(elem, "pubDate", Obj.DateToStringRFC1123(this.DatumClanku));
+		Ut.Xml.AddChildElement(elem, "pubDate", Obj.DateToStringRFC1123(this.DatumClanku));
 	}
 
     #region ================= InsertData, UpdateData, DeleteData, Hranice

@@ -64,7 +64,7 @@ namespace ME.EShop.DataEx
                 default: throw new ExceptionMessage("Syntaktická chyba v parametru 'OrderBy'");
             }
 
-            var emodeSmer = ESortMode.Ascending;
+            var emodeSmer = ESortMode.ASC;
             switch(poleSmery?.ToUpper())
             {
                 case null:
@@ -72,7 +72,7 @@ namespace ME.EShop.DataEx
                 case "ASC":
                     break;
                 case "DESC":
-                    emodeSmer = ESortMode.Descending;
+                    emodeSmer = ESortMode.DESC;
                     break;
                 default: throw new ExceptionMessage("Syntaktická chyba v parametru 'OrderBy': " + poleSmery);
             }

@@ -52,7 +52,7 @@ namespace ME.EShop.DataEx
 				DrobeckovaNavigaceItem[] arrItems = HomeAndItems.ToArray();
 				if (arrItems.Length > 0)
 				{
-					var sb = new TextBuilder(TextBuilderMode.Html);
+					var sb = new TextBuilder(TextBuilderMode.CRLF);
 
 					// text pro separator SPAN, ; last item je nahrazen samostatnym .Append(), ve filtrech je doporucen css .drobecova-navigace-sipky
 					const string html_drobeckova_navigace_sipky = "»";

@@ -25,7 +25,7 @@ namespace ME.EShop.DataEx
 			}
 		}
 		public static int EnumToInt(this EProduktVariantaTyp typ) => (int)typ.Normalize();
-		public static EProduktVariantaTyp IntToEnum(int nValue) => ((EProduktVariantaTyp)nValue).Normalize();
+		public static EProduktVariantaTyp IntToEnum(this int nValue) => ((EProduktVariantaTyp)nValue).Normalize();
 		/// <summary>
 		/// Any value below 0 or above CheckBox maps to Undefined, e.g. 7 becomes Undefined.
 		/// </summary>

@@ -56,7 +56,7 @@ namespace ME.EShop.DataEx
          }
 
          // vymazat zbytecne
-         foreach (FakturaUniPolozka pol in this.Faktura.Polozky.NotExistIn(this.Polozky, a => a.ID))
+         foreach (FakturaUniPolozka pol in this.Faktura.Polozky.JustInTheFirst(this.Polozky, a => a.ID))
             pol.DeleteSmart();
 
          foreach (var pol in this.DanovePolozky)

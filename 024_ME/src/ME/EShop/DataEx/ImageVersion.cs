@@ -1,5 +1,6 @@
 using System;
 using FentaNex.Sys;
+using FentaNex.Drawing;
 using FentaNex.Text;
 using System.Collections.Generic;
 using System.Data;

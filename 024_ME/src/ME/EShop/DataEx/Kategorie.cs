@@ -474,7 +474,7 @@ namespace ME.EShop.DataEx
 		/// </summary>
 		public virtual Kategorie[] ParentsWithoutRootFromBottom { get { return GetParentsWithoutRootFromBottom(); } }   // ručně
 
-		public virtual Kategorie[] ParentsWithoutRootFromTop { get { return ParentsWithoutRootFromBottom.Reverse().ToArray(); } }   // ručně
+		public virtual Kategorie[] ParentsWithoutRootFromTop { get { return Enumerable.Reverse(ParentsWithoutRootFromBottom).ToArray(); } }   // ručně
 
 		/// <summary>
 		/// Včetně mě.
@@ -959,7 +959,7 @@ namespace ME.EShop.DataEx
 				kat = kat.Parent;
 			}
 
-			TextBuilder sb = new TextBuilder(TextBuilderMode.Default);
+			TextBuilder sb = new TextBuilder(TextBuilderMode.CRLF);
 			for (int i = arrTemp.Count - 1; i >= 0; i--)
 			{
 				Kategorie navKat = arrTemp[i];

@@ -483,6 +483,28 @@ namespace ME.EShop.DataEx {
             SetURL(strURLRel, lang);
         }
 
+        // The default language is the attachment itself; another language goes to its stored
+        // language version, and a language without one is left as it is.
+        private PrilohaLangSpec GetLangSpec(Language lang) => this.Kids_PrilohaLangSpec.FirstOrDefault(a => a.LanguageID == lang.ID);
+
+        private void SetData(byte[] arrData, Language lang) {
+            if (lang.IsDefaultLanguage) { this.Data = arrData; return; }
+            var spec = GetLangSpec(lang);
+            if (spec != null) spec.Data = arrData;
+        }
+
+        private void SetMimeType(MimeType mimeType, Language lang) {
+            if (lang.IsDefaultLanguage) { this.MimeType = mimeType; return; }
+            var spec = GetLangSpec(lang);
+            if (spec != null) spec.MimeType = mimeType;
+        }
+
+        private void SetURL(string strURL, Language lang) {
+            if (lang.IsDefaultLanguage) { this.URL = strURL; return; }
+            var spec = GetLangSpec(lang);
+            if (spec != null) spec.Url.URL = strURL;
+        }
+
         #region IPrilohaLangSpecData Members
         /// <summary>
         /// Reading gives null without a linked Url. Setting writes through to the linked Url and

@@ -1436,7 +1436,7 @@ namespace ME.EShop.DataEx
 			// through RemoveDoplnek for each stored add-on that is no longer in the list.
 			this.Produkt.Kids_ProduktDoplnek_Doplnek.
 				Select(pd=>pd.Doplnek).
-				RunJustInTheFirst(this.ListDoplnky, obj => obj.ID, obj => ME.EShop.Data.ProduktDoplnek.RemoveDoplnek(this.Produkt, obj));
+				RunJustInTheFirst(this.ListDoplnky, obj => obj.ID, obj => ProduktDoplnek.RemoveDoplnek(this.Produkt, obj));
 
 
 			// Shells with the same Vlastnost ID are collapsed to one before saving, so only one

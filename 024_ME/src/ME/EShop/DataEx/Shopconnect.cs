@@ -98,7 +98,7 @@ namespace ME.EShop.DataEx
 			T[] arrData = arrDataEnum.ToArray();
 			if (arrData.Length == 0)
 				return new Byte[0];
-			TextBuilder sb = new TextBuilder(TextBuilderMode.StringBuilder);
+			TextBuilder sb = new TextBuilder(TextBuilderMode.CRLF);
 			Type tp = typeof(T);
 			Mnozina<String> setMemberNames = new Mnozina<String>(arrData[0].DataMemberNames);
 			PropertyInfo[] arrAllProps = tp.GetProperties();

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using FentaNex.Text;
 using FentaNex.Data.Sql;
 using FentaNex.Sys;
+using FentaNex.Collections.Generic;
 
 using ME.DataGridEx;
 using ME.EShop.Common;

@@ -975,7 +975,7 @@ namespace ME.EShop.DataEx {
 			var strURL = HomepageURLForWeb_WithProtocol(dataSource);
 			if (strURL.IsEmpty()) return null;
 			var strName = HomePageNameLang(dataSource,strDefaultHomeNameCZ);
-			var sb = new TextBuilder(TextBuilderMode.Fast);
+			var sb = new TextBuilder(TextBuilderMode.CRLF);
 			sb
 				.Append("<a ")
 				.HtmlAttrNN("href", strURL)

@@ -1744,7 +1744,7 @@ namespace ME.EShop.DataEx
         /// </summary>
         public VerzeProduktuShell CreateShell()
         {
-            return new VerzeProduktuShell(DataSource, this);
+            return new VerzeProduktuShell(DataSource, this, null);
         }
 
 
@@ -1998,7 +1998,7 @@ namespace ME.EShop.DataEx
         {
 
             Produkt produkt = Produkt;
-            TextBuilder sb = new TextBuilder(TextBuilderMode.WithNewLines);
+            TextBuilder sb = new TextBuilder(TextBuilderMode.CRLF);
             sb.Append(produkt.NazevLang);
             var typProduktu = produkt.TypProduktu;
 

@@ -6,6 +6,7 @@ namespace ME.EShop.DataEx {
 	using ME.EShop.Common;
 
 	using FentaNex.Sys;
+	using FentaNex.Collections.Generic;
 	using FentaNex.Data.Sql;
 	using FentaNex.Net;
 	

@@ -459,7 +459,7 @@ namespace ME.EShop.Forms
     /// </summary>
     private void Button_Prihlasit_Click(object sender, EventArgs e)
     {
-      using (ME.WinForm.CursorWait wc = new ME.WinForm.CursorWait(this))
+      using (FentaNex.Windows.Forms.CursorWait wc = new FentaNex.Windows.Forms.CursorWait(this))
       {
         try
         {

@@ -191,6 +191,10 @@ public static class TypDopravce_ETyp_Extensions {
 /// existing ones must not be renumbered.
 /// </summary>
 public enum ETypDopravce {
+    /// <summary>
+    /// Neznámý dopravce (typ dopravy bez dopravce); nepoužívat pro nové záznamy.
+    /// </summary>
+    NeznaNepouzivat = -1,
     CeskaPosta_BalikNaPostu = 0,
     CeskaPosta_BalikDoRuky = 1,
     DPD_Private = 2,
