@@ -1,0 +1,149 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using FentaNex.Sys;
+using ME.EShop.DataEx;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    /// <summary>
+    /// The shop-server stand-in (stubs/ShopServer, built by build/test.sh) on a free 127.0.0.1
+    /// port with a fresh data folder made from its seed set.
+    /// </summary>
+    public sealed class ShopServerFixture : IDisposable
+    {
+        readonly Process Server;
+        readonly string DataDir;
+        public readonly string Url;
+
+        public ShopServerFixture()
+        {
+            var tcp = new TcpListener(IPAddress.Loopback, 0);
+            tcp.Start();
+            int nPort = ((IPEndPoint)tcp.LocalEndpoint).Port;
+            tcp.Stop();
+            Url = "http://127.0.0.1:" + nPort;
+            DataDir = Path.Combine(Path.GetTempPath(), "shop-data-" + Guid.NewGuid().ToString("N"));
+            string strDll = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "../../../../../stubs/ShopServer/bin/Debug/net10.0/ShopServer.dll"));
+            Server = Process.Start(new ProcessStartInfo("dotnet", $"\"{strDll}\" --port {nPort} --data \"{DataDir}\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            });
+            Server.OutputDataReceived += (s, e) => { };
+            Server.ErrorDataReceived += (s, e) => { };
+            Server.BeginOutputReadLine();
+            Server.BeginErrorReadLine();
+            for (int i = 0; i < 200; i++)
+            {
+                try { using (var c = new TcpClient("127.0.0.1", nPort)) return; }
+                catch (SocketException) { System.Threading.Thread.Sleep(100); }
+            }
+            throw new Exception("shop-server stand-in did not start");
+        }
+
+        public DataManagerCached Login(string strPassword = "shop123") =>
+            DataManagerCached_ForCommandLineApps.Create(Url, "admin", strPassword);
+
+        public void Dispose()
+        {
+            try { if (!Server.HasExited) Server.Kill(); } catch { }
+            Server.Dispose();
+            try { Directory.Delete(DataDir, true); } catch { }
+        }
+    }
+
+    public class DataLayerServerTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public DataLayerServerTests(ShopServerFixture shop) { Shop = shop; }
+
+        [Fact]
+        public void LoginReadInsertChangeDelete_EachChangeSeenInAFreshRead()
+        {
+            var ds = Shop.Login();
+            Assert.Contains(ds.SelectAll<Produkt>(), p => p.Nazev == "Zelený čaj Sencha");
+
+            var produkt = new Produkt(ds) { Nazev = "Čaj Gyokuro", Code = "CAJ-009", TypProduktuID = 1 };
+            produkt.Insert();
+            Assert.True(produkt.ID > 0);
+            Assert.Equal("Čaj Gyokuro", Shop.Login().SelectByID<Produkt>(produkt.ID).Nazev);
+
+            produkt.Nazev = "Čaj Gyokuro; 50 g";
+            produkt.Update();
+            Assert.Equal("Čaj Gyokuro; 50 g", Shop.Login().SelectByID<Produkt>(produkt.ID).Nazev);
+
+            produkt.Delete();
+            Assert.Null(Shop.Login().SelectByID<Produkt>(produkt.ID));
+        }
+
+        [Fact]
+        public void WrongPassword_IsRefusedWithTheProgramsMessage()
+        {
+            var ex = Assert.Throws<ExceptionMessage>(() => Shop.Login("spatne-heslo"));
+            Assert.Contains("chybné jméno nebo heslo", ex.Message);
+        }
+
+        [Fact]
+        public void CachedTable_ShowsAnotherClientsChangeOnlyAfterReset()
+        {
+            var ds = Shop.Login();
+            Assert.Equal("Černý čaj Assam", ds.SelectByID<Produkt>(2).Nazev);
+
+            var other = Shop.Login().SelectByID<Produkt>(2);
+            other.Nazev = "Černý čaj Assam TGFOP";
+            other.Update();
+
+            Assert.Equal("Černý čaj Assam", ds.SelectByID<Produkt>(2).Nazev);
+            ds.Reset<Produkt>();
+            Assert.Equal("Černý čaj Assam TGFOP", ds.SelectByID<Produkt>(2).Nazev);
+        }
+    }
+
+    public class DataLayerTransferTests
+    {
+        [Fact]
+        public void EncodeForTransfer_HidesLineBreaksAndSemicolons_DecodeBringsThemBack()
+        {
+            string strEncoded = Shopconnect.EncodeForTransfer("a;b\r\nc");
+            Assert.Equal("a＃b！＂c", strEncoded);
+            Assert.Equal("a;b\r\nc", Shopconnect.DecodeFromTransfer(strEncoded));
+            // text holding the escape characters themselves but nothing to hide passes as it is
+            Assert.Equal("x＃y", Shopconnect.EncodeForTransfer("x＃y"));
+        }
+
+        [Fact]
+        public void TableNames_FollowTheClasses()
+        {
+            Assert.Equal("Produkty", ClassFactoryAutogen.GetTableName<Produkt>());
+            Assert.Equal("Adresy", ClassFactoryAutogen.GetTableName<Adresa>());
+            Assert.Equal("URLs", ClassFactoryAutogen.GetTableName<Url>());
+        }
+
+        [Fact]
+        public void Import_ReadsAValueOfEachColumnType()
+        {
+            var shopconnect = new Shopconnect("http://127.0.0.1:9", "admin", "x", a => { }, a => { });
+            var ds = new DataManager_Shopconnect_Client(shopconnect, new DataExClassFactory());
+            byte[] arr = Encoding.UTF8.GetBytes(
+                "ID;HodnotaText;HodnotaInt;HodnotaDec;HodnotaDateTime;NoDefaultLanguageVersion\n" +
+                "7;malý＃velký;42;1,5;24.12.2026 18:30:00;True\n");
+
+            var h = Shopconnect.BinaryToArrayEx<HodnotaVyctova>(arr, ds).Single();
+
+            Assert.Equal(7, h.ID);
+            Assert.Equal("malý;velký", h.HodnotaText);
+            Assert.Equal(42, h.HodnotaInt);
+            Assert.Equal(1.5m, h.HodnotaDec);
+            Assert.Equal(new DateTime(2026, 12, 24, 18, 30, 0), h.HodnotaDateTime);
+            Assert.True(h.NoDefaultLanguageVersion);
+        }
+    }
+}
