@@ -62,7 +62,8 @@ namespace ME.EShop.DataEx
       FileAttachment,
       CopyCentrum,
       CopyCentrumNeodeslaná,
-      CopyCentrumProjekt
+      CopyCentrumProjekt,
+      Other
     }
 
     public override string DBTableName => TABLE_NAME;
