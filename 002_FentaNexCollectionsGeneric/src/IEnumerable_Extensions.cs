@@ -502,13 +502,14 @@ namespace FentaNex.Collections.Generic
 				return new string(arrChar);
 			 }
 
-	 		  /// <summary>
-		  /// The items of the first collection that the comparer finds in no item of the second, in their order.
+		  /// <summary>
+		  /// The items of the first collection that the comparer finds equal to no item of the second, in
+		  /// their order. Only the comparer's Equals is asked (its hash codes need not agree with it).
 		  /// </summary>
 		  public static IEnumerable<T> JustInTheFirst<T>(this IEnumerable<T> arrFirst, IEnumerable<T> arrSecond, IEqualityComparer<T> comparer)
 			 {
-				var setSecond = new HashSet<T>(arrSecond, comparer);
-				return arrFirst.Where(a => !setSecond.Contains(a));
+				var arrSecondItems = arrSecond.ToArray();
+				return arrFirst.Where(a => !arrSecondItems.Any(b => comparer.Equals(a, b)));
 			 }
 
 		  /// <summary>
