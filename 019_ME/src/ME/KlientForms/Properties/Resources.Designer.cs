@@ -56,5 +56,7 @@ namespace ME.KlientForms.Properties
         internal static System.Drawing.Bitmap mail_delete1 => (System.Drawing.Bitmap)ResourceManager.GetObject("mail_delete1", resourceCulture);
 
         internal static System.Drawing.Bitmap mail_new => (System.Drawing.Bitmap)ResourceManager.GetObject("mail_new", resourceCulture);
+
+        internal static System.Drawing.Bitmap right1 => (System.Drawing.Bitmap)ResourceManager.GetObject("right1", resourceCulture);
     }
 }
