@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ME.BaseForms;
 using ME.Editor;
+using ME.EShop.DataEx;
 using Xunit;
 
 namespace ME.EShop.Tests
@@ -109,6 +110,32 @@ namespace ME.EShop.Tests
                 combo.ValueName = "Typ 1";
                 proc.SaveToDB();
                 Assert.Same(arr[0], rec.Typ);
+            }
+        }
+
+        [Fact]
+        public void FormProcesorCenaSDPH_ShowsNetRateAndGross_AndSavesThemAsShown()
+        {
+            var ds = new DataManager_Shopconnect_Client(new Shopconnect("http://127.0.0.1:9", "admin", "x", a => { }, a => { }), new DataExClassFactory());
+            var dph21 = new CiselnikDPH(ds) { ID = 1, ProcentoDPH = 21 };
+            var dph12 = new CiselnikDPH(ds) { ID = 2, ProcentoDPH = 12 };
+            var cena = new CenaPlusDph { CenaBezDPH = 100, SazbaDPH = dph21, CenaSDPH = dph21.ComputeCenaSDPH_Presna(100) };
+            using (var form = new Form())
+            {
+                var proc = new FormProcesor<Zaznam>(form, new Zaznam());
+                NumericUpDown nudBez = new NumericUpDown { Maximum = 100000, DecimalPlaces = 2 }, nudS = new NumericUpDown { Maximum = 100000, DecimalPlaces = 2 };
+                var comboDph = new ComboBox();
+                comboDph.Items.AddRange(new object[] { dph21, dph12 });
+                Assert.Throws<ArgumentNullException>(() => new FormProcesorItemCenaSDPH<Zaznam>(proc, nudBez, comboDph, nudS, null, null, null, a => cena, null));
+                proc.AddFormItem(new FormProcesorItemCenaSDPH<Zaznam>(proc, nudBez, comboDph, nudS, new Label(), new Label(), new Label(), a => cena, (a, v) => cena = v));
+                proc.EndInit();
+                Assert.Equal(new object[] { 100m, dph21, 121m }, new object[] { nudBez.Value, comboDph.SelectedItem, nudS.Value });
+
+                nudBez.Value = 200;
+                comboDph.SelectedItem = dph12;
+                nudS.Value = dph12.ComputeCenaSDPH_Presna(200);
+                proc.SaveToDB();
+                Assert.Equal(new object[] { 200m, dph12, 224m }, new object[] { cena.CenaBezDPH, cena.SazbaDPH, cena.CenaSDPH });
             }
         }
 
