@@ -139,6 +139,37 @@ namespace ME.EShop.Tests
             }
         }
 
+        class Zaznam2 : IModelessIdent
+        {
+            public int ID { get; set; }
+            public string UniqueIdent { get; } = Guid.NewGuid().ToString();
+        }
+
+        [Fact]
+        public void MasterInfo_OpensOneModelessFormPerRecord_NewRecordKeepsItsFormAfterGettingID()
+        {
+            var master = new MasterInfo();
+            int nCreated = 0;
+            Form Open(IModelessIdent rec)
+            {
+                Form opened = null;
+                master.RegisterModelessForm<Form>(rec, () => { nCreated++; return new Form(); }, f => { opened = f; f.Show(); });
+                return opened;
+            }
+            var recNew = new Zaznam2();
+            Form form = Open(recNew);
+            Open(recNew);
+            recNew.ID = 5;
+            Open(recNew);
+            Open(new Zaznam2 { ID = 5 });
+            Assert.Equal(1, nCreated);
+
+            form.Close();
+            Open(new Zaznam2 { ID = 5 }).Close();
+            Assert.Equal(2, nCreated);
+            master.Dispose();
+        }
+
         [Fact]
         public void Combo40_FindsValueByID_IgnoresDuplicateNames_AndReadOnlyKeepsOnlySelection()
         {
