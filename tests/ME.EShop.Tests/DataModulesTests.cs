@@ -1,0 +1,48 @@
+using System;
+using ME.EShop.DataEx;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    public class DataModulesTests
+    {
+        // Nothing here reads or writes: the data source only has to exist (port 9 is never asked).
+        static readonly DataManager_Shopconnect_Client Ds = new DataManager_Shopconnect_Client(
+            new Shopconnect("http://127.0.0.1:9", "admin", "x", a => { }, a => { }), new DataExClassFactory());
+
+        [Fact]
+        public void CKTerminVSezone_CountsNightsAndDaysAndBuildsItsIdent()
+        {
+            var termin = new CKTerminVSezone(Ds) { TerminOd = new DateTime(2024, 7, 5), TerminDo = new DateTime(2024, 7, 12) };
+
+            Assert.Equal(7, termin.PocetNoci);
+            Assert.Equal(8, termin.PocetDni);
+            Assert.Equal("050712072024", termin.Ident);
+        }
+
+        [Fact]
+        public void HotelRezervaceDen_NumbersDaysFrom2000AndBack()
+        {
+            Assert.Equal(2, HotelRezervaceDen.GetCisloDne(new DateTime(2000, 1, 3, 17, 30, 0)));
+            Assert.Equal(-1, HotelRezervaceDen.GetCisloDne(new DateTime(1999, 12, 31)));
+            Assert.Equal(new DateTime(2024, 2, 29), HotelRezervaceDen.GetDatumFromCisloDne(HotelRezervaceDen.GetCisloDne(new DateTime(2024, 2, 29))));
+        }
+
+        [Fact]
+        public void CKTypPojisteni_GridValuesAreReadUsEnglish_NameLengthIsChecked()
+        {
+            var typ = new CKTypPojisteni(Ds);
+            typ.SetValue("DenniSazba", "7.25");
+            Assert.Equal(7.25m, typ.DenniSazba);
+
+            Assert.Throws<FentaNex.Sys.ExceptionMessage>(() => typ.Nazev = new string('x', CKTypPojisteni.Nazev_MaxLength + 1));
+        }
+
+        [Fact]
+        public void HotelZpusobPlatby_TypeIsTheMemberNamedByNazev_OtherNamesGiveNN()
+        {
+            Assert.Equal(HotelZpusobPlatby.ETyp.Proforma, new HotelZpusobPlatby(Ds) { Nazev = "Proforma" }.Typ);
+            Assert.Equal(HotelZpusobPlatby.ETyp.NN, new HotelZpusobPlatby(Ds) { Nazev = "proforma" }.Typ);
+        }
+    }
+}
