@@ -54,8 +54,8 @@ if (strURL.IsNotEmpty())
 	{
 	switch (Path.GetProtocolType(strURL))
 		{
-		case Path.ProtocolType.Http:
-		case Path.ProtocolType.Https:
+		case Path.ProtocolType.HTTP:
+		case Path.ProtocolType.HTTPS:
 			SetHttpURL(strURL);
 			break;
 		default:

@@ -12,13 +12,13 @@ namespace ME.DataEx
         /// <summary>
         /// Opens the page of a Url in debug mode in the given browser.
         /// </summary>
-        public static void ShowUrl(ME.EShop.DataEx.Url url, WebBrowser browser)
+        public static void ShowUrl(ME.EShop.DataEx.Url url, ME.WebBrowser.WebBrowserEx browser)
         {
             String strURL = GetURLForUrlDebug_WithProtocol(url);
             ShowURL(strURL, browser);
         }
 
-        public static void ShowURL(String strURL, WebBrowser browser)
+        public static void ShowURL(String strURL, ME.WebBrowser.WebBrowserEx browser)
         {
             Navigate(strURL, browser);
         }
@@ -26,7 +26,7 @@ namespace ME.DataEx
         /// <summary>
         /// Navigation errors are only written to the debug output, so the caller gets no exception.
         /// </summary>
-        public static void Navigate(String strURL, WebBrowser browser)
+        public static void Navigate(String strURL, ME.WebBrowser.WebBrowserEx browser)
         {
             try
             {
