@@ -1,0 +1,47 @@
+using System;
+using System.Linq;
+using ME.DataGridEx;
+using ME.WinForm;
+
+namespace ME.EShop.Forms
+{
+	/// <summary>
+	/// List window of the travel agency's orderers (CKZakaznik), read from the cached data manager. No editor form for an orderer is held yet, so Nový/Otevřít end in the base's "Implement this" message.
+	/// </summary>
+	public class SeznamObjednavatelu : FormFullDataGrid
+	{
+		private MasterInfo Master { get; }
+
+		protected override GridFormatter GridFormatter => DataEx.CKZakaznik.GridFormat;
+
+		/// <summary>
+		/// All cached rows; a non-null predicate filters them in memory.
+		/// </summary>
+		protected override object[] GetDataSource(Func<object, bool> funWhere)
+		{
+			var ret = Master.DataManagerCached.SelectAll<DataEx.CKZakaznik>().ToArray();
+			if (funWhere != null)
+				ret = ret.Where(a => funWhere(a)).ToArray();
+			return ret;
+		}
+
+		public SeznamObjednavatelu(MasterInfo master)
+		{
+			this.Master = master;
+			InitializeComponent();
+		}
+
+		private void InitializeComponent()
+		{
+			this.SuspendLayout();
+			// 
+			// SeznamObjednavatelu
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.ClientSize = new System.Drawing.Size(784, 448);
+			this.Name = "SeznamObjednavatelu";
+			this.Text = "Objednatelé";
+			this.ResumeLayout(false);
+		}
+	}
+}
