@@ -1,0 +1,147 @@
+using System.Linq;
+using System.Windows.Forms;
+using ME.EShop;
+using ME.EShop.DataEx;
+
+namespace ME.Editor.Forms
+{
+    /// <summary>
+    /// Seznam typů dopravy (TypDopravy). Typ se zakládá a upravuje přímo v gridu (editor typu dopravy
+    /// zatím není); změny ukládá tlačítko Uložit změny nebo zavření okna.
+    /// </summary>
+    public class SeznamTypuDopravy : Form, IClosingForm
+    {
+        private DataGridView dataGrid;
+        private ToolStrip toolStrip1;
+        private ToolStripButton toolStripButton_Nova;
+        private ToolStripButton toolStripButton_UlozitZmeny;
+        private ToolStripButton toolStripButton_Smazat;
+        private ToolStripComboBox toolStripComboBox_Jazyk;
+        private ToolStripContainer toolStripContainer1;
+
+        private MasterInfo Master { get; }
+        private DataManagerCached DataSource => Master.DataManagerCached;
+
+        public IClosingForm _caller { get; set; }
+
+        private FentaNex.Windows.Forms.DataGrid.Bridge<TypDopravy> Bridge { get; }
+        private SeznamProcesor<TypDopravy> Procesor { get; }
+
+        /// <summary>
+        /// Zobrazí seznam jako dialog.
+        /// </summary>
+        public static void Run(MasterInfo master, IClosingForm caller = null)
+        {
+            using (var form = new SeznamTypuDopravy(master, caller))
+            {
+                form.Procesor.ShowRun();
+            }
+        }
+
+        public SeznamTypuDopravy(MasterInfo master, IClosingForm caller)
+        {
+            Master = master;
+            _caller = caller;
+            InitializeComponent();
+
+            Bridge = new FentaNex.Windows.Forms.DataGrid.Bridge<TypDopravy>(dataGrid);
+            Bridge.SetLoad(() => DataSource.SelectAll<TypDopravy>().OrderBy(a => a.Poradi));
+            Bridge.SetCreate(() => new TypDopravy(DataSource), toolStripButton_Nova, true);
+            Bridge.SetSave(a => a.UpdateSmart(), toolStripButton_UlozitZmeny);
+            Bridge.SetDelete(a => a.Delete(), toolStripButton_Smazat);
+            Bridge.AddStringColumn("Název", a => a.Nazev, (a, v) => a.Nazev = v, 250);
+            Bridge.AddDecimalColumn("Cena bez DPH", a => a.CenaBezDPH, (a, v) => a.CenaBezDPH = v);
+            Bridge.AddDecimalColumn("Zdarma od ceny objednávky", a => a.ZdarmaOdCenyObjednavky, (a, v) => a.ZdarmaOdCenyObjednavky = v, 150);
+            Bridge.AddCheckBoxColumn("Zdarma od", a => a.ZdarmaOdCenyObjednavkyAnoNe, (a, v) => a.ZdarmaOdCenyObjednavkyAnoNe = v, 70);
+            Bridge.AddDecimalColumn("Hmotnostní limit (kg)", a => a.HmotnostniLimitKg, (a, v) => a.HmotnostniLimitKg = v, 120);
+            Bridge.AddCheckBoxColumn("Pozastavit", a => a.Pozastavit, (a, v) => a.Pozastavit = v, 70);
+            Bridge.AddIntColumn("Pořadí", a => a.Poradi, (a, v) => a.Poradi = v, 60);
+            Bridge.SetHookOnFormClosing();
+
+            Procesor = new SeznamProcesor<TypDopravy>(this, DataSource, Bridge, toolStrip1)
+            {
+                LanguageCombo = toolStripComboBox_Jazyk
+            };
+        }
+
+        private void InitializeComponent()
+        {
+            dataGrid = new DataGridView();
+            toolStrip1 = new ToolStrip();
+            toolStripButton_Nova = new ToolStripButton();
+            toolStripButton_UlozitZmeny = new ToolStripButton();
+            toolStripButton_Smazat = new ToolStripButton();
+            toolStripComboBox_Jazyk = new ToolStripComboBox();
+            toolStripContainer1 = new ToolStripContainer();
+            ((System.ComponentModel.ISupportInitialize)dataGrid).BeginInit();
+            toolStrip1.SuspendLayout();
+            toolStripContainer1.ContentPanel.SuspendLayout();
+            toolStripContainer1.TopToolStripPanel.SuspendLayout();
+            toolStripContainer1.SuspendLayout();
+            SuspendLayout();
+            // 
+            // dataGrid
+            // 
+            dataGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            dataGrid.Dock = DockStyle.Fill;
+            dataGrid.Name = "dataGrid";
+            dataGrid.TabIndex = 0;
+            // 
+            // toolStrip1
+            // 
+            toolStrip1.Dock = DockStyle.None;
+            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripComboBox_Jazyk });
+            toolStrip1.Location = new System.Drawing.Point(3, 0);
+            toolStrip1.Name = "toolStrip1";
+            toolStrip1.TabIndex = 1;
+            // 
+            // toolStripButton_Nova
+            // 
+            toolStripButton_Nova.Name = "toolStripButton_Nova";
+            toolStripButton_Nova.Text = "Nová";
+            // 
+            // toolStripButton_UlozitZmeny
+            // 
+            toolStripButton_UlozitZmeny.Name = "toolStripButton_UlozitZmeny";
+            toolStripButton_UlozitZmeny.Text = "Uložit změny";
+            // 
+            // toolStripButton_Smazat
+            // 
+            toolStripButton_Smazat.Name = "toolStripButton_Smazat";
+            toolStripButton_Smazat.Text = "Smazat";
+            // 
+            // toolStripComboBox_Jazyk
+            // 
+            toolStripComboBox_Jazyk.Name = "toolStripComboBox_Jazyk";
+            toolStripComboBox_Jazyk.DropDownStyle = ComboBoxStyle.DropDownList;
+            toolStripComboBox_Jazyk.Items.AddRange(new object[] { "česky", "anglicky", "německy" });
+            toolStripComboBox_Jazyk.Size = new System.Drawing.Size(120, 25);
+            // 
+            // toolStripContainer1
+            // 
+            toolStripContainer1.ContentPanel.Controls.Add(dataGrid);
+            toolStripContainer1.Dock = DockStyle.Fill;
+            toolStripContainer1.Name = "toolStripContainer1";
+            toolStripContainer1.TabIndex = 2;
+            toolStripContainer1.TopToolStripPanel.Controls.Add(toolStrip1);
+            // 
+            // SeznamTypuDopravy
+            // 
+            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new System.Drawing.Size(784, 564);
+            Controls.Add(toolStripContainer1);
+            Name = "SeznamTypuDopravy";
+            Text = "Typy dopravy";
+            ((System.ComponentModel.ISupportInitialize)dataGrid).EndInit();
+            toolStrip1.ResumeLayout(false);
+            toolStrip1.PerformLayout();
+            toolStripContainer1.ContentPanel.ResumeLayout(false);
+            toolStripContainer1.TopToolStripPanel.ResumeLayout(false);
+            toolStripContainer1.TopToolStripPanel.PerformLayout();
+            toolStripContainer1.ResumeLayout(false);
+            toolStripContainer1.PerformLayout();
+            ResumeLayout(false);
+        }
+    }
+}
