@@ -96,4 +96,32 @@ namespace ME.EShop.Tests
             Assert.Equal(new Money(110.00m, 133.11m), total.Round2);
         }
     }
+
+    public class EShopDataRulesTests
+    {
+        // Nothing here reads or writes: the data source only has to exist (port 9 is never asked).
+        static readonly ME.EShop.DataEx.DataManager_Shopconnect_Client Ds = new ME.EShop.DataEx.DataManager_Shopconnect_Client(
+            new ME.EShop.DataEx.Shopconnect("http://127.0.0.1:9", "admin", "x", a => { }, a => { }), new ME.EShop.DataEx.DataExClassFactory());
+
+        [Fact]
+        public void CenovaDanovaPolozka_GrossAndVatFromNet_SumsRoundEachLine_RatesDistinctAscending()
+        {
+            var czk = new ME.EShop.DataEx.Currency(Ds);
+            var dph21 = new ME.EShop.DataEx.CiselnikDPH(Ds) { ID = 1, ProcentoDPH = 21 };
+            var dph12 = new ME.EShop.DataEx.CiselnikDPH(Ds) { ID = 2, ProcentoDPH = 12 };
+
+            var p = new ME.EShop.Data.CenovaDanovaPolozka(100m, dph21, czk);
+            Assert.Equal(121m, p.CenaSDPH);
+            Assert.Equal(21m, p.DPH);
+            var triple = p * 3;
+            Assert.Equal(300m, triple.CenaBezDPH);
+            Assert.Same(dph21, triple.Dph);
+
+            var drobne = Enumerable.Repeat(new ME.EShop.Data.CenovaDanovaPolozka(0.004m, dph12, czk), 3).ToArray();
+            Assert.Equal(0m, ME.EShop.Data.CenovaDanovaPolozka_Extension.SumaCenBezDPH(drobne));
+
+            var rates = ME.EShop.Data.CenovaDanovaPolozka_Extension.PouziteDanoveSazby(new[] { p, drobne[0], triple });
+            Assert.Equal(new[] { 12m, 21m }, rates.Select(a => a.ProcentoDPH).ToArray());
+        }
+    }
 }
