@@ -58,7 +58,7 @@ namespace ME.EShop.Tests
         }
 
         // A minimal SMTP dialogue without AUTH; returns everything the client sent.
-        static string ServeOneMail(TcpListener listener)
+        internal static string ServeOneMail(TcpListener listener)
         {
             using var client = listener.AcceptTcpClient();
             using var stream = client.GetStream();

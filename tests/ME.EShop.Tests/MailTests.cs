@@ -15,7 +15,7 @@ namespace ME.EShop.Tests
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            var received = Task.Run(() => ServeOneMail(listener));
+            var received = Task.Run(() => AlvivelNetTests.ServeOneMail(listener));
             string strFile = Path.Combine(Path.GetTempPath(), "h15-faktura-" + Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllText(strFile, "faktura");
             Environment.SetEnvironmentVariable("CDO_SMTPSERVER", "127.0.0.1");
@@ -36,30 +36,6 @@ namespace ME.EShop.Tests
             Assert.Contains("RCPT TO:<b@example.test>", data);
             Assert.Contains("Subject: Order 42", data);
             Assert.Contains(Path.GetFileName(strFile), data);
-        }
-
-        // A minimal SMTP dialogue without AUTH; returns everything the client sent.
-        static string ServeOneMail(TcpListener listener)
-        {
-            using var client = listener.AcceptTcpClient();
-            using var stream = client.GetStream();
-            var reader = new StreamReader(stream, Encoding.ASCII);
-            var writer = new StreamWriter(stream, Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
-            var log = new StringBuilder();
-            writer.WriteLine("220 localhost");
-            bool inData = false;
-            string line;
-            while ((line = reader.ReadLine()) != null)
-            {
-                log.AppendLine(line);
-                if (inData) { if (line == ".") { inData = false; writer.WriteLine("250 OK"); } continue; }
-                string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpperInvariant() : line;
-                if (cmd == "EHLO") writer.WriteLine("250 localhost");
-                else if (cmd == "DATA") { inData = true; writer.WriteLine("354 go"); }
-                else if (cmd == "QUIT") { writer.WriteLine("221 bye"); break; }
-                else writer.WriteLine("250 OK");
-            }
-            return log.ToString();
         }
     }
 }
