@@ -6,6 +6,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ME.Ut;
 using ME.EShop.DataEx;
+using Message = ME.Ut.Message;
+using FentaNex.Windows.Forms;
 
 namespace ME.EShop.FormOld
 {

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ME.DataGridEx;
 using ME.Ut;
+using MenuItem = System.Windows.Forms.MenuItem;
 
 namespace ME.EShop.FormOld
 {

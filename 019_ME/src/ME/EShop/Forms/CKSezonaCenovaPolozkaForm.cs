@@ -9,6 +9,7 @@ using ME.WinForm;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
 using ME.EShop.UserControl;
+using Message = ME.Ut.Message;
 
 namespace ME.EShop.Forms
 {

@@ -8,6 +8,7 @@ using ME.Ut;
 using ME.WinForm;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
+using Message = ME.Ut.Message;
 
 namespace ME.EShop.Forms
 {

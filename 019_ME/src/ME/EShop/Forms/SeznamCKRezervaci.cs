@@ -11,6 +11,7 @@ using FentaNex.Windows.Forms;
 using FentaNex.Collections.Generic;
 using Message = ME.Ut.Message;
 using Clipboard = ME.Ut.Clipboard;
+using MenuItem = System.Windows.Forms.MenuItem;
 
 namespace ME.EShop.Forms
 {

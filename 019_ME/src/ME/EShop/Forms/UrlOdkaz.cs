@@ -11,7 +11,6 @@ using ME.EShop.Common;
 using ME.EShop.Data;
 using ME.EShop.DataEx;
 using ME.EShop.UsrCtrl;
-using IDataTagList = ME.EShop.DataEx.IDataTagList;
 
 namespace ME.EShop.Forms
 {

@@ -16,12 +16,12 @@ namespace ME.EShop
 		protected MasterInfo master;
 		protected IShell shellCurrent;
 		private bool bNoSave;
-		private MenuItem menuItemJazyk;
+		private System.Windows.Forms.MenuItem menuItemJazyk;
 
 		/// <summary>
 		/// Naplní menu Jazyk jazyky webu (seřazenými); volá se po InitializeComponent.
 		/// </summary>
-		protected void Intitalize(MasterInfo master, MainMenu mainMenu, MenuItem menuItemJazyk)
+		protected void Intitalize(MasterInfo master, MainMenu mainMenu, System.Windows.Forms.MenuItem menuItemJazyk)
 		{
 			this.master = master;
 			this.menuItemJazyk = menuItemJazyk;
@@ -32,7 +32,7 @@ namespace ME.EShop
 			foreach (UsedLanguage ul in aLangs)
 			{
 				Language lang = ul.Language;
-				MenuItem item = new MenuItem(lang.CeskyNazev, (sender, e) => ZmenJazyk(lang));
+				var item = new System.Windows.Forms.MenuItem(lang.CeskyNazev, (sender, e) => ZmenJazyk(lang));
 				item.RadioCheck = true;
 				item.Tag = lang;
 				menuItemJazyk.MenuItems.Add(item);
@@ -102,7 +102,7 @@ namespace ME.EShop
 		private void OznacJazyk()
 		{
 			if (menuItemJazyk == null) return;
-			foreach (MenuItem item in menuItemJazyk.MenuItems)
+			foreach (System.Windows.Forms.MenuItem item in menuItemJazyk.MenuItems)
 				item.Checked = (item.Tag as Language)?.ID == CurrentLanguage?.ID;
 		}
 
