@@ -27,9 +27,9 @@ namespace ME.EShop.UserControl
         /// </summary>
         public void LoadData( ME.EShop.DataEx.Url url )
         {
-            textBox_Title.Set( url.Title );
-            textBox_URL.Set( url.URL );
-            textBox_MetaDescription.Set( url.MetaDescription );
+            Util.Set( textBox_Title, url.Title );
+            Util.Set( textBox_URL, url.URL );
+            Util.Set( textBox_MetaDescription, url.MetaDescription );
             UpdateControls();
         }
 
@@ -39,9 +39,9 @@ namespace ME.EShop.UserControl
         /// </summary>
         public void SaveData( ME.EShop.DataEx.Url url )
         {
-            url.Title           = textBox_Title.GetTrim();
-            url.URL             = textBox_URL.GetTrim();
-            url.MetaDescription = textBox_MetaDescription.GetTrim();
+            url.Title           = Util.GetTrim(textBox_Title);
+            url.URL             = Util.GetTrim(textBox_URL);
+            url.MetaDescription = Util.GetTrim(textBox_MetaDescription);
          }
 
         #region Ostatni veci

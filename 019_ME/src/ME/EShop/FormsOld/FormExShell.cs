@@ -11,7 +11,7 @@ namespace ME.EShop
 	/// jazyk (LoadDataLangSpec). OK shell zkontroluje, přenese a uloží (UpdateSmart), Storno nic
 	/// neukládá.
 	/// </summary>
-	public class FormExShell : FormBase
+	public class FormExShell : FormBase, IFormBasic
 	{
 		protected MasterInfo master;
 		protected IShell shellCurrent;
