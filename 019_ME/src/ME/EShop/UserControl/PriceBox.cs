@@ -176,7 +176,7 @@ public class PriceBox : System.Windows.Forms.UserControl
       pi.cjm = cjm;
 
       // Refills the VAT list from the data source and keeps the record's current rate selected.
-      pi.comboBox_DPH.SetCombo(cena.DataSource.SelectAll<DataEx.CiselnikDPH>().ToArray(),cjm?.Dph);
+      Util.SetCombo(pi.comboBox_DPH, cena.DataSource.SelectAll<DataEx.CiselnikDPH>().ToArray(),cjm?.Dph);
 
       pi.Show();
       }
@@ -207,7 +207,7 @@ public class PriceBox : System.Windows.Forms.UserControl
       if (cjm == null) throw new Exception("Internal error");
 
       // Only changes the record in memory. Persisting it is left to the caller.
-      cjm.SetCenaBezDPHWithoutSave(pi.numericUpDown_CenaBezDPH.Get());
+      cjm.SetCenaBezDPHWithoutSave(Util.Get(pi.numericUpDown_CenaBezDPH));
       // A null rate is stored as is. CheckData allows it only when the price is not positive.
       cjm.Dph = pi.comboBox_DPH.Value as DataEx.CiselnikDPH; // can be null
       }
@@ -631,8 +631,8 @@ public class PriceBox : System.Windows.Forms.UserControl
       {
       if (bAllowNull == false)
         {
-        numericUpDown_CenaBezDPH.WarnIfEmpty();
-        comboBox_DPH   .WarnIfEmpty();
+        Util.WarnIfEmpty(numericUpDown_CenaBezDPH);
+        Util.WarnIfEmpty(comboBox_DPH);
         }
       else
         {
