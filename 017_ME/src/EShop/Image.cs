@@ -121,7 +121,7 @@ namespace ME.EShop
                 // hrani se v data objektech vyhradne absolutni url s domenou
                 if (strExistingOriginalURL == null)
                 {
-                    if (Ut.Path.IsRemoteURL(strLocalURL))
+                    if (FentaNex.IO.Path.IsRemoteURL(strLocalURL))
                     {
                         ImageVersion imageVersion = null;
 
@@ -149,7 +149,7 @@ namespace ME.EShop
                     else
                     {
                         if (strLocalURL != null && strLocalURL.StartsWith("file://"))
-                            strLocalURL = Ut.Path.PurifyPath(strLocalURL);
+                            strLocalURL = FentaNex.IO.Path.PurifyPath(strLocalURL);
 
                         strExistingOriginalURL = strLocalURL;
                     }
@@ -165,7 +165,7 @@ namespace ME.EShop
                 // hrani se v data objektech vyhradne absolutni url s domenou
                 if (strExistingExactURL == null)
                 {
-                    if (Ut.Path.IsRemoteURL(strLocalURL))
+                    if (FentaNex.IO.Path.IsRemoteURL(strLocalURL))
                     {
                         // Unlike ExistingOriginalURL, exceptions from the lookup are not caught
                         // here and reach the caller.
@@ -185,7 +185,7 @@ namespace ME.EShop
                     else
                     {
                         if (strLocalURL != null && strLocalURL.StartsWith("file://"))
-                            strLocalURL = Ut.Path.PurifyPath(strLocalURL);
+                            strLocalURL = FentaNex.IO.Path.PurifyPath(strLocalURL);
 
                         strExistingExactURL = strLocalURL;
                     }
@@ -245,7 +245,7 @@ namespace ME.EShop
             // Remote URLs and root-relative paths are returned unchanged. A path starting with
             // "//" is protocol-relative and is excluded from the root-relative case, so it goes
             // through image registration below.
-            if (Ut.Path.IsRemoteURL(ExistingExactURL) || ExistingExactURL.StartsWith("/") && !ExistingExactURL.StartsWith("//"))
+            if (FentaNex.IO.Path.IsRemoteURL(ExistingExactURL) || ExistingExactURL.StartsWith("/") && !ExistingExactURL.StartsWith("//"))
                 return ExistingExactURL;
 
             ImageOriginal imageOriginal = ImageOriginal.RegisterImageByAbsoluteURL_OnKlient(ExistingOriginalURL, (ME.EShop.Common.IDataManager)Engine.DataManagerCached);
@@ -268,7 +268,7 @@ namespace ME.EShop
                 }
             }
             else
-                arr = Ut.File.ReadAllBytes(strPath);
+                arr = FentaNex.IO.File.ReadAllBytes(strPath);
             return BitmapShell.GetImageDimensions(arr);
         }
 

@@ -121,7 +121,7 @@ namespace ME.Editor
 
             pMarkCaret.SetGravityRight();
             pMarkCaret.InsertText("\xA0");
-            pMarkCaret.MoveCaretToMe();
+            pMarkCaret.MoveCaretToMe(true);
 
             return true; // We've supplied the keypress, so tell IE we've handled it
         }

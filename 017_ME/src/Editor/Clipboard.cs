@@ -231,7 +231,7 @@ namespace ME.Editor
           // The plain text is converted to HTML first, so characters in it show as text rather
           // than being read as markup.
           txt = ME.Html.Writer.ConvertPureTextToHTML(txt);
-          engine.Browser.AxDoc.InsertHtmlText(txt);
+          engine.Browser.AxDoc.PasteHTMLAtCaretPosition(txt);
         }
       }
     }//PastePureText
@@ -247,7 +247,7 @@ namespace ME.Editor
         // The clipboard text is inserted as markup without conversion, so tags in it become real
         // elements.
         if (txt.IsNotEmpty())
-          engine.Browser.AxDoc.InsertHtmlText(txt);
+          engine.Browser.AxDoc.PasteHTMLAtCaretPosition(txt);
       }
     }//PasteAsHTML
 

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using FentaNex.FileFormat.Html;
 
 namespace ME.Editor
 {

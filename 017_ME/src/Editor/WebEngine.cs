@@ -11,6 +11,8 @@ using FentaNex.Collections.Generic;
 using FentaNex.FileFormat.Html;
 using FentaNex.IO;
 using FentaNex.Sys;
+using FentaNex.Net;
+using FentaNex.Windows.Forms;
 using ME.DataEx;
 using ME.EShop;
 using ME.EShop.DataEx;
@@ -18,6 +20,7 @@ using ME.EShop.Forms;
 using ME.WebBrowser;
 using ME.WinForm;
 using Menu = ME.EShop.DataEx.Menu;
+using Image = System.Drawing.Image;
 using FileHolder = ME.EShop.ScriptManager.FileHolder;
 
 namespace ME.Editor
@@ -63,7 +66,7 @@ namespace ME.Editor
                 ME.ICustomDoc doc = (ICustomDoc)this.Browser.AxDoc;
                 doc.SetUIHandler(this);
 
-                FentaNex.FileFormat.Html.IHTMLDocument2_Extensions.NormalizeDOM(this.Browser.AxDoc, bNormalizeText: false);
+                FentaNex.FileFormat.Html.IHTMLDocument2_Extensions.NormalizeDOM(this.Browser.AxDoc, bOnlyEditables: false);
 
                 FentaNex.FileFormat.Html.IHTMLDocument2_Extensions.OdstranEditovaciZadrhele(this.Browser.AxDoc);
                 this.JustLoading = false;
@@ -191,13 +194,13 @@ namespace ME.Editor
                 AppForm.toolbox_CurrentURL.Enabled = true;
                 switch (currentURL.Typ)
                 {
-                    case UrlType.EType.Stranka:
-                    case UrlType.EType.Hypertext:
+                    case UrlType.EType.Page:
+                    case UrlType.EType.PageLangSpec:
                         AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.stranka;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální stránka";
                         break;
                     case UrlType.EType.Clanek:
-                    case UrlType.EType.GeneratedClanek:
+                    case UrlType.EType.ClanekLangSpec:
                         AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.clanek;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální článek";
                         break;
@@ -206,12 +209,12 @@ namespace ME.Editor
                         AppForm.toolbox_CurrentURL.Text = "Aktuální akce";
                         break;
                     case UrlType.EType.Kategorie:
-                    case UrlType.EType.GeneratedKategorie:
+                    case UrlType.EType.KategorieLangSpec:
                         AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.category1;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální kategorie";
                         break;
                     case UrlType.EType.Produkt:
-                    case UrlType.EType.GeneratedProdukt:
+                    case UrlType.EType.ProduktLangSpec:
                         AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.produkt;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální produkt";
                         break;
@@ -1253,7 +1256,7 @@ namespace ME.Editor
 
         public string OriginalContentTextData
         {
-            get { return ArrOriginalContents.Values.FirstOrDefault()?.TextData; }
+            get { return ArrOriginalContents.Values.FirstOrDefault()?.TextDataEx; }
         }
 
         public string OriginalContentTempData

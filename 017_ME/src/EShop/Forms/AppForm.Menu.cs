@@ -230,18 +230,12 @@ namespace ME.EShop.Forms
             this.context_Main_HTML.Click += (s, e) => TryUndoFunWait(() => this.WebEngine.ActionsHtml.EditHtmlCode());
         }
 
-        /// <summary>
-        /// Položka seznamu menu webu (toolbox_SeznamMenu, Tag = Menu).
-        /// </summary>
-        public void Menu_Click(object sender, EventArgs e)
+        partial void MenuList(object sender)
         {
             this.toolbars.MenuList(sender);
         }
 
-        /// <summary>
-        /// Položka seznamu stylů webu (toolbox_CSS, Tag = název stylu).
-        /// </summary>
-        public void CSS_Click(object sender, EventArgs e)
+        partial void CSSList(object sender)
         {
             this.toolbars.CSSList(sender);
         }

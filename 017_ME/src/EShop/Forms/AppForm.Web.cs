@@ -169,6 +169,26 @@ namespace ME.EShop.Forms
             this.menuItem_GdprNavrhy.Visible = modules.MaModulGdprSouhlas;
         }
 
+        /// <summary>
+        /// Položka seznamu menu webu (toolbox_SeznamMenu, Tag = Menu); obslouží Toolbars (AppForm.Menu.cs).
+        /// </summary>
+        public void Menu_Click(object sender, EventArgs e)
+        {
+            MenuList(sender);
+        }
+
+        /// <summary>
+        /// Položka seznamu stylů webu (toolbox_CSS, Tag = název stylu); obslouží Toolbars (AppForm.Menu.cs).
+        /// </summary>
+        public void CSS_Click(object sender, EventArgs e)
+        {
+            CSSList(sender);
+        }
+
+        partial void MenuList(object sender);
+
+        partial void CSSList(object sender);
+
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             if (this.WebEngine != null && !this.WebEngine.OnClosing())

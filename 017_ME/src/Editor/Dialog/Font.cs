@@ -71,9 +71,9 @@ public class Font : IntelliForm
   /// Elements with no readable font size are skipped. Each call adds one point, e.g. "12" becomes
   /// "13pt" and "10.5" becomes "11.5pt".
   /// </summary>
-  public static void IncFontSize(IEnumerable<IHTMLElement> arrElemsIn) => Font.GetArrElems(arrElemsIn).ForEach<IHTMLElement>((Action<IHTMLElement>) (elem =>
+  public static void IncFontSize(IEnumerable<IHTMLElement> arrElemsIn) => GetArrElems(arrElemsIn).ForEach<IHTMLElement>((Action<IHTMLElement>) (elem =>
   {
-    string sizePointStr = Font.GetFontSizePointStr(elem);
+    string sizePointStr = GetFontSizePointStr(elem);
     if (sizePointStr == null)
       return;
     double num = Convert.ToDouble(sizePointStr);
@@ -84,13 +84,13 @@ public class Font : IntelliForm
 
   public static void DecFontSize(IEnumerable<IHTMLElement> arrElemsIn)
   {
-    IEnumerable<IHTMLElement> arrElems = Font.GetArrElems(arrElemsIn);
+    IEnumerable<IHTMLElement> arrElems = GetArrElems(arrElemsIn);
     // An empty selection returns without touching the document.
     if (arrElems.Count<IHTMLElement>() <= 0)
       return;
     arrElems.ForEach<IHTMLElement>((Action<IHTMLElement>) (elem =>
     {
-      string sizePointStr = Font.GetFontSizePointStr(elem);
+      string sizePointStr = GetFontSizePointStr(elem);
       if (sizePointStr == null)
         return;
       double num = Convert.ToDouble(sizePointStr);
@@ -122,7 +122,7 @@ public class Font : IntelliForm
   public static Color MenuGetBackgroundColor(WebEngine engine)
   {
     IEnumerable<IHTMLElement> elems = engine.Selection.SelectedElements(true);
-    return Font.MenuGetBackgroundColor(elems);
+    return MenuGetBackgroundColor(elems);
   }
 
   /// <summary>
@@ -224,7 +224,7 @@ public class Font : IntelliForm
 
   private static IEnumerable<IHTMLElement> GetArrElems(IEnumerable<IHTMLElement> arrElemsIn)
   {
-    IEnumerable<IHTMLElement> ihtmlElements = Font.RemoveUnnecessaryElements(arrElemsIn.TextNodeContainers());
+    IEnumerable<IHTMLElement> ihtmlElements = RemoveUnnecessaryElements(arrElemsIn.TextNodeContainers());
     return ihtmlElements;
   }
 
@@ -250,13 +250,13 @@ public class Font : IntelliForm
     {
       case "all":
       case "normal":
-        return Font.Tristate.False;
+        return Tristate.False;
       case "italic":
       case "oblique":
-        return Font.Tristate.True;
+        return Tristate.True;
       default:
         Debug.Assert(false);
-        return Font.Tristate.False;
+        return Tristate.False;
     }
   }
 
@@ -266,7 +266,7 @@ public class Font : IntelliForm
     {
       elem
     };
-    return Font.GetFontSizePointStr(arrElems);
+    return GetFontSizePointStr(arrElems);
   }
 
   /// <summary>

@@ -1,6 +1,7 @@
 #region
 
 using System;
+using FentaNex.Windows.Forms;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -1,4 +1,5 @@
 using System;
+using FentaNex.Windows.Forms;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
@@ -208,7 +209,7 @@ namespace ME.Editor.Dialog
 			Engine.UndoSelection(() =>
 			{
 				LoadData();
-				if (WinForm.Succeeded(ShowDialog())) SaveData();
+				if (DialogResult_Extensions.Succeeded(ShowDialog())) SaveData();
 			});
 		}
 

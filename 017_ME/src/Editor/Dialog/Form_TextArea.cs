@@ -1,4 +1,5 @@
 using System;
+using FentaNex.Windows.Forms;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -92,7 +93,7 @@ namespace ME.Editor.Dialog
 					// Nacteni dat do dialogu.
 					LoadData();
 					// Zobrazeni formulare.
-					if (WinForm.Succeeded(this.ShowDialog()))
+					if (DialogResult_Extensions.Succeeded(this.ShowDialog()))
 					{
 						// Ulozeni dat z dialogu.
 						SaveData();
@@ -348,7 +349,7 @@ namespace ME.Editor.Dialog
 			{
 				// An error while applying is reported here and the dialog stays open for another
 				// try.
-				Message.Error(exc);
+				Ut.Message.Error(exc);
 			}
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using FentaNex.Windows.Forms;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -88,7 +89,7 @@ namespace ME.Editor.Dialog
 					// Nacteni dat do dialogu.
 					LoadData();
 					// Zobrazeni formulare.
-					if (WinForm.Succeeded(this.ShowDialog()))
+					if (DialogResult_Extensions.Succeeded(this.ShowDialog()))
 					{
 						// Ulozeni dat z dialogu.
 						SaveData();

@@ -5,6 +5,7 @@ using ME.Ut;
 using FentaNex.FileFormat.Html;
 using FentaNex.IO;
 using System;
+using FentaNex.Windows.Forms;
 using System.Diagnostics;
 using System.Drawing;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System;
+using FentaNex.Windows.Forms;
 using System.Collections;
 using System.Linq;
 using ME.Dialog;

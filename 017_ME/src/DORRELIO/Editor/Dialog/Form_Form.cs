@@ -1,4 +1,5 @@
 using System;
+using FentaNex.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -87,7 +88,7 @@ namespace ME.Editor.Dialog
 				"<input name=\"_SendTo_\" type=\"hidden\" value=\"true\">\r\n"+
 				"</form>\r\n";
 			// The whole message form is pasted in one piece over the current selection.
-			engine.Browser.AxDoc.PasteHTMLToSelection(c);
+			engine.Browser.AxDoc.PasteHTMLAtCaretPosition(c);
 		}
 
 
