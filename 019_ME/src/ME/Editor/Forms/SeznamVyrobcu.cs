@@ -17,6 +17,7 @@ namespace ME.Editor.Forms
         private DataGridView dataGrid;
         private ToolStrip toolStrip1;
         private ToolStripButton toolStripButton_Nova;
+        private ToolStripButton toolStripButton_Otevrit;
         private ToolStripButton toolStripButton_UlozitZmeny;
         private ToolStripButton toolStripButton_Smazat;
         private ToolStripComboBox toolStripComboBox_Jazyk;
@@ -73,6 +74,7 @@ namespace ME.Editor.Forms
             Bridge.SetLoad(() => DataManagerCached.SelectAll<Vyrobce>());
             Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
             Bridge.SetCreateRows(() => new Vyrobce(DataManagerCached), this.toolStripButton_Nova, false);
+            Bridge.SetEditRows(a => VyrobceForm.RunForm(DataManagerCached, a), this.toolStripButton_Otevrit);
             Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
             Bridge.AddStringColumn("Název", a => a.Nazev, (a, v) => a.Nazev = v, true, 250);
             Bridge.AddStringColumn("Web", a => a.Web, (a, v) => a.Web = v, 200);
@@ -109,6 +111,7 @@ namespace ME.Editor.Forms
             dataGrid = new DataGridView();
             toolStrip1 = new ToolStrip();
             toolStripButton_Nova = new ToolStripButton();
+            toolStripButton_Otevrit = new ToolStripButton();
             toolStripButton_UlozitZmeny = new ToolStripButton();
             toolStripButton_Smazat = new ToolStripButton();
             toolStripComboBox_Jazyk = new ToolStripComboBox();
@@ -132,7 +135,7 @@ namespace ME.Editor.Forms
             // toolStrip1
             // 
             toolStrip1.Dock = DockStyle.None;
-            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripComboBox_Jazyk });
+            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_Otevrit, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripComboBox_Jazyk });
             toolStrip1.Location = new System.Drawing.Point(3, 0);
             toolStrip1.Name = "toolStrip1";
             toolStrip1.Size = new System.Drawing.Size(412, 25);
@@ -144,6 +147,12 @@ namespace ME.Editor.Forms
             toolStripButton_Nova.Name = "toolStripButton_Nova";
             toolStripButton_Nova.Size = new System.Drawing.Size(55, 22);
             toolStripButton_Nova.Text = "Nová";
+            // 
+            // toolStripButton_Otevrit
+            // 
+            toolStripButton_Otevrit.Name = "toolStripButton_Otevrit";
+            toolStripButton_Otevrit.Size = new System.Drawing.Size(63, 22);
+            toolStripButton_Otevrit.Text = "Otevřít";
             // 
             // toolStripButton_UlozitZmeny
             // 
