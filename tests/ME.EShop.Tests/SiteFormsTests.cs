@@ -1,0 +1,47 @@
+using System.Linq;
+using System.Windows.Forms;
+using ME.Editor.Forms;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    public class SiteFormsTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public SiteFormsTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>
+        /// The menu's Měny a kurzy list, run as HorniMenu runs it, against a shop logged in to the
+        /// stand-in: while it is open its grid holds the seed currencies with their rates; closing
+        /// it ends Run.
+        /// </summary>
+        [Fact]
+        public void SeznamCurrencies_Run_ShowsTheShopsCurrencies()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            string[][] rows = null;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<SeznamCurrencies>().FirstOrDefault();
+                    if (form == null || !form.Visible) return;
+                    timer.Stop();
+                    var grid = AllControls(form).OfType<DataGridView>().Single();
+                    rows = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                        .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue?.ToString()).ToArray()).ToArray();
+                    form.Close();
+                };
+                timer.Start();
+                SeznamCurrencies.Run(master, null);
+            }
+            Assert.Equal(2, rows.Length);
+            Assert.Equal(new[] { "CZK", "Česká koruna", "Kč" }, rows[0].Take(3));
+            Assert.Equal("EUR", rows[1][0]);
+            Assert.Equal("25.2", rows[1][3]);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> AllControls(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+    }
+}
