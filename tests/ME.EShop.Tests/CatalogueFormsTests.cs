@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using ME.Editor.Forms;
+using ME.EShop.DataEx;
 using Xunit;
 
 namespace ME.EShop.Tests
@@ -18,24 +19,45 @@ namespace ME.EShop.Tests
         public void SeznamVyrobcu_Run_ShowsTheShopsManufacturers()
         {
             var master = new MasterInfo { DataManagerCached = Shop.Login() };
-            string[][] rows = null;
+            var grid = WhileOpen<SeznamVyrobcu>(() => SeznamVyrobcu.Run(master));
+            var row = Assert.Single(grid.Rows);
+            Assert.Equal(new[] { "Čajovna Praha", "http://cajovna.example", "1" }, row.Take(3));
+        }
+
+        /// <summary>
+        /// The toolbar passes the current category: it is the selected row of the category list.
+        /// </summary>
+        [Fact]
+        public void SeznamKategorii_Run_SelectsTheCategoryPassedIn()
+        {
+            var ds = Shop.Login();
+            var master = new MasterInfo { DataManagerCached = ds };
+            var grid = WhileOpen<SeznamKategorii>(() => SeznamKategorii.Run(master, ds.SelectByID<Kategorie>(2), null));
+            Assert.Equal(2, grid.Rows.Length);
+            Assert.Contains("Příslušenství", grid.Rows[grid.Current][0]);
+        }
+
+        /// <summary>Runs the modal list and reads its grid (cell texts, current row) once it is shown, then closes it.</summary>
+        static (string[][] Rows, int Current) WhileOpen<TForm>(System.Action run) where TForm : Form
+        {
+            (string[][], int) ret = (null, -1);
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    var form = Application.OpenForms.OfType<SeznamVyrobcu>().FirstOrDefault();
+                    var form = Application.OpenForms.OfType<TForm>().FirstOrDefault();
                     if (form == null || !form.Visible) return;
                     timer.Stop();
                     var grid = form.Controls.Find("dataGrid", true).OfType<DataGridView>().Single();
-                    rows = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
-                        .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue?.ToString()).ToArray()).ToArray();
+                    ret = (grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                        .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue?.ToString()).ToArray()).ToArray(),
+                        grid.CurrentCell?.RowIndex ?? -1);
                     form.Close();
                 };
                 timer.Start();
-                SeznamVyrobcu.Run(master);
+                run();
             }
-            var row = Assert.Single(rows);
-            Assert.Equal(new[] { "Čajovna Praha", "http://cajovna.example", "1" }, row.Take(3));
+            return ret;
         }
     }
 }

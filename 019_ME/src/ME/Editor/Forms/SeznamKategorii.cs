@@ -74,7 +74,8 @@ namespace ME.Editor.Forms
             Bridge.SetEdit(OtevritKategorii, this.toolStripButton_Otevrit);
             Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
             Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
-            Bridge.AddStringColumn("Kategorie", a => a.FullPath, 400);
+            Bridge.AddStringColumn("Název", a => a.Nazev, 200);
+            Bridge.AddStringColumn("Cesta", a => a.FullPath, 300);
             Bridge.AddCheckBoxColumn("Nezobrazovaná", a => a.Nezobrazovana, (a, v) => a.Nezobrazovana = v, 90);
             Bridge.AddIntColumn("Pořadí", a => a.Poradi, (a, v) => a.Poradi = v, 60);
             Bridge.SetHookOnFormClosing();
