@@ -99,7 +99,7 @@ namespace ME.EShop.Forms
 
             // The number is searched across all customers, not only this group, so one number can
             // never be entered twice anywhere.
-            SmsZakaznik zakaznik = SmsZakaznik.FindByTelefon(telefon, Master.DataManagerCached);
+            DataEx.SmsZakaznik zakaznik = DataEx.SmsZakaznik.FindByTelefon(telefon, Master.DataManagerCached);
 
             if (zakaznik != null)
                 throw new FentaNex.Sys.ExceptionMessage("Telefonní číslo " + telefon + " už je v databázi");
@@ -118,7 +118,7 @@ namespace ME.EShop.Forms
                 // through SaveData or Insert.
                 CheckData(false);
 
-                SmsZakaznik newZakaznik = new SmsZakaznik(Master.DataManagerCached);
+                DataEx.SmsZakaznik newZakaznik = new DataEx.SmsZakaznik(Master.DataManagerCached);
 
                 newZakaznik.Telefon = textBox_Telefon.Text.Trim();
 

@@ -124,15 +124,15 @@ namespace ME.EShop.Forms
 
             // The index is the enum value cast to int, so the item order in the combo must match
             // the order of SmsTyp.ETyp.
-            comboEx_TypSMS.SelectedIndex = (int)SmsTyp.ETyp.NizkonakladovaSMS;
+            comboEx_TypSMS.SelectedIndex = (int)SmsTyp.ETyp.lowcost;
 
             SetCombo(comboEx_Okruh, dataSource.SelectAll<ME.EShop.DataEx.SmsOkruh>().ToArray());
 
             SmsTyp.GetAll(dataSource);
             // Both prices are read once when the dialog opens. Price changes made while it is open
             // do not affect the estimate.
-            decCenaLow = SmsTyp.GetByEnum(SmsTyp.ETyp.NizkonakladovaSMS, dataSource).CenaBezDPH;
-            decCenaHigh = SmsTyp.GetByEnum(SmsTyp.ETyp.VikriKvalitniSMS, dataSource).CenaBezDPH;
+            decCenaLow = SmsTyp.GetByEnum(SmsTyp.ETyp.lowcost, dataSource).CenaBezDPH;
+            decCenaHigh = SmsTyp.GetByEnum(SmsTyp.ETyp.high, dataSource).CenaBezDPH;
 
             ShowDialog();
         }
@@ -161,7 +161,7 @@ namespace ME.EShop.Forms
             // The high price is the default. The low price applies only when GetTypSMS returns
             // NizkonakladovaSMS.
             decimal decCena = decCenaHigh;
-            if (GetTypSMS() == SmsTyp.ETyp.NizkonakladovaSMS)
+            if (GetTypSMS() == SmsTyp.ETyp.lowcost)
                 decCena = decCenaLow;
             oS.CenaJedneSMS = decCena;
             return oS;
@@ -210,7 +210,7 @@ namespace ME.EShop.Forms
         /// </summary>
         private SmsTyp.ETyp GetTypSMS()
         {
-            return SmsTyp.ETyp.VikriKvalitniSMS;
+            return SmsTyp.ETyp.high;
         }
         /// <summary>
         /// Metoda vyžadovaná pro podporu Designeru - neupravovat
@@ -468,7 +468,7 @@ namespace ME.EShop.Forms
                     if (okruh == null)
                         throw new ExceptionMessage("Není nastaven okruh telefonních čísel");
 
-                    SmsZakaznik[] telefonniCisla = okruh.SmsZakaznici;
+                    DataEx.SmsZakaznik[] telefonniCisla = okruh.SmsZakaznici;
 
                     // An empty group is refused here, which also prevents a log entry with zero
                     // recipients.
@@ -516,7 +516,7 @@ namespace ME.EShop.Forms
                     smsMessage.UpdateSmart();
 
                     // okruh.SmsZakaznici is read again here rather than reusing telefonniCisla.
-                    foreach (SmsZakaznik zakaznik in okruh.SmsZakaznici)
+                    foreach (DataEx.SmsZakaznik zakaznik in okruh.SmsZakaznici)
                     {
                         var smsUserMessage = new SmsMessageUserSent(dataSource)
                         {

@@ -74,7 +74,7 @@ namespace ME.EShop.Forms
             // edited.
             ME.EShop.DataEx.SmsOkruh okruh = objCurrent as ME.EShop.DataEx.SmsOkruh;
 
-            SmsZakaznik.FillDataGrid(okruh.SmsZakaznici, this.dataGridView_Zakaznici);
+            DataEx.SmsZakaznik.FillDataGrid(okruh.SmsZakaznici, this.dataGridView_Zakaznici);
         }
 
 
