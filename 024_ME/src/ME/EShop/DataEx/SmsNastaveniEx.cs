@@ -180,6 +180,11 @@ namespace ME.EShop.DataEx
         }
 
         /// <summary>
+        /// Opens the settings dialog (the top menu's SMS settings).
+        /// </summary>
+        public static void RunForm(ME.EShop.MasterInfo master) => ME.EShop.Forms.SmsNastaveniForm.RunForm(master);
+
+        /// <summary>
         /// Returns null when no settings row exists, and never inserts one.
         /// </summary>
         public static SmsNastaveni FindNastaveni(IDataManager dataSource)

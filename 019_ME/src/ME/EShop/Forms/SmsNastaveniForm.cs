@@ -4,7 +4,7 @@ namespace ME.EShop.Forms
 	/// Settings of the SMS gateway account: user name and password (stored encoded by the data
 	/// class), and the remaining credit, which is shown read-only.
 	/// </summary>
-	public class SmsNastaveni : ME.WinForm.FormEditBase
+	public class SmsNastaveniForm : ME.WinForm.FormEditBase
 	{
 		private System.Windows.Forms.Button button_OK;
 		private System.Windows.Forms.Button button_Cancel;
@@ -24,13 +24,13 @@ namespace ME.EShop.Forms
 		/// </summary>
 		public static void RunForm(MasterInfo master)
 		{
-			using (var form = new SmsNastaveni(master))
+			using (var form = new SmsNastaveniForm(master))
 			{
 				form.ShowEdit(DataEx.SmsNastaveni.GetNastaveni(master.DataManagerCached), null);
 			}
 		}
 
-		public SmsNastaveni(MasterInfo master)
+		public SmsNastaveniForm(MasterInfo master)
 		{
 			Master = master;
 			InitializeComponent();
