@@ -344,7 +344,7 @@ namespace ME.EShop.FormOld
                     rs.AddPokoj(obsActual.HotelPokoj, 1);
                     rs.DatumNastupu = dtActual;
                     rs.PocetNoci = 1;
-                    rs.ZpusobPlatbyTyp = HotelZpusobPlatby.ETyp.Neznamy;
+                    rs.ZpusobPlatbyTyp = HotelZpusobPlatby.ETyp.NN;
                     rs.UpdateSmart();
                     SetText(obsActual.HotelPokoj, dtActual, "X");
                 }

@@ -104,7 +104,7 @@ namespace ME.EShop.Forms
 			Set(textBox_Poznamka, Shell.Poznamka);
 
 			// pokud se jedna o platbu kartou, je zde k dispozici vysledek
-			if (Shell.ZpusobPlatbyTyp == HotelZpusobPlatby.ETyp.VirtualniKarta)
+			if (Shell.ZpusobPlatbyTyp == HotelZpusobPlatby.ETyp.KartouGPWebpay)
 			{
 				Set(textBox_VysledekPlatbyKartou, Shell.PlatbaKartouResult);
 				textBox_VysledekPlatbyKartou.Show();
@@ -133,7 +133,7 @@ namespace ME.EShop.Forms
 
 			// With no payment method record linked (ID 0), the type is reset to Nezvoleno.
 			if (Shell.Rezervace.ZpusobPlatbyID == 0)
-				Shell.ZpusobPlatbyTyp = HotelZpusobPlatby.ETyp.Nezvoleno;
+				Shell.ZpusobPlatbyTyp = HotelZpusobPlatby.ETyp.NN;
 
 		}
 		protected override void CheckData()
