@@ -475,7 +475,7 @@ namespace ME.EShop.Forms
                     if (telefonniCisla.Length == 0)
                         throw new ExceptionMessage("Pro odeslání SMS není k dispozici žádné telefonní číslo");
 
-                    SmsNastaveni nastaveni = SmsNastaveni.GetNastaveni(dataSource);
+                    DataEx.SmsNastaveni nastaveni = DataEx.SmsNastaveni.GetNastaveni(dataSource);
                     // Both gateway credentials must be set, or nothing is sent.
                     if (ME.Ut.Text.IsEmpty(nastaveni.UserName) || ME.Ut.Text.IsEmpty(nastaveni.Password))
                         throw new ExceptionMessage("Není nastaveno jméno nebo heslo pro SMS bránu");
