@@ -8,7 +8,8 @@ namespace ME.WinForm
 	/// <summary>
 	/// Seznam záznamů v gridu přes celé okno, s nástrojovou lištou. Potomek dává sloupce
 	/// (GridFormatter), data (GetDataSource) a editační formulář (CreateEditingForm); nový záznam
-	/// a otevření vybraného řádku jdou přes ShowNewForm a ShowEditForm, dvojklik na řádek ho otevře.
+	/// a otevření vybraného řádku jdou přes ShowNewForm a ShowEditForm, dvojklik na řádek ho otevře;
+	/// Smazat na liště smaže vybrané záznamy po potvrzení.
 	/// </summary>
 	public class FormFullDataGrid : FormBase
 	{
@@ -17,6 +18,7 @@ namespace ME.WinForm
 		protected ImageList imageList1;
 		private ToolBarButton toolBarButton_Novy;
 		private ToolBarButton toolBarButton_Otevrit;
+		private ToolBarButton toolBarButton_Smazat;
 		private System.ComponentModel.IContainer components;
 
 		/// <summary>Doplňující údaj volajícího, předávaný editačnímu formuláři.</summary>
@@ -93,6 +95,20 @@ namespace ME.WinForm
 			}
 		}
 
+		/// <summary>
+		/// Vybrané záznamy (IDataObjectBase) smaže po potvrzení uživatelem.
+		/// </summary>
+		private void DeleteSelected()
+		{
+			IDataObjectBase[] arrData = dataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray();
+			if (arrData.Length == 0)
+				return;
+			if (!ME.Ut.Message.WarningYNC_B("Chcete opravdu smazat vybrané záznamy (celkem " + arrData.Length.ToString() + ")?"))
+				return;
+			foreach (IDataObjectBase item in arrData)
+				item.Delete();
+			RefreshData();
+		}
 		#endregion
 
 		/// <summary>
@@ -132,6 +148,8 @@ namespace ME.WinForm
 					ShowNewForm(objInfo);
 				else if (e.Button == toolBarButton_Otevrit)
 					ShowEditForm(objInfo);
+				else if (e.Button == toolBarButton_Smazat)
+					DeleteSelected();
 			}
 			catch (Exception ex)
 			{
@@ -165,6 +183,7 @@ namespace ME.WinForm
 			toolBar_Base = new ToolBar();
 			toolBarButton_Novy = new ToolBarButton();
 			toolBarButton_Otevrit = new ToolBarButton();
+			toolBarButton_Smazat = new ToolBarButton();
 			imageList1 = new ImageList(components);
 			((System.ComponentModel.ISupportInitialize)dataGrid).BeginInit();
 			SuspendLayout();
@@ -184,7 +203,7 @@ namespace ME.WinForm
 			// toolBar_Base
 			// 
 			toolBar_Base.Appearance = ToolBarAppearance.Flat;
-			toolBar_Base.Buttons.AddRange(new ToolBarButton[] { toolBarButton_Novy, toolBarButton_Otevrit });
+			toolBar_Base.Buttons.AddRange(new ToolBarButton[] { toolBarButton_Novy, toolBarButton_Otevrit, toolBarButton_Smazat });
 			toolBar_Base.DropDownArrows = true;
 			toolBar_Base.ImageList = imageList1;
 			toolBar_Base.Location = new System.Drawing.Point(0, 0);
@@ -205,6 +224,12 @@ namespace ME.WinForm
 			toolBarButton_Otevrit.ImageIndex = 1;
 			toolBarButton_Otevrit.Text = "Otevřít";
 			toolBarButton_Otevrit.ToolTipText = "Otevřít vybraný záznam";
+			// 
+			// toolBarButton_Smazat
+			// 
+			toolBarButton_Smazat.ImageIndex = 2;
+			toolBarButton_Smazat.Text = "Smazat";
+			toolBarButton_Smazat.ToolTipText = "Smazat vybrané záznamy";
 			// 
 			// imageList1
 			// 
