@@ -16,9 +16,9 @@ namespace ME.WinForm
 		protected ME.DataGridEx.DataGridView dataGrid;
 		protected ToolBar toolBar_Base;
 		protected ImageList imageList1;
-		private ToolBarButton toolBarButton_Novy;
+		protected ToolBarButton toolBarButton_Novy;
 		private ToolBarButton toolBarButton_Otevrit;
-		private ToolBarButton toolBarButton_Smazat;
+		protected ToolBarButton toolBarButton_Smazat;
 		private System.ComponentModel.IContainer components;
 
 		/// <summary>Doplňující údaj volajícího, předávaný editačnímu formuláři.</summary>
