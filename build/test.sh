@@ -6,6 +6,8 @@ dotnet build ME.EShop.csproj -nologo -v q -clp:NoSummary
 dotnet build tests/ME.EShop.Tests/ME.EShop.Tests.csproj -nologo -v q -clp:NoSummary
 # the shop-server stand-in (stubs/ShopServer, its own program; see README "Start")
 dotnet build stubs/ShopServer/ShopServer.csproj -nologo -v q -clp:NoSummary
+# the SMS gateway stand-in (stubs/SmsGateway, its own program; see README "Start")
+dotnet build stubs/SmsGateway/SmsGateway.csproj -nologo -v q -clp:NoSummary
 export MONO_IOMAP=all
 xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
   tests/ME.EShop.Tests/bin/Debug/net48/ME.EShop.Tests.dll -parallel none

@@ -53,7 +53,8 @@ namespace ME.ThirdParty.SMSBrana
         {
             String strXml = CreateXmlQueue(strMessage, arrTelNumbers);
 
-            FentaNex.IO.UrlBuilder builder = new FentaNex.IO.UrlBuilder("https://api.smsbrana.cz/smsconnect/http.php");
+            // SMSBRANA_URL, when set, sends the queue to another gateway address (the stand-in in stubs/SmsGateway).
+            FentaNex.IO.UrlBuilder builder = new FentaNex.IO.UrlBuilder(Environment.GetEnvironmentVariable("SMSBRANA_URL") ?? "https://api.smsbrana.cz/smsconnect/http.php");
             builder["login"] = strUser;
             builder["password"] = strPassword;
             builder["action"] = "xml_queue";
