@@ -214,7 +214,7 @@ namespace ME.Editor
                             {
                                 left.SkipWhiteSpacesLeft();
                                 left.RemoveAllTo(start);
-                                left.MoveCaretToMe();
+                                left.MoveCaretToMe(true);
                                 return true;
                             }
 

@@ -90,9 +90,9 @@ namespace ME.Editor
             pElRow.ClearText();
 
             if (nNewRowId > nClonedRowId)
-                pRow.AsDomNode().InsertMeBehind(pClonedRow);
+                pRow.AsDomNode().InsertMeBehind(pClonedRow.AsDomNode());
             else
-                pRow.AsDomNode().InsertMeBefore(pClonedRow);
+                pRow.AsDomNode().InsertMeBefore(pClonedRow.AsDomNode());
 
             foreach (IHTMLTableCell pTD in pRow.cells)
             {

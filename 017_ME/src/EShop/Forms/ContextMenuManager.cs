@@ -52,7 +52,7 @@ namespace ME.EShop.Forms {
     public void ProcessContextMenu_HtmlEdit( Point pointMouseInAppForm ) {
       // onlyBigest keeps only the outermost selected elements. The counts below are therefore per
       // top-level element, not per nested child.
-      var listElemSel = WebEngine.Selection.SelectedElements( onlyBigest: true ).ToList();
+      var listElemSel = WebEngine.Selection.SelectedElements().FilterOutInnerElements().ToList();
       var obj = WebEngine.CurrentUrl?.GetBaseObject();
       // The object behind the current URL comes first, followed by its own separator, so
       // page-level actions appear above the editing actions.
@@ -433,11 +433,11 @@ namespace ME.EShop.Forms {
       // main menu. The two paste variants have no image.
       var resources = new System.ComponentModel.ComponentResourceManager( typeof( AppForm ) );
       Item_PageEdit = CreateMenuItem( ME.EShop.Properties.Resources.stranka );
-      Item_ClanekNew = CreateMenuItem( (Image)resources.GetObject( "menuItem_NovyClanek.Image" ) );
+      Item_ClanekNew = CreateMenuItem( (System.Drawing.Image)resources.GetObject( "menuItem_NovyClanek.Image" ) );
       Item_ClanekEdit = CreateMenuItem( ME.EShop.Properties.Resources.clanek );
       Item_ClanekDelete = CreateMenuItem( ME.EShop.Properties.Resources.delete );
       Item_ProduktEdit = CreateMenuItem( ME.EShop.Properties.Resources.produkt );
-      Item_ProduktClone = CreateMenuItem( (Image)resources.GetObject( "menuItem_NovyProdukt.Image" ) );
+      Item_ProduktClone = CreateMenuItem( (System.Drawing.Image)resources.GetObject( "menuItem_NovyProdukt.Image" ) );
       Item_ProduktDelete = CreateMenuItem( ME.EShop.Properties.Resources.delete );
       Item_KategorieEdit = CreateMenuItem( ME.EShop.Properties.Resources.category );
       Item_AkceEdit = CreateMenuItem( ME.EShop.Properties.Resources.akce );
@@ -448,7 +448,7 @@ namespace ME.EShop.Forms {
       Item_VlozitJakoHTML = CreateMenuItem();
       Item_VlozitJakoProstyText = CreateMenuItem();
     }
-    private ToolStripMenuItem_Action CreateMenuItem( Image image = null ) =>
+    private ToolStripMenuItem_Action CreateMenuItem( System.Drawing.Image image = null ) =>
       new ToolStripMenuItem_Action( WebEngine ) { Image = image };
 
 

@@ -351,7 +351,7 @@ namespace ME.Editor.Dialog
 			arrElems = Engine.Selection.SelectedEditable("INPUT").ToList(); // vypustime neupravitelne elementy
 			// Only INPUT elements whose type is button, submit, reset or image are kept; other
 			// inputs in the selection are left untouched by this dialog.
-			arrElems = arrElems.FilterByAttributes("type", "button", "submit", "reset", "image").ToList();
+			arrElems = arrElems.FilterByAttributes("type", new[] { "button", "submit", "reset", "image" }).ToList();
 			Text = CreateMenuText(arrElems.Count);
 			usrCtrlBorder.LoadDataFrom(arrElems);
 			usrCtrlBackground.LoadDataFrom(arrElems);

@@ -1,5 +1,4 @@
 using System;
-using FentaNex.Windows.Forms;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
@@ -209,7 +208,7 @@ namespace ME.Editor.Dialog
 			Engine.UndoSelection(() =>
 			{
 				LoadData();
-				if (DialogResult_Extensions.Succeeded(ShowDialog())) SaveData();
+				if (Ut.WinForm.Succeeded(ShowDialog())) SaveData();
 			});
 		}
 

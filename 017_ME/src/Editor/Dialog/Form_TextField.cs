@@ -1,5 +1,4 @@
 using System;
-using FentaNex.Windows.Forms;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -89,7 +88,7 @@ namespace ME.Editor.Dialog
 					// Nacteni dat do dialogu.
 					LoadData();
 					// Zobrazeni formulare.
-					if (DialogResult_Extensions.Succeeded(this.ShowDialog()))
+					if (Ut.WinForm.Succeeded(this.ShowDialog()))
 					{
 						// Ulozeni dat z dialogu.
 						SaveData();

@@ -308,7 +308,7 @@ namespace ME.Editor.Dialog
             bool bOldVal = BlockWidthHeightJoin;
             try {
                 BlockWidthHeightJoin = true;
-                numericUpDown_Sirka.SafeSetValue(dWidth);
+                Ut.WinForm.SafeSetValue(numericUpDown_Sirka, dWidth);
             }
             finally {
                 BlockWidthHeightJoin = bOldVal;
@@ -320,7 +320,7 @@ namespace ME.Editor.Dialog
             bool bOldVal = BlockWidthHeightJoin;
             try {
                 BlockWidthHeightJoin = true;
-                numericUpDown_Vyska.SafeSetValue(dHeight);
+                Ut.WinForm.SafeSetValue(numericUpDown_Vyska, dHeight);
             }
             finally {
                 BlockWidthHeightJoin = bOldVal;
@@ -405,7 +405,7 @@ namespace ME.Editor.Dialog
                 // The copy is disposed as soon as it has been painted.
                 using( Bitmap bitmap = currImageInfo.GetBitmapCopy() )
                 {
-                    panel_Preview.PaintBitmapInside( bitmap );
+                    ME.BaseForms.ImageBridge.SetBitmapToPanel( panel_Preview, bitmap );
                 }
                 UpdateControls(true);
 

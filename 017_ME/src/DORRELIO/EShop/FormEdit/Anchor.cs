@@ -17,7 +17,6 @@ using ME.Editor;
 using ME.Editor.Forms;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
-using ME.EShop.WinForm;
 using ME.Html;
 using ME.WinForm;
 using mshtml;
@@ -65,7 +64,7 @@ namespace ME.EShop.FormEdit
 
 		private IDataManager DataSource { get; }
 
-		private Anchor.EAnchorFormat format = Anchor.EAnchorFormat.Undefined;
+		private Anchor.EAnchorFormat format = EAnchorFormat.Undefined;
 
 		private enum ETypInsertu
 		{
@@ -1115,10 +1114,10 @@ namespace ME.EShop.FormEdit
 			var protocolType1 = Path.GetProtocolType(strURL);
 			switch (protocolType1)
 			{
-				case Path.ProtocolType.Http:
-				case Path.ProtocolType.Ftp:
+				case Path.ProtocolType.HTTP:
+				case Path.ProtocolType.FTP:
 					return EAnchorFormat.Externi;
-				case Path.ProtocolType.mailto:
+				case Path.ProtocolType.MAILTO:
 					return EAnchorFormat.Mail;
 			}
 
