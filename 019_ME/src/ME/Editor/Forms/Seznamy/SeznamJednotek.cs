@@ -54,8 +54,8 @@ namespace ME.Editor.Forms
             Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
             Bridge.AddStringColumn("Název", a => a.Nazev, (a, v) => a.Nazev = v, 150);
             Bridge.AddStringColumn("Zkratka", a => a.Zkratka, (a, v) => a.Zkratka = v, 80);
-            Bridge.AddStringColumn("Veličina", a => a.VelicinaNazev, null, 150);
-            Bridge.AddStringColumn("Nadřazená jednotka", a => a.MasterJednotkaNazev, null, 150);
+            Bridge.AddComboStringColumn("Veličina", a => a.VelicinaNazev, (a, v) => a.VelicinaNazev = v, DataSource.SelectAll<Velicina>().Select(v => v.Nazev).ToArray(), 150);
+            Bridge.AddComboStringColumn("Nadřazená jednotka", a => a.MasterJednotkaNazev, (a, v) => a.MasterJednotkaNazev = v, DataSource.SelectAll<Jednotka>().Select(j => j.Nazev).ToArray(), 150);
             Bridge.AddDecimalColumn("Násobek", a => a.NasobekMasterJednotky, (a, v) => a.NasobekMasterJednotky = v, 90);
             Bridge.SetHookOnFormClosing();
 

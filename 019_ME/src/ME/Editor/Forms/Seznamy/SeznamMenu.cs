@@ -9,7 +9,8 @@ using Menu = ME.EShop.DataEx.Menu;
 namespace ME.Editor.Forms
 {
     /// <summary>
-    /// Seznam menu webu. Tlačítko Zobrazit na webu zavře seznam a vrátí URL menu.
+    /// Seznam menu webu. Tlačítko Zobrazit na webu zavře seznam a vrátí URL první stránky, na které
+    /// je menu umístěno (UrlMenu).
     /// </summary>
     public class SeznamMenu : Form, IClosingForm
     {
@@ -20,7 +21,6 @@ namespace ME.Editor.Forms
         private ToolStripButton toolStripButton_UlozitZmeny;
         private ToolStripButton toolStripButton_Smazat;
         private ToolStripButton toolStripButton_Zobrazit;
-        private ToolStripComboBox toolStripComboBox_Jazyk;
         private ToolStripContainer toolStripContainer1;
 
         /// <summary>Zdroj obsahující entity</summary>
@@ -65,11 +65,11 @@ namespace ME.Editor.Forms
             {
                 var a = Bridge.SelectedItem_NotDirty;
                 if (a == null) return;
-                ResultUrl = a.RootItem?.URLSure;
+                ResultUrl = a.Kids_UrlMenu.FirstOrDefault()?.Url?.URL;
                 Close();
             });
 
-            this.Procesor = new SeznamProcesor<Menu>(this, DataSource, this.Bridge, this.toolStrip1) { LanguageCombo = this.toolStripComboBox_Jazyk };
+            this.Procesor = new SeznamProcesor<Menu>(this, DataSource, this.Bridge, this.toolStrip1);
         }
 
         /// <summary>Nové menu dostane šablonu typu Menu (InitNew).</summary>
@@ -99,7 +99,6 @@ namespace ME.Editor.Forms
             toolStripButton_UlozitZmeny = new ToolStripButton();
             toolStripButton_Smazat = new ToolStripButton();
             toolStripButton_Zobrazit = new ToolStripButton();
-            toolStripComboBox_Jazyk = new ToolStripComboBox();
             toolStripContainer1 = new ToolStripContainer();
             ((System.ComponentModel.ISupportInitialize)dataGrid).BeginInit();
             toolStrip1.SuspendLayout();
@@ -120,7 +119,7 @@ namespace ME.Editor.Forms
             // toolStrip1
             // 
             toolStrip1.Dock = DockStyle.None;
-            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripButton_Zobrazit, toolStripComboBox_Jazyk });
+            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripButton_Zobrazit });
             toolStrip1.Location = new System.Drawing.Point(3, 0);
             toolStrip1.Name = "toolStrip1";
             toolStrip1.Size = new System.Drawing.Size(412, 25);
@@ -149,12 +148,6 @@ namespace ME.Editor.Forms
             toolStripButton_Zobrazit.Name = "toolStripButton_Zobrazit";
             toolStripButton_Zobrazit.Size = new System.Drawing.Size(110, 22);
             toolStripButton_Zobrazit.Text = "Zobrazit na webu";
-            // 
-            // toolStripComboBox_Jazyk
-            // 
-            toolStripComboBox_Jazyk.DropDownStyle = ComboBoxStyle.DropDownList;
-            toolStripComboBox_Jazyk.Name = "toolStripComboBox_Jazyk";
-            toolStripComboBox_Jazyk.Size = new System.Drawing.Size(120, 25);
             // 
             // toolStripContainer1
             // 

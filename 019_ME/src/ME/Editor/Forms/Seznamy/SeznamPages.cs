@@ -54,7 +54,8 @@ namespace ME.Editor.Forms
             Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
             Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
             Bridge.AddStringColumn("Název", a => a.Nazev, (a, v) => a.Nazev = v, 200);
-            Bridge.AddStringColumn("Titulek", a => a.Title, (a, v) => a.Title = v, 200);
+            Bridge.AddStringColumn("Název v jazyce", a => a.NazevLang, null, 200);
+            Bridge.AddStringColumn("Titulek v jazyce", a => a.TitleLang, null, 200);
             Bridge.AddStringColumn("URL", a => a.URL, null, 250);
             Bridge.SetHookOnFormClosing();
 

@@ -7,14 +7,14 @@ using ME.EShop.DataEx;
 namespace ME.Editor.Forms
 {
     /// <summary>
-    /// Seznam příloh (souborů ke stažení).
+    /// Seznam příloh (souborů ke stažení); sloupce dává Priloha.CreateGridVewBridge. Novou přílohu
+    /// (soubor s URL) grid nezakládá.
     /// </summary>
     public class SeznamPriloh : Form, IClosingForm
     {
         private System.ComponentModel.IContainer components = null;
         private DataGridView dataGrid;
         private ToolStrip toolStrip1;
-        private ToolStripButton toolStripButton_Nova;
         private ToolStripButton toolStripButton_UlozitZmeny;
         private ToolStripButton toolStripButton_Smazat;
         private ToolStripComboBox toolStripComboBox_Jazyk;
@@ -46,13 +46,8 @@ namespace ME.Editor.Forms
             this._caller = caller;
             InitializeComponent();
 
-            this.Bridge = new FentaNex.Windows.Forms.DataGrid.Bridge<Priloha>(this.dataGrid);
-            Bridge.SetLoad(() => DataSource.SelectAll<Priloha>());
-            Bridge.SetCreate(() => new Priloha(DataSource), this.toolStripButton_Nova, true);
-            Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
-            Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
-            Bridge.AddStringColumn("Popis", a => a.Popis, (a, v) => a.Popis = v, 300);
-            Bridge.AddStringColumn("URL", a => a.URL, null, 300);
+            this.Bridge = Priloha.CreateGridVewBridge(this.dataGrid, DataSource, () => DataSource.SelectAll<Priloha>(), null, a => a.Delete(),
+                null, null, this.toolStripButton_UlozitZmeny, this.toolStripButton_Smazat);
             Bridge.SetHookOnFormClosing();
 
             this.Procesor = new SeznamProcesor<Priloha>(this, DataSource, this.Bridge, this.toolStrip1) { LanguageCombo = this.toolStripComboBox_Jazyk };
@@ -73,7 +68,6 @@ namespace ME.Editor.Forms
         {
             dataGrid = new DataGridView();
             toolStrip1 = new ToolStrip();
-            toolStripButton_Nova = new ToolStripButton();
             toolStripButton_UlozitZmeny = new ToolStripButton();
             toolStripButton_Smazat = new ToolStripButton();
             toolStripComboBox_Jazyk = new ToolStripComboBox();
@@ -97,17 +91,11 @@ namespace ME.Editor.Forms
             // toolStrip1
             // 
             toolStrip1.Dock = DockStyle.None;
-            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripComboBox_Jazyk });
+            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripComboBox_Jazyk });
             toolStrip1.Location = new System.Drawing.Point(3, 0);
             toolStrip1.Name = "toolStrip1";
             toolStrip1.Size = new System.Drawing.Size(412, 25);
             toolStrip1.TabIndex = 1;
-            // 
-            // toolStripButton_Nova
-            // 
-            toolStripButton_Nova.Name = "toolStripButton_Nova";
-            toolStripButton_Nova.Size = new System.Drawing.Size(55, 22);
-            toolStripButton_Nova.Text = "Nová";
             // 
             // toolStripButton_UlozitZmeny
             // 

@@ -17,7 +17,6 @@ namespace ME.Editor.Forms
         private ToolStripButton toolStripButton_Nova;
         private ToolStripButton toolStripButton_UlozitZmeny;
         private ToolStripButton toolStripButton_Smazat;
-        private ToolStripComboBox toolStripComboBox_Jazyk;
         private ToolStripContainer toolStripContainer1;
 
         private MasterInfo Master { get; }
@@ -58,7 +57,7 @@ namespace ME.Editor.Forms
             Bridge.AddStringColumn("Šablona", a => a.DefaultniSablonaNazev, null, 150);
             Bridge.SetHookOnFormClosing();
 
-            this.Procesor = new SeznamProcesor<ClanekSkupina>(this, DataSource, this.Bridge, this.toolStrip1) { LanguageCombo = this.toolStripComboBox_Jazyk };
+            this.Procesor = new SeznamProcesor<ClanekSkupina>(this, DataSource, this.Bridge, this.toolStrip1);
         }
 
         protected override void Dispose(bool disposing)
@@ -79,7 +78,6 @@ namespace ME.Editor.Forms
             toolStripButton_Nova = new ToolStripButton();
             toolStripButton_UlozitZmeny = new ToolStripButton();
             toolStripButton_Smazat = new ToolStripButton();
-            toolStripComboBox_Jazyk = new ToolStripComboBox();
             toolStripContainer1 = new ToolStripContainer();
             ((System.ComponentModel.ISupportInitialize)dataGrid).BeginInit();
             toolStrip1.SuspendLayout();
@@ -100,7 +98,7 @@ namespace ME.Editor.Forms
             // toolStrip1
             // 
             toolStrip1.Dock = DockStyle.None;
-            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripComboBox_Jazyk });
+            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat });
             toolStrip1.Location = new System.Drawing.Point(3, 0);
             toolStrip1.Name = "toolStrip1";
             toolStrip1.Size = new System.Drawing.Size(412, 25);
@@ -123,12 +121,6 @@ namespace ME.Editor.Forms
             toolStripButton_Smazat.Name = "toolStripButton_Smazat";
             toolStripButton_Smazat.Size = new System.Drawing.Size(65, 22);
             toolStripButton_Smazat.Text = "Smazat";
-            // 
-            // toolStripComboBox_Jazyk
-            // 
-            toolStripComboBox_Jazyk.DropDownStyle = ComboBoxStyle.DropDownList;
-            toolStripComboBox_Jazyk.Name = "toolStripComboBox_Jazyk";
-            toolStripComboBox_Jazyk.Size = new System.Drawing.Size(120, 25);
             // 
             // toolStripContainer1
             // 

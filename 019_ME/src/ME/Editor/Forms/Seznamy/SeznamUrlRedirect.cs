@@ -7,7 +7,8 @@ using ME.EShop.DataEx;
 namespace ME.Editor.Forms
 {
     /// <summary>
-    /// Seznam přesměrování starých URL na cílové adresy webu.
+    /// Seznam přesměrování starých URL na cílové adresy webu; cíl se zapisuje jako URL stránky webu
+    /// (Url.FindByURL, neznámá adresa cíl smaže).
     /// </summary>
     public class SeznamUrlRedirect : Form, IClosingForm
     {
@@ -53,7 +54,7 @@ namespace ME.Editor.Forms
             Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
             Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
             Bridge.AddStringColumn("URL", a => a.URL, (a, v) => a.URL = v, 300);
-            Bridge.AddStringColumn("Cíl", a => a.TargetUrl?.URL, null, 300);
+            Bridge.AddStringColumn("Cíl", a => a.TargetUrl?.URL, (a, v) => a.TargetUrl = Url.FindByURL(v, DataSource), 300);
             Bridge.SetHookOnFormClosing();
 
             this.Procesor = new SeznamProcesor<URLRedirect>(this, DataSource, this.Bridge, this.toolStrip1);

@@ -52,7 +52,7 @@ namespace ME.Editor.Forms
             Bridge.SetCreate(() => new UsedLanguage(DataSource), this.toolStripButton_Nova, true);
             Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
             Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
-            Bridge.AddStringColumn("Jazyk", a => a.CeskyNazev, null, 200);
+            Bridge.AddComboStringColumn("Jazyk", a => a.CeskyNazev, (a, v) => a.CeskyNazev = v, DataSource.SelectAll<Language>().Select(l => l.CeskyNazev).ToArray(), 200);
             Bridge.AddIntColumn("Pořadí", a => a.Poradi, (a, v) => a.Poradi = v, 70);
             Bridge.SetHookOnFormClosing();
 

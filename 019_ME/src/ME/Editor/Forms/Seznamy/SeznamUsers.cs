@@ -7,7 +7,8 @@ using ME.EShop.DataEx;
 namespace ME.Editor.Forms
 {
     /// <summary>
-    /// Seznam uživatelů administrace webu.
+    /// Seznam uživatelů administrace webu. Sloupec Nové heslo je prázdný; zapsané heslo se uloží
+    /// jen jako hash (User.Password).
     /// </summary>
     public class SeznamUsers : Form, IClosingForm
     {
@@ -55,7 +56,8 @@ namespace ME.Editor.Forms
             Bridge.AddStringColumn("Účet", a => a.AccountName, (a, v) => a.AccountName = v, 150);
             Bridge.AddStringColumn("E-mail", a => a.Email, (a, v) => a.Email = v, 200);
             Bridge.AddStringColumn("Popis", a => a.Popis, (a, v) => a.Popis = v, 200);
-            Bridge.AddStringColumn("Skupina", a => a.UserGroupNazev, null, 150);
+            Bridge.AddComboStringColumn("Skupina", a => a.UserGroupNazev, (a, v) => a.UserGroupNazev = v, DataSource.SelectAll<UserGroup>().Select(g => g.Nazev).ToArray(), 150);
+            Bridge.AddStringColumn("Nové heslo", a => null, (a, v) => { if (!string.IsNullOrEmpty(v)) a.Password = v; }, 120);
             Bridge.SetHookOnFormClosing();
 
             this.Procesor = new SeznamProcesor<User>(this, DataSource, this.Bridge, this.toolStrip1);

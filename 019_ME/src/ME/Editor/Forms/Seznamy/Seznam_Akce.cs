@@ -19,7 +19,6 @@ namespace ME.Editor.Forms
         private ToolStripButton toolStripButton_UlozitZmeny;
         private ToolStripButton toolStripButton_Smazat;
         private ToolStripButton toolStripButton_Zobrazit;
-        private ToolStripComboBox toolStripComboBox_Jazyk;
         private ToolStripContainer toolStripContainer1;
 
         /// <summary>Zdroj obsahující entity</summary>
@@ -69,7 +68,7 @@ namespace ME.Editor.Forms
                 Close();
             });
 
-            this.Procesor = new SeznamProcesor<Akce>(this, DataSource, this.Bridge, this.toolStrip1) { LanguageCombo = this.toolStripComboBox_Jazyk };
+            this.Procesor = new SeznamProcesor<Akce>(this, DataSource, this.Bridge, this.toolStrip1);
         }
 
         protected override void Dispose(bool disposing)
@@ -91,7 +90,6 @@ namespace ME.Editor.Forms
             toolStripButton_UlozitZmeny = new ToolStripButton();
             toolStripButton_Smazat = new ToolStripButton();
             toolStripButton_Zobrazit = new ToolStripButton();
-            toolStripComboBox_Jazyk = new ToolStripComboBox();
             toolStripContainer1 = new ToolStripContainer();
             ((System.ComponentModel.ISupportInitialize)dataGrid).BeginInit();
             toolStrip1.SuspendLayout();
@@ -112,7 +110,7 @@ namespace ME.Editor.Forms
             // toolStrip1
             // 
             toolStrip1.Dock = DockStyle.None;
-            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripButton_Zobrazit, toolStripComboBox_Jazyk });
+            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Nova, toolStripButton_UlozitZmeny, toolStripButton_Smazat, toolStripButton_Zobrazit });
             toolStrip1.Location = new System.Drawing.Point(3, 0);
             toolStrip1.Name = "toolStrip1";
             toolStrip1.Size = new System.Drawing.Size(412, 25);
@@ -141,12 +139,6 @@ namespace ME.Editor.Forms
             toolStripButton_Zobrazit.Name = "toolStripButton_Zobrazit";
             toolStripButton_Zobrazit.Size = new System.Drawing.Size(110, 22);
             toolStripButton_Zobrazit.Text = "Zobrazit na webu";
-            // 
-            // toolStripComboBox_Jazyk
-            // 
-            toolStripComboBox_Jazyk.DropDownStyle = ComboBoxStyle.DropDownList;
-            toolStripComboBox_Jazyk.Name = "toolStripComboBox_Jazyk";
-            toolStripComboBox_Jazyk.Size = new System.Drawing.Size(120, 25);
             // 
             // toolStripContainer1
             // 
