@@ -41,6 +41,30 @@ namespace ME.EShop.Tests
             Assert.Equal("25.2", rows[1][3]);
         }
 
+        /// <summary>
+        /// A settings dialog as the menu opens it: ticking Testovací režim in the GP webpay settings
+        /// and pressing OK stores the one settings row, as a fresh login reads it.
+        /// </summary>
+        [Fact]
+        public void NastaveniGPWebpayForm_OK_StoresTheSettingsRow()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<NastaveniGPWebpayForm>().FirstOrDefault();
+                    if (form == null || !form.Visible) return;
+                    timer.Stop();
+                    AllControls(form).OfType<CheckBox>().Single(c => c.Name == "checkBox_TestMode").Checked = true;
+                    AllControls(form).OfType<Button>().Single(b => b.Name == "button_OK").PerformClick();
+                };
+                timer.Start();
+                NastaveniGPWebpayForm.RunForm(master, null);
+            }
+            Assert.True(ME.EShop.DataEx.NastaveniGPWebpay.GetMe(Shop.Login()).TestMode);
+        }
+
         static System.Collections.Generic.IEnumerable<Control> AllControls(Control c) =>
             c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
     }
