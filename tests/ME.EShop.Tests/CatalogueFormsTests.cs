@@ -38,7 +38,7 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>Runs the modal list and reads its grid (cell texts, current row) once it is shown, then closes it.</summary>
-        static (string[][] Rows, int Current) WhileOpen<TForm>(System.Action run) where TForm : Form
+        internal static (string[][] Rows, int Current) WhileOpen<TForm>(System.Action run, string strGrid = "dataGrid") where TForm : Form
         {
             (string[][], int) ret = (null, -1);
             using (var timer = new Timer { Interval = 50 })
@@ -48,7 +48,7 @@ namespace ME.EShop.Tests
                     var form = Application.OpenForms.OfType<TForm>().FirstOrDefault();
                     if (form == null || !form.Visible) return;
                     timer.Stop();
-                    var grid = form.Controls.Find("dataGrid", true).OfType<DataGridView>().Single();
+                    var grid = form.Controls.Find(strGrid, true).OfType<DataGridView>().Single();
                     ret = (grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                         .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue?.ToString()).ToArray()).ToArray(),
                         grid.CurrentCell?.RowIndex ?? -1);

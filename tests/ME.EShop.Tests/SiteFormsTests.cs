@@ -67,5 +67,16 @@ namespace ME.EShop.Tests
 
         static System.Collections.Generic.IEnumerable<Control> AllControls(Control c) =>
             c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+
+        /// <summary>
+        /// Physical quantities: a one-call list (UniversalSeznamFormData) whose grid setup comes from
+        /// the caller's initializer; it shows the shop's quantities.
+        /// </summary>
+        [Fact]
+        public void SeznamVelicin_Run_ShowsTheShopsQuantities()
+        {
+            var grid = CatalogueFormsTests.WhileOpen<FentaNex.Cms.Forms.UniversalSeznamForm>(() => Seznam_Velicina.Run(Shop.Login()), "DataGridMain");
+            Assert.Contains(grid.Rows, r => r[0] == "Hmotnost");
+        }
     }
 }

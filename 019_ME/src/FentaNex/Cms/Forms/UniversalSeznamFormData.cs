@@ -12,7 +12,8 @@ namespace FentaNex.Cms.Forms {
         where TDataObject : BaseDataObjectEx<TDataObject>, IHasInsert, IHasUpdate, IHasDelete, IHasUpdateSmart, IHasStoredValue<TDataObject>, IHasID {
 
         private IDataManager DataSource { get; }
-        private Windows.Forms.DataGrid.Bridge<TDataObject> Bridge { get; }
+        private Windows.Forms.DataGrid.Bridge<TDataObject> _bridge;
+        private Windows.Forms.DataGrid.Bridge<TDataObject> Bridge => _bridge ?? (_bridge = InitBridge(this.Form));
         private UniversalSeznamForm Form { get; }
         private string TitleText { get; }
 
@@ -26,7 +27,7 @@ namespace FentaNex.Cms.Forms {
 
         /// <summary>
         /// The title must hold visible text, and both the data source and the loader are required;
-        /// the form and bridge are built at once.
+        /// the form is built at once, the bridge when it is first used.
         /// </summary>
         public UniversalSeznamFormData(IDataManager dataSource, string strTitleText, Func<IEnumerable<TDataObject>> fceGetData) {
 
@@ -40,7 +41,6 @@ namespace FentaNex.Cms.Forms {
             this.DataSource = dataSource ?? throw new ArgumentNullException(nameof(dataSource));
 
             this.Form = new UniversalSeznamForm(this.DataSource);
-            this.Bridge = InitBridge(this.Form);
         }
 
         public void Run() {
@@ -72,8 +72,8 @@ namespace FentaNex.Cms.Forms {
 
 
         /// <summary>
-        /// Called from the base constructor, so properties set after construction, including
-        /// through an object initializer, are not yet assigned while this runs.
+        /// Called when the bridge is first used (Run, AllowAddRows, AllowDeleteRows), so the
+        /// properties set through an object initializer are assigned by then.
         /// </summary>
         protected virtual Windows.Forms.DataGrid.Bridge<TDataObject> InitBridge(UniversalSeznamForm form) {
 

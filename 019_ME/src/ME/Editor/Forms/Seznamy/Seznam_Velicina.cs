@@ -16,7 +16,6 @@ namespace ME.Editor.Forms
             {
                 ActionGridSettings = (bridge, ds) => SetGrid(bridge, ds)
             };
-            form.AllowAddRows(() => new Velicina(dataSource), true);
             form.AllowDeleteRows(a => a.Delete());
 
             form.Run();
