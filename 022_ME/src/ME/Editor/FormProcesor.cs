@@ -88,12 +88,12 @@ namespace ME.Editor
             return item;
         }
 
-        public FormProcesorItemCombo40<TMaster, TItemObject> AddComboItem<TItemObject>(BaseForms.Combo40 comboBox, string strName, TItemObject[] arrData, Func<TItemObject, string> fceGetName, Func<TMaster, TItemObject> fceLoad, Action<TMaster, TItemObject> fceSave, string strNullMember = null)
+        public FormProcesorItemCombo40<TMaster, TItemObject> AddComboItem<TItemObject>(BaseForms.Combo40 comboBox, string label, TItemObject[] dataSource, Func<TItemObject, string> displayText, Func<TMaster, TItemObject> get, Action<TMaster, TItemObject> set, string strNullMember = null)
         {
-            var item = new FormProcesorItemCombo40<TMaster, TItemObject>(this, comboBox, strNullMember != null, fceGetName) { Name = strName, NotNull = strNullMember.IsEmpty(), FceLoad = fceLoad, FceSave = fceSave };
+            var item = new FormProcesorItemCombo40<TMaster, TItemObject>(this, comboBox, strNullMember != null, displayText) { Name = label, NotNull = strNullMember.IsEmpty(), FceLoad = get, FceSave = set };
             // The combo starts with nothing selected, or on the null entry if one is given. The
             // real value arrives only when LoadData calls the item's Load.
-            SetCombo40(comboBox, arrData, default, fceGetName, strNullMember);
+            SetCombo40(comboBox, dataSource, default, displayText, strNullMember);
             AddItem(item);
             return item;
         }
@@ -187,10 +187,10 @@ namespace ME.Editor
                 combo.SelectedIndex = 0;
         }
 
-        public FormProcesorItemTextBox<TMaster, TItem> AddItem<TItem>(TextBox textBox, string strName, Func<TMaster, TItem> fceLoad, Action<TMaster, TItem> fceSave = null)
+        public FormProcesorItemTextBox<TMaster, TItem> AddItem<TItem>(TextBox textBox, string label, Func<TMaster, TItem> get, Action<TMaster, TItem> set = null)
 
         {
-            return AddItem(textBox, strName, false, fceLoad, fceSave);
+            return AddItem(textBox, label, false, get, set);
         }
 
         public FormProcesorItemTextBox<TMaster, TItem> AddItem<TItem>(TextBox textBox, Label label, Func<TMaster, TItem> fceLoad, Action<TMaster, TItem> fceSave = null, bool bNotNull = false)
@@ -260,10 +260,10 @@ namespace ME.Editor
             ListFormItems.Add(item);
             return item;
         }
-        public FormProcesorItemBridge<TMaster, TRowObject> AddItemBridge<TRowObject>(Bridge<TRowObject> bridge, string strName)
+        public FormProcesorItemBridge<TMaster, TRowObject> AddItemBridge<TRowObject>(Bridge<TRowObject> bridge, string label)
             where TRowObject : class, IHasID, IHasClone<TRowObject>, IHasCopyTo<TRowObject>
         {
-            var item = new FormProcesorItemBridge<TMaster, TRowObject>(this, bridge) { Name = strName };
+            var item = new FormProcesorItemBridge<TMaster, TRowObject>(this, bridge) { Name = label };
             ListFormItems.Add(item);
             return item;
         }

@@ -21,11 +21,11 @@ namespace ME.Editor
         /// Creates an image item bound to the three buttons and registers it with the form items;
         /// the image is optional.
         /// </summary>
-        public FormProcesorItemImage<TCombo> AddItemImage(Panel panel, Button buttonVlozit, Button buttonOdebrat, Button buttonNahled, string strName, Func<TCombo, ImageOriginal> fceLoad, Action<TCombo, ImageOriginal> fceSave = null)
+        public FormProcesorItemImage<TCombo> AddItemImage(Panel panel, Button buttonVlozit, Button buttonOdebrat, Button buttonNahled, string label, Func<TCombo, ImageOriginal> get, Action<TCombo, ImageOriginal> set = null)
         {
             var item        = new ME.BaseForms.ImageBridge(DataSource, this.Control, panel, buttonVlozit, buttonOdebrat, buttonNahled);
-            var a           = new FormProcesorItemImage<TCombo>(this, item) { Name = strName, NotNull=false,
-                FceLoad = fceLoad, FceSave=fceSave };
+            var a           = new FormProcesorItemImage<TCombo>(this, item) { Name = label, NotNull=false,
+                FceLoad = get, FceSave=set };
             this.ListFormItems.Add(a);
             return a;
         }

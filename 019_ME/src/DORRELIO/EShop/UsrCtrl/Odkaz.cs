@@ -83,12 +83,12 @@ namespace ME.EShop.UsrCtrl
             comboEx_TypOdkazu.AddSoft( "Stránka", UrlType.EType.Page );
             // Categories are offered only when there is more than one record, while every other
             // type needs just one.
-            if ( nKategoriesCount > 1 ) comboEx_TypOdkazu.AddSoft( "Kategorie", UrlType.EType.Category );
-            if ( nClanekCount > 0 ) comboEx_TypOdkazu.AddSoft( "Článek", UrlType.EType.Article );
+            if ( nKategoriesCount > 1 ) comboEx_TypOdkazu.AddSoft( "Kategorie", UrlType.EType.Kategorie );
+            if ( nClanekCount > 0 ) comboEx_TypOdkazu.AddSoft( "Článek", UrlType.EType.Clanek );
             if ( nAkceCount > 0 ) comboEx_TypOdkazu.AddSoft( "Akce", UrlType.EType.Akce );
             if ( nProduktCount > 0 ) comboEx_TypOdkazu.AddSoft( "Produkt", UrlType.EType.Produkt);
-            if ( nAttachmentCount > 0 ) comboEx_TypOdkazu.AddSoft( "Příloha", UrlType.EType.Attachment );
-            if ( nVyrobceCount > 0 ) comboEx_TypOdkazu.AddSoft( "Výrobce", UrlType.EType.Manufacturer );
+            if ( nAttachmentCount > 0 ) comboEx_TypOdkazu.AddSoft( "Příloha", UrlType.EType.Priloha );
+            if ( nVyrobceCount > 0 ) comboEx_TypOdkazu.AddSoft( "Výrobce", UrlType.EType.Vyrobce );
             comboEx_TypOdkazu.FlushAdded();
 
             // Page names are listed at once so that the target combo is not empty before any type
@@ -221,32 +221,27 @@ namespace ME.EShop.UsrCtrl
 
                 switch( type )
                 {
-                    case UrlType.EType.Article:
-                    case UrlType.EType.ArticleInternal:
+                    case UrlType.EType.Clanek:
                         InitClanky();
                         break;
                     case UrlType.EType.Akce:
                         InitAkce();
                         break;
                     case UrlType.EType.Page:
-                    case UrlType.EType.AboutPage:
                         InitPages();
                         break;
-                    case UrlType.EType.Category:
-                    case UrlType.EType.CategoryInternal:
+                    case UrlType.EType.Kategorie:
                         InitKategorie();
                         break;
                     case UrlType.EType.Produkt:
-                    case UrlType.EType.ProduktInternal:
                         InitProdukty();
                         break;
-                    case UrlType.EType.Attachment:
+                    case UrlType.EType.Priloha:
                         InitPrilohy();
                         break;
                     // External and mail links have nothing to pick from, so the list is only
                     // emptied.
                     case UrlType.EType.External:
-                    case UrlType.EType.MailToAddr:
                         ComboEx_Odkaz.Init();
                         break;
                     default:

@@ -304,8 +304,8 @@ namespace ME.EShop.Forms
 				sbVystup.Append(item.CelaAdresa + "\t");
 				sbVystup.Append(cestOd.ToShortDateString() + "\t");
 				sbVystup.Append(cestDo.ToShortDateString() + "\t");
-				sbVystup.Append(denniPojisteni.DecToStringNoFrac() + "\t");
-				sbVystup.Append(cenaZaUcastnika.DecToStringNoFrac() + "\n");
+				sbVystup.Append(ME.Ut.Obj.DecToStringNoFrac(denniPojisteni) + "\t");
+				sbVystup.Append(ME.Ut.Obj.DecToStringNoFrac(cenaZaUcastnika) + "\n");
 			}
 			// The commission is a tenth of the total. Example: a total of 1200 gives 120
 			// commission and 1080 to pay.

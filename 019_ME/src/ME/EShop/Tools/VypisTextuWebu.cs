@@ -36,7 +36,7 @@ namespace ME.EShop.Tools
             string filename = "C:/OUT/texty-webu.html";
             string data = this.CreateAll();
             FentaNex.IO.File.WriteAllText(filename, data);
-            Misc.ShowByExtension(filename);
+            ME.Ut.Misc.ShowByExtension(filename);
         }
 
         public string CreateAll()

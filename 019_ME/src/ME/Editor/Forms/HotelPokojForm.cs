@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using FentaNex.IO;
 using FentaNex.Net;
+using FentaNex.Windows.Forms;
 using ME;
 using ME.BaseForms;
 using ME.EShop;

@@ -21,8 +21,8 @@ namespace ME.KlientForms.EShop
         /// </summary>
         private static readonly System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<ME.EShopCore.DataEx.TypSlevovehoKodu, string>> _listDiscountTypes = 
             (new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<ME.EShopCore.DataEx.TypSlevovehoKodu, string>>{
-                new System.Collections.Generic.KeyValuePair<ME.EShopCore.DataEx.TypSlevovehoKodu, string>(ME.EShopCore.DataEx.TypSlevovehoKodu.PROCENTO, "Procento"),
-                new System.Collections.Generic.KeyValuePair<ME.EShopCore.DataEx.TypSlevovehoKodu, string>(ME.EShopCore.DataEx.TypSlevovehoKodu.FINANCNI, "Finanční částka")
+                new System.Collections.Generic.KeyValuePair<ME.EShopCore.DataEx.TypSlevovehoKodu, string>(ME.EShopCore.DataEx.TypSlevovehoKodu.Procento, "Procento"),
+                new System.Collections.Generic.KeyValuePair<ME.EShopCore.DataEx.TypSlevovehoKodu, string>(ME.EShopCore.DataEx.TypSlevovehoKodu.SumaPeněz, "Finanční částka")
             });
 
         
@@ -199,10 +199,10 @@ namespace ME.KlientForms.EShop
             validationResult.CheckNonEmpty(_textBoxCodeText, _labelCodeText);
             switch (this._typSlevovehoKodu)
             {
-                case EShopCore.DataEx.TypSlevovehoKodu.FINANCNI: 
+                case EShopCore.DataEx.TypSlevovehoKodu.SumaPeněz: 
                     validationResult.CheckDecimalCZInterval(this._textBoxDiscountValue, this._labelDiscountType, min: 0); 
                     break;
-                case EShopCore.DataEx.TypSlevovehoKodu.PROCENTO: 
+                case EShopCore.DataEx.TypSlevovehoKodu.Procento: 
                     validationResult.CheckDecimalCZInterval(this._textBoxDiscountValue, this._labelDiscountType, min: 0, max: cMaxDiscount); 
                     break;
                 // Reached when _typSlevovehoKodu is null.
@@ -251,8 +251,8 @@ namespace ME.KlientForms.EShop
         {
             switch (this._typSlevovehoKodu)
             {
-                case EShopCore.DataEx.TypSlevovehoKodu.PROCENTO: this._labelDiscountMark.Text = "%"; break;
-                case EShopCore.DataEx.TypSlevovehoKodu.FINANCNI: this._labelDiscountMark.Text = "Kč"; break;
+                case EShopCore.DataEx.TypSlevovehoKodu.Procento: this._labelDiscountMark.Text = "%"; break;
+                case EShopCore.DataEx.TypSlevovehoKodu.SumaPeněz: this._labelDiscountMark.Text = "Kč"; break;
                 case null: this._labelDiscountMark.Text = ""; break;
                 default: throw new NotImplementedException();
             }

@@ -84,7 +84,7 @@ namespace ME.BaseForms.Helpers
         /// <summary>
         /// Kontroluje prázdný text, parsuje na CZ int, kontroluje interval nemusí.
         /// </summary>
-        public bool CheckIntCZInterval(TextBox textBox, Label label, int? minValue, int? maxValue)
+        public bool CheckIntCZInterval(TextBox textBox, Label label, int? min = null, int? max = null)
         {
             // Checks run in order and stop at the first error, so a field gets at most one
             // message. An empty field is not also reported as not a number.
@@ -102,15 +102,15 @@ namespace ME.BaseForms.Helpers
                 throw new System.Exception("Internal error");
 
             // Both bounds are inclusive and a null bound is skipped. The minimum is checked first,
-            // so if minValue exceeds maxValue only the minimum message appears.
-            if (minValue != null && value < minValue.Value)
+            // so if min exceeds max only the minimum message appears.
+            if (min != null && value < min.Value)
             {
-                this.AddError(textBox, $"Hodnota v poli '{label.Text}' musí být větší nebo rovno {minValue.Value}");
+                this.AddError(textBox, $"Hodnota v poli '{label.Text}' musí být větší nebo rovno {min.Value}");
                 return true;
             }
-            else if (maxValue != null && value > maxValue.Value)
+            else if (max != null && value > max.Value)
             {
-                this.AddError(textBox, $"Hodnota v poli '{label.Text}' musí být menší nebo rovno {maxValue.Value}");
+                this.AddError(textBox, $"Hodnota v poli '{label.Text}' musí být menší nebo rovno {max.Value}");
                 return true;
             }
 
@@ -121,7 +121,7 @@ namespace ME.BaseForms.Helpers
         /// <summary>
         /// Kontroluje prázdný text, parsuje na CZ decimal, kontroluje interval nemusí.
         /// </summary>
-        public bool CheckDecimalCZInterval(TextBox textBox, Label label, decimal? minValue, decimal? maxValue)
+        public bool CheckDecimalCZInterval(TextBox textBox, Label label, decimal? min = null, decimal? max = null)
         {
             // Same order as CheckIntCZInterval: empty check, then parse, then inclusive bounds.
             if (this.CheckNonEmpty(textBox, label))
@@ -135,14 +135,14 @@ namespace ME.BaseForms.Helpers
             if (!decimal.TryParse(textBox.Text.Trim(), NumberStyles.Number, culture, out decimal value))
                 throw new System.Exception("Internal error");
 
-            if (minValue != null && value < minValue.Value)
+            if (min != null && value < min.Value)
             {
-                this.AddError(textBox, $"Hodnota v poli '{label.Text}' musí být větší nebo rovno {minValue.Value}");
+                this.AddError(textBox, $"Hodnota v poli '{label.Text}' musí být větší nebo rovno {min.Value}");
                 return true;
             }
-            else if (maxValue != null && value > maxValue.Value)
+            else if (max != null && value > max.Value)
             {
-                this.AddError(textBox, $"Hodnota v poli '{label.Text}' musí být menší nebo rovno {maxValue.Value}");
+                this.AddError(textBox, $"Hodnota v poli '{label.Text}' musí být menší nebo rovno {max.Value}");
                 return true;
             }
 

@@ -21,7 +21,7 @@ namespace ME.EShop.DataEx
     /// Smart methods use this to choose between insert, update and delete.
     /// </summary>
     [Serializable]
-    public abstract class BaseDataObjectEx<T> : ME.EShop.Common.IDataX<T>, IDataExObject, IHasUpdateSmart, IDataMemberNames, IHasClone<T>, IHasCopyTo<T>, IHasStoredValue<T>, IHasDuplicate<T>, ICanReadWrite, IHasDeleteSmart, IHasDuplicatingCleanup<T>, IHasReadFrom<SqlDataReader>
+    public abstract class BaseDataObjectEx<T> : ME.EShop.Common.IDataX<T>, IDataExObject, IHasUpdateSmart, IDataMemberNames, IHasClone<T>, IHasCopyTo<T>, IHasStoredValue<T>, IHasDuplicate<T>, ICanReadWrite, IHasDeleteSmart, IHasDuplicatingCleanup<T>, IHasReadFrom<SqlDataReader>, IModelessIdent
         where T : BaseDataObjectEx<T>
     {
         public abstract string[] DataMemberNames { get; }

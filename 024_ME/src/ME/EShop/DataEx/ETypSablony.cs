@@ -20,5 +20,6 @@ namespace ME.EShop.DataEx
 		Mail_DarkovyPoukazSKuponem,
 		Mail_DarkovyPoukazBezKuponu,
 		PDF_Akce_MujProgram,
+		Novinka,
 	}
 }

@@ -74,6 +74,8 @@ namespace ME.EShop.DataEx
                     return "Mail: Dárkový poukaz bez kupónu";
                 case ETypSablony.PDF_Akce_MujProgram:
                     return "PDF: Akce - můj program";
+                case ETypSablony.Novinka:
+                    return "Novinka";
                 // A value with no display name throws, so a new template type needs a name here.
                 default:
                     throw new ExceptionInstallNewVersion();

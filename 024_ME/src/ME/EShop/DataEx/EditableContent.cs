@@ -117,6 +117,10 @@ namespace ME.EShop.DataEx
 		}
 		public EditableContent CreateDuplicateAndSave() => CreateCopyAndSave(this);
 		/// <summary>
+		/// The HTML parsed into a document (an empty one when there is no text).
+		/// </summary>
+		public ME.Html.Doc GetDoc() => ME.Html.Doc.CreateFromString(TextDataEx ?? "");
+		/// <summary>
 		/// The text of the HTML without tags, with entities decoded (for the fulltext index).
 		/// </summary>
 		public string GetTextFromHTML()

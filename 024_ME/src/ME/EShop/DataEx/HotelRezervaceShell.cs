@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace ME.EShop.DataEx
 {
 #if !pPublisher
-	public class HotelRezervaceShell : WinForm.IDataObjectBase
+	public class HotelRezervaceShell : WinForm.IDataObjectBase, WinForm.IShell
 	{
 		//===============================================================================================
 		// attributes

@@ -6,7 +6,7 @@ namespace ME.EShop.DataEx
 	//================================================================================================
 	#region HotelTypPokojeShell = bez spojení na další tabulky - obsahuje jen jednoduche promenne
 
-	public class HotelTypPokojeShell : WinForm.IDataObjectBase
+	public class HotelTypPokojeShell : WinForm.IDataObjectBase, WinForm.IShell
 	{
 		private ME.EShop.Common.IDataManager DataSource { get; }
 		private HotelTypPokoje TypPokoje { get; }
