@@ -78,5 +78,15 @@ namespace ME.EShop.Tests
             var grid = CatalogueFormsTests.WhileOpen<FentaNex.Cms.Forms.UniversalSeznamForm>(() => Seznam_Velicina.Run(Shop.Login()), "DataGridMain");
             Assert.Contains(grid.Rows, r => r[0] == "Hmotnost");
         }
+
+        /// <summary>
+        /// The web's template list shows the shop's templates with their URL and type.
+        /// </summary>
+        [Fact]
+        public void SeznamSablon_Run_ShowsTheShopsTemplates()
+        {
+            var grid = CatalogueFormsTests.WhileOpen<SeznamSablon>(() => SeznamSablon.Run(new MasterInfo { DataManagerCached = Shop.Login() }));
+            Assert.Contains(grid.Rows, r => r.Take(3).SequenceEqual(new[] { "Základní", "/sablony/zakladni.html", "Stránka" }));
+        }
     }
 }
