@@ -38,6 +38,23 @@ namespace ME.EShop.Tests
             Assert.True(bSaved);
             var typ = Assert.Single(ds.SelectAll<CKTypPojisteni>());
             Assert.Equal(("Storno zájezdu", 25m), (typ.Nazev, typ.DenniSazba));
+
+            // The list the menu opens (its toolbar images come from its .resx) shows the new type.
+            int nRows = -1;
+            using (var list = new SeznamCKTypPojisteni(new MasterInfo { DataManagerCached = ds }))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    if (!list.Visible) return;
+                    timer.Stop();
+                    nRows = list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single().GetRowsArray().Count;
+                    list.Close();
+                };
+                timer.Start();
+                list.ShowIt();
+            }
+            Assert.Equal(1, nRows);
         }
     }
 }
