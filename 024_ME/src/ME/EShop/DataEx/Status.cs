@@ -44,7 +44,7 @@ namespace ME.EShop.DataEx
 		public Status(IDataManager dataSource, string WebURL, CurrentStatusFeeder feeder)
 		{
 			IDataSource = dataSource ?? throw new ArgumentNullException(nameof(dataSource));
-			StatusFeeder = feeder ?? throw new ArgumentNullException(nameof(feeder));
+			StatusFeeder = feeder;
 			WebURL_WithProtocol = FentaNex.IO.Path.AddHTTPtoURL(WebURL);
 		}
 
