@@ -7,15 +7,11 @@ using ME.EShop.DataEx;
 using ME.KlientForms.EShop;
 using ME.EShop.FormOld;
 using ME.WinForm;
-using BaseForms;
-using FentaNex.App.Klient;
 using FentaNex.App.Klient.Forms;
 using FentaNex.Cms.Forms;
 using FentaNex.Windows;
 using ME.Editor.Dialog;
-using ME.Ftp.Forms;
-using FentaNex.WinForm;
-using ME.Utilities.Settings;
+using FentaNex.Windows.Forms;
 
 namespace ME.EShop.Forms
 {
@@ -268,7 +264,7 @@ namespace ME.EShop.Forms
 
         public void Objednavky_NastaveníObjednávek()
         {
-            TryFunWait(() => NastaveniEshopuForm.RunForm(
+            TryFunWait(() => NastaveniEShopOrderForm.RunForm(
                 Engine.MasterInfo, null));
         }
 
@@ -658,9 +654,12 @@ namespace ME.EShop.Forms
         public void GoogleMerchant()
         {
             TryFunWait(() =>
-                GoogleMerchantKategorie.Run(
-                    Engine.MasterInfo
-                    , null));
+            {
+                using (var frm = new GoogleMerchantKategorie())
+                {
+                    frm.ShowIt();
+                }
+            });
         }
 
         public void Heureka()
@@ -749,7 +748,7 @@ namespace ME.EShop.Forms
         public void Hotel_Nastaveni_HlavniNastaveni()
         {
             TryFunWait(() =>
-                HotelNastaveni.Run(
+                ME.EShop.FormOld.HotelNastaveni.Run(
                 Engine.MasterInfo));
         }
 

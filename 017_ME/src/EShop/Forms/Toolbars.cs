@@ -9,7 +9,6 @@ namespace ME.EShop.Forms
 	using ME.Editor.Forms;
 	using ME.EShop.Forms;
 	using ME.EShop.FormEdit;
-	using ME.EShop.Editor;
 	using FentaNex.Windows.Forms;
 
     /// <summary>
