@@ -285,5 +285,17 @@ namespace ME.EShop.DataEx
 		/// Rebuilds the product's fulltext index.
 		/// </summary>
 		public void UpdateFulltext() => FulltextWordLocation.UpdateProdukt(this);
+
+		/// <summary>
+		/// Asks first; on yes deletes the product with its parts (language versions, categories,
+		/// images, versions, ...) through its combo.
+		/// </summary>
+		public void DeleteWithQuestion()
+		{
+			if (ME.Ut.Message.WarningYNC_B("Opravdu chcete smazat produkt \"" + Nazev + "\"?"))
+			{
+				new ProduktCombo(this).DeleteSmart();
+			}
+		}
 	}
 }
