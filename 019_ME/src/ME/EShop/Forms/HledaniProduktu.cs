@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using FentaNex;
 using FentaNex.Sys;
+using FentaNex.Windows.Forms;
 using ME.WinForm;
 using ME.EShop.Data;
 using ME.EShop.DataEx;
