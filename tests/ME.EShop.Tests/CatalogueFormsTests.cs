@@ -37,6 +37,114 @@ namespace ME.EShop.Tests
             Assert.Contains("Příslušenství", grid.Rows[grid.Current][0]);
         }
 
+        /// <summary>
+        /// What the menu "Produkty" does: SeznamProduktu.Run over the logged-in shop; the list shows
+        /// the shop's products.
+        /// </summary>
+        [Fact]
+        public void SeznamProduktu_Run_ShowsTheShopsProducts()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            var grid = WhileOpen<SeznamProduktu>(() => SeznamProduktu.Run(master));
+            Assert.Contains(grid.Rows, r => r[1] == "Konvice Tetsubin");
+        }
+
+        /// <summary>
+        /// What the menu item "Produkt" does: the editor over the product; a name changed and OK
+        /// stores it, which a fresh read then shows.
+        /// </summary>
+        [Fact]
+        public void ProduktForm_RunForm_OK_StoresTheChangedName()
+        {
+            var ds = Shop.Login();
+            var saved = WhileEditing(() => ProduktForm.RunForm(ds, null, ds.SelectByID<Produkt>(2)),
+                form => form.Controls.Find("textBox_Nazev", true).Single().Text = "Černý čaj Darjeeling");
+            Assert.Equal(2, saved.ID);
+            Assert.Equal("Černý čaj Darjeeling", Shop.Login().SelectByID<Produkt>(2).Nazev);
+        }
+
+        /// <summary>
+        /// "Cena dohodou" stores the product with no price, whatever the price box holds.
+        /// </summary>
+        [Fact]
+        public void ProduktForm_CenaDohodou_StoresZeroPrice()
+        {
+            var ds = Shop.Login();
+            WhileEditing(() => ProduktForm.RunForm(ds, null, ds.SelectByID<Produkt>(1)), form =>
+            {
+                form.Controls.Find("textBox_Cena", true).Single().Text = "99";
+                ((CheckBox)form.Controls.Find("checkBox_CenaDohodou", true).Single()).Checked = true;
+                Assert.False(form.Controls.Find("textBox_Cena", true).Single().Enabled);
+            });
+            Assert.Equal(0m, Shop.Login().SelectByID<Produkt>(1).CenaBezDPH);
+        }
+
+        /// <summary>
+        /// What "Vytvořit kopii produktu" does: the editor over a copy; OK stores it as a new
+        /// product beside the original, in the original's categories.
+        /// </summary>
+        [Fact]
+        public void ProduktForm_RunFormDuplicate_StoresACopy()
+        {
+            var ds = Shop.Login();
+            var copy = WhileEditing(() => ProduktForm.RunFormDuplicate(ds, null, ds.SelectByID<Produkt>(3)),
+                form => form.Controls.Find("textBox_Nazev", true).Single().Text = "Konvice Tetsubin (kopie)");
+            var fresh = Shop.Login();
+            Assert.NotEqual(3, copy.ID);
+            Assert.Equal("Konvice Tetsubin (kopie)", fresh.SelectByID<Produkt>(copy.ID).Nazev);
+            Assert.Equal("Konvice Tetsubin", fresh.SelectByID<Produkt>(3).Nazev);
+            Assert.Contains(fresh.SelectAll<ProduktKategorie>(), a => a.ProduktID == copy.ID && a.KategorieID == 2);
+        }
+
+        /// <summary>
+        /// What "Smazat produkt" does: after the question is answered yes, the product is gone.
+        /// </summary>
+        [Fact]
+        public void ProduktForm_RunSmazat_Yes_DeletesTheProduct()
+        {
+            var ds = Shop.Login();
+            var produkt = new Produkt(ds) { Nazev = "Na smazání" };
+            produkt.UpdateSmart();
+            Assert.NotNull(Shop.Login().SelectByID<Produkt>(produkt.ID));
+            AnswerQuestion(DialogResult.Yes, () => ProduktForm.RunSmazat(produkt));
+            Assert.Null(Shop.Login().SelectByID<Produkt>(produkt.ID));
+        }
+
+        /// <summary>Runs the modal product editor, lets fill change it once shown, then presses OK.</summary>
+        static Produkt WhileEditing(System.Func<Produkt> run, System.Action<ProduktForm> fill)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<ProduktForm>().FirstOrDefault();
+                    if (form == null || !form.Visible) return;
+                    timer.Stop();
+                    fill(form);
+                    ((Button)form.Controls.Find("button_OK", true).Single()).PerformClick();
+                };
+                timer.Start();
+                return run();
+            }
+        }
+
+        /// <summary>Answers the message box that run shows (Mono shows it as a modal form).</summary>
+        static void AnswerQuestion(DialogResult answer, System.Action run)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box == null) return;
+                    timer.Stop();
+                    box.DialogResult = answer;
+                };
+                timer.Start();
+                run();
+            }
+        }
+
         /// <summary>Runs the modal list and reads its grid (cell texts, current row) once it is shown, then closes it.</summary>
         internal static (string[][] Rows, int Current) WhileOpen<TForm>(System.Action run, string strGrid = "dataGrid") where TForm : Form
         {
