@@ -80,6 +80,22 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// "Dle názvu" replaces an address that does not match the name by one made from the name;
+        /// OK stores it with the product.
+        /// </summary>
+        [Fact]
+        public void ProduktForm_NastavitDleNazvu_StoresTheUrlFromTheName()
+        {
+            var ds = Shop.Login();
+            WhileEditing(() => ProduktForm.RunForm(ds, null, ds.SelectByID<Produkt>(1)), form =>
+            {
+                form.Controls.Find("textBox_Nazev", true).Single().Text = "Zelený čaj Gyokuro";
+                ((Button)form.Controls.Find("button_NastavitDleNazvu", true).Single()).PerformClick();
+            });
+            Assert.Contains("gyokuro", Shop.Login().SelectByID<Produkt>(1).URL);
+        }
+
+        /// <summary>
         /// What "Vytvořit kopii produktu" does: the editor over a copy; OK stores it as a new
         /// product beside the original, in the original's categories.
         /// </summary>
