@@ -1,3 +1,4 @@
+using FentaNex.Collections.Generic;
 using FentaNex.Windows.Forms.DataGrid;
 using ME.EShop.Common;
 using ME.EShop.DataEx;
@@ -78,6 +79,12 @@ namespace ME
         public static void SetGridHotelVlastnostPokojeX(Bridge<HotelVlastnostPokoje> bridge)
         {
             bridge.AddStringColumn("Vlastnost", a => a.NazevLang, null, 250);
+        }
+
+        public static void SetGridProduktImage(Bridge<ProduktImage> bridge, Mnozina<ProduktImage> mnozUlozit, IDataManager dataSource)
+        {
+            bridge.AddStringColumn("Obrázek", (a) => a.Image?.NativeURLForWeb, 300);
+            bridge.AddStringColumn("Popis", (a) => a.Popis, (a, v) => { a.Popis = v; mnozUlozit.Add(a); }, 250);
         }
     }
 }

@@ -203,17 +203,5 @@ namespace ME.Editor.Forms
 
             public void TypProduktuChanged() => this.Bridge.LoadAll();
         }
-
-        /// <summary>
-        /// Sloupce seznamu dalších obrázků produktu (patří do ME.GridSettings, které je mimo tento úkol).
-        /// </summary>
-        private static class GridSettings
-        {
-            public static void SetGridProduktImage(Bridge<ProduktImage> bridge, Mnozina<ProduktImage> mnozUlozit, ME.EShop.Common.IDataManager dataSource)
-            {
-                bridge.AddStringColumn("Obrázek", (a) => a.Image?.NativeURLForWeb, 300);
-                bridge.AddStringColumn("Popis", (a) => a.Popis, (a, v) => { a.Popis = v; mnozUlozit.Add(a); }, 250);
-            }
-        }
     }
 }
