@@ -88,5 +88,117 @@ namespace ME.EShop.Tests
             var grid = CatalogueFormsTests.WhileOpen<SeznamSablon>(() => SeznamSablon.Run(new MasterInfo { DataManagerCached = Shop.Login() }));
             Assert.Contains(grid.Rows, r => r.Take(3).SequenceEqual(new[] { "Základní", "/sablony/zakladni.html", "Stránka" }));
         }
+
+        /// <summary>
+        /// Runs a modal editor: once its window shows, fill sets the fields and OK is pressed, which
+        /// saves through the form's processor and closes it.
+        /// </summary>
+        static T RunAndOK<TForm, T>(System.Func<T> run, System.Action<TForm> fill) where TForm : Form
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<TForm>().FirstOrDefault();
+                    if (form == null || !form.Visible) return;
+                    timer.Stop();
+                    fill(form);
+                    ((Button)form.Controls.Find("button_OK", true).Single()).PerformClick();
+                };
+                timer.Start();
+                return run();
+            }
+        }
+
+        static void Set(Control form, string strName, string strText) => form.Controls.Find(strName, true).Single().Text = strText;
+
+        /// <summary>
+        /// The attachment editor (Anchor's "Nová příloha", UrlForm): a changed description of a
+        /// stored attachment is saved; a new attachment made from a file gets its address and the
+        /// file's bytes on the shop.
+        /// </summary>
+        [Fact]
+        public void PrilohaForm_EditAndNew_StoreTheAttachment()
+        {
+            var ds = Shop.Login();
+            RunAndOK<PrilohaForm, DataEx.Priloha>(() => PrilohaForm.RunFormEdit(ds, null, ds.SelectByID<DataEx.Priloha>(1)),
+                f => Set(f, "textBox_Popis", "Ceník čajů 2027"));
+            Assert.Equal("Ceník čajů 2027", Shop.Login().SelectByID<DataEx.Priloha>(1).Popis);
+
+            string strFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "katalog-h30.pdf");
+            System.IO.File.WriteAllBytes(strFile, new byte[] { 37, 80, 68, 70, 1, 2, 3 });
+            var nova = RunAndOK<PrilohaForm, DataEx.Priloha>(() => PrilohaForm.RunFormNew(ds, null), f =>
+            {
+                Set(f, "textBox_URL", "/prilohy/katalog.pdf");
+                Set(f, "textBox_Soubor", strFile);
+            });
+            var stored = Shop.Login().SelectByID<DataEx.Priloha>(nova.ID);
+            Assert.Equal("/prilohy/katalog.pdf", stored.URL);
+            Assert.Equal(new byte[] { 37, 80, 68, 70, 1, 2, 3 }, stored.GetDataSure());
+        }
+
+        /// <summary>
+        /// The article editor (context menu "Článek …" / "Nový článek"): a changed annotation is
+        /// saved; a new article lands in the group it was made for, with its own web address.
+        /// </summary>
+        [Fact]
+        public void ClanekForm_EditAndNew_StoreTheArticle()
+        {
+            var ds = Shop.Login();
+            RunAndOK<ClanekForm, DataEx.Clanek>(() => ClanekForm.RunForm(ds, null, ds.SelectByID<DataEx.Clanek>(1)),
+                f => Set(f, "textBox_Anotace", "Nový e-shop s čajem je tu."));
+            Assert.Equal("Nový e-shop s čajem je tu.", Shop.Login().SelectByID<DataEx.Clanek>(1).Anotace);
+
+            var novy = RunAndOK<ClanekForm, DataEx.Clanek>(() => ClanekForm.RunFormNew(ds, null, ds.SelectByID<DataEx.ClanekSkupina>(1)),
+                f => Set(f, "textBox_Nazev", "Zimní čaje"));
+            var stored = Shop.Login().SelectByID<DataEx.Clanek>(novy.ID);
+            Assert.Equal("Zimní čaje", stored.Nazev);
+            Assert.Equal(1, stored.SkupinaClankuID);
+            Assert.NotNull(stored.Url);
+        }
+
+        /// <summary>
+        /// The page editor opens modeless (context menu "Stránka …", UrlForm): OK saves a changed
+        /// title and closes the window; a new page gets its web address from its name.
+        /// </summary>
+        [Fact]
+        public void PageForm_EditAndNew_StoreThePage()
+        {
+            var ds = Shop.Login();
+            ds.Status.IMasterInfo = new MasterInfo { DataManagerCached = ds };
+            void OK(System.Action<PageForm> fill)
+            {
+                var form = Application.OpenForms.OfType<PageForm>().Single();
+                fill(form);
+                ((Button)form.Controls.Find("button_OK", true).Single()).PerformClick();
+                Assert.DoesNotContain(Application.OpenForms.OfType<PageForm>(), a => a == form);
+            }
+            PageForm.RunFormModeless(ds, ds.SelectByID<DataEx.Page>(1));
+            OK(f => Set(f, "textBox_Title", "O nás a o čaji"));
+            Assert.Equal("O nás a o čaji", Shop.Login().SelectByID<DataEx.Page>(1).Title);
+
+            PageForm.RunFormModeless(ds, null);
+            OK(f => Set(f, "textBox_Nazev", "Kontakt"));
+            var stored = Shop.Login().SelectAll<DataEx.Page>().Single(a => a.Nazev == "Kontakt");
+            Assert.NotNull(stored.Url);
+        }
+
+        /// <summary>
+        /// The event editor (context menu "Akce …" / "Nová akce"): a changed top price is saved; a
+        /// new event gets a web address made from its name.
+        /// </summary>
+        [Fact]
+        public void FormAkce_EditAndNew_StoreTheEvent()
+        {
+            var ds = Shop.Login();
+            RunAndOK<Form_Akce, DataEx.Akce>(() => Form_Akce.Run(ds.SelectByID<DataEx.Akce>(1), ds),
+                f => Set(f, "textBox_CenaMax", "200"));
+            Assert.Equal(200m, Shop.Login().SelectByID<DataEx.Akce>(1).CenaMax);
+
+            var nova = RunAndOK<Form_Akce, DataEx.Akce>(() => Form_Akce.RunNew(ds), f => Set(f, "textBox_Nazev", "Degustace"));
+            var stored = Shop.Login().SelectByID<DataEx.Akce>(nova.ID);
+            Assert.Equal("Degustace", stored.Nazev);
+            Assert.NotNull(stored.Url);
+        }
     }
 }
