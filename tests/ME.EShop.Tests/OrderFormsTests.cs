@@ -35,5 +35,140 @@ namespace ME.EShop.Tests
 
             Assert.Contains("Dobírka", arrNazvy);
         }
+
+        /// <summary>
+        /// The menu's order list shows the shop's orders, newest first; "Otevřít" opens the selected
+        /// one in ObjednavkaForm with its items, and the changed state and town are saved to the shop.
+        /// </summary>
+        [Fact]
+        public void SeznamObjednavek_OpenOrder_ChangesAreSavedToTheShop()
+        {
+            var ds = Shop.Login();
+            string[] arrCisla = null, arrPolozky = null;
+            string strCena = null;
+            bool bOpened = false;
+            Drive(() => SeznamObjednavek.Run(new MasterInfo { DataManagerCached = ds }), form =>
+            {
+                if (form is ObjednavkaForm edit)
+                {
+                    var grid = (DataGridView)edit.Controls.Find("dataGrid_Polozky", true).Single();
+                    arrPolozky = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].FormattedValue?.ToString()).ToArray();
+                    strCena = edit.Controls.Find("textBox_CenaPolozekBezDPH", true).Single().Text;
+                    edit.Controls.Find("textBox_Obec", true).Single().Text = "Plzeň";
+                    ((ComboBox)edit.Controls.Find("combo_Stav", true).Single()).SelectedItem = "Vyřizuje se";
+                    edit.Controls.Find("button_OK", true).OfType<Button>().Single().PerformClick();
+                }
+                else if (form is SeznamObjednavek list)
+                {
+                    var grid = (DataGridView)list.Controls.Find("dataGrid", true).Single();
+                    if (!bOpened)
+                    {
+                        arrCisla = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue?.ToString()).ToArray();
+                        bOpened = true;
+                        grid.CurrentCell = grid.Rows[0].Cells[0];
+                        var toolStrip = (ToolStrip)list.Controls.Find("toolStrip1", true).Single();
+                        toolStrip.Items.Cast<ToolStripItem>().Single(a => a.Name == "toolStripButton_Otevrit").PerformClick();
+                    }
+                    else list.Close();
+                }
+            });
+
+            Assert.Equal(new[] { "2026002", "2026001" }, arrCisla.Take(2));
+            Assert.Equal(new[] { "Zelený čaj Sencha" }, arrPolozky);
+            Assert.Equal(298m, decimal.Parse(strCena));
+            var obj = Shop.Login().SelectByID<Objednavka>(2);
+            Assert.Equal(("Plzeň", "Vyřizuje se"), (obj.Obec, obj.StavObjednavky?.Nazev));
+        }
+
+        /// <summary>
+        /// The menu's invoice list shows the shop's invoices; "Otevřít" opens FakturaUniForm and the
+        /// changed customer's town is saved.
+        /// </summary>
+        [Fact]
+        public void SeznamFakturaUni_OpenInvoice_ChangesAreSavedToTheShop()
+        {
+            var ds = Shop.Login();
+            string[] arrCisla = null;
+            bool bOpened = false;
+            Drive(() => SeznamFakturaUni.Run(ds), form =>
+            {
+                if (form is FakturaUniForm edit)
+                {
+                    edit.Controls.Find("textBox_Odberatel_Mesto", true).Single().Text = "Olomouc";
+                    edit.Controls.Find("button_OK", true).OfType<Button>().Single().PerformClick();
+                }
+                else if (form is SeznamFakturaUni list)
+                {
+                    var grid = (DataGridView)list.Controls.Find("dataGrid", true).Single();
+                    if (!bOpened)
+                    {
+                        arrCisla = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue?.ToString()).ToArray();
+                        bOpened = true;
+                        grid.CurrentCell = grid.Rows[0].Cells[0];
+                        var toolStrip = (ToolStrip)list.Controls.Find("toolStrip1", true).Single();
+                        toolStrip.Items.Cast<ToolStripItem>().Single(a => a.Name == "toolStripButton_Otevrit").PerformClick();
+                    }
+                    else list.Close();
+                }
+            });
+
+            Assert.Equal(new[] { "FV2026001" }, arrCisla);
+            Assert.Equal("Olomouc", Shop.Login().SelectByID<FakturaUni>(1).Odberatel_Mesto);
+        }
+
+        /// <summary>
+        /// Items count without VAT and without delivery; shipping the rest takes every unshipped
+        /// quantity, charges delivery with the first shipment only, and a deleted shipment gives its
+        /// quantities back to dispatch.
+        /// </summary>
+        [Fact]
+        public void Objednavka_ExpedujZbytekFaktury_ShipsWhatRemainsAndChargesDeliveryOnce()
+        {
+            var ds = Shop.Login();
+            var obj = new Objednavka(ds) { CisloObjednavky = 2026901, DatumVznikuObjednavky = DateTime.Today, Jmeno = "Eva", Prijmeni = "Malá", Firma = "Malá a syn", TypDopravyID = 2 };
+            obj.Insert();
+            new PolozkaObjednavky(ds) { ObjednavkaID = obj.ID, Nazev = "Čaj A", Pocet = 2, JednotkovaCena = 100m, DPHProc = 21 }.Insert();
+            new PolozkaObjednavky(ds) { ObjednavkaID = obj.ID, Nazev = "Čaj B", Pocet = 1, JednotkovaCena = 50.5m, DPHProc = 12 }.Insert();
+
+            Assert.Equal(250.5m, obj.CenaPolozekBezDPH);
+            Assert.Equal("Eva Malá, Malá a syn", obj.CelyNazevZakaznika);
+            Assert.True(obj.JeCoExpedovat);
+
+            var prvni = obj.ExpedujZbytekFaktury();
+            Assert.Equal(new[] { 2m, 1m }, prvni.Polozky.Select(a => a.Pocet).OrderByDescending(a => a));
+            Assert.Equal(99m, prvni.TypDopravyCenaBezDPH);
+            Assert.False(Shop.Login().SelectByID<Objednavka>(obj.ID).JeCoExpedovat);
+            Assert.Empty(obj.Faktury);
+
+            new PolozkaObjednavky(ds) { ObjednavkaID = obj.ID, Nazev = "Čaj C", Pocet = 3, JednotkovaCena = 10m, DPHProc = 12 }.Insert();
+            var druha = obj.ExpedujZbytekFaktury();
+            Assert.Equal(3m, Assert.Single(druha.Polozky).Pocet);
+            Assert.Equal(0m, druha.TypDopravyCenaBezDPH);
+
+            druha.DeleteSmart();
+            Assert.True(Shop.Login().SelectByID<Objednavka>(obj.ID).JeCoExpedovat);
+        }
+
+        /// <summary>
+        /// Runs a modal form and, while it (or a dialog it opens) is shown, hands the topmost form to
+        /// step on each timer tick; step closes the forms when done.
+        /// </summary>
+        static void Drive(Action run, Action<Form> step)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                    if (form == null) return;
+                    if (form is SeznamObjednavek || form is ObjednavkaForm || form is SeznamFakturaUni || form is FakturaUniForm)
+                        step(form);
+                    else
+                        form.Close();   // an unexpected message box: the test fails on its asserts
+                };
+                timer.Start();
+                run();
+            }
+        }
     }
 }

@@ -233,7 +233,7 @@ namespace ME.Editor.Forms
 					celkem.Append("\t");
 					celkem.Append("\n");
 
-					foreach (var nekdo in item.Kids_PolozkyObjednavek)
+					foreach (var nekdo in item.Polozky)
 					{
 						// Two tabs put the item name under the Zákazník column.
 						celkem.Append("\t");

@@ -237,6 +237,94 @@ namespace ME.EShop.DataEx
 
 		public virtual PolozkaObjednavky[] Polozky { get { return ID > 0 ? DataSource.SelectWhereArray<PolozkaObjednavky, int>("ObjednavkaID", ID, a => a.ObjednavkaID) : new PolozkaObjednavky[0]; } }
 
+		/// <summary>
+		/// The order's shipments (ObjednavkaExpedice); an unsaved order has none.
+		/// </summary>
+		public virtual ObjednavkaExpedice[] Expedice { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaExpedice, int>("ObjednavkaID", ID, a => a.ObjednavkaID) : new ObjednavkaExpedice[0]; } }
+
+		/// <summary>
+		/// Invoices issued for the order's shipments, one per invoiced shipment.
+		/// </summary>
+		public FakturaUni[] Faktury { get { return Expedice.Select(a => a.FakturaUni).Where(a => a != null).ToArray(); } }
+
+		/// <summary>
+		/// True while some item still has more ordered than shipped.
+		/// </summary>
+		public bool JeCoExpedovat { get { return Polozky.Any(a => a.ZbyvaVyexpedovat > 0); } }
+
+		/// <summary>
+		/// Items only, without VAT; delivery and payment charges are not included.
+		/// </summary>
+		public decimal CenaPolozekBezDPH { get { return Polozky.Sum(a => a.CenaBezDPH); } }
+
+		/// <summary>
+		/// "Jméno Příjmení, Firma", leaving out the empty parts.
+		/// </summary>
+		public string CelyNazevZakaznika
+		{
+			get
+			{
+				string strJmeno = ((Jmeno ?? "") + " " + (Prijmeni ?? "")).Trim();
+				return string.Join(", ", new[] { strJmeno, (Firma ?? "").Trim() }.Where(a => a.Length > 0));
+			}
+		}
+
+		/// <summary>
+		/// Makes and saves a shipment of everything not shipped yet. Delivery and payment are charged
+		/// with the order's first shipment only.
+		/// </summary>
+		public ObjednavkaExpedice ExpedujZbytekFaktury()
+		{
+			var shell = new ObjednavkaExpediceShell(DataSource, 0);
+			shell.Init(this);
+			if (Expedice.Length == 0)
+			{
+				var doprava = TypDopravy;
+				if (doprava != null)
+				{
+					shell.Expedice.TypDopravyNazev = doprava.Nazev;
+					shell.Expedice.TypDopravyCenaBezDPH = doprava.CenaBezDPH;
+					shell.Expedice.TypDopravyDPHProc = doprava.ProcentoDPH;
+				}
+				var platba = TypPlatby;
+				if (platba != null)
+				{
+					shell.Expedice.TypPlatbyNazev = platba.Nazev;
+					shell.Expedice.TypPlatbyCenaBezDPH = platba.CenaBezDPH;
+					shell.Expedice.TypPlatbyDPHProc = platba.ProcentoDPH;
+				}
+			}
+			shell.UpdateSmart();
+			return shell.Expedice;
+		}
+
+		/// <summary>
+		/// Writes the order (customer, addresses, items, total without VAT) as an HTML page to a
+		/// temporary file and opens it for printing.
+		/// </summary>
+		public void PripravTisk()
+		{
+			Func<string, string> enc = System.Net.WebUtility.HtmlEncode;
+			var sb = new System.Text.StringBuilder();
+			sb.Append("<html><head><meta charset=\"utf-8\"><title>Objednávka ").Append(CisloObjednavky).Append("</title></head><body>");
+			sb.Append("<h1>Objednávka č. ").Append(CisloObjednavky).Append("</h1>");
+			sb.Append("<p>Vytvořeno: ").Append(enc(DatumVznikuObjednavky.ToString("g"))).Append("</p>");
+			sb.Append("<p>Zákazník: ").Append(enc(CelyNazevZakaznika)).Append("<br>").Append(enc(((Ulice ?? "") + " " + (CisloPopisne ?? "")).Trim()))
+				.Append("<br>").Append(enc(((PSC ?? "") + " " + (Obec ?? "")).Trim())).Append("</p>");
+			sb.Append("<p>Dodací adresa: ").Append(enc(((DodaciJmeno ?? "") + " " + (DodaciPrijmeni ?? "") + " " + (DodaciFirma ?? "")).Trim())).Append("<br>")
+				.Append(enc(((DodaciUlice ?? "") + " " + (DodaciCisloPopisne ?? "")).Trim())).Append("<br>").Append(enc(((DodaciPSC ?? "") + " " + (DodaciObec ?? "")).Trim())).Append("</p>");
+			sb.Append("<table border=\"1\"><tr><th>Kód</th><th>Název</th><th>Počet</th><th>Cena bez DPH</th></tr>");
+			foreach (var pol in Polozky)
+				sb.Append("<tr><td>").Append(enc(pol.Kod)).Append("</td><td>").Append(enc(pol.NazevDoObjednavkyPlochy)).Append("</td><td>")
+					.Append(pol.Pocet.RoundOptimal()).Append("</td><td>").Append(pol.CenaBezDPH.ToString("0.00")).Append("</td></tr>");
+			sb.Append("</table><p>Celkem bez DPH a bez dopravy: ").Append(CenaPolozekBezDPH.ToString("0.00")).Append("</p>");
+			sb.Append("<p>Doprava: ").Append(enc(TypDopravy?.Nazev ?? "")).Append(", platba: ").Append(enc(TypPlatby?.Nazev ?? "")).Append("</p></body></html>");
+
+			string strFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "objednavka-" + CisloObjednavky + ".html");
+			System.IO.File.WriteAllText(strFile, sb.ToString(), System.Text.Encoding.UTF8);
+			ME.Ut.Misc.ShowByExtension(strFile);
+		}
+
 		protected override bool IsEmptyRaw { get { return CisloObjednavky.IsEmpty() && CisloPopisne.IsEmpty() && CountryID == null && DIC.IsEmpty() && DatumVznikuObjednavky.IsEmpty() && DodaciCisloPopisne.IsEmpty() && DodaciFirma.IsEmpty() && DodaciJmeno.IsEmpty() && DodaciObec.IsEmpty() && DodaciPSC.IsEmpty() && DodaciPrijmeni.IsEmpty() && DodaciUlice.IsEmpty() && Firma.IsEmpty() && IC.IsEmpty() && Jmeno.IsEmpty() && Obec.IsEmpty() && PSC.IsEmpty() && Prijmeni.IsEmpty() && StavObjednavkyID.IsEmpty() && TypDopravyID.IsEmpty() && TypDopravySpecialniID.IsEmpty() && TypObjednavkyID.IsEmpty() && TypPlatbyID.IsEmpty() && Ulice.IsEmpty(); } }
 
 		public override void CopyTo(Objednavka a)

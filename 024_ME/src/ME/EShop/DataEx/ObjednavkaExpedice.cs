@@ -134,6 +134,15 @@ namespace ME.EShop.DataEx
 		public decimal TotalCenaSDPH => Polozky.Sum(a => a.CenaSDPH) + TypDopravyCenaSDPH + TypPlatbyCenaSDPH;
 		public decimal TotalDPH => TotalCenaSDPH - TotalCenaBezDPH;
 
+		/// <summary>
+		/// The shipment's items go with it, so their quantities count as not shipped again.
+		/// </summary>
+		public override void Delete()
+		{
+			foreach (var a in Polozky) a.DeleteSmart();
+			base.Delete();
+		}
+
 		protected override bool IsEmptyRaw { get { return DatumExpedice.IsEmpty() && FakturaUniID.IsEmpty() && ObjednavkaID.IsEmpty() && TypDopravyCenaBezDPH.IsEmpty() && TypDopravyDPHProc.IsEmpty() && TypDopravyNazev.IsEmpty() && TypPlatbyCenaBezDPH.IsEmpty() && TypPlatbyDPHProc.IsEmpty() && TypPlatbyNazev.IsEmpty(); } }
 
 		public override void CopyTo(ObjednavkaExpedice a)
