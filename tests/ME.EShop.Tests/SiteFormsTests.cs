@@ -200,5 +200,34 @@ namespace ME.EShop.Tests
             Assert.Equal("Degustace", stored.Nazev);
             Assert.NotNull(stored.Url);
         }
+
+        /// <summary>
+        /// The web's URL list (menu Web_URL) shows every address with the kind of object it leads
+        /// to; an address opens the editor of its object (UrlForm), here the attachment's.
+        /// </summary>
+        [Fact]
+        public void SeznamUrl_Run_ShowsTheAddressesAndUrlFormOpensTheirObject()
+        {
+            var ds = Shop.Login();
+            var grid = CatalogueFormsTests.WhileOpen<SeznamUrl>(() => SeznamUrl.Run(new MasterInfo { DataManagerCached = ds }));
+            Assert.Contains(grid.Rows, r => r[0] == "/prilohy/cenik.pdf" && r[2] == "Priloha");
+            Assert.Contains(grid.Rows, r => r[0] == "/o-nas" && r[2] == "Page");
+
+            string strShown = null;
+            RunAndOK<PrilohaForm, int>(() => { UrlForm.RunForm(ds, null, ds.SelectByID<DataEx.Url>(11)); return 0; },
+                f => strShown = f.Controls.Find("textBox_URL", true).Single().Text);
+            Assert.Equal("/prilohy/cenik.pdf", strShown);
+        }
+
+        /// <summary>
+        /// The external links list (menu Web_ExterníOdkazy) shows only the addresses of type
+        /// External.
+        /// </summary>
+        [Fact]
+        public void SeznamExternalLinks_Run_ShowsOnlyExternalAddresses()
+        {
+            var grid = CatalogueFormsTests.WhileOpen<SeznamExternalLinks>(() => SeznamExternalLinks.Run(new MasterInfo { DataManagerCached = Shop.Login() }));
+            Assert.Equal(new[] { "https://www.example.org/caj" }, grid.Rows.Select(r => r[0]));
+        }
     }
 }
