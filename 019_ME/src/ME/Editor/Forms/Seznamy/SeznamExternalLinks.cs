@@ -7,14 +7,13 @@ using ME.EShop.DataEx;
 namespace ME.Editor.Forms
 {
     /// <summary>
-    /// Seznam externích odkazů (URL typu External); záznam otevře UrlForm.
+    /// Seznam externích odkazů (URL typu External), upravované přímo v tabulce; UrlForm je neotevírá (typ External nemá editor).
     /// </summary>
     public class SeznamExternalLinks : Form, IClosingForm
     {
         private System.ComponentModel.IContainer components = null;
         private DataGridView dataGrid;
         private ToolStrip toolStrip1;
-        private ToolStripButton toolStripButton_Otevrit;
         private ToolStripButton toolStripButton_UlozitZmeny;
         private ToolStripButton toolStripButton_Smazat;
         private ToolStripContainer toolStripContainer1;
@@ -49,7 +48,6 @@ namespace ME.Editor.Forms
 
             this.Bridge = new FentaNex.Windows.Forms.DataGrid.Bridge<Url>(this.dataGrid);
             Bridge.SetLoad(() => DataSource.SelectAll<Url>().Where(a => a.ETyp == UrlType.EType.External));
-            Bridge.SetEdit(a => { UrlForm.RunForm(DataSource, this, a); return a; }, this.toolStripButton_Otevrit);
             Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
             Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
             Bridge.AddStringColumn("URL", a => a.URL, (a, v) => a.URL = v, 300);
@@ -74,7 +72,6 @@ namespace ME.Editor.Forms
         {
             dataGrid = new DataGridView();
             toolStrip1 = new ToolStrip();
-            toolStripButton_Otevrit = new ToolStripButton();
             toolStripButton_UlozitZmeny = new ToolStripButton();
             toolStripButton_Smazat = new ToolStripButton();
             toolStripContainer1 = new ToolStripContainer();
@@ -97,17 +94,11 @@ namespace ME.Editor.Forms
             // toolStrip1
             // 
             toolStrip1.Dock = DockStyle.None;
-            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_Otevrit, toolStripButton_UlozitZmeny, toolStripButton_Smazat });
+            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton_UlozitZmeny, toolStripButton_Smazat });
             toolStrip1.Location = new System.Drawing.Point(3, 0);
             toolStrip1.Name = "toolStrip1";
             toolStrip1.Size = new System.Drawing.Size(412, 25);
             toolStrip1.TabIndex = 1;
-            // 
-            // toolStripButton_Otevrit
-            // 
-            toolStripButton_Otevrit.Name = "toolStripButton_Otevrit";
-            toolStripButton_Otevrit.Size = new System.Drawing.Size(63, 22);
-            toolStripButton_Otevrit.Text = "Otevřít";
             // 
             // toolStripButton_UlozitZmeny
             // 
