@@ -56,5 +56,125 @@ namespace ME.EShop.Tests
             }
             Assert.Equal(1, nRows);
         }
+
+        /// <summary>
+        /// Starts a timer that, once a visible TForm is open, stops and runs act on it (act may open
+        /// further modal forms; their own timers run meanwhile).
+        /// </summary>
+        internal static Timer WhenShown<TForm>(System.Action<TForm> act) where TForm : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        internal static T Find<T>(Form form, string strName) where T : Control =>
+            form.Controls.Find(strName, true).OfType<T>().Single();
+
+        /// <summary>
+        /// "Nové" in the hotels list: FormCKHotel, filled in and confirmed, saves the hotel with its
+        /// resort and address; the list shows it beside the seed's hotel and a fresh read gives it back.
+        /// </summary>
+        [Fact]
+        public void SeznamCKHotely_Nove_SavesTheHotelWithItsAddress()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            int nRows = -1;
+            using (var list = new SeznamCKHotely(master, null))
+            using (WhenShown<FormCKHotel>(form =>
+            {
+                Find<TextBox>(form, "textBox_Nazev").Text = "Hotel Adriatic";
+                Find<ComboBox>(form, "comboEx_DestinaceStredisko").SelectedIndex = 1;
+                Find<TextBox>(form, "textBox_Obec").Text = "Poreč";
+                Find<CheckBox>(form, "checkBox_JeTip").Checked = true;
+                Find<Button>(form, "button_OK").PerformClick();
+            }))
+            using (WhenShown<SeznamCKHotely>(form =>
+            {
+                form.Menu.MenuItems[0].MenuItems[0].PerformClick();
+                nRows = Find<ME.DataGridEx.DataGridView>(form, "DataGrid").GetRowsArray().Count;
+                form.Close();
+            }))
+                list.ShowIt();
+
+            Assert.Equal(2, nRows);
+            var hotel = Assert.Single(Shop.Login().SelectAll<CKHotel>(), h => h.Nazev == "Hotel Adriatic");
+            Assert.Equal((true, "Poreč", "Mikulov"), (hotel.JeTip, hotel.Adresa.Obec, hotel.DestinaceStredisko.Nazev));
+        }
+    }
+}
+
+namespace ME.EShop.Tests
+{
+    /// <summary>
+    /// Reservations, on a shop of their own (they add hotels and insurance types).
+    /// </summary>
+    public class CKRezervaceFormsTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public CKRezervaceFormsTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>
+        /// "Nový" in the reservations list: FormCKRezervace with a hotel, an orderer and a traveller
+        /// added through FormCKRezervaceCestujici saves all three under the next free number; editing it again
+        /// keeps the number and the traveller; the travellers list shows the traveller.
+        /// </summary>
+        [Fact]
+        public void FormCKRezervace_NewThenEdit_SavesOrdererAndTraveller()
+        {
+            var ds = Shop.Login();
+            var master = new MasterInfo { DataManagerCached = ds };
+
+            bool bSaved;
+            using (var form = new FormCKRezervace(master))
+            using (CKFormsTests.WhenShown<FormCKRezervaceCestujici>(f =>
+            {
+                CKFormsTests.Find<TextBox>(f, "textBox_Prijmeni").Text = "Novák";
+                CKFormsTests.Find<TextBox>(f, "textBox_Jmeno").Text = "Petr";
+                CKFormsTests.Find<Button>(f, "button_OK").PerformClick();
+            }))
+            using (CKFormsTests.WhenShown<FormCKRezervace>(f =>
+            {
+                CKFormsTests.Find<ComboBox>(f, "comboEx_Hotel").SelectedIndex = 1;
+                CKFormsTests.Find<TextBox>(f, "textBox_ObjednavatelPrijmeni").Text = "Nováková";
+                CKFormsTests.Find<Button>(f, "button_CestujiciNovy").PerformClick();
+                CKFormsTests.Find<Button>(f, "button_OK").PerformClick();
+            }))
+                bSaved = form.ShowNew(null);
+
+            Assert.True(bSaved);
+            var rez = Assert.Single(Shop.Login().SelectAll<CKRezervace>(), r => r.ID != 1);
+            Assert.Equal((2026002, "Hotel U Čajovny", "Nováková"), (rez.CisloRezervace, rez.Hotel.Nazev, rez.Objednavatel.Prijmeni));
+            Assert.Equal("Novák", Assert.Single(rez.Cestujici).Prijmeni);
+
+            using (var form = new FormCKRezervace(master))
+            using (CKFormsTests.WhenShown<FormCKRezervace>(f =>
+            {
+                CKFormsTests.Find<TextBox>(f, "textBox_PoznamkaNaRoomingListUbytovani").Text = "Pozdní příjezd";
+                CKFormsTests.Find<Button>(f, "button_OK").PerformClick();
+            }))
+                Assert.Equal(DialogResult.OK, form.ShowEdit(rez, null));
+
+            rez = Shop.Login().SelectByID<CKRezervace>(rez.ID);
+            Assert.Equal((2026002, "Pozdní příjezd"), (rez.CisloRezervace, rez.PoznamkaNaRoomingListUbytovani));
+            Assert.Equal("Petr", Assert.Single(rez.Cestujici).Jmeno);
+
+            int nRows = -1;
+            using (var list = new SeznamCKRezervaceCestujici(new MasterInfo { DataManagerCached = Shop.Login() }))
+            using (CKFormsTests.WhenShown<SeznamCKRezervaceCestujici>(f =>
+            {
+                nRows = CKFormsTests.Find<ME.DataGridEx.DataGridView>(f, "dataGrid").GetRowsArray().Count;
+                f.Close();
+            }))
+                list.ShowIt();
+            Assert.Equal(1, nRows);
+        }
     }
 }

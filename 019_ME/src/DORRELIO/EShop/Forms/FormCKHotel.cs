@@ -134,6 +134,13 @@ namespace ME.EShop.Forms
 				textBox_Nazev.Focus();
 				throw new ExceptionMessage("Nastavte název");
 			}
+			// The hotels list shows the resort with its area and country.
+			if (comboEx_DestinaceStredisko.Value == null)
+			{
+				tabControl.SelectedTab = tabPage_Zakladni;
+				comboEx_DestinaceStredisko.Focus();
+				throw new ExceptionMessage("Vyberte středisko");
+			}
 		}
 
 		protected override void Insert(IDataObjectBase objData)
