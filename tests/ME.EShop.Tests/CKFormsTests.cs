@@ -124,7 +124,8 @@ namespace ME.EShop.Tests
         /// <summary>
         /// "Nový" in the reservations list: FormCKRezervace with a hotel, an orderer and a traveller
         /// added through FormCKRezervaceCestujici saves all three under the next free number; editing it again
-        /// keeps the number and the traveller; the travellers list shows the traveller.
+        /// keeps the number and the traveller; the reservations list shows it beside the seed's one and
+        /// the travellers list shows the traveller.
         /// </summary>
         [Fact]
         public void FormCKRezervace_NewThenEdit_SavesOrdererAndTraveller()
@@ -144,6 +145,7 @@ namespace ME.EShop.Tests
             {
                 CKFormsTests.Find<ComboBox>(f, "comboEx_Hotel").SelectedIndex = 1;
                 CKFormsTests.Find<TextBox>(f, "textBox_ObjednavatelPrijmeni").Text = "Nováková";
+                CKFormsTests.Find<TabControl>(f, "tabControl").SelectedIndex = 1;
                 CKFormsTests.Find<Button>(f, "button_CestujiciNovy").PerformClick();
                 CKFormsTests.Find<Button>(f, "button_OK").PerformClick();
             }))
@@ -165,6 +167,16 @@ namespace ME.EShop.Tests
             rez = Shop.Login().SelectByID<CKRezervace>(rez.ID);
             Assert.Equal((2026002, "Pozdní příjezd"), (rez.CisloRezervace, rez.PoznamkaNaRoomingListUbytovani));
             Assert.Equal("Petr", Assert.Single(rez.Cestujici).Jmeno);
+
+            int nRezervace = -1;
+            using (var list = new SeznamCKRezervaci(new MasterInfo { DataManagerCached = Shop.Login() }))
+            using (CKFormsTests.WhenShown<SeznamCKRezervaci>(f =>
+            {
+                nRezervace = CKFormsTests.Find<ME.DataGridEx.DataGridView>(f, "DataGrid").GetRowsArray().Count;
+                f.Close();
+            }))
+                list.ShowIt();
+            Assert.Equal(2, nRezervace);
 
             int nRows = -1;
             using (var list = new SeznamCKRezervaceCestujici(new MasterInfo { DataManagerCached = Shop.Login() }))

@@ -27,9 +27,15 @@ namespace ME.EShop.Forms
 			InitializeComponent();
 		}
 
+		/// <summary>
+		/// A new reservation starts as booked (zarezervováno), created now.
+		/// </summary>
 		public override IDataObjectBase CreateNew()
 		{
-			return new CKRezervaceShell(Master.DataManagerCached, 0);
+			CKRezervaceShell objShell = new CKRezervaceShell(Master.DataManagerCached, 0);
+			objShell.StavRezervaceTyp = RezervaceStav.ETyp.zarezervováno;
+			objShell.DatumVytvoreni = DateTime.Now;
+			return objShell;
 		}
 
 		public override DialogResult ShowEdit(IDataObjectBase obj, object objInfo)
