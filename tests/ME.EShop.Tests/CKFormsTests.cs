@@ -190,3 +190,61 @@ namespace ME.EShop.Tests
         }
     }
 }
+
+namespace ME.EShop.Tests
+{
+    /// <summary>
+    /// The period dialog of the reservations list's documents, on a shop of its own (it adds an
+    /// insurance type).
+    /// </summary>
+    public class CKRoomingListTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public CKRoomingListTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>
+        /// "Výstup pro pojišťovnu": the arrivals period chosen in FormRoomingListSettings picks the
+        /// seed's July reservation (the default period, this week, holds none); its insured
+        /// traveller goes to the clipboard with 10 insured days (a day either side of 4.–11. 7.).
+        /// </summary>
+        [Fact]
+        public void VystupProPojistovnu_ThePeriodChosenPicksTheReservations()
+        {
+            var ds = Shop.Login();
+            var typ = new CKTypPojisteni(ds) { Nazev = "Léčebné výlohy", DenniSazba = 20m, ExportovatProPojistovnu = true };
+            typ.Insert();
+            var osoba = new Osoba(ds) { Prijmeni = "Svoboda", Jmeno = "Jan" };
+            osoba.Insert();
+            new CKRezervaceCestujici(ds) { CKRezervaceID = 1, OsobaID = osoba.ID, TypPojisteniID = typ.ID }.Insert();
+
+            string strVystup = null;
+            using (var list = new SeznamCKRezervaci(new MasterInfo { DataManagerCached = Shop.Login() }))
+            using (var closer = new Timer { Interval = 50 })
+            using (CKFormsTests.WhenShown<FormRoomingListSettings>(f =>
+            {
+                f.NastupOd = new System.DateTime(2026, 7, 1);
+                f.NastupDo = new System.DateTime(2026, 7, 10);
+                CKFormsTests.Find<Button>(f, "button_OK").PerformClick();
+            }))
+            using (CKFormsTests.WhenShown<SeznamCKRezervaci>(f =>
+            {
+                f.Menu.MenuItems[1].MenuItems[1].PerformClick();
+                strVystup = Clipboard.GetText();
+                f.Close();
+            }))
+            {
+                // The message that the list is on the clipboard is closed when it shows.
+                closer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<Form>().Where(b => b.GetType().Name == "MessageBoxForm" && b.Visible).ToArray())
+                        box.Close();
+                };
+                closer.Start();
+                list.ShowIt();
+            }
+
+            Assert.Contains("Svoboda\tJan\t", strVystup);
+            Assert.Contains("\t20\t200\n", strVystup);
+        }
+    }
+}
