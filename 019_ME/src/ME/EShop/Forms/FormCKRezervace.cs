@@ -61,9 +61,12 @@ namespace ME.EShop.Forms
 
 			// With booked terms the dates and the room come from them; they are changed in the
 			// occupancy table, so here they are only shown.
+			// Without terms, a saved reservation shows its own dates and a new one this week.
 			bool bMaTerminy = shell.Terminy.Length > 0;
-			Set(dateTimePicker_TerminOd, bMaTerminy || shell.ID != 0 ? shell.TerminOd : DateTime.Today);
-			Set(dateTimePicker_TerminDo, bMaTerminy || shell.ID != 0 ? shell.TerminDo : DateTime.Today.AddDays(7));
+			Rezervace rezervace = shell.RezervaceShell.Rezervace;
+			bool bMaDatum = rezervace.TerminOd != DateTime.MinValue;
+			Set(dateTimePicker_TerminOd, bMaTerminy ? shell.TerminOd : bMaDatum ? rezervace.TerminOd : DateTime.Today);
+			Set(dateTimePicker_TerminDo, bMaTerminy ? shell.TerminDo : bMaDatum ? rezervace.TerminDo : DateTime.Today.AddDays(7));
 			dateTimePicker_TerminOd.Enabled = !bMaTerminy;
 			dateTimePicker_TerminDo.Enabled = !bMaTerminy;
 			comboEx_Apartman.Enabled = !bMaTerminy;
