@@ -114,7 +114,7 @@ namespace ME.EShop.Tests
 namespace ME.EShop.Tests
 {
     /// <summary>
-    /// Reservations, on a shop of their own (they add hotels and insurance types).
+    /// Reservations, on a shop of their own (the lists' row counts stay the test's own).
     /// </summary>
     public class CKRezervaceFormsTests : IClassFixture<ShopServerFixture>
     {
@@ -122,10 +122,10 @@ namespace ME.EShop.Tests
         public CKRezervaceFormsTests(ShopServerFixture shop) { Shop = shop; }
 
         /// <summary>
-        /// "Nový" in the reservations list: FormCKRezervace with a hotel, an orderer and a traveller
-        /// added through FormCKRezervaceCestujici saves all three under the next free number; editing it again
-        /// keeps the number and the traveller; the reservations list shows it beside the seed's one and
-        /// the travellers list shows the traveller.
+        /// What "Nový" in the reservations list opens: FormCKRezervace with a hotel, an orderer and a
+        /// traveller added through FormCKRezervaceCestujici saves all three under the next free
+        /// number; editing it again keeps the number and the traveller; the reservations list shows
+        /// it beside the seed's one and the travellers list shows the traveller.
         /// </summary>
         [Fact]
         public void FormCKRezervace_NewThenEdit_SavesOrdererAndTraveller()
