@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using FentaNex.Collections.Generic;
 using Alvivel.Cms.ClassFactory;
@@ -12,8 +13,58 @@ using Xunit;
 
 namespace ME.EShop.Tests
 {
-    public class IntegrationsTests
+    public class IntegrationsTests : IClassFixture<ShopServerFixture>
     {
+        readonly ShopServerFixture Shop;
+        public IntegrationsTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>
+        /// The product editor's "Hledat na → Heureka.cz" opens the browser that ME_BROWSER names on
+        /// Heureka's search for the product's name (here a script that writes down what it got).
+        /// </summary>
+        [Fact]
+        public void ProduktForm_HledatNaHeureka_OpensTheBrowserOnTheNameSearch()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "h36-browser-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string script = Path.Combine(dir, "browser.sh"), got = Path.Combine(dir, "url.txt");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$1\" > \"" + got + ".tmp\" && mv \"" + got + ".tmp\" \"" + got + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("ME_BROWSER", script);
+            var ds = Shop.Login();
+            try
+            {
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var form = Application.OpenForms.OfType<ME.Editor.Forms.ProduktForm>().FirstOrDefault();
+                        if (form == null || !form.Visible) return;
+                        if (form.Tag == null)
+                        {
+                            form.Tag = "clicked";
+                            ((ToolStripMenuItem)typeof(ME.Editor.Forms.ProduktForm).GetField("heurékaczToolStripMenuItem",
+                                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
+                        }
+                        else if (File.Exists(got) || DateTime.Now > (DateTime)timer.Tag)
+                        {
+                            timer.Stop();
+                            form.Close();
+                        }
+                    };
+                    timer.Tag = DateTime.Now.AddSeconds(20);
+                    timer.Start();
+                    ME.Editor.Forms.ProduktForm.RunForm(ds, null, ds.SelectByID<ME.EShop.DataEx.Produkt>(3));
+                }
+                Assert.Equal("http://www.heureka.cz/?h[fraze]=Konvice+Tetsubin", File.ReadAllText(got).Trim());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ME_BROWSER", null);
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void ClassFactory_CreatesEachServiceOnceAndMapsCarrierTypes()
         {

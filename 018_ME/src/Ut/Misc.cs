@@ -15,8 +15,9 @@ namespace ME.Ut
 		{
 			System.Diagnostics.Process process = new System.Diagnostics.Process();
 			// A fixed absolute path, so this only works where that executable exists at that
-			// location.
-			process.StartInfo.FileName="C:\\Program Files\\Internet Explorer\\iexplore.exe";
+			// location. The environment variable ME_BROWSER names another browser program instead
+			// (e.g. xdg-open where there is no Internet Explorer).
+			process.StartInfo.FileName=System.Environment.GetEnvironmentVariable("ME_BROWSER") ?? "C:\\Program Files\\Internet Explorer\\iexplore.exe";
 			process.StartInfo.Arguments = strURL;
 			process.Start();
 		}

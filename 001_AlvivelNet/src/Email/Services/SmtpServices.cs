@@ -35,7 +35,7 @@ namespace Alvivel.Net.Email.Services
             // This call may sleep the current thread until the chosen account is free again.
             SmtpSettings smtpSettings = SmtpServices.GetPredefinedSender(sender);
 
-            SendEmail(smtpSettings, emailMessage);
+            SendEmail(smtpSettings, emailMessage, Environment.GetEnvironmentVariable("ALVIVEL_SMTPSERVER"));
         }
 
 
@@ -45,7 +45,14 @@ namespace Alvivel.Net.Email.Services
         /// </summary>
         /// <param name="smtpSettings">SmtpSettings structure</param>
         /// <param name="emailMessage">EmailMessage structure</param>
-        public static void SendEmail(SmtpSettings smtpSettings, IEmailMessage emailMessage)
+        public static void SendEmail(SmtpSettings smtpSettings, IEmailMessage emailMessage) => SendEmail(smtpSettings, emailMessage, null);
+
+        /// <summary>
+        /// The predefined accounts name a fixed server; when the environment variable
+        /// ALVIVEL_SMTPSERVER is set, their mail goes to that server instead (port
+        /// ALVIVEL_SMTPSERVERPORT, default 25; no SSL), e.g. a stand-in on 127.0.0.1.
+        /// </summary>
+        private static void SendEmail(SmtpSettings smtpSettings, IEmailMessage emailMessage, string strServerInstead)
         {
             // Validation runs before the message is built, so bad settings fail before any address
             // or attachment is converted.
@@ -58,6 +65,12 @@ namespace Alvivel.Net.Email.Services
             using (var client = new SmtpClient(smtpSettings.Server))
             {
                 SetSmtpSettingsToClient(smtpSettings, client);
+                if (!string.IsNullOrEmpty(strServerInstead))
+                {
+                    client.Host = strServerInstead;
+                    client.Port = int.TryParse(Environment.GetEnvironmentVariable("ALVIVEL_SMTPSERVERPORT"), out int nPort) ? nPort : 25;
+                    client.EnableSsl = false;
+                }
 
                 try
                 {
