@@ -19,16 +19,17 @@ namespace ME.EShop.Tests
         public IntegrationsTests(ShopServerFixture shop) { Shop = shop; }
 
         /// <summary>
-        /// The product editor's "Hledat na → Heureka.cz" opens the browser that ME_BROWSER names on
-        /// Heureka's search for the product's name (here a script that writes down what it got).
+        /// The product editor's "Hledat na" items (Zboží.cz, Heureka.cz, Google Merchant) open the
+        /// browser that ME_BROWSER names on that site's search for the product's name (here a
+        /// script that writes down each address it gets).
         /// </summary>
         [Fact]
-        public void ProduktForm_HledatNaHeureka_OpensTheBrowserOnTheNameSearch()
+        public void ProduktForm_HledatNa_OpensTheBrowserOnEachSitesNameSearch()
         {
             string dir = Path.Combine(Path.GetTempPath(), "h36-browser-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string script = Path.Combine(dir, "browser.sh"), got = Path.Combine(dir, "url.txt");
-            File.WriteAllText(script, "#!/bin/sh\necho \"$1\" > \"" + got + ".tmp\" && mv \"" + got + ".tmp\" \"" + got + "\"\n");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$1\" >> \"" + got + "\"\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
             Environment.SetEnvironmentVariable("ME_BROWSER", script);
             var ds = Shop.Login();
@@ -43,10 +44,11 @@ namespace ME.EShop.Tests
                         if (form.Tag == null)
                         {
                             form.Tag = "clicked";
-                            ((ToolStripMenuItem)typeof(ME.Editor.Forms.ProduktForm).GetField("heurékaczToolStripMenuItem",
-                                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
+                            foreach (string item in new[] { "zbožíczToolStripMenuItem", "heurékaczToolStripMenuItem", "googleMerchantToolStripMenuItem" })
+                                ((ToolStripMenuItem)typeof(ME.Editor.Forms.ProduktForm).GetField(item,
+                                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
                         }
-                        else if (File.Exists(got) || DateTime.Now > (DateTime)timer.Tag)
+                        else if ((File.Exists(got) && File.ReadAllLines(got).Length == 3) || DateTime.Now > (DateTime)timer.Tag)
                         {
                             timer.Stop();
                             form.Close();
@@ -56,7 +58,11 @@ namespace ME.EShop.Tests
                     timer.Start();
                     ME.Editor.Forms.ProduktForm.RunForm(ds, null, ds.SelectByID<ME.EShop.DataEx.Produkt>(3));
                 }
-                Assert.Equal("http://www.heureka.cz/?h[fraze]=Konvice+Tetsubin", File.ReadAllText(got).Trim());
+                Assert.Equal(new[] {
+                    "http://www.heureka.cz/?h[fraze]=Konvice+Tetsubin",
+                    "http://www.zbozi.cz/?q=Konvice+Tetsubin",
+                    "https://www.google.cz/search?safe=off&output=search&tbm=shop&q=Konvice+Tetsubin&oq=Konvice+Tetsubin" },
+                    File.ReadAllLines(got).OrderBy(l => l));
             }
             finally
             {
