@@ -65,15 +65,16 @@ namespace ME.EShop.Tests
                     {
                         arrCisla = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue?.ToString()).ToArray();
                         bOpened = true;
-                        grid.CurrentCell = grid.Rows[0].Cells[0];
+                        grid.CurrentCell = grid.Rows[Array.IndexOf(arrCisla, "2026002")].Cells[0];
                         var toolStrip = (ToolStrip)list.Controls.Find("toolStrip1", true).Single();
-                        toolStrip.Items.Cast<ToolStripItem>().Single(a => a.Name == "toolStripButton_Otevrit").PerformClick();
+                        var otevrit = toolStrip.Items.Cast<ToolStripItem>().Single(a => a.Name == "toolStripButton_Otevrit");
+                        list.BeginInvoke((Action)otevrit.PerformClick);   // the editor's modal loop runs outside the timer's tick
                     }
                     else list.Close();
                 }
             });
 
-            Assert.Equal(new[] { "2026002", "2026001" }, arrCisla.Take(2));
+            Assert.Equal(new[] { "2026002", "2026001" }, arrCisla.Where(a => a.StartsWith("202600")));
             Assert.Equal(new[] { "Zelený čaj Sencha" }, arrPolozky);
             Assert.Equal(298m, decimal.Parse(strCena));
             var obj = Shop.Login().SelectByID<Objednavka>(2);
@@ -104,15 +105,16 @@ namespace ME.EShop.Tests
                     {
                         arrCisla = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue?.ToString()).ToArray();
                         bOpened = true;
-                        grid.CurrentCell = grid.Rows[0].Cells[0];
+                        grid.CurrentCell = grid.Rows[Array.IndexOf(arrCisla, "FV2026001")].Cells[0];
                         var toolStrip = (ToolStrip)list.Controls.Find("toolStrip1", true).Single();
-                        toolStrip.Items.Cast<ToolStripItem>().Single(a => a.Name == "toolStripButton_Otevrit").PerformClick();
+                        var otevrit = toolStrip.Items.Cast<ToolStripItem>().Single(a => a.Name == "toolStripButton_Otevrit");
+                        list.BeginInvoke((Action)otevrit.PerformClick);   // the editor's modal loop runs outside the timer's tick
                     }
                     else list.Close();
                 }
             });
 
-            Assert.Equal(new[] { "FV2026001" }, arrCisla);
+            Assert.Contains("FV2026001", arrCisla);
             Assert.Equal("Olomouc", Shop.Login().SelectByID<FakturaUni>(1).Odberatel_Mesto);
         }
 
@@ -147,6 +149,29 @@ namespace ME.EShop.Tests
 
             druha.DeleteSmart();
             Assert.True(Shop.Login().SelectByID<Objednavka>(obj.ID).JeCoExpedovat);
+        }
+
+        /// <summary>
+        /// What the order list's "Faktura" does for an order with goods to ship: the rest is
+        /// shipped and FakturaUniForm, confirmed, issues the invoice from the shipment; the order
+        /// then has that invoice.
+        /// </summary>
+        [Fact]
+        public void FakturaUniForm_FromShipment_TheOrderGetsItsInvoice()
+        {
+            var ds = Shop.Login();
+            var obj = new Objednavka(ds) { CisloObjednavky = 2026902, DatumVznikuObjednavky = DateTime.Today, Jmeno = "Ota", Prijmeni = "Dlouhý", Obec = "Kolín" };
+            obj.Insert();
+            new PolozkaObjednavky(ds) { ObjednavkaID = obj.ID, Nazev = "Čaj D", NazevKompaktni = "Čaj D", Pocet = 2, JednotkovaCena = 80m, DPHProc = 12 }.Insert();
+
+            var expedice = obj.ExpedujZbytekFaktury();
+            FakturaUni faktura = null;
+            Drive(() => faktura = FakturaUniForm.RunForm(ds, null, expedice), form =>
+                form.Controls.Find("button_OK", true).OfType<Button>().Single().PerformClick());
+
+            var ulozena = Assert.Single(Shop.Login().SelectByID<Objednavka>(obj.ID).Faktury);
+            Assert.Equal(faktura.ID, ulozena.ID);
+            Assert.Equal(("Ota Dlouhý", "Kolín", 160m), (ulozena.Odberatel_Nazev1, ulozena.Odberatel_Mesto, ulozena.CenaBezDPH));
         }
 
         /// <summary>
