@@ -86,11 +86,11 @@ namespace ME.Editor.Forms
 			this.Bridge = new Bridge<Objednavka>(this.dataGrid, "SeznamObjednavek");
 			this.Bridge.ToolStripSearch = toolStripTextBox_Search;
 
-			this.Bridge.FceTitleText = () => string.Format("Seznam objednávek)");
+			this.Bridge.FceTitleText = () => string.Format("Seznam objednávek");
 			this.Bridge.Text_OznačenouStránku = "označenou objednávku";
 			this.Bridge.Text_OznačenéStránky = "označené objednávky";
-			this.Bridge.MessageText_1Stránky = "slevové skupiny";
-			this.Bridge.MessageText_Stránek = "slevových skupin";
+			this.Bridge.MessageText_1Stránky = "objednávky";
+			this.Bridge.MessageText_Stránek = "objednávek";
 
 			// II. NAČÍTÁNÍ
 			// 1. NAČÍTÁNÍ
