@@ -119,6 +119,38 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// "Nová" in the invoice list opens the editor's new invoice: numbered and dated today when
+        /// it opens, and saved with what was filled in.
+        /// </summary>
+        [Fact]
+        public void SeznamFakturaUni_New_TheInvoiceIsNumberedAndDated()
+        {
+            var ds = Shop.Login();
+            string strCislo = null;
+            bool bClicked = false;
+            Drive(() => SeznamFakturaUni.Run(ds), form =>
+            {
+                if (form is FakturaUniForm edit)
+                {
+                    strCislo = edit.Controls.Find("textBox_KompletniCislo", true).Single().Text;
+                    edit.Controls.Find("textBox_Odberatel_Nazev1", true).Single().Text = "Nový odběratel";
+                    edit.Controls.Find("button_OK", true).OfType<Button>().Single().PerformClick();
+                }
+                else if (bClicked) form.Close();
+                else
+                {
+                    bClicked = true;
+                    var toolStrip = (ToolStrip)form.Controls.Find("toolStrip1", true).Single();
+                    form.BeginInvoke((Action)toolStrip.Items.Cast<ToolStripItem>().Single(a => a.Name == "toolStripButton_Nova").PerformClick);
+                }
+            });
+
+            var faktura = Shop.Login().SelectAll<FakturaUni>().Single(a => a.Odberatel_Nazev1 == "Nový odběratel");
+            Assert.False(string.IsNullOrEmpty(strCislo));
+            Assert.Equal((strCislo, DateTime.Today), (faktura.CisloFakturyKomplet, faktura.DatumVystaveni));
+        }
+
+        /// <summary>
         /// Items count without VAT and without delivery; shipping the rest takes every unshipped
         /// quantity, charges delivery with the first shipment only, and a deleted shipment gives its
         /// quantities back to dispatch.

@@ -45,7 +45,8 @@ namespace ME.Editor.Forms
             Bridge = new FentaNex.Windows.Forms.DataGrid.Bridge<FakturaUni>(dataGrid);
             Bridge.SetLoad(() => DataSource.SelectAll<FakturaUni>().OrderByDescending(a => a.DatumVystaveni));
             Bridge.SetCreate(() => new FakturaUni(DataSource), toolStripButton_Nova);
-            Bridge.SetEdit(a => FakturaUniForm.RunForm(DataSource, this, a), toolStripButton_Otevrit);
+            // A new row (ID 0) opens the editor's new-invoice path, which numbers and dates the invoice.
+            Bridge.SetEdit(a => FakturaUniForm.RunForm(DataSource, this, a.ID == 0 ? null : a), toolStripButton_Otevrit);
             Bridge.SetDelete(a => a.Delete(), toolStripButton_Smazat);
             Bridge.AddStringColumn("Číslo faktury", a => a.CisloFakturyKomplet, 110);
             Bridge.AddDateColumn("Vystaveno", a => a.DatumVystaveni, 90);
