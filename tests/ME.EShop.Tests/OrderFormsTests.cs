@@ -78,7 +78,7 @@ namespace ME.EShop.Tests
             Assert.Equal(new[] { "Zelený čaj Sencha" }, arrPolozky);
             Assert.Equal(298m, decimal.Parse(strCena));
             var obj = Shop.Login().SelectByID<Objednavka>(2);
-            Assert.Equal(("Plzeň", "Vyřizuje se"), (obj.Obec, obj.StavObjednavky?.Nazev));
+            Assert.Equal(("Plzeň", "Vyřizuje se", new DateTime(2026, 12, 8, 9, 15, 0)), (obj.Obec, obj.StavObjednavky?.Nazev, obj.DatumVznikuObjednavky));
         }
 
         /// <summary>

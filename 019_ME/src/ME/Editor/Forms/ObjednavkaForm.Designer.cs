@@ -132,6 +132,7 @@ namespace ME.Editor.Forms
             // 
             this.textBox_DatumVzniku.Location = new System.Drawing.Point(112, 49);
             this.textBox_DatumVzniku.Name = "textBox_DatumVzniku";
+            this.textBox_DatumVzniku.ReadOnly = true;
             this.textBox_DatumVzniku.Size = new System.Drawing.Size(206, 20);
             this.textBox_DatumVzniku.TabIndex = 3;
             // 

@@ -80,7 +80,8 @@ namespace ME.Editor.Forms
             };
 
             this.Procesor.AddItem(this.textBox_CisloObjednavky, "Číslo objednávky", a => a.CisloObjednavky, (a, val) => a.CisloObjednavky = val);
-            this.Procesor.AddItem(this.textBox_DatumVzniku, "Vznik", a => a.DatumVznikuObjednavky, (a, val) => a.DatumVznikuObjednavky = val);
+            // When the order was made, with its time: shown only (read-only in the designer).
+            this.Procesor.AddItem(this.textBox_DatumVzniku, "Vznik", a => a.DatumVznikuObjednavky.ToString("g"));
             this.Procesor.AddComboItem(this.combo_Stav, "Stav", ObjednavkaExStav.StavyPodlePoradi(DataSource), a => a.Nazev, a => a.StavObjednavky, (a, val) => a.StavObjednavky = val, "(žádný)");
             this.Procesor.AddComboItem(this.combo_TypDopravy, "Doprava", DataSource.SelectAll<TypDopravy>().ToArray(), a => a.Nazev, a => a.TypDopravy, (a, val) => a.TypDopravy = val, "(žádná)");
             this.Procesor.AddComboItem(this.combo_TypPlatby, "Platba", DataSource.SelectAll<TypPlatby>().ToArray(), a => a.Nazev, a => a.TypPlatby, (a, val) => a.TypPlatby = val, "(žádná)");
