@@ -169,6 +169,40 @@ namespace ME.EShop.DataEx
 					if (image != null) yield return image;
 				}
 		}
+		/// <summary>
+		/// The HTML of the content as the editor's page held it, before RemoveTrash (GetDictOfAll); not stored.
+		/// </summary>
+		public string TempData { get; set; }
+		/// <summary>
+		/// The editable contents of a page, by ID: each element with an EditableContentID attribute
+		/// (the site's &lt;div class="EditableContent" id="EditableContent_ID" EditableContentID="ID"&gt;)
+		/// gives a content of that ID with the element's inner HTML (cleaned by RemoveTrash when
+		/// bOptimizeForExport). The first element of an ID wins.
+		/// </summary>
+		public static SafeDictionary<int, EditableContent> GetDictOfAll(ME.Html.Doc doc, IDataManager dataSource, bool bOptimizeForExport)
+		{
+			var dict = new SafeDictionary<int, EditableContent>();
+			foreach (ME.Html.Element elem in doc.GetElementsHavingAttr("EditableContentID"))
+			{
+				int nID = elem.GetAttributeInt("EditableContentID");
+				if (nID <= 0 || dict.ContainsKey(nID)) continue;
+				string strHtml = elem.InnerHTML;
+				dict[nID] = new EditableContent(dataSource) { ID = nID, TempData = strHtml, TextDataEx = bOptimizeForExport ? RemoveTrash(strHtml) : strHtml };
+			}
+			return dict;
+		}
+		/// <summary>
+		/// The HTML without what the browser and the editor leave in an edited block and the site must
+		/// not keep: the clipboard's fragment marks, the editing attributes (contenteditable, _moz_*,
+		/// jQuery/sizzle expandos) and surrounding white space.
+		/// </summary>
+		public static string RemoveTrash(string strHtml)
+		{
+			if (strHtml == null) return null;
+			strHtml = Regex.Replace(strHtml, "<!--\\s*(StartFragment|EndFragment)\\s*-->", "", RegexOptions.IgnoreCase);
+			strHtml = Regex.Replace(strHtml, "<[a-zA-Z][^>]*>", tag => Regex.Replace(tag.Value, "\\s+(contenteditable|_moz_[a-z_]+|jQuery\\d+|sizcache\\d*|sizset\\d*)(\\s*=\\s*(\"[^\"]*\"|'[^']*'|[^\\s>]+))?(?=[\\s/>])", "", RegexOptions.IgnoreCase));
+			return strHtml.Trim();
+		}
 		protected override bool IsEmptyRaw { get { return TextDataEx.IsEmpty(); } }
 
 		public override void CopyTo(EditableContent a)
@@ -183,6 +217,8 @@ namespace ME.EShop.DataEx
 			if (b == null) return false;
 			if (!base.EqualsEx(b)) return false;
 			if (ID != b.ID) return false;
+			// The HTML counts once either side has it (the editor compares a page's contents so).
+			if ((bLoaded || b.bLoaded) && TextDataEx != b.TextDataEx) return false;
 			return true;
 		}
 
