@@ -4,7 +4,7 @@
 // small checks the client makes before it logs in: need-https.aspx and universal.api.
 //
 // A page is plain HTML built from its row: its title and name, and its EditableContent row's
-// TextData in a block
+// TextData (or the HTML the editor saved in the file store under "EditableContent") in a block
 //     <div class="EditableContent" id="EditableContent_<ID>" EditableContentID="<ID>">...</div>
 // Opened with ?debug=<a key from GetDebugKey> (as the editor opens pages: EShopCoreUtils.GetURLForDebug)
 // the block carries contenteditable="true", which the editor's code looks for (IHTMLElement
@@ -192,7 +192,9 @@ public sealed class SitePages
         {
             sb.Append("<div class=\"EditableContent\" id=\"EditableContent_").Append(content.ID).Append("\" EditableContentID=\"").Append(content.ID).Append('"');
             if (edit) sb.Append(" contenteditable=\"true\"");
-            sb.Append('>').Append(content.Get("TextData")).Append("</div>\n");
+            // the HTML that the editor saved (EditableContent.SaveFileData) replaces the seed's TextData
+            byte[] saved = files.LoadFileData("EditableContent", content.ID.ToString(CultureInfo.InvariantCulture));
+            sb.Append('>').Append(saved.Length > 0 ? Encoding.UTF8.GetString(saved) : content.Get("TextData")).Append("</div>\n");
         }
         sb.Append("</body>\n</html>\n");
         return Encoding.UTF8.GetBytes(sb.ToString());
