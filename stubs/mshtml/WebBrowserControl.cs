@@ -66,29 +66,37 @@ namespace mshtml
                 return;
             if (!url.IsAbsoluteUri && Url != null)
                 url = new Uri(Url, url);
-            if (Open(url))
+            // as IE: navigating to the address of the current entry loads it again in place.
+            // The history moves before the page loads, as the document-completed handlers see it.
+            if (historyIndex >= 0 && history[historyIndex] == url)
             {
-                if (historyIndex < history.Count - 1)
-                    history.RemoveRange(historyIndex + 1, history.Count - historyIndex - 1);
-                history.Add(url);
-                historyIndex = history.Count - 1;
+                Open(url);
+                return;
+            }
+            List<Uri> before = new List<Uri>(history);
+            int beforeIndex = historyIndex;
+            history.RemoveRange(historyIndex + 1, history.Count - historyIndex - 1);
+            history.Add(url);
+            historyIndex = history.Count - 1;
+            if (!Open(url))
+            {
+                history.Clear();
+                history.AddRange(before);
+                historyIndex = beforeIndex;
             }
         }
 
-        public bool GoBack()
-        {
-            if (!CanGoBack || !Open(history[historyIndex - 1]))
-                return false;
-            historyIndex--;
-            return true;
-        }
+        public bool GoBack() => CanGoBack && Go(-1);
 
-        public bool GoForward()
+        public bool GoForward() => CanGoForward && Go(+1);
+
+        bool Go(int step)
         {
-            if (!CanGoForward || !Open(history[historyIndex + 1]))
-                return false;
-            historyIndex++;
-            return true;
+            historyIndex += step;
+            if (Open(history[historyIndex]))
+                return true;
+            historyIndex -= step;
+            return false;
         }
 
         /// <summary>Loads the current page again.</summary>
