@@ -98,5 +98,27 @@ namespace ME.EShop.Tests
             Assert.Equal(new[] { "one two more" }, Elem(doc, "p").AsNode().ChildNodes().Select(n => ((IHTMLDOMTextNode)n).data));
             Assert.Equal(3, Elem(doc, "q").AsNode().ChildNodes().Count());
         }
+
+        /// <summary>
+        /// What the editor saves from a page: each block with an EditableContentID, by ID; for
+        /// export without the editing marks (contenteditable, _moz_*, fragment comments), words in
+        /// the text kept; two of one ID differ when their HTML does.
+        /// </summary>
+        [Fact]
+        public void EditableContents_OfAPage_ByID_TrashRemovedForExport()
+        {
+            var doc = ME.Html.Doc.CreateFromString("<html><body><h1>T</h1>"
+                + "<div class=\"EditableContent\" id=\"EditableContent_4\" EditableContentID=\"4\" contenteditable=\"true\"><!--StartFragment--><p _moz_dirty=\"\">the contenteditable word</p></div>"
+                + "<div EditableContentID=\"7\"><p>b</p></div></body></html>");
+
+            var dict = ME.EShop.DataEx.EditableContent.GetDictOfAll(doc, null, true);
+
+            Assert.Equal(new[] { 4, 7 }, dict.Keys.OrderBy(k => k));
+            Assert.Equal("<p>the contenteditable word</p>", dict[4].TextDataEx);
+            Assert.Contains("_moz_dirty", dict[4].TempData);
+            // the editor's change check: the same block with other HTML differs
+            Assert.True(dict[4].Equals(new ME.EShop.DataEx.EditableContent(null) { ID = 4, TextDataEx = "<p>the contenteditable word</p>" }));
+            Assert.False(dict[4].Equals(new ME.EShop.DataEx.EditableContent(null) { ID = 4, TextDataEx = "<p>other</p>" }));
+        }
     }
 }

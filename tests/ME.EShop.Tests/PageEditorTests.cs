@@ -1,5 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
+using FentaNex.Cms.WebServer;
+using mshtml;
 using ME.Editor;
 using ME.EShop.Forms;
 using FentaNex.FileFormat.Html;
@@ -58,6 +60,263 @@ namespace ME.EShop.Tests
 
                 items[1].PerformClick();
                 Assert.Equal("en", form.Switched.LangCode);
+            }
+        }
+
+        /// <summary>What OtevriWeb does after the login: the editor over the window's browser.</summary>
+        static WebEngine OpenWeb(AppForm frm, DataManagerCached ds)
+        {
+            var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
+            typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
+            frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
+            frm.UpdateMenu();
+            return engine;
+        }
+
+        static IHTMLElement ContentElem(WebEngine engine) => engine.Browser.AxDoc.Elements().Single(e => e.className == "EditableContent");
+
+        static string Content(WebEngine engine) => ContentElem(engine).innerHTML;
+
+        /// <summary>A pointer at the start of the element's content, moved the given steps right.</summary>
+        static IMarkupPointer2 In(WebEngine engine, IHTMLElement elem, int nChars)
+        {
+            IMarkupPointer2 ptr = engine.Browser.AxDoc.CreateMarkupPointer();
+            ptr.MoveAdjacentToElement(elem, _ELEMENT_ADJACENCY.ELEM_ADJ_AfterBegin);
+            ptr.RightMove(nChars);
+            return ptr;
+        }
+
+        /// <summary>Runs the action while a timer confirms the modal dialog it opens.</summary>
+        static void ConfirmDialog<TForm>(System.Action action, System.Action<TForm> fill) where TForm : Form
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
+                    if (form == null) return;
+                    timer.Stop();
+                    fill(form);
+                    form.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        /// <summary>
+        /// Home page, a product's page, back and forward: the address box and the current-object
+        /// button follow the page (AxWebBrowser_DocumentCompleted).
+        /// </summary>
+        [Fact]
+        public void Navigation_AddressBoxAndCurrentObjectFollowThePage()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.NavigateGoHome();
+                string home = frm.ToolStripTextBox_URL.Text;
+                Assert.EndsWith("/", home);
+                Assert.False(frm.toolbox_CurrentURL.Enabled);
+
+                engine.ShowUrl(ds.SelectAll<Url>().First(u => u.Typ == UrlType.EType.Produkt));
+                Assert.EndsWith("/caje/zeleny-caj-sencha", frm.ToolStripTextBox_URL.Text);
+                Assert.Equal("Aktuální produkt", frm.toolbox_CurrentURL.Text);
+                Assert.Equal("Zelený čaj Sencha", engine.CurrentUrl.Produkt.Nazev);
+
+                engine.NavigateGoBack();
+                Assert.Equal(home, frm.ToolStripTextBox_URL.Text);
+                engine.NavigateGoForward();
+                Assert.EndsWith("/caje/zeleny-caj-sencha", frm.ToolStripTextBox_URL.Text);
+            }
+        }
+
+        /// <summary>Bold and italic of the selected text; undo takes the step back, redo again.</summary>
+        [Fact]
+        public void Format_BoldAndItalicOfTheSelection_UndoAndRedo()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowPage(ds.SelectAll<Page>().First());
+                IHTMLElement p = ContentElem(engine).AsNode().firstChild as IHTMLElement;
+                In(engine, p, 5).SelectTo(In(engine, p, 9));
+                Assert.Equal("malý", engine.Selection.GetSelectedText());
+
+                engine.IEdit.SetBoldStatus(true);
+                Assert.StartsWith("<p>Jsme <span style=\"font-weight: bold;\">malý</span> rodinný", Content(engine));
+                Assert.True(frm.toolbox_Undo.Enabled);
+                string bold = Content(engine);
+
+                engine.IUndo.Undo();
+                Assert.StartsWith("<p>Jsme malý rodinný", Content(engine));
+                engine.IUndo.Redo();
+                Assert.Equal(bold, Content(engine));
+
+                p = ContentElem(engine).AsNode().firstChild as IHTMLElement;  // undo and redo rewrite the body
+                In(engine, p, 0).SelectTo(In(engine, p, 4));
+                engine.IEdit.InvertItalicStatus();
+                Assert.StartsWith("<p><span style=\"font-style: italic;\">Jsme</span> <span", Content(engine));
+            }
+        }
+
+        /// <summary>
+        /// Insert: a table through its dialog (2 rows, 3 columns, bordered cells) at the start of
+        /// the editable content, and a picture dropped on the page (window.external, ScriptManager):
+        /// registered with the shop and shown in a fancybox link.
+        /// </summary>
+        [Fact]
+        public void Insert_TableThroughItsDialog_AndADroppedPicture()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowUrl(ds.SelectAll<Url>().First(u => u.Typ == UrlType.EType.Kategorie));
+                ConfirmDialog<ME.Editor.Dialog.TableInsert>(() => engine.ActionsHtml.VlozitTabulku(), f =>
+                {
+                    ((NumericUpDown)f.Controls.Find("numericUpDown_Radky", true).Single()).Value = 2;
+                    ((NumericUpDown)f.Controls.Find("numericUpDown_Sloupce", true).Single()).Value = 3;
+                });
+                IHTMLElement table = ContentElem(engine).AsNode().firstChild as IHTMLElement;
+                Assert.Equal("TABLE", table.tagName);
+                Assert.Equal(6, table.AllKids().Count(e => e.tagName == "TD" && e.style.cssText.Contains("border-top-style: solid")));
+
+                var png = new System.IO.MemoryStream();
+                using (var bmp = new System.Drawing.Bitmap(8, 6))
+                    bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                int nImages = ds.SelectAll<ImageOriginal>().Count();
+                ((ME.UnsafeNativeMethods.IDocHostUIHandler)engine).GetExternal(out object external);
+                var scripts = (ScriptManager)external;
+                scripts.StartDroppingFiles(1);
+                Assert.Equal(0, scripts.DropFile("cup.png", "image/png", png.Length, "data:image/png;base64," + System.Convert.ToBase64String(png.ToArray())));
+                scripts.FinishDroppingFiles();
+
+                Assert.Equal(nImages + 1, ds.SelectAll<ImageOriginal>().Count());
+                IHTMLElement img = ContentElem(engine).AllKids().Single(e => e.tagName == "IMG");
+                Assert.Equal("A", img.parentElement.tagName);
+                Assert.Contains("cup.png", img.getAttribute("src", 0) as string);
+            }
+        }
+
+        /// <summary>
+        /// The table jobs on the page's contact table: merge the two cells of a row, split them
+        /// again, a column on the right, then delete the table.
+        /// </summary>
+        [Fact]
+        public void Tables_MergeSplitColumnAndDelete()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowPage(ds.SelectAll<Page>().First());
+                IHTMLElement Cell(int i) => ContentElem(engine).AllKids().Where(e => e.tagName == "TD").ElementAt(i);
+                int Cells() => ContentElem(engine).AllKids().Count(e => e.tagName == "TD");
+
+                In(engine, Cell(0), 0).SelectTo(In(engine, Cell(1), 1));
+                ME.Editor.Dialog.Table.MenuJoinCells(engine);
+                Assert.Equal((3, 2, "AdresaČajová 1, Praha"), (Cells(), ((IHTMLTableCell)Cell(0)).colSpan, Cell(0).innerText));
+
+                In(engine, Cell(0), 0).SelectTo(In(engine, Cell(0), 1));
+                ME.Editor.Dialog.Table.MenuSplitCells(engine);
+                Assert.Equal((4, 1), (Cells(), ((IHTMLTableCell)Cell(0)).colSpan));
+
+                In(engine, Cell(0), 0).SelectTo(In(engine, Cell(0), 1));
+                ME.Editor.Dialog.Table.MenuInsertColumnOnRight(engine);
+                Assert.Equal(6, Cells());
+
+                In(engine, Cell(0), 0).SelectTo(In(engine, Cell(0), 1));
+                ME.Editor.TableEdit.DeleteTable(engine.Selection);
+                Assert.Equal("<p>Jsme malý rodinný obchod s čajem.</p>", Content(engine));
+            }
+        }
+
+        /// <summary>
+        /// Copy the paragraph and paste it at the start of the content; undo removes the pasted
+        /// copy, redo brings it back.
+        /// </summary>
+        [Fact]
+        public void Clipboard_CopyPaste_UndoRedo()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.NavigateGoHome();
+                string original = Content(engine);
+                var range = engine.Browser.AxDoc.CreateTxtRange();
+                range.moveToElementText(ContentElem(engine));
+                range.select();
+                engine.Clipboard.Copy();
+                IMarkupPointer2 start = engine.Browser.AxDoc.CreateMarkupPointer();
+                start.MoveAdjacentToElement(ContentElem(engine), _ELEMENT_ADJACENCY.ELEM_ADJ_AfterBegin);
+                start.MoveCaretToMe(true);
+
+                engine.Clipboard.Paste();
+                Assert.Equal(original + original, Content(engine));
+                engine.IUndo.Undo();
+                Assert.Equal(original, Content(engine));
+                engine.IUndo.Redo();
+                Assert.Equal(original + original, Content(engine));
+            }
+        }
+
+        /// <summary>
+        /// Save: the edited content goes to the shop; a fresh login reads it back and the page
+        /// opened again shows it; nothing is left unsaved.
+        /// </summary>
+        [Fact]
+        public void Save_EditedContentIsReadBackFromTheShop()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                Clanek clanek = ds.SelectAll<Clanek>().First();
+                engine.ShowClanek(clanek);
+                IHTMLElement p = ContentElem(engine).AsNode().firstChild as IHTMLElement;
+                In(engine, p, 0).SelectTo(In(engine, p, 4));
+                engine.IEdit.SetBoldStatus(true);
+                Assert.True(engine.HasContentChanged());
+
+                engine.Save();
+
+                Assert.False(engine.HasContentChanged());
+                string saved = Shop.Login().SelectByID<EditableContent>(clanek.EditableContentID).TextDataEx;
+                Assert.Contains("<span style=\"font-weight: bold\">Dnes</span>", saved);
+                engine.NavigateReload();
+                Assert.StartsWith("<p><span style=\"font-weight: bold\">Dnes</span> jsme", Content(engine));
+            }
+        }
+
+        /// <summary>
+        /// The undo record: typing that no snapshot holds yet (a letter key) enables undo and blocks
+        /// redo; undo first records it, so redo can bring the typing back.
+        /// </summary>
+        [Fact]
+        public void UndoRecord_UnsnapshottedTypingIsKeptForRedo()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowUrl(ds.SelectAll<Url>().First(u => u.Typ == UrlType.EType.Akce));
+                string original = Content(engine);
+                engine.IUndo.TakeSnapshotEx();
+                Assert.False(engine.IUndo.CanUndo);
+
+                In(engine, ContentElem(engine).AsNode().firstChild as IHTMLElement, 0).InsertTextEx("Už ");
+                engine.IUndo.CatchKeyUp(Keys.U);
+                Assert.True(engine.IUndo.CanUndo);
+                Assert.False(engine.IUndo.CanRedo);
+
+                engine.IUndo.Undo();
+                Assert.Equal(original, Content(engine));
+                engine.IUndo.Redo();
+                Assert.StartsWith("<p>Už Přijďte", Content(engine));
             }
         }
     }
