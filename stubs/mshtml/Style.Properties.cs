@@ -8,76 +8,76 @@ namespace mshtml
 {
     public partial class HTMLStyle
     {
-        public string background { get => Get("background"); set => Set("background", value); }
-        public string backgroundAttachment { get => Get("background-attachment"); set => Set("background-attachment", value); }
+        public string background { get => GetBstr("background"); set => Set("background", value); }
+        public string backgroundAttachment { get => GetBstr("background-attachment"); set => Set("background-attachment", value); }
         public object backgroundColor { get => Get("background-color"); set => Set("background-color", value); }
-        public string backgroundImage { get => Get("background-image"); set => Set("background-image", value); }
-        public string backgroundPosition { get => Get("background-position"); set => Set("background-position", value); }
+        public string backgroundImage { get => GetBstr("background-image"); set => Set("background-image", value); }
+        public string backgroundPosition { get => GetBstr("background-position"); set => Set("background-position", value); }
         public object backgroundPositionX { get => Get("background-position-x"); set => Set("background-position-x", value); }
         public object backgroundPositionY { get => Get("background-position-y"); set => Set("background-position-y", value); }
-        public string backgroundRepeat { get => Get("background-repeat"); set => Set("background-repeat", value); }
-        public string border { get => Get("border"); set => Set("border", value); }
-        public string borderBottom { get => Get("border-bottom"); set => Set("border-bottom", value); }
+        public string backgroundRepeat { get => GetBstr("background-repeat"); set => Set("background-repeat", value); }
+        public string border { get => GetBstr("border"); set => Set("border", value); }
+        public string borderBottom { get => GetBstr("border-bottom"); set => Set("border-bottom", value); }
         public object borderBottomColor { get => Get("border-bottom-color"); set => Set("border-bottom-color", value); }
-        public string borderBottomStyle { get => Get("border-bottom-style"); set => Set("border-bottom-style", value); }
+        public string borderBottomStyle { get => GetBstr("border-bottom-style"); set => Set("border-bottom-style", value); }
         public object borderBottomWidth { get => Get("border-bottom-width"); set => Set("border-bottom-width", value); }
-        public string borderColor { get => Get("border-color"); set => Set("border-color", value); }
-        public string borderLeft { get => Get("border-left"); set => Set("border-left", value); }
+        public string borderColor { get => GetBstr("border-color"); set => Set("border-color", value); }
+        public string borderLeft { get => GetBstr("border-left"); set => Set("border-left", value); }
         public object borderLeftColor { get => Get("border-left-color"); set => Set("border-left-color", value); }
-        public string borderLeftStyle { get => Get("border-left-style"); set => Set("border-left-style", value); }
+        public string borderLeftStyle { get => GetBstr("border-left-style"); set => Set("border-left-style", value); }
         public object borderLeftWidth { get => Get("border-left-width"); set => Set("border-left-width", value); }
-        public string borderRight { get => Get("border-right"); set => Set("border-right", value); }
+        public string borderRight { get => GetBstr("border-right"); set => Set("border-right", value); }
         public object borderRightColor { get => Get("border-right-color"); set => Set("border-right-color", value); }
-        public string borderRightStyle { get => Get("border-right-style"); set => Set("border-right-style", value); }
+        public string borderRightStyle { get => GetBstr("border-right-style"); set => Set("border-right-style", value); }
         public object borderRightWidth { get => Get("border-right-width"); set => Set("border-right-width", value); }
-        public string borderStyle { get => Get("border-style"); set => Set("border-style", value); }
-        public string borderTop { get => Get("border-top"); set => Set("border-top", value); }
+        public string borderStyle { get => GetBstr("border-style"); set => Set("border-style", value); }
+        public string borderTop { get => GetBstr("border-top"); set => Set("border-top", value); }
         public object borderTopColor { get => Get("border-top-color"); set => Set("border-top-color", value); }
-        public string borderTopStyle { get => Get("border-top-style"); set => Set("border-top-style", value); }
+        public string borderTopStyle { get => GetBstr("border-top-style"); set => Set("border-top-style", value); }
         public object borderTopWidth { get => Get("border-top-width"); set => Set("border-top-width", value); }
-        public string borderWidth { get => Get("border-width"); set => Set("border-width", value); }
-        public string clear { get => Get("clear"); set => Set("clear", value); }
-        public string clip { get => Get("clip"); set => Set("clip", value); }
+        public string borderWidth { get => GetBstr("border-width"); set => Set("border-width", value); }
+        public string clear { get => GetBstr("clear"); set => Set("clear", value); }
+        public string clip { get => GetBstr("clip"); set => Set("clip", value); }
         public object color { get => Get("color"); set => Set("color", value); }
-        public string cursor { get => Get("cursor"); set => Set("cursor", value); }
-        public string display { get => Get("display"); set => Set("display", value); }
-        public string filter { get => Get("filter"); set => Set("filter", value); }
-        public string font { get => Get("font"); set => Set("font", value); }
-        public string fontFamily { get => Get("font-family"); set => Set("font-family", value); }
+        public string cursor { get => GetBstr("cursor"); set => Set("cursor", value); }
+        public string display { get => GetBstr("display"); set => Set("display", value); }
+        public string filter { get => GetBstr("filter"); set => Set("filter", value); }
+        public string font { get => GetBstr("font"); set => Set("font", value); }
+        public string fontFamily { get => GetBstr("font-family"); set => Set("font-family", value); }
         public object fontSize { get => Get("font-size"); set => Set("font-size", value); }
-        public string fontStyle { get => Get("font-style"); set => Set("font-style", value); }
-        public string fontVariant { get => Get("font-variant"); set => Set("font-variant", value); }
-        public string fontWeight { get => Get("font-weight"); set => Set("font-weight", value); }
+        public string fontStyle { get => GetBstr("font-style"); set => Set("font-style", value); }
+        public string fontVariant { get => GetBstr("font-variant"); set => Set("font-variant", value); }
+        public string fontWeight { get => GetBstr("font-weight"); set => Set("font-weight", value); }
         public object height { get => Get("height"); set => Set("height", value); }
         public object left { get => Get("left"); set => Set("left", value); }
         public object letterSpacing { get => Get("letter-spacing"); set => Set("letter-spacing", value); }
         public object lineHeight { get => Get("line-height"); set => Set("line-height", value); }
-        public string listStyle { get => Get("list-style"); set => Set("list-style", value); }
-        public string listStyleImage { get => Get("list-style-image"); set => Set("list-style-image", value); }
-        public string listStylePosition { get => Get("list-style-position"); set => Set("list-style-position", value); }
-        public string listStyleType { get => Get("list-style-type"); set => Set("list-style-type", value); }
-        public string margin { get => Get("margin"); set => Set("margin", value); }
+        public string listStyle { get => GetBstr("list-style"); set => Set("list-style", value); }
+        public string listStyleImage { get => GetBstr("list-style-image"); set => Set("list-style-image", value); }
+        public string listStylePosition { get => GetBstr("list-style-position"); set => Set("list-style-position", value); }
+        public string listStyleType { get => GetBstr("list-style-type"); set => Set("list-style-type", value); }
+        public string margin { get => GetBstr("margin"); set => Set("margin", value); }
         public object marginBottom { get => Get("margin-bottom"); set => Set("margin-bottom", value); }
         public object marginLeft { get => Get("margin-left"); set => Set("margin-left", value); }
         public object marginRight { get => Get("margin-right"); set => Set("margin-right", value); }
         public object marginTop { get => Get("margin-top"); set => Set("margin-top", value); }
-        public string overflow { get => Get("overflow"); set => Set("overflow", value); }
-        public string padding { get => Get("padding"); set => Set("padding", value); }
+        public string overflow { get => GetBstr("overflow"); set => Set("overflow", value); }
+        public string padding { get => GetBstr("padding"); set => Set("padding", value); }
         public object paddingBottom { get => Get("padding-bottom"); set => Set("padding-bottom", value); }
         public object paddingLeft { get => Get("padding-left"); set => Set("padding-left", value); }
         public object paddingRight { get => Get("padding-right"); set => Set("padding-right", value); }
         public object paddingTop { get => Get("padding-top"); set => Set("padding-top", value); }
-        public string pageBreakAfter { get => Get("page-break-after"); set => Set("page-break-after", value); }
-        public string pageBreakBefore { get => Get("page-break-before"); set => Set("page-break-before", value); }
-        public string styleFloat { get => Get("float"); set => Set("float", value); }
-        public string textAlign { get => Get("text-align"); set => Set("text-align", value); }
-        public string textDecoration { get => Get("text-decoration"); set => Set("text-decoration", value); }
+        public string pageBreakAfter { get => GetBstr("page-break-after"); set => Set("page-break-after", value); }
+        public string pageBreakBefore { get => GetBstr("page-break-before"); set => Set("page-break-before", value); }
+        public string styleFloat { get => GetBstr("float"); set => Set("float", value); }
+        public string textAlign { get => GetBstr("text-align"); set => Set("text-align", value); }
+        public string textDecoration { get => GetBstr("text-decoration"); set => Set("text-decoration", value); }
         public object textIndent { get => Get("text-indent"); set => Set("text-indent", value); }
-        public string textTransform { get => Get("text-transform"); set => Set("text-transform", value); }
+        public string textTransform { get => GetBstr("text-transform"); set => Set("text-transform", value); }
         public object top { get => Get("top"); set => Set("top", value); }
         public object verticalAlign { get => Get("vertical-align"); set => Set("vertical-align", value); }
-        public string visibility { get => Get("visibility"); set => Set("visibility", value); }
-        public string whiteSpace { get => Get("white-space"); set => Set("white-space", value); }
+        public string visibility { get => GetBstr("visibility"); set => Set("visibility", value); }
+        public string whiteSpace { get => GetBstr("white-space"); set => Set("white-space", value); }
         public object width { get => Get("width"); set => Set("width", value); }
         public object wordSpacing { get => Get("word-spacing"); set => Set("word-spacing", value); }
         public object zIndex { get => Get("z-index"); set => Set("z-index", value); }

@@ -26,6 +26,9 @@ namespace mshtml
             return "";
         }
 
+        /// <summary>A BSTR property: null when the style does not set it, as MSHTML gives an empty BSTR.</summary>
+        internal string GetBstr(string name) => Has(name) ? Get(name) : null;
+
         internal void Set(string name, object value)
         {
             string str = value?.ToString();

@@ -119,7 +119,7 @@ namespace ME.EShop.FormEdit
 				// to the chosen page name.
 				if (typInsertu != ETypInsertu.Text) textBox_TextOdkazu.Text = comboBox_Stranka.Text;
 
-				comboEx_TypOdkazu.Value = DataEx.UrlType.EType.Page;
+				comboEx_TypOdkazu.Value = EAnchorFormat.Page;
 
 				var dr = this.ShowDialog();
 				if (Ut.WinForm.Succeeded(dr))
