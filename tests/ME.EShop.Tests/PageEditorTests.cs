@@ -319,5 +319,34 @@ namespace ME.EShop.Tests
                 Assert.StartsWith("<p>Už Přijďte", Content(engine));
             }
         }
+
+        /// <summary>
+        /// Insert hyperlink over the selected word: the dialog opens on a page link with the word
+        /// as its text; as an external address it wraps the word in a link.
+        /// </summary>
+        [Fact]
+        public void Insert_HyperlinkOverTheSelectedWord()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowPage(ds.SelectAll<Page>().First());
+                IHTMLElement p = ContentElem(engine).AsNode().firstChild as IHTMLElement;
+                In(engine, p, 0).SelectTo(In(engine, p, 4));
+                object typ = null;
+                ConfirmDialog<ME.EShop.FormEdit.Anchor>(() => engine.ActionsHtml.VlozitAnchor(), f =>
+                {
+                    var combo = (ME.WinForm.ComboEx)f.Controls.Find("comboEx_TypOdkazu", true).Single();
+                    typ = combo.Value;
+                    Assert.Equal("Jsme", f.Controls.Find("textBox_TextOdkazu", true).Single().Text);
+                    combo.Value = ME.EShop.FormEdit.Anchor.EAnchorFormat.Externi;
+                    f.Controls.Find("textBox_Adresa", true).Single().Text = "http://www.obchod.example/";
+                });
+                Assert.Equal(ME.EShop.FormEdit.Anchor.EAnchorFormat.Page, typ);
+                var a = (IHTMLElement)p.AsNode().firstChild;
+                Assert.Equal(("A", "http://www.obchod.example/", "Jsme"), (a.tagName, a.getAttribute("href", 0) as string, a.innerText));
+            }
+        }
     }
 }
