@@ -4,6 +4,7 @@ using ME.Editor.Struct;
 using System.Linq;
 using System.Windows.Forms;
 using ME.EShop.Forms;
+using System.Collections.Generic;
 using Xunit;
 
 namespace ME.EShop.Tests
@@ -86,6 +87,63 @@ namespace ME.EShop.Tests
 
             border.LoadDataFrom(new[] { Element("<div id='z' style='border:0px solid #000000'></div>", "z") });
             Assert.Equal(StyleBorder.LineStyle.None, border.BorderStyle[0]);
+        }
+    }
+
+    public class MainWindowWebTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public MainWindowWebTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>
+        /// Web → Otevřít web: the login refuses a wrong password with the program's error box and
+        /// the window stays usable; the right one signs in to the stand-in and the menus follow the
+        /// web's modules; closing the web, then the window.
+        /// </summary>
+        [Fact]
+        public void MainWindow_OpensWebThroughLogin_MenusFollowModules_ClosesWeb()
+        {
+            ToolStripManager.Renderer = new Office2007Renderer();
+            var errors = new List<string>();
+            string strPassword = "spatne-heslo";
+            using (var frm = new AppForm())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { errors.Add(box.Text); box.Close(); strPassword = "shop123"; return; }
+                    var login = Application.OpenForms.OfType<Login>().FirstOrDefault(f => f.Visible);
+                    if (login == null) return;
+                    login.Controls.Find("comboBox_Web", true).Single().Text = Shop.Url;
+                    login.Controls.Find("textBox_Jmeno", true).Single().Text = "admin";
+                    login.Controls.Find("textBox_Password", true).Single().Text = strPassword;
+                    // after this tick returns: Mono does not tick a busy timer under the modal error box
+                    login.BeginInvoke((System.Action)(() => login.Controls.Find("button_Prihlasit", true).OfType<Button>().Single().PerformClick()));
+                };
+                frm.Show();
+                Application.DoEvents();
+                Assert.False(frm.menuItem_Katalog.Enabled);
+                string strTitle = frm.Text;
+                timer.Start();
+
+                frm.TryFunWait(() => frm.OtevriWeb(false));
+                // the home page loads after the login (its title comes with it)
+                for (int i = 0; i < 100 && frm.Text == strTitle; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                Assert.Contains("Čajový obchod", frm.Text);
+                Assert.Single(errors);
+                Assert.NotNull(frm.WebEngine);
+                Assert.True(frm.menuItem_Katalog.Enabled && frm.menuItem_CK.Available);
+                Assert.False(frm.menuItem_Nastaveni_NastaveniGPWebpay.Available);
+
+                frm.TryFunWait(frm.ZavriWeb);
+                Assert.Null(frm.WebEngine);
+                Assert.False(frm.menuItem_Katalog.Enabled);
+                frm.TryFunWait(frm.Close);
+                Application.DoEvents();
+                Assert.False(frm.Visible);
+                Assert.Single(errors);
+            }
         }
     }
 }
