@@ -348,5 +348,34 @@ namespace ME.EShop.Tests
                 Assert.Equal(("A", "http://www.obchod.example/", "Jsme"), (a.tagName, a.getAttribute("href", 0) as string, a.innerText));
             }
         }
+
+        /// <summary>
+        /// Several picture files inserted at once (VlozitImgElem's multi route): each is registered
+        /// with the shop and follows the previous one, each in its fancybox link.
+        /// </summary>
+        [Fact]
+        public void ImageMultiInsert_PutsThePicturesOneAfterAnother()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowPage(ds.SelectAll<Page>().First());
+                engine.Selection.EnsureEditability();
+                var files = new[] { "a.png", "b.png" }.Select(n => System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + n)).ToArray();
+                foreach (string f in files)
+                    using (var bmp = new System.Drawing.Bitmap(5, 4))
+                        bmp.Save(f, System.Drawing.Imaging.ImageFormat.Png);
+                int nImages = ds.SelectAll<ImageOriginal>().Count();
+
+                IHTMLElement last = ME.Editor.Forms.ImageMultiInsertForm.RunInsertImages(ds, engine.Browser.AxDoc, files);
+
+                Assert.Equal(nImages + 2, ds.SelectAll<ImageOriginal>().Count());
+                var links = ContentElem(engine).AsNode().ChildNodes().OfType<IHTMLElement>().Take(2).ToList();
+                Assert.All(links, a => Assert.Equal(("A", "IMG"), (a.tagName, ((IHTMLElement)a.AsNode().firstChild).tagName)));
+                Assert.Same(links[1], last);
+                Assert.EndsWith("b.png", (string)((IHTMLElement)last.AsNode().firstChild).getAttribute("src", 0));
+            }
+        }
     }
 }
