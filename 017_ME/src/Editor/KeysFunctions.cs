@@ -33,7 +33,7 @@ namespace ME.Editor
         T TryUndoFun<T>(Func<T> action)
         {
             T r = default;
-            TryUndoFun(() => r = action());
+            TryUndoFun(() => { r = action(); });
             return r;
         }
 
