@@ -33,7 +33,7 @@ namespace ME.EShop.Tests
             var ds = Shop.Login();
             var master = new MasterInfo { DataManagerCached = ds };
             var grid = WhileOpen<SeznamKategorii>(() => SeznamKategorii.Run(master, ds.SelectByID<Kategorie>(2), null));
-            Assert.Equal(2, grid.Rows.Length);
+            Assert.Equal(3, grid.Rows.Length);   // the root and its two categories
             Assert.Contains("Příslušenství", grid.Rows[grid.Current][0]);
         }
 

@@ -319,7 +319,7 @@ namespace FentaNex.Windows.Forms.DataGrid
                         {
                             // Selects column 0 of the row that now holds the previously selected
                             // object.
-                            Bridge.CurrentCell = Bridge.Cell(0, i);
+                            Bridge.CurrentCell = Bridge.Cell(i, 0);
                             break;
                         }
                     }

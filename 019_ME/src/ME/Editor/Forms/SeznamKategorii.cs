@@ -210,7 +210,8 @@ namespace ME.Editor.Forms
         /// <summary>Vytvorí novou kategorii</summary>
         private Kategorie NovaKategorie()
         {
-            return new Kategorie(DataManagerCached);
+            // A new category goes under the root: the shop holds a single root (ParentID 0).
+            return new Kategorie(DataManagerCached) { Parent = new FentaNex.BO.KategorieManager(DataManagerCached).GetRoot() };
         }
 
         /// <summary>Zobrazí vybranou kategorii</summary>
