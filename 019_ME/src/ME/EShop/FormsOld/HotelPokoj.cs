@@ -74,6 +74,14 @@ namespace ME.EShop.FormsOld
             return ShowEdit(obj as ME.EShop.DataEx.HotelPokoj);
         }
 
+        /// <summary>
+        /// Nový pokoj: prázdný shell (ID 0), OK ho vloží.
+        /// </summary>
+        public override bool ShowNew(object objInfo)
+        {
+            return ShowEdit((ME.EShop.DataEx.HotelPokoj)null) == DialogResult.OK;
+        }
+
 
         /// <summary>
         /// Wraps the room in a new shell over the cached data manager, so the form edits the shell

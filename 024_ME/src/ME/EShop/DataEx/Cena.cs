@@ -733,6 +733,11 @@ namespace ME.EShop.DataEx
     {
       return GetCenaSDPH(DataSource.Status.CurrentCurrency, DataSource.Status.CurrentCenovaSkupinaZakazniku);
     }
+
+    /// <summary>
+    /// Cena s DPH v aktivní měně a cenové skupině (sloupec "Cena s DPH" seznamu jídel).
+    /// </summary>
+    public decimal CenaSDPHActive => GetCenaSDPH_Current();
     /// <summary>
     /// Temp
     /// </summary>
