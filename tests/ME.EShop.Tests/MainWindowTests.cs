@@ -4,6 +4,7 @@ using ME.Editor.Struct;
 using System.Linq;
 using System.Windows.Forms;
 using ME.EShop.Forms;
+using ME.Editor.Forms;
 using System.Collections.Generic;
 using Xunit;
 
@@ -98,10 +99,10 @@ namespace ME.EShop.Tests
         /// <summary>
         /// Web → Otevřít web: the login refuses a wrong password with the program's error box and
         /// the window stays usable; the right one signs in to the stand-in and the menus follow the
-        /// web's modules; closing the web, then the window.
+        /// web's modules; a menu item opens its list on the web's data; Zavřít web, then Konec.
         /// </summary>
         [Fact]
-        public void MainWindow_OpensWebThroughLogin_MenusFollowModules_ClosesWeb()
+        public void MainWindow_OpensWebThroughLogin_MenusFollowModules_ListOpens_KonecCloses()
         {
             ToolStripManager.Renderer = new Office2007Renderer();
             var errors = new List<string>();
@@ -127,7 +128,7 @@ namespace ME.EShop.Tests
                 string strTitle = frm.Text;
                 timer.Start();
 
-                frm.TryFunWait(() => frm.OtevriWeb(false));
+                frm.menuItem_Web_OtevřítWeb.PerformClick();
                 // the home page loads after the login (its title comes with it)
                 for (int i = 0; i < 100 && frm.Text == strTitle; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                 Assert.Contains("Čajový obchod", frm.Text);
@@ -136,10 +137,13 @@ namespace ME.EShop.Tests
                 Assert.True(frm.menuItem_Katalog.Enabled && frm.menuItem_CK.Available);
                 Assert.False(frm.menuItem_Nastaveni_NastaveniGPWebpay.Available);
 
-                frm.TryFunWait(frm.ZavriWeb);
+                var grid = CatalogueFormsTests.WhileOpen<SeznamVyrobcu>(() => frm.menuItem_Vyrobci.PerformClick());
+                Assert.Equal("Čajovna Praha", Assert.Single(grid.Rows)[0]);
+
+                frm.menuItem_Web_ZavřítWeb.PerformClick();
                 Assert.Null(frm.WebEngine);
                 Assert.False(frm.menuItem_Katalog.Enabled);
-                frm.TryFunWait(frm.Close);
+                frm.menuItem_Web_Konec.PerformClick();
                 Application.DoEvents();
                 Assert.False(frm.Visible);
                 Assert.Single(errors);
