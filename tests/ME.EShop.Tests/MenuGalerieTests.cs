@@ -12,7 +12,7 @@ using Xunit;
 
 namespace ME.EShop.Tests
 {
-    /// <summary>The editor's Vložit → Galerii obrázků and the Menu toolbar (MenuForm).</summary>
+    /// <summary>The editor's Vložit → Galerii obrázků, the Menu toolbar (MenuForm), closing while loading.</summary>
     public class MenuGalerieTests : IClassFixture<ShopServerFixture>
     {
         readonly ShopServerFixture Shop;
@@ -121,6 +121,23 @@ namespace ME.EShop.Tests
                 var item = Shop.Login().SelectAll<ME.EShop.DataEx.MenuItem>().Single(a => a.Nazev == "Sencha");
                 Assert.Equal((1, 4, "/caje/zeleny-caj-sencha"), (item.MenuID, item.Poradi, item.URL));
                 Assert.EndsWith("/caje/zeleny-caj-sencha", frm.ToolStripTextBox_URL.Text);
+            }
+        }
+
+        /// <summary>
+        /// A page loaded whose contents the editor has not taken yet (closing the web before the
+        /// home page finished loading) counts as unchanged: closing asks nothing.
+        /// </summary>
+        [Fact]
+        public void WebEngine_PageNotFinishedLoading_IsUnchanged()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
+                engine.NavigateGoHome();   // DocumentCompleted not handled: nothing remembered
+                Assert.NotEmpty(engine.GetEditableContents(false));
+                Assert.False(engine.HasContentChanged());
             }
         }
     }

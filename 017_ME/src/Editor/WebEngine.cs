@@ -1251,7 +1251,7 @@ namespace ME.Editor
         public bool HasContentChanged()
         {
             SafeDictionary<int, EditableContent> arrCurrent = GetEditableContents(false);
-            return !AllContentsAreEqual(arrCurrent, ArrOriginalContents);
+            return ArrOriginalContents.Count > 0 && !AllContentsAreEqual(arrCurrent, ArrOriginalContents); // nothing taken yet: the page is still loading
         }
 
         public string OriginalContentTextData
