@@ -105,9 +105,6 @@ namespace ME.EShop.Tests
                             grid.EndEdit();
                             grid.Rows[3].Cells[0].Value = "Sencha";
                             grid.Rows[3].Cells[1].Value = "/caje/zeleny-caj-sencha";
-                            // (row 0: re-selecting a row past the column count after the save throws
-                            // here until DataStore.SetSelectedRowIndex's swapped row/column mend comes from main)
-                            grid.CurrentCell = grid.Rows[0].Cells[0];
                             f.BeginInvoke((System.Action)toolStrip.Items["toolStripButton_UlozitZmeny"].PerformClick);
                             break;
                         case 2:
