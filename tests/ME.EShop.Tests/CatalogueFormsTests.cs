@@ -126,6 +126,42 @@ namespace ME.EShop.Tests
             Assert.Null(Shop.Login().SelectByID<Produkt>(produkt.ID));
         }
 
+        /// <summary>
+        /// The category list's Nová opens KategorieForm: an empty name is refused with the
+        /// program's message and the editor stays open; the named category is stored under the
+        /// root; Otevřít renames it; Smazat deletes it after the question.
+        /// </summary>
+        [Fact]
+        public void SeznamKategorii_NewOpenDelete_ThroughKategorieForm()
+        {
+            var ds = Shop.Login();
+            string strRefused = null;
+            Kategorie nova = null;
+            FormsListTests.Drive(() => SeznamKategorii.Run(new MasterInfo { DataManagerCached = ds }, null, null),
+                f => FormsListTests.Click(f, "toolStripButton_Nova"),
+                f => { Assert.IsType<KategorieForm>(f); FormsListTests.Ok(f); },
+                f => { strRefused = FormsListTests.BoxText(f); f.Close(); },
+                f => { FormsListTests.Ctl(f, "textBox_Nazev").Text = "Šálky"; FormsListTests.Ok(f); },
+                f => { nova = Shop.Login().SelectAll<Kategorie>().Single(a => a.Nazev == "Šálky"); var g = FormsListTests.Grid(f); g.CurrentCell = FormsListTests.Row(g, "Šálky").Cells[0]; FormsListTests.Click(f, "toolStripButton_Otevrit"); },
+                f => { FormsListTests.Ctl(f, "textBox_Nazev").Text = "Šálky a misky"; FormsListTests.Ok(f); },
+                f => { Assert.Equal("Šálky a misky", Shop.Login().SelectByID<Kategorie>(nova.ID).Nazev); FormsListTests.Click(f, "toolStripButton_Smazat"); },
+                f => f.DialogResult = DialogResult.Yes,
+                f => f.Close());
+            Assert.Equal("Položka \"Název\" nesmí být prázdná", strRefused);
+            Assert.Equal("\\", ds.SelectByID<Kategorie>(nova.ParentID).Nazev);
+            Assert.Null(Shop.Login().SelectByID<Kategorie>(nova.ID));
+        }
+
+        /// <summary>
+        /// A product's price is kept without VAT; with VAT adds its rate (Sencha: 149 at 12 %).
+        /// </summary>
+        [Fact]
+        public void Produkt_CenaSDPH_AddsTheRateOfItsVat()
+        {
+            var produkt = Shop.Login().SelectByID<Produkt>(1);
+            Assert.Equal((149m, 12m, 166.88m), (produkt.CenaBezDPH, produkt.ProcentoDPH, produkt.CenaSDPH));
+        }
+
         /// <summary>Runs the modal product editor, lets fill change it once shown, then presses OK.</summary>
         static Produkt WhileEditing(System.Func<Produkt> run, System.Action<ProduktForm> fill)
         {

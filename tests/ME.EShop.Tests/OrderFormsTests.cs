@@ -150,6 +150,42 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Reklama/Fakturační řady: the list shows the shop's series; Otevřít opens the editor,
+        /// which refuses an empty name with the program's message and stays open; the new name is
+        /// saved.
+        /// </summary>
+        [Fact]
+        public void FakturacniRady_OpenRefusesEmptyName_RenameIsSaved()
+        {
+            var ds = Shop.Login();
+            string[] arrNazvy = null;
+            string strRefused = null;
+            FormsListTests.Drive(() => FentaNex.App.Klient.Forms.FakturaUniFakturacniRada_Form.RunSeznam(ds),
+                f => { var g = (DataGridView)f.Controls.Find("DataGridMain", true).Single(); arrNazvy = g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].FormattedValue?.ToString()).ToArray(); g.CurrentCell = g.Rows[0].Cells[0]; FormsListTests.Click(f, "ToolStripButton_Otevrit"); },
+                f => { FormsListTests.Ctl(f, "textBox_Nazev").Text = ""; FormsListTests.Ok(f); },
+                f => { strRefused = FormsListTests.BoxText(f); f.Close(); },
+                f => { FormsListTests.Ctl(f, "textBox_Nazev").Text = "Faktury 2027"; FormsListTests.Ok(f); },
+                f => f.Close());
+            Assert.Equal(new[] { "Faktury vydané" }, arrNazvy);
+            Assert.Equal("Položka \"Název\" nesmí být prázdná", strRefused);
+            Assert.Equal("Faktury 2027", Shop.Login().SelectByID<FakturaUniFakturacniRada>(1).Nazev);
+        }
+
+        /// <summary>The order states list (Stavy objednávek) shows the shop's states by their order.</summary>
+        [Fact]
+        public void SeznamStavuObjednavek_ShowsTheStatesInOrder()
+        {
+            string[] arrNazvy = null;
+            FormsListTests.Drive(() => ME.EShop.Forms.SeznamStavuObjednavek.Run(new MasterInfo { DataManagerCached = Shop.Login() }), f =>
+            {
+                var grid = f.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single();
+                arrNazvy = grid.GetAllObjects().OfType<ObjednavkaExStav>().Select(a => a.Nazev).ToArray();
+                f.Close();
+            });
+            Assert.Equal(new[] { "Nová", "Vyřizuje se", "Vyřízená" }, arrNazvy);
+        }
+
+        /// <summary>
         /// Runs a modal form and, while it (or a dialog it opens) is shown, hands the topmost form to
         /// step on each timer tick; step closes the forms when done.
         /// </summary>

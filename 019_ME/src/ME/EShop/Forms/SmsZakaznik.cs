@@ -55,7 +55,8 @@ namespace ME.EShop.Forms
 
         protected override void Update(ME.WinForm.IDataObjectBase objData)
         {
-            objData.Update();
+            // The list's Nová adds an unsaved row and opens it here: that one is inserted.
+            if (objData.ID <= 0) objData.Insert(); else objData.Update();
         }
 
         protected override void DisposeMainMenu()

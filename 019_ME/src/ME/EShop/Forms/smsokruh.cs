@@ -114,7 +114,8 @@ namespace ME.EShop.Forms
 
         protected override void Update(IDataObjectBase objData)
         {
-            ((FentaNex.Sys.IHasUpdate)objData).Update();
+            // The list's Nová adds an unsaved row and opens it here: that one is inserted.
+            if (objData.ID <= 0) objData.Insert(); else ((FentaNex.Sys.IHasUpdate)objData).Update();
         }
 
 

@@ -194,7 +194,8 @@ namespace ME.EShop.DataEx
                     break;
 
                 case "MaxUsages":
-                    MaxUsages = strValue.ToIntX();
+                    // An empty field is a NULL column (no limit); ToIntX would throw on "".
+                    MaxUsages = strValue.IsEmptyTrim() ? null : strValue.ToIntX();
                     break;
 
                 case "MinimumOrderAmount":
@@ -202,11 +203,11 @@ namespace ME.EShop.DataEx
                     break;
 
                 case "ValidFromDate":
-                    ValidFromDate = strValue.ToDateTimeX(Culture.csCZ);
+                    ValidFromDate = strValue.IsEmptyTrim() ? null : strValue.ToDateTimeX(Culture.csCZ);
                     break;
 
                 case "ValidToDate":
-                    ValidToDate = strValue.ToDateTimeX(Culture.csCZ);
+                    ValidToDate = strValue.IsEmptyTrim() ? null : strValue.ToDateTimeX(Culture.csCZ);
                     break;
             }
         }
