@@ -153,13 +153,13 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
-        /// A product's price is kept without VAT; with VAT adds its rate (Sencha: 149 at 12 %).
+        /// A product's price is kept without VAT; with VAT adds its rate (the kettle: 1290 at 21 %).
         /// </summary>
         [Fact]
         public void Produkt_CenaSDPH_AddsTheRateOfItsVat()
         {
-            var produkt = Shop.Login().SelectByID<Produkt>(1);
-            Assert.Equal((149m, 12m, 166.88m), (produkt.CenaBezDPH, produkt.ProcentoDPH, produkt.CenaSDPH));
+            var produkt = Shop.Login().SelectByID<Produkt>(3);
+            Assert.Equal((1290m, 21m, 1560.9m), (produkt.CenaBezDPH, produkt.ProcentoDPH, produkt.CenaSDPH));
         }
 
         /// <summary>Runs the modal product editor, lets fill change it once shown, then presses OK.</summary>

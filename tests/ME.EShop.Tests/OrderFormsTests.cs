@@ -171,6 +171,23 @@ namespace ME.EShop.Tests
             Assert.Equal("Faktury 2027", Shop.Login().SelectByID<FakturaUniFakturacniRada>(1).Nazev);
         }
 
+        /// <summary>
+        /// Objednávky/Nastavení objednávek (NastaveniEShopOrderForm): the template chosen in the
+        /// combo is saved, and the combo shows it when the form is opened again.
+        /// </summary>
+        [Fact]
+        public void NastaveniEShopOrderForm_ChosenTemplate_IsSavedAndShownAgain()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            FormsListTests.Drive(() => NastaveniEShopOrderForm.RunForm(master, null),
+                f => { ((ComboBox)FormsListTests.Ctl(f, "comboEx_Sablona")).SelectedIndex = 1; FormsListTests.Ok(f); });
+            Assert.Equal("Základní", Shop.Login().Status.NastaveniEshopOrder.ModerniObjednavkovySystemVnejsiSablona?.Nazev);
+            string strShown = null;
+            FormsListTests.Drive(() => NastaveniEShopOrderForm.RunForm(new MasterInfo { DataManagerCached = Shop.Login() }, null),
+                f => { strShown = FormsListTests.Ctl(f, "comboEx_Sablona").Text; f.Close(); });
+            Assert.Equal("Základní", strShown);
+        }
+
         /// <summary>The order states list (Stavy objednávek) shows the shop's states by their order.</summary>
         [Fact]
         public void SeznamStavuObjednavek_ShowsTheStatesInOrder()
