@@ -36,5 +36,27 @@ namespace ME.EShop.Tests
             Assert.True(saved.ID > 0);
             Assert.Contains(Shop.Login().SelectAll<SkupinaDoplnku>(), a => a.Nazev == "Omáčky");
         }
+
+        /// <summary>
+        /// The add-on group list: a group made through Nová and renamed through Otevřít keeps its
+        /// new name (the new row's cell, left in edit mode, is committed before the editor opens),
+        /// and Smazat asks only the delete question and deletes it.
+        /// </summary>
+        [Fact]
+        public void SeznamSkupinDoplnku_NewRenameDelete_ThroughTheEditor()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            string strQuestion = null;
+            FormsListTests.Drive(() => SeznamSkupinDoplnku.Run(master),
+                f => FormsListTests.Click(f, "toolStripButton_Nova"),
+                f => { FormsListTests.Ctl(f, "textBox_Nazev").Text = "Sirupy"; FormsListTests.Ok(f); },
+                f => FormsListTests.Click(f, "toolStripButton_Otevrit"),
+                f => { FormsListTests.Ctl(f, "textBox_Nazev").Text = "Sirupy a džemy"; FormsListTests.Ok(f); },
+                f => { Assert.Contains(Shop.Login().SelectAll<SkupinaDoplnku>(), a => a.Nazev == "Sirupy a džemy"); FormsListTests.Click(f, "toolStripButton_Smazat"); },
+                f => { strQuestion = FormsListTests.BoxText(f); f.DialogResult = DialogResult.Yes; },
+                f => f.Close());
+            Assert.StartsWith("Opravdu chcete smazat", strQuestion);
+            Assert.DoesNotContain(Shop.Login().SelectAll<SkupinaDoplnku>(), a => a.Nazev.StartsWith("Sirupy"));
+        }
     }
 }

@@ -1155,6 +1155,9 @@ namespace FentaNex.Windows.Forms.DataGrid {
 				EditujDataObjektOld(nRowIndex);
 		}
 		private void EditujDataObjektNew(int nRowIndex) {
+			// As the old path (GetCloneOfDataObjectToEdit via OnClosing): a cell still in edit mode
+			// is committed first, else its stale text is pushed over the edited object later.
+			if (FlushCurrectDirtyCell()) return;
 			var objOld = GetCloneOfDataObjectToEdit(nRowIndex);
 			if (objOld == null) return;
 			var objNew = CallFceEditObject(objOld);
