@@ -96,6 +96,33 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// SMS: the gateway account typed into the settings is what SmsOdeslat sends with, through
+        /// the program's gateway client to the gateway stand-in; a too short text is refused first;
+        /// the sent message is logged with its circle.
+        /// </summary>
+        [Fact]
+        public void SmsOdeslat_SendsToTheCircleThroughTheGateway_AndLogsIt()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            using (new SmsGatewayTests())   // the gateway stand-in (account eshop/tajne), SMSBRANA_URL points at it
+            {
+                Drive(() => SmsNastaveni.RunForm(master),
+                    f => { Ctl(f, "textBox_UserName").Text = "eshop"; Ctl(f, "textBox_Password").Text = "tajne"; Ok(f); });
+                var boxes = new List<string>();
+                Drive(() => SmsOdeslat.RunForm(master),
+                    f => { ((ComboBox)Ctl(f, "comboEx_Okruh")).SelectedIndex = 0; Ctl(f, "textBox_TextSMS").Text = "Ahoj"; f.BeginInvoke((Action)(() => ((Button)Ctl(f, "button_Odeslat")).PerformClick())); },
+                    f => { boxes.Add(BoxText(f)); f.Close(); },
+                    f => { Ctl(f, "textBox_TextSMS").Text = "Nové čaje jsou tu"; f.BeginInvoke((Action)(() => ((Button)Ctl(f, "button_Odeslat")).PerformClick())); },
+                    f => { boxes.Add(BoxText(f)); f.DialogResult = DialogResult.Yes; },
+                    f => { boxes.Add(BoxText(f)); f.Close(); });   // sent: the form closes itself
+                Assert.Equal("Odesílaná zpráva je příliš krátká", boxes[0]);
+                Assert.Equal("SMS byla úspěšně odeslána", boxes[2]);
+            }
+            var sent = Assert.Single(Shop.Login().SelectAll<SmsMessageSent>());
+            Assert.Equal(("Nove caje jsou tu", "Stálí zákazníci", 1), (sent.MessageText, sent.OkruhNazev, sent.PocetSMS));
+        }
+
+        /// <summary>
         /// Runs a modal form; on each timer tick the topmost visible form goes to the next step
         /// (a step that opens a modal dialog does so after the tick returns: Click, Ok).
         /// </summary>
