@@ -73,11 +73,10 @@ namespace ME.EShop.Tests
 
         /// <summary>
         /// The SMS menu: a new circle goes through its editor, which refuses an empty name with the
-        /// program's message and stays open; the named circle is saved. The settings show the
-        /// gateway account as the shop stores it (encoded), decoded.
+        /// program's message and stays open; the named circle is saved.
         /// </summary>
         [Fact]
-        public void SmsOkruhy_NewCircleThroughTheEditor_IsSaved_SettingsShowTheAccount()
+        public void SmsOkruhy_NewCircleThroughTheEditor_IsSaved()
         {
             var master = new MasterInfo { DataManagerCached = Shop.Login() };
             string strRefused = null;
@@ -89,14 +88,11 @@ namespace ME.EShop.Tests
                 f => f.Close());
             Assert.Equal("Nastavte název", strRefused);
             Assert.Contains(Shop.Login().SelectAll<ME.EShop.DataEx.SmsOkruh>(), a => a.Nazev == "Noví zákazníci");
-
-            string strUser = null;
-            Drive(() => SmsNastaveni.RunForm(master), f => { strUser = Ctl(f, "textBox_UserName").Text; f.Close(); });
-            Assert.Equal("obchod", strUser);
         }
 
         /// <summary>
-        /// SMS: the gateway account typed into the settings is what SmsOdeslat sends with, through
+        /// SMS: the settings show the shop's account (stored encoded) decoded; the gateway account
+        /// typed into them is what SmsOdeslat sends with, through
         /// the program's gateway client to the gateway stand-in; a too short text is refused first;
         /// the sent message is logged with its circle.
         /// </summary>
@@ -106,15 +102,17 @@ namespace ME.EShop.Tests
             var master = new MasterInfo { DataManagerCached = Shop.Login() };
             using (new SmsGatewayTests())   // the gateway stand-in (account eshop/tajne), SMSBRANA_URL points at it
             {
+                string strUser = null;
                 Drive(() => SmsNastaveni.RunForm(master),
-                    f => { Ctl(f, "textBox_UserName").Text = "eshop"; Ctl(f, "textBox_Password").Text = "tajne"; Ok(f); });
+                    f => { strUser = Ctl(f, "textBox_UserName").Text; Ctl(f, "textBox_UserName").Text = "eshop"; Ctl(f, "textBox_Password").Text = "tajne"; Ok(f); });
                 var boxes = new List<string>();
                 Drive(() => SmsOdeslat.RunForm(master),
-                    f => { ((ComboBox)Ctl(f, "comboEx_Okruh")).SelectedIndex = 0; Ctl(f, "textBox_TextSMS").Text = "Ahoj"; f.BeginInvoke((Action)(() => ((Button)Ctl(f, "button_Odeslat")).PerformClick())); },
+                    f => { var okruh = (ComboBox)Ctl(f, "comboEx_Okruh"); okruh.SelectedIndex = okruh.FindStringExact("Stálí zákazníci"); Ctl(f, "textBox_TextSMS").Text = "Ahoj"; f.BeginInvoke((Action)(() => ((Button)Ctl(f, "button_Odeslat")).PerformClick())); },
                     f => { boxes.Add(BoxText(f)); f.Close(); },
                     f => { Ctl(f, "textBox_TextSMS").Text = "Nové čaje jsou tu"; f.BeginInvoke((Action)(() => ((Button)Ctl(f, "button_Odeslat")).PerformClick())); },
                     f => { boxes.Add(BoxText(f)); f.DialogResult = DialogResult.Yes; },
                     f => { boxes.Add(BoxText(f)); f.Close(); });   // sent: the form closes itself
+                Assert.Equal("obchod", strUser);
                 Assert.Equal("Odesílaná zpráva je příliš krátká", boxes[0]);
                 Assert.Equal("SMS byla úspěšně odeslána", boxes[2]);
             }
