@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ME.BaseForms;
 using ME.Editor;
 using ME.EShop.DataEx;
+using ME.EShop.Forms;
 using Xunit;
 
 namespace ME.EShop.Tests
@@ -192,6 +193,149 @@ namespace ME.EShop.Tests
                 Assert.Equal(new object[] { "Řádek 3" }, combo.Items.Cast<object>().ToArray());
                 Assert.Equal(3, ((Row)combo.Value).ID);
             }
+        }
+    }
+
+    /// <summary>
+    /// The older lists of the travel agency and the hotel (FormFullDataGrid: toolbar Nový, Otevřít,
+    /// Smazat over an editor of the row) against the shop-server stand-in.
+    /// </summary>
+    public class FullDataGridFormsTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public FullDataGridFormsTests(ShopServerFixture shop) { Shop = shop; }
+
+        static void Press(Form list, string strButton)
+        {
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var btn = (ToolBarButton)typeof(ME.WinForm.FormFullDataGrid).GetField(strButton, flags).GetValue(list);
+            typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(btn.Parent, new object[] { new ToolBarButtonClickEventArgs(btn) });
+        }
+
+        static object[][] Rows(Form list) =>
+            list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single().GetRowsArray().Cast<object[]>().ToArray();
+
+        /// <summary>
+        /// Runs the modal list; once shown, act presses its buttons; an editor it opens gets fill,
+        /// message boxes are answered yes and their texts collected; then the list is closed.
+        /// </summary>
+        static string[] WhileShown<TList, TEditor>(Action run, Action<TList> act, Action<TEditor> fill) where TList : Form where TEditor : Form
+        {
+            var messages = new System.Collections.Generic.List<string>();
+            Timer Every(Action tick) { var t = new Timer { Interval = 50 }; t.Tick += (s, e) => tick(); t.Start(); return t; }
+            bool bActed = false;
+            var editorsFilled = new System.Collections.Generic.HashSet<Form>();
+            using (Every(() =>
+            {
+                var box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.DialogResult == DialogResult.None);
+                if (box == null) return;
+                messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.DialogResult = DialogResult.Yes;
+            }))
+            using (Every(() =>
+            {
+                var editor = Application.OpenForms.OfType<TEditor>().FirstOrDefault(f => f.Visible && !editorsFilled.Contains(f));
+                if (editor == null) return;
+                editorsFilled.Add(editor);
+                fill(editor);
+            }))
+            using (Every(() =>
+            {
+                var list = Application.OpenForms.OfType<TList>().FirstOrDefault(f => f.Visible);
+                if (list == null || bActed) return;
+                bActed = true;
+                act(list);
+                list.Close();
+            }))
+                run();
+            return messages.ToArray();
+        }
+
+        /// <summary>Presses OK; an editor that refuses its values and stays open is then closed by Storno.</summary>
+        static void OK(Form editor)
+        {
+            editor.Controls.Find("button_OK", true).OfType<Button>().Single().PerformClick();
+            if (editor.Visible) editor.Controls.Find("button_Cancel", true).OfType<Button>().Single().PerformClick();
+        }
+
+        /// <summary>
+        /// Destination regions (menu CK_Oblasti): Nový opens the region editor under the seed's
+        /// destination country, OK inserts the named region; Otevřít renames it; Smazat deletes it
+        /// after the question. Each change shows in the list at once and in a fresh read.
+        /// </summary>
+        [Fact]
+        public void SeznamCKDestinaceOblasti_NewOpenDelete_AreSaved()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            void Run() { using (var f = new SeznamCKDestinaceOblasti(master, null)) f.ShowIt(); }
+            string strNazev = "Kréta";
+            int nID = 0;
+            WhileShown<SeznamCKDestinaceOblasti, CKDestinaceOblastForm>(Run, list => Press(list, "toolBarButton_Novy"), f =>
+            {
+                f.Controls.Find("textBox_Nazev", true).Single().Text = strNazev;
+                OK(f);
+            });
+            nID = Shop.Login().SelectAll<CKDestinaceOblast>().Single(a => a.Nazev == "Kréta").ID;
+
+            strNazev = "Kréta – sever";
+            WhileShown<SeznamCKDestinaceOblasti, CKDestinaceOblastForm>(Run, list =>
+            {
+                var grid = list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single();
+                grid.CurrentRowIndex = Array.FindIndex(Rows(list), r => r.Contains("Kréta"));
+                Press(list, "toolBarButton_Otevrit");
+                Assert.Contains(Rows(list), r => r.Contains("Kréta – sever"));
+            }, f => { f.Controls.Find("textBox_Nazev", true).Single().Text = strNazev; OK(f); });
+            Assert.Equal("Kréta – sever", Shop.Login().SelectByID<CKDestinaceOblast>(nID).Nazev);
+
+            var messages = WhileShown<SeznamCKDestinaceOblasti, CKDestinaceOblastForm>(Run, list =>
+            {
+                var grid = list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single();
+                grid.CurrentRowIndex = Array.FindIndex(Rows(list), r => r.Contains("Kréta – sever"));
+                Press(list, "toolBarButton_Smazat");
+            }, f => { });
+            Assert.Contains("Chcete opravdu smazat vybrané záznamy (celkem 1)?", messages);
+            Assert.Null(Shop.Login().SelectByID<CKDestinaceOblast>(nID));
+        }
+
+        /// <summary>
+        /// The editors' own check: OK on a region with no name shows "Nastavte název" and the
+        /// editor stays open (Storno then closes it, nothing is stored).
+        /// </summary>
+        [Fact]
+        public void CKDestinaceOblastForm_EmptyName_IsRefusedAndTheEditorStaysOpen()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            bool bStillOpen = false;
+            var messages = WhileShown<SeznamCKDestinaceOblasti, CKDestinaceOblastForm>(() => { using (var f = new SeznamCKDestinaceOblasti(master, null)) f.ShowIt(); },
+                list => Press(list, "toolBarButton_Novy"), f =>
+                {
+                    f.Controls.Find("textBox_Nazev", true).Single().Text = "  ";
+                    f.Controls.Find("button_OK", true).OfType<Button>().Single().PerformClick();
+                    bStillOpen = f.Visible;
+                    f.Controls.Find("button_Cancel", true).OfType<Button>().Single().PerformClick();
+                });
+            Assert.True(bStillOpen);
+            Assert.Contains("Nastavte název", messages);
+            Assert.Single(Shop.Login().SelectAll<CKDestinaceOblast>());
+        }
+
+        /// <summary>
+        /// Hotel rooms (menu Hotel_Pokoje): Nový opens the room editor over an empty room; its number
+        /// filled in and OK inserts the room.
+        /// </summary>
+        [Fact]
+        public void SeznamHotelPokoj_New_InsertsTheRoom()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            var messages = WhileShown<ME.EShop.FormOld.SeznamHotelPokoj, ME.EShop.FormsOld.HotelPokoj>(() => ME.EShop.FormOld.SeznamHotelPokoj.Run(master),
+                list => Press(list, "toolBarButton_Novy"), f =>
+                {
+                    ((NumericUpDown)f.Controls.Find("numericUpDown_CisloPokoje", true).Single()).Value = 102;
+                    ((ComboBox)f.Controls.Find("comboEx_TypPokoje", true).Single()).SelectedIndex = 1;   // Dvoulůžkový
+                    OK(f);
+                });
+            Assert.Empty(messages);
+            Assert.Contains(Shop.Login().SelectAll<HotelPokoj>(), a => a.CisloPokoje == 102);
         }
     }
 }

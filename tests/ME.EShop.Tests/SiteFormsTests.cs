@@ -229,5 +229,87 @@ namespace ME.EShop.Tests
             var grid = CatalogueFormsTests.WhileOpen<SeznamExternalLinks>(() => SeznamExternalLinks.Run(new MasterInfo { DataManagerCached = Shop.Login() }));
             Assert.Equal(new[] { "https://www.example.org/caj" }, grid.Rows.Select(r => r[0]));
         }
+
+        /// <summary>
+        /// The site lists edit their rows in the grid (Bridge: Nový, Uložit změny, Smazat): a new
+        /// editable section is saved and seen on reopening, then renamed, then deleted once the
+        /// question is answered yes.
+        /// </summary>
+        [Fact]
+        public void SeznamEditableSection_NewRenameDelete_EachSeenOnReopening()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            void Edit(string strFind, string strNew)
+            {
+                WhileShown<SeznamEditableSection>(() => SeznamEditableSection.Run(master), (form, grid) =>
+                {
+                    if (strFind == null) Click(form, "toolStripButton_Nova");
+                    int r = strFind == null ? grid.CurrentCell.RowIndex : Names(grid).IndexOf(strFind);
+                    grid.CurrentCell = grid.Rows[r].Cells[0];
+                    if (strNew == null) { Click(form, "toolStripButton_Smazat"); return; }
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = strNew;
+                    grid.EndEdit();
+                    Click(form, "toolStripButton_UlozitZmeny");
+                });
+            }
+            System.Collections.Generic.List<string> Shown()
+            {
+                System.Collections.Generic.List<string> ret = null;
+                WhileShown<SeznamEditableSection>(() => SeznamEditableSection.Run(master), (form, grid) => ret = Names(grid));
+                return ret;
+            }
+            Edit(null, "Patička");
+            Assert.Equal(new[] { "Patička" }, Shown());
+            Edit("Patička", "Hlavička");
+            Assert.Equal(new[] { "Hlavička" }, Shown());
+            Edit("Hlavička", null);
+            Assert.Empty(Shown());
+            Assert.Empty(Shop.Login().SelectAll<DataEx.EditableSection>());
+        }
+
+        static System.Collections.Generic.List<string> Names(DataGridView grid) =>
+            grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue?.ToString()).ToList();
+
+        static void Click(Form form, string strName) =>
+            AllControls(form).OfType<ToolStrip>().SelectMany(t => t.Items.Find(strName, true)).Single().PerformClick();
+
+        /// <summary>Runs the modal list; once shown, act works on it (message boxes answered yes), then it is closed.</summary>
+        static void WhileShown<TForm>(System.Action run, System.Action<TForm, DataGridView> act) where TForm : Form
+        {
+            using (var boxes = new Timer { Interval = 50 })
+            using (var timer = new Timer { Interval = 50 })
+            {
+                boxes.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box != null) box.DialogResult = DialogResult.Yes;
+                };
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<TForm>().FirstOrDefault();
+                    if (form == null || !form.Visible) return;
+                    timer.Stop();
+                    act(form, AllControls(form).OfType<DataGridView>().Single());
+                    form.Close();
+                };
+                boxes.Start();
+                timer.Start();
+                run();
+            }
+        }
+
+        /// <summary>
+        /// The modules dialog (menu Moduly, after which the menu is rebuilt from the modules): a
+        /// module ticked and OK stores it in the web's one modules row.
+        /// </summary>
+        [Fact]
+        public void ModulesForm_TickedModule_IsStored()
+        {
+            Assert.False(DataEx.Modules.GetModule(Shop.Login()).MaHeurekaFeed);
+            RunAndOK<ModulesForm, int>(() => { ModulesForm.RunForm(new MasterInfo { DataManagerCached = Shop.Login() }, null); return 0; },
+                f => AllControls(f).OfType<CheckBox>().Single(c => c.Text == "Heureka feed").Checked = true);
+            Assert.True(DataEx.Modules.GetModule(Shop.Login()).MaHeurekaFeed);
+        }
     }
 }
