@@ -462,7 +462,13 @@ namespace ME.EShop.Forms
         /// </summary>
         public void CK_Zeme()
         {
-            TryFunWait(() => new SeznamCKDestinaceCountries(Engine.MasterInfo, null));
+            TryFunWait(() =>
+            {
+                using (var frm = new SeznamCKDestinaceCountries(Engine.MasterInfo, null))
+                {
+                    frm.ShowIt();
+                }
+            });
         }
 
         public void CK_Hotely()
