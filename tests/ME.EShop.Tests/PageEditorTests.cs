@@ -377,5 +377,50 @@ namespace ME.EShop.Tests
                 Assert.EndsWith("b.png", (string)((IHTMLElement)last.AsNode().firstChild).getAttribute("src", 0));
             }
         }
+
+        /// <summary>
+        /// From the main window: the web opened through its login, a product's page shown, the
+        /// toolbar's Tučně on the selected word, Vložit → Vodorovnou čáru after the paragraph, then Uložit: the shop
+        /// holds the edited content.
+        /// </summary>
+        [Fact]
+        public void MainWindow_BoldLineAndSave_FromToolbarAndMenu()
+        {
+            using (var frm = new AppForm())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var login = Application.OpenForms.OfType<Login>().FirstOrDefault(f => f.Visible);
+                    if (login == null) return;
+                    timer.Stop();
+                    login.Controls.Find("comboBox_Web", true).Single().Text = Shop.Url;
+                    login.Controls.Find("textBox_Jmeno", true).Single().Text = "admin";
+                    login.Controls.Find("textBox_Password", true).Single().Text = "shop123";
+                    login.BeginInvoke((System.Action)(() => login.Controls.Find("button_Prihlasit", true).OfType<Button>().Single().PerformClick()));
+                };
+                frm.Show();
+                timer.Start();
+                frm.TryFunWait(() => frm.OtevriWeb(false));
+                WebEngine engine = frm.WebEngine;
+                Produkt produkt = engine.DataManagerCached.SelectAll<Produkt>().First(p => p.Nazev == "Zelený čaj Sencha");
+                engine.ShowUrl(produkt.Url);
+                for (int i = 0; i < 100 && !frm.ToolStripTextBox_URL.Text.EndsWith("/caje/zeleny-caj-sencha"); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                IHTMLElement p0 = ContentElem(engine).AsNode().firstChild as IHTMLElement;
+                In(engine, p0, 0).SelectTo(In(engine, p0, 5));
+
+                frm.toolbox_Bold.PerformClick();
+                IMarkupPointer2 after = engine.Browser.AxDoc.CreateMarkupPointer();
+                after.MoveAdjacentToElement(p0, _ELEMENT_ADJACENCY.ELEM_ADJ_AfterEnd);
+                after.MoveCaretToMe(true);
+                frm.menuItem_Vlozit_VodorovnouCaru.PerformClick();
+                frm.toolbox_Ulozit.PerformClick();
+
+                string saved = Shop.Login().SelectByID<EditableContent>(produkt.EditableContentID).TextDataEx;
+                Assert.Contains("<span style=\"font-weight: bold\">Jemný</span>", saved);
+                Assert.Contains("<hr", saved);
+                frm.TryFunWait(frm.ZavriWeb);
+            }
+        }
     }
 }
