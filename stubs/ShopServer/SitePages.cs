@@ -193,8 +193,9 @@ public sealed class SitePages
             sb.Append("<div class=\"EditableContent\" id=\"EditableContent_").Append(content.ID).Append("\" EditableContentID=\"").Append(content.ID).Append('"');
             if (edit) sb.Append(" contenteditable=\"true\"");
             // the HTML that the editor saved (EditableContent.SaveFileData) replaces the seed's TextData
-            byte[] saved = files.LoadFileData("EditableContent", content.ID.ToString(CultureInfo.InvariantCulture));
-            sb.Append('>').Append(saved.Length > 0 ? Encoding.UTF8.GetString(saved) : content.Get("TextData")).Append("</div>\n");
+            string id = content.ID.ToString(CultureInfo.InvariantCulture);
+            bool saved = files.LastFileWriteTime("EditableContent", id) != default;
+            sb.Append('>').Append(saved ? Encoding.UTF8.GetString(files.LoadFileData("EditableContent", id)) : content.Get("TextData")).Append("</div>\n");
         }
         sb.Append("</body>\n</html>\n");
         return Encoding.UTF8.GetBytes(sb.ToString());
