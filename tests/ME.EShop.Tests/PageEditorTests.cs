@@ -203,7 +203,7 @@ namespace ME.EShop.Tests
 
         /// <summary>
         /// The table jobs on the page's contact table: merge the two cells of a row, split them
-        /// again, a column on the right, then delete the table.
+        /// again, a column on the right and one on the left, then delete the table.
         /// </summary>
         [Fact]
         public void Tables_MergeSplitColumnAndDelete()
@@ -227,6 +227,10 @@ namespace ME.EShop.Tests
                 In(engine, Cell(0), 0).SelectTo(In(engine, Cell(0), 1));
                 ME.Editor.Dialog.Table.MenuInsertColumnOnRight(engine);
                 Assert.Equal(6, Cells());
+
+                In(engine, Cell(3), 0).SelectTo(In(engine, Cell(3), 1));
+                ME.Editor.Dialog.Table.MenuInsertColumnOnLeft(engine);
+                Assert.Equal((8, "AdresaČajová 1, Praha", "Telefon"), (Cells(), Cell(1).innerText.Trim(), Cell(5).innerText.Trim()));
 
                 In(engine, Cell(0), 0).SelectTo(In(engine, Cell(0), 1));
                 ME.Editor.TableEdit.DeleteTable(engine.Selection);

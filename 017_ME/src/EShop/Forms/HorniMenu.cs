@@ -904,13 +904,10 @@ namespace ME.EShop.Forms
                 Table.MenuInsertRowsBelow(Engine));
         }
 
-        /// <summary>
-        /// Unlike the other table handlers, this call passes no engine to Table.
-        /// </summary>
         public void Tabulka_Vlozit_SloupceNalevo()
         {
             TryUndoFun(() =>
-                Table.MenuInsertColumnOnLeft());
+                Table.MenuInsertColumnOnLeft(Engine));
         }
 
         public void Tabulka_Vlozit_SloupceNapravo()

@@ -174,8 +174,51 @@ namespace ME.Editor.Dialog
 
 
 		// Insert columns
-		public static void MenuInsertColumnOnLeft()
+		public static void MenuInsertColumnOnLeft(WebEngine engine)
 		{
+			using (engine.IUndo.NewBox())
+			{
+				IEnumerable<IHTMLElement> arr = engine.Selection.SelectedEditable("TD");
+				List<IHTMLElement> arrTable11 = arr.EditableSurroundingElementsOfType("TD").ToList();
+				if (arrTable11.Count == 0) return;
+				if (arr.EditableSurroundingElementsOfType("TABLE").Count() != 1) return;
+
+				// The new column goes before the leftmost selected cell
+				int nCol = arrTable11.Min(elem => ((IHTMLTableCell)elem).cellIndex);
+
+				IHTMLTable table = arr.EditableSurroundingElementsOfType("TABLE").FirstOrDefault() as IHTMLTable;
+				foreach (IHTMLTableRow row in table.rows)
+				{
+					int nColId = 0;
+					int nCols1 = 0;
+					IHTMLTableCell lastCell = null;
+					IHTMLTableCell nextCell = null;
+					foreach (IHTMLTableCell datacell in row.cells)
+					{
+						if (nCols1 >= nCol)
+						{
+							nextCell = datacell;
+							break;
+						}
+						lastCell = datacell;
+						nCols1 += datacell.colSpan;
+						nColId++;
+					}
+
+					// A spanning cell that crosses the column is widened instead, as on the right.
+					if (nCols1 > nCol && lastCell != null)
+					{
+						lastCell.colSpan++;
+					}
+					else
+					{
+						IHTMLElement elemCell = row.insertCell(nColId) as IHTMLElement;
+						IHTMLTableCell styleCell = nextCell ?? lastCell;
+						if (styleCell != null) elemCell.style.cssText = (styleCell as IHTMLElement).style.cssText;
+						elemCell.innerText = " ";
+					}
+				}
+			}
 		}
 		public static void MenuInsertColumnOnRight(WebEngine engine)
 		{
