@@ -239,6 +239,29 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// A right click in the browser with the caret in a table cell opens the editor's context
+        /// menu (through WebEngine's UI handler) with the table's items; the clipboard is empty.
+        /// </summary>
+        [Fact]
+        public void ContextMenu_RightClickInATableCell_OffersTheTableItems()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowPage(ds.SelectAll<Page>().First());
+                System.Windows.Forms.Clipboard.Clear();
+                var cell = ContentElem(engine).AllKids().First(e => e.tagName == "TD");
+                In(engine, cell, 0).SelectTo(In(engine, cell, 1));
+                typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(engine.Browser, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+                Assert.True(frm.context_Prvky.Visible);
+                Assert.Contains(frm.context_Main_Tabulka, frm.context_Prvky.Items.Cast<ToolStripItem>());
+                frm.context_Prvky.Close();
+            }
+        }
+
+        /// <summary>
         /// Copy the paragraph and paste it at the start of the content; undo removes the pasted
         /// copy, redo brings it back.
         /// </summary>

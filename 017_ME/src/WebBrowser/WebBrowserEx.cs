@@ -26,6 +26,22 @@ namespace ME.WebBrowser
             get { return this.Url?.AbsoluteUri ?? ""; }
         }
 
+        /// <summary>
+        /// Pravé tlačítko nabídne UI handleru (WebEngine) kontextové menu prvku. Stránka se
+        /// nevykresluje, proto menu patří prvku, ve kterém stojí výběr.
+        /// </summary>
+        protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button != System.Windows.Forms.MouseButtons.Right || !(AxDoc is Document doc) || doc.UIHandler == null)
+                return;
+            object range = AxDoc.selection?.createRange();
+            IHTMLElement elem = range is IHTMLControlRange controls && controls.length > 0 ? controls.item(0)
+                : (range as IHTMLTxtRange)?.parentElement() ?? AxDoc.body;
+            System.Drawing.Point p = PointToScreen(e.Location);
+            doc.UIHandler.ShowContextMenu(0, new ME.NativeMethods.POINT { x = p.X, y = p.Y }, null, elem);
+        }
+
         protected override HTMLDocumentClass CreateDocument(string html, string url)
         {
             return new Document(html, url);

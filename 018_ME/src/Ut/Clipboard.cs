@@ -15,25 +15,25 @@ public class Clipboard
 	public static bool IsRtfInClipboard()
 	{
 		IDataObject dataObj = System.Windows.Forms.Clipboard.GetDataObject();
-		return dataObj.GetDataPresent(DataFormats.Rtf);
+		return dataObj != null && dataObj.GetDataPresent(DataFormats.Rtf);
 	}
 
 	public static bool IsTextInClipboard()
 	{
 		IDataObject dataObj = System.Windows.Forms.Clipboard.GetDataObject();
-		return dataObj.GetDataPresent(DataFormats.UnicodeText);
+		return dataObj != null && dataObj.GetDataPresent(DataFormats.UnicodeText);
 	}
 
 	public static bool IsHtmlInClipboard()
 	{
 		IDataObject dataObj = System.Windows.Forms.Clipboard.GetDataObject();
-		return dataObj.GetDataPresent(DataFormats.Html);
+		return dataObj != null && dataObj.GetDataPresent(DataFormats.Html);
 	}
     
 	public static bool IsImageInClipboard()
 	{
 		IDataObject dataObj = System.Windows.Forms.Clipboard.GetDataObject();
-		return dataObj.GetDataPresent(DataFormats.Dib);
+		return dataObj != null && dataObj.GetDataPresent(DataFormats.Dib);
 	}
 
 	public static bool IsClipboardEmpty()
