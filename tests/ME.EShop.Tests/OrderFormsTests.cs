@@ -245,6 +245,25 @@ namespace ME.EShop.Tests
             Assert.Equal("Základní", strShown);
         }
 
+        /// <summary>
+        /// Finanční přehled: one row each for tours, other bookings and the total, the total being
+        /// the sum of the other two.
+        /// </summary>
+        [Fact]
+        public void FinancniPrehled_TotalRowSumsTheOtherTwo()
+        {
+            object[] arrRows = null;
+            FormsListTests.Drive(() => { using (var f = new ME.EShop.Forms.CKFinancniStatistikaForm(Shop.Login())) f.ShowIt(); }, f =>
+            {
+                arrRows = f.Controls.Find("dataGridView_CelkovyPrehled", true).OfType<ME.DataGridEx.DataGridView>().Single().GetAllObjects();
+                f.Close();
+            });
+            object Val(int i, string strName) => arrRows[i].GetType().GetProperty(strName).GetValue(arrRows[i]);
+            Assert.Equal(new object[] { "Zájezdy", "Nezájezdy", "Celkem" }, Enumerable.Range(0, 3).Select(i => Val(i, "Nazev")));
+            foreach (string strSloupec in new[] { "Uhrazene", "Neuhrazene", "Celkem" })
+                Assert.Equal((decimal)Val(0, strSloupec) + (decimal)Val(1, strSloupec), (decimal)Val(2, strSloupec));
+        }
+
         /// <summary>The order states list (Stavy objednávek) shows the shop's states by their order.</summary>
         [Fact]
         public void SeznamStavuObjednavek_ShowsTheStatesInOrder()
