@@ -6,7 +6,7 @@ using ME.WinForm;
 namespace ME.EShop.Forms
 {
 	/// <summary>
-	/// List window of the travel agency's carriers (CKDopravce), read from the cached data manager. No editor form for a carrier is held yet, so Nový/Otevřít end in the base's "Implement this" message.
+	/// List window of the travel agency's carriers (CKDopravce), read from the cached data manager. Nový/Otevřít open CKDopravceForm.
 	/// </summary>
 	public class SeznamCKDopravcu : FormFullDataGrid
 	{
@@ -23,6 +23,14 @@ namespace ME.EShop.Forms
 			if (funWhere != null)
 				ret = ret.Where(a => funWhere(a)).ToArray();
 			return ret;
+		}
+
+		/// <summary>
+		/// Editing form for a single carrier, bound to the same Master as this list.
+		/// </summary>
+		protected override IFormBasic CreateEditingForm()
+		{
+			return new CKDopravceForm(Master);
 		}
 
 		public SeznamCKDopravcu(MasterInfo master)
