@@ -6,7 +6,7 @@ using ME.WinForm;
 namespace ME.EShop.Forms
 {
 	/// <summary>
-	/// List window of the travel agency's payments (Platba), read from the cached data manager. No editor form for a payment is held yet, so Nový/Otevřít end in the base's "Implement this" message.
+	/// List window of the travel agency's payments (Platba), read from the cached data manager. Nový/Otevřít open FormPlatba.
 	/// </summary>
 	public class SeznamPlateb : FormFullDataGrid
 	{
@@ -23,6 +23,14 @@ namespace ME.EShop.Forms
 			if (funWhere != null)
 				ret = ret.Where(a => funWhere(a)).ToArray();
 			return ret;
+		}
+
+		/// <summary>
+		/// Editing form for a single payment, bound to the same Master as this list.
+		/// </summary>
+		protected override IFormBasic CreateEditingForm()
+		{
+			return new FormPlatba(Master);
 		}
 
 		public SeznamPlateb(MasterInfo master)
