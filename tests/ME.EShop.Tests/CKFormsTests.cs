@@ -248,3 +248,91 @@ namespace ME.EShop.Tests
         }
     }
 }
+
+namespace ME.EShop.Tests
+{
+    /// <summary>
+    /// The travel agency's plain lists (carriers, payments, invoices, series, orderers) and the
+    /// editors their Nový/Otevřít open, on a shop of their own.
+    /// </summary>
+    public class CKSeznamyFormsTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public CKSeznamyFormsTests(ShopServerFixture shop) { Shop = shop; }
+
+        static void Press(Form list, string strButton)
+        {
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var btn = (ToolBarButton)typeof(ME.WinForm.FormFullDataGrid).GetField(strButton, flags).GetValue(list);
+            typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(btn.Parent, new object[] { new ToolBarButtonClickEventArgs(btn) });
+        }
+
+        /// <summary>
+        /// Runs the orderers list; once shown, act presses a button; the editor it opens gets fill
+        /// (then OK, or Storno if it stays open); message boxes are answered and collected.
+        /// </summary>
+        string[] Orderers(System.Action<SeznamObjednavatelu> act, System.Action<CKZakaznikForm> fill)
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            var messages = new System.Collections.Generic.List<string>();
+            Timer Every(System.Action tick) { var t = new Timer { Interval = 50 }; t.Tick += (s, e) => tick(); t.Start(); return t; }
+            bool bActed = false, bFilled = false;
+            using (Every(() =>
+            {
+                var box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.DialogResult == DialogResult.None);
+                if (box == null) return;
+                messages.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+                box.DialogResult = DialogResult.OK;
+            }))
+            using (Every(() =>
+            {
+                var editor = Application.OpenForms.OfType<CKZakaznikForm>().FirstOrDefault(f => f.Visible);
+                if (editor == null || bFilled) return;
+                bFilled = true;
+                fill(editor);
+                CKFormsTests.Find<Button>(editor, "button_OK").PerformClick();
+                if (editor.Visible) CKFormsTests.Find<Button>(editor, "button_Cancel").PerformClick();
+            }))
+            using (Every(() =>
+            {
+                var list = Application.OpenForms.OfType<SeznamObjednavatelu>().FirstOrDefault(f => f.Visible);
+                if (list == null || bActed) return;
+                bActed = true;
+                act(list);
+                list.Close();
+            }))
+            using (var f = new SeznamObjednavatelu(master))
+                f.ShowIt();
+            return messages.ToArray();
+        }
+
+        /// <summary>
+        /// Orderers (menu CK_Objednavatele): Nový opens CKZakaznikForm, OK inserts the orderer with
+        /// its person; Otevřít on its row renames it; an empty surname is refused with "Nastavte
+        /// příjmení" and nothing more is stored.
+        /// </summary>
+        [Fact]
+        public void SeznamObjednavatelu_NewOpen_AreSavedAndEmptySurnameRefused()
+        {
+            Orderers(list => Press(list, "toolBarButton_Novy"), f =>
+            {
+                CKFormsTests.Find<TextBox>(f, "textBox_Jmeno").Text = "Petr";
+                CKFormsTests.Find<TextBox>(f, "textBox_Prijmeni").Text = " Dvořák ";
+                CKFormsTests.Find<TextBox>(f, "textBox_Obec").Text = "Brno";
+            });
+            var zakaznik = Assert.Single(Shop.Login().SelectAll<CKZakaznik>());
+            Assert.Equal(("Petr", "Dvořák", "Brno"), (zakaznik.Jmeno, zakaznik.Prijmeni, zakaznik.Obec));
+
+            Orderers(list =>
+            {
+                CKFormsTests.Find<ME.DataGridEx.DataGridView>(list, "dataGrid").CurrentRowIndex = 0;
+                Press(list, "toolBarButton_Otevrit");
+            }, f => CKFormsTests.Find<TextBox>(f, "textBox_Prijmeni").Text = "Dvořáková");
+            Assert.Equal("Dvořáková", Shop.Login().SelectByID<CKZakaznik>(zakaznik.ID).Prijmeni);
+
+            var messages = Orderers(list => Press(list, "toolBarButton_Novy"), f => CKFormsTests.Find<TextBox>(f, "textBox_Jmeno").Text = "Jan");
+            Assert.Contains("Nastavte příjmení", messages);
+            Assert.Single(Shop.Login().SelectAll<CKZakaznik>());
+        }
+    }
+}
