@@ -76,11 +76,6 @@ namespace ME.EShop.Forms
 			ME.EShop.DataEx.Faktura orgObj = this.CreateNew() as ME.EShop.DataEx.Faktura;
 			this.SaveData(orgObj, true);
 
-			if (orgObj.CisloFaktury == null)
-			{
-				this.textBox_CisloFaktury.Focus();
-				throw new ExceptionMessage("Nastavte číslo faktury");
-			}
 		}
 
 		protected override void Insert(IDataObjectBase objData)

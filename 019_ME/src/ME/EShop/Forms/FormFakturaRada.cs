@@ -58,12 +58,6 @@ namespace ME.EShop.Forms
 			if (bIsCanceling)
 				return;
 
-			// The template is the only value of a series, so it is required.
-			if (this.comboEx_Sablona.Value == null)
-			{
-				this.comboEx_Sablona.Focus();
-				throw new ExceptionMessage("Nastavte šablonu");
-			}
 		}
 
 		protected override void Insert(IDataObjectBase objData)

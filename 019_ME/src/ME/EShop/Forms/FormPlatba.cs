@@ -77,11 +77,6 @@ namespace ME.EShop.Forms
 			ME.EShop.DataEx.Platba orgObj = this.CreateNew() as ME.EShop.DataEx.Platba;
 			this.SaveData(orgObj, true);
 
-			if (orgObj.Castka == 0)
-			{
-				this.numericUpDown_Castka.Focus();
-				throw new ExceptionMessage("Nastavte částku");
-			}
 		}
 
 		protected override void Insert(IDataObjectBase objData)
