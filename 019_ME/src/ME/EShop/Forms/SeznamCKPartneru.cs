@@ -6,7 +6,7 @@ using ME.WinForm;
 namespace ME.EShop.Forms
 {
 	/// <summary>
-	/// List window of the travel agency's partners (CKPartner), read from the cached data manager. No editor form for a partner is held yet, so Nový/Otevřít end in the base's "Implement this" message.
+	/// List window of the travel agency's partners (CKPartner), read from the cached data manager. Nový/Otevřít open FormCKPartner (its company through a CKPartnerShell).
 	/// </summary>
 	public class SeznamCKPartneru : FormFullDataGrid
 	{
@@ -23,6 +23,14 @@ namespace ME.EShop.Forms
 			if (funWhere != null)
 				ret = ret.Where(a => funWhere(a)).ToArray();
 			return ret;
+		}
+
+		/// <summary>
+		/// Editing form for a single partner, bound to the same Master as this list.
+		/// </summary>
+		protected override IFormBasic CreateEditingForm()
+		{
+			return new FormCKPartner(Master);
 		}
 
 		public SeznamCKPartneru(MasterInfo master)

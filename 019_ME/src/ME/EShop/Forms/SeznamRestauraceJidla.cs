@@ -6,7 +6,7 @@ using ME.WinForm;
 namespace ME.EShop.Forms
 {
 	/// <summary>
-	/// List window of the restaurant's dishes (RestauraceJidlo), read from the cached data manager. No editor form for a dish is held yet, so Nový/Otevřít end in the base's "Implement this" message.
+	/// List window of the restaurant's dishes (RestauraceJidlo), read from the cached data manager. Nový/Otevřít open FormRestauraceJidlo.
 	/// </summary>
 	public class SeznamRestauraceJidla : FormFullDataGrid
 	{
@@ -34,6 +34,14 @@ namespace ME.EShop.Forms
 			if (funWhere != null)
 				ret = ret.Where(a => funWhere(a)).ToArray();
 			return ret;
+		}
+
+		/// <summary>
+		/// Editing form for a single dish, bound to the same Master as this list.
+		/// </summary>
+		protected override IFormBasic CreateEditingForm()
+		{
+			return new FormRestauraceJidlo(Master);
 		}
 
 		public SeznamRestauraceJidla(MasterInfo master)

@@ -6,7 +6,7 @@ using ME.WinForm;
 namespace ME.EShop.Forms
 {
 	/// <summary>
-	/// List window of the dish types (RestauraceTypJidla), read from the cached data manager. No editor form for a dish type is held yet, so Nový/Otevřít end in the base's "Implement this" message.
+	/// List window of the dish types (RestauraceTypJidla), read from the cached data manager. Nový/Otevřít open FormRestauraceTypJidla.
 	/// </summary>
 	public class SeznamRestauraceTypyJidla : FormFullDataGrid
 	{
@@ -34,6 +34,14 @@ namespace ME.EShop.Forms
 			if (funWhere != null)
 				ret = ret.Where(a => funWhere(a)).ToArray();
 			return ret;
+		}
+
+		/// <summary>
+		/// Editing form for a single dish type, bound to the same Master as this list.
+		/// </summary>
+		protected override IFormBasic CreateEditingForm()
+		{
+			return new FormRestauraceTypJidla(Master);
 		}
 
 		public SeznamRestauraceTypyJidla(MasterInfo master)
