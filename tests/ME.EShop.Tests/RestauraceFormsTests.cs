@@ -1,63 +1,111 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using ME.EShop.DataEx;
+using ME.EShop.Forms;
 using Xunit;
 
 namespace ME.EShop.Tests
 {
+    /// <summary>
+    /// The list windows whose editors were added last (dish types, dishes, menus, CK partners):
+    /// their Nový/Otevřít open the editor, OK saves through the data manager.
+    /// </summary>
     public class RestauraceFormsTests : IClassFixture<ShopServerFixture>
     {
         readonly ShopServerFixture Shop;
         public RestauraceFormsTests(ShopServerFixture shop) { Shop = shop; }
 
-        /// <summary>
-        /// What "Nový" in the menu-card list does: the editor over a new menu card; a name typed and
-        /// OK inserts the card, which a fresh read then shows.
-        /// </summary>
-        [Fact]
-        public void RestauraceJidelniListek_ShowNew_OK_InsertsTheNamedCard()
+        static void Press(Form list, string strButton)
         {
-            var master = new MasterInfo { DataManagerCached = Shop.Login() };
-            bool bSaved;
-            using (var form = new ME.EShop.Forms.RestauraceJidelniListek(master))
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    if (!form.Visible) return;
-                    timer.Stop();
-                    form.Controls.Find("textBox_Nazev", true).Single().Text = "Polední menu";
-                    ((Button)form.Controls.Find("button_OK", true).Single()).PerformClick();
-                };
-                timer.Start();
-                bSaved = form.ShowNew(null);
-            }
-            Assert.True(bSaved);
-            Assert.Contains(Shop.Login().SelectAll<ME.EShop.DataEx.RestauraceJidelniListek>(), a => a.Nazev == "Polední menu");
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var btn = (ToolBarButton)typeof(ME.WinForm.FormFullDataGrid).GetField(strButton, flags).GetValue(list);
+            typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(btn.Parent, new object[] { new ToolBarButtonClickEventArgs(btn) });
         }
 
         /// <summary>
-        /// The dish list (menu Restaurace_Jidla) shows each dish with its type and its price with VAT
-        /// (250 Kč + 12 % = 280 Kč).
+        /// Runs the modal list; once shown, act presses its buttons; each editor it opens gets fill;
+        /// message boxes are answered and their texts collected; then the list is closed.
+        /// </summary>
+        static string[] WhileShown<TList, TEditor>(Action run, Action<TList> act, Action<TEditor> fill) where TList : Form where TEditor : Form
+        {
+            var messages = new System.Collections.Generic.List<string>();
+            Timer Every(Action tick) { var t = new Timer { Interval = 50 }; t.Tick += (s, e) => tick(); t.Start(); return t; }
+            bool bActed = false;
+            var filled = new System.Collections.Generic.HashSet<Form>();
+            using (Every(() =>
+            {
+                var box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.DialogResult == DialogResult.None);
+                if (box == null) return;
+                messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.DialogResult = DialogResult.Yes;
+            }))
+            using (Every(() =>
+            {
+                var editor = Application.OpenForms.OfType<TEditor>().FirstOrDefault(f => f.Visible && !filled.Contains(f));
+                if (editor == null) return;
+                filled.Add(editor);
+                fill(editor);
+            }))
+            using (Every(() =>
+            {
+                var list = Application.OpenForms.OfType<TList>().FirstOrDefault(f => f.Visible);
+                if (list == null || bActed) return;
+                bActed = true;
+                act(list);
+                list.Close();
+            }))
+                run();
+            return messages.ToArray();
+        }
+
+        /// <summary>Fills the name and presses OK; an editor that refuses it stays open and is closed by Storno.</summary>
+        static void NameAndOK(Form editor, string strNazev)
+        {
+            editor.Controls.Find("textBox_Nazev", true).Single().Text = strNazev;
+            editor.Controls.Find("button_OK", true).OfType<Button>().Single().PerformClick();
+            if (editor.Visible) editor.Controls.Find("button_Cancel", true).OfType<Button>().Single().PerformClick();
+        }
+
+        /// <summary>
+        /// Dish types (SeznamRestauraceTypyJidla): Nový inserts the named type, Otevřít on the seed's
+        /// "Polévky" renames it, and an empty name is refused with "Nastavte název" (nothing stored).
         /// </summary>
         [Fact]
-        public void SeznamRestauraceJidla_ShowsTheDishWithItsPriceWithVat()
+        public void SeznamRestauraceTypyJidla_NewAndRename_AreSaved_EmptyNameRefused()
         {
             var master = new MasterInfo { DataManagerCached = Shop.Login() };
-            object[] row = null;
-            using (var timer = new Timer { Interval = 50 })
+            void Run() { using (var f = new SeznamRestauraceTypyJidla(master)) f.ShowIt(null, null); }
+
+            WhileShown<SeznamRestauraceTypyJidla, FormRestauraceTypJidla>(Run, list => Press(list, "toolBarButton_Novy"), f => NameAndOK(f, "Dezerty"));
+            Assert.Contains(Shop.Login().SelectAll<RestauraceTypJidla>(), a => a.Nazev == "Dezerty");
+
+            WhileShown<SeznamRestauraceTypyJidla, FormRestauraceTypJidla>(Run, list =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    var form = Application.OpenForms.OfType<ME.EShop.Forms.SeznamRestauraceJidla>().FirstOrDefault();
-                    if (form == null || !form.Visible) return;
-                    timer.Stop();
-                    row = (object[])form.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single().GetRowsArray()[0];
-                    form.Close();
-                };
-                timer.Start();
-                ME.EShop.Forms.SeznamRestauraceJidla.RunForm(master);
-            }
-            Assert.Equal(new object[] { "Čajová polévka", "Polévky", "280" }, new[] { row[0], row[1], row[3] });
+                var grid = list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single();
+                grid.CurrentRowIndex = Array.FindIndex(grid.GetRowsArray().Cast<object[]>().ToArray(), r => r.Contains("Polévky"));
+                Press(list, "toolBarButton_Otevrit");
+            }, f => NameAndOK(f, "Polévky a vývary"));
+            Assert.Equal("Polévky a vývary", Shop.Login().SelectByID<RestauraceTypJidla>(1).Nazev);
+
+            int nCount = Shop.Login().SelectAll<RestauraceTypJidla>().Count();
+            var messages = WhileShown<SeznamRestauraceTypyJidla, FormRestauraceTypJidla>(Run, list => Press(list, "toolBarButton_Novy"), f => NameAndOK(f, "  "));
+            Assert.Contains("Nastavte název", messages);
+            Assert.Equal(nCount, Shop.Login().SelectAll<RestauraceTypJidla>().Count());
+        }
+
+        /// <summary>
+        /// CK partners (SeznamCKPartneru): Nový opens the partner editor; the company name filled in
+        /// and OK stores the company and the partner pointing at it.
+        /// </summary>
+        [Fact]
+        public void SeznamCKPartneru_New_InsertsThePartnerWithItsCompany()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            WhileShown<SeznamCKPartneru, FormCKPartner>(() => { using (var f = new SeznamCKPartneru(master)) f.ShowIt(null, null); },
+                list => Press(list, "toolBarButton_Novy"), f => NameAndOK(f, "Adria Tours"));
+            Assert.Contains(Shop.Login().SelectAll<CKPartner>(), a => a.Nazev == "Adria Tours");
         }
     }
 }

@@ -69,7 +69,7 @@ namespace ME.EShop.Forms
 			ME.EShop.DataEx.RestauraceJidlo orgObj = this.CreateNew() as ME.EShop.DataEx.RestauraceJidlo;
 			this.SaveData(orgObj, true);
 
-			if (orgObj.Nazev == null)
+			if (string.IsNullOrEmpty(orgObj.Nazev))
 			{
 				this.textBox_Nazev.Focus();
 				throw new ExceptionMessage("Nastavte název");

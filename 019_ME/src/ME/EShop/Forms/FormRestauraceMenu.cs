@@ -69,7 +69,7 @@ namespace ME.EShop.Forms
 			ME.EShop.DataEx.RestauraceMenu orgObj = this.CreateNew() as ME.EShop.DataEx.RestauraceMenu;
 			this.SaveData(orgObj, true);
 
-			if (orgObj.Nazev == null)
+			if (string.IsNullOrEmpty(orgObj.Nazev))
 			{
 				this.textBox_Nazev.Focus();
 				throw new ExceptionMessage("Nastavte název");

@@ -64,7 +64,7 @@ namespace ME.EShop.Forms
 			ME.EShop.DataEx.RestauraceTypJidla orgObj = this.CreateNew() as ME.EShop.DataEx.RestauraceTypJidla;
 			this.SaveData(orgObj, true);
 
-			if (orgObj.Nazev == null)
+			if (string.IsNullOrEmpty(orgObj.Nazev))
 			{
 				this.textBox_Nazev.Focus();
 				throw new ExceptionMessage("Nastavte název");
