@@ -96,6 +96,21 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Dishes (SeznamRestauraceJidla): Nový with the name of the seed's dish is refused with the
+        /// dish's own rule; a new name is inserted.
+        /// </summary>
+        [Fact]
+        public void SeznamRestauraceJidla_New_RefusesADuplicateName()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            void Run() { using (var f = new SeznamRestauraceJidla(master)) f.ShowIt(null, null); }
+            var messages = WhileShown<SeznamRestauraceJidla, FormRestauraceJidlo>(Run, list => Press(list, "toolBarButton_Novy"), f => NameAndOK(f, "Čajová polévka"));
+            Assert.Contains("Jídlo téhož názvu již existuje: Čajová polévka", messages);
+            WhileShown<SeznamRestauraceJidla, FormRestauraceJidlo>(Run, list => Press(list, "toolBarButton_Novy"), f => NameAndOK(f, "Smažený sýr"));
+            Assert.Equal(new[] { "Smažený sýr", "Čajová polévka" }.OrderBy(a => a), Shop.Login().SelectAll<RestauraceJidlo>().Select(a => a.Nazev).OrderBy(a => a));
+        }
+
+        /// <summary>
         /// CK partners (SeznamCKPartneru): Nový opens the partner editor; the company name filled in
         /// and OK stores the company and the partner pointing at it.
         /// </summary>

@@ -74,6 +74,10 @@ namespace ME.EShop.Forms
 				this.textBox_Nazev.Focus();
 				throw new ExceptionMessage("Nastavte název");
 			}
+
+			// A second dish of the same name is refused; the edited dish's own ID lets it keep its name.
+			orgObj.ID = ((ME.EShop.DataEx.RestauraceJidlo)this.objCurrent).ID;
+			orgObj.Check();
 		}
 
 		protected override void Insert(IDataObjectBase objData)
