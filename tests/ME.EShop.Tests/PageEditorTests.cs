@@ -262,6 +262,27 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// The Publikovat/Nepublikovat box follows the opened page, and the user's choice is
+        /// stored on the page's address in the shop.
+        /// </summary>
+        [Fact]
+        public void Publikovat_ChoiceIsStoredOnThePagesUrl()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                var page = ds.SelectAll<Page>().First();
+                engine.ShowPage(page);
+                Assert.Equal((true, 0), (frm.toolbox_Publikovat.Enabled, frm.toolbox_Publikovat.SelectedIndex));
+                frm.toolbox_Publikovat.SelectedIndex = 1;
+                Assert.True(Shop.Login().SelectByID<Url>(page.UrlID).Nepublikovat);
+                frm.toolbox_Publikovat.SelectedIndex = 0;
+                Assert.False(Shop.Login().SelectByID<Url>(page.UrlID).Nepublikovat);
+            }
+        }
+
+        /// <summary>
         /// Copy the paragraph and paste it at the start of the content; undo removes the pasted
         /// copy, redo brings it back.
         /// </summary>

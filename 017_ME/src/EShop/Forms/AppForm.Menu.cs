@@ -198,6 +198,7 @@ namespace ME.EShop.Forms
             this.toolbox_Prohlizec.ButtonClick += (s, e) => this.toolbars.ShowInExplorer();
             this.toolbox_SMS.Click += (s, e) => this.horniMenu.SMS_Odeslat();
             this.ToolStripTextBox_URL.KeyDown += ToolStripTextBox_URL_KeyDown;
+            this.toolbox_Publikovat.SelectedIndexChanged += toolbox_Publikovat_SelectedIndexChanged;
 
             this.context_Main_Pismo.Click += (s, e) => TryUndoFunWait(() => this.WebEngine.IEdit.PismoFormat());
             this.context_Main_Odstavec.Click += (s, e) => TryUndoFunWait(() => Paragraph.MenuFormat(this.WebEngine));
@@ -238,6 +239,19 @@ namespace ME.EShop.Forms
         partial void CSSList(object sender)
         {
             this.toolbars.CSSList(sender);
+        }
+
+        private void toolbox_Publikovat_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // WebEngine nastavuje výběr při načtení stránky (SetupPhase); uloží se jen volba uživatele.
+            if (this.WebEngine == null || this.WebEngine.SetupPhase || this.WebEngine.CurrentUrl == null)
+                return;
+            TryFunWait(() =>
+            {
+                var url = this.WebEngine.CurrentUrl;
+                url.Nepublikovat = this.toolbox_Publikovat.SelectedIndex == 1;
+                url.UpdateSmart();
+            });
         }
 
         /// <summary>
