@@ -283,6 +283,28 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// From the toolbar, the page's template (Vnější šablona) and a style sheet of the web (CSS)
+        /// open in their modeless editors.
+        /// </summary>
+        [Fact]
+        public void TemplateAndCss_OpenFromTheToolbar()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowPage(ds.SelectAll<Page>().First());
+                frm.toolbox_VnejsiSablona.PerformClick();
+                frm.toolbox_CSS.DropDownItems[0].PerformClick();
+                Application.DoEvents();
+                var arrOpened = Application.OpenForms.Cast<Form>().Where(f => f != frm && f.Visible).ToArray();
+                Assert.Equal(new[] { "CssForm", "SablonaForm" }, arrOpened.Select(f => f.GetType().Name).OrderBy(a => a));
+                Assert.Contains("Základní", arrOpened.OfType<ME.Editor.Forms.SablonaForm>().Single().Text);
+                foreach (var f in arrOpened) f.Close();
+            }
+        }
+
+        /// <summary>
         /// Copy the paragraph and paste it at the start of the content; undo removes the pasted
         /// copy, redo brings it back.
         /// </summary>
