@@ -1,6 +1,4 @@
-using System.Drawing;
 using System.Linq;
-using FentaNex.FileFormat.Html;
 using ME.EShop.DataEx;
 using mshtml;
 
@@ -32,19 +30,7 @@ namespace ME.Editor.Dialog
                 ImageOriginal image = obrazek.Obrazek;
                 if (image == null)
                     continue;
-                ImageVersion version = image.FindOrCreateVersion_FitInner_OnKlient(new Size(VlozitImgElem.IMAGE_INITIAL_WIDTH, VlozitImgElem.IMAGE_INITIAL_HEIGHT));
-
-                IHTMLImgElement img = axDoc.createElement("IMG") as IHTMLImgElement;
-                if (elemPrev == null)
-                    img.AsElement().PasteToSelection(axDoc);
-                else
-                    img.AsElement().InsertMeAfter(elemPrev);
-
-                img.src = version.URLForWeb;
-                img.SetPixelWidth(version.TrueWidth);
-                img.SetPixelHeight(version.TrueHeight);
-                img.SetFancybox(image);
-                elemPrev = img.AsElement().parentElement is IHTMLAnchorElement anchor ? anchor.AsElement() : img.AsElement();
+                elemPrev = ME.Editor.Forms.ImageMultiInsertForm.InsertImage(axDoc, image, elemPrev);
             }
         }
     }

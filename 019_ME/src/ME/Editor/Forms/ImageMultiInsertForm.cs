@@ -47,6 +47,15 @@ namespace ME.Editor.Forms
         {
             byte[] arrData = System.IO.File.ReadAllBytes(strFileName);
             ImageOriginal image = ImageOriginal.RegisterImageByDataOnClient(System.IO.Path.GetFileName(strFileName), arrData, dataManager);
+            return InsertImage(axDoc, image, elemPrev);
+        }
+
+        /// <summary>
+        /// Vloží obrázek webu ve verzi počátečního rozměru s fancyboxem: první na místo výběru, další
+        /// za předchozí. Vrátí vložený prvek (odkaz fancyboxu, jinak obrázek).
+        /// </summary>
+        public static IHTMLElement InsertImage(IHTMLDocument2 axDoc, ImageOriginal image, IHTMLElement elemPrev)
+        {
             ImageVersion version = image.FindOrCreateVersion_FitInner_OnKlient(new Size(VlozitImgElem.IMAGE_INITIAL_WIDTH, VlozitImgElem.IMAGE_INITIAL_HEIGHT));
 
             IHTMLImgElement img = axDoc.createElement("IMG") as IHTMLImgElement;
