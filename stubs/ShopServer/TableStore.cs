@@ -236,7 +236,7 @@ public sealed class TableStore
         var sb = new StringBuilder();
         sb.Append("# Table ").Append(t.Name).Append(" of the shop-server stand-in (stands in for the shop's SQL table); transfer format of Shopconnect\n");
         sb.Append(LastIDComment).Append(t.LastID.ToString(CultureInfo.InvariantCulture)).Append('\n');
-        sb.Append(Format(t, t.Rows));
+        sb.Append(Format(t, t.Rows)).Append('\n');
         string file = TableFile(t.Name);
         File.WriteAllText(file + ".tmp", sb.ToString(), new UTF8Encoding(false));
         File.Move(file + ".tmp", file, true);
@@ -309,15 +309,19 @@ public sealed class TableStore
         return (header ?? new List<string>(), rows);
     }
 
-    /// <summary>Rows as the shop's server writes them: a header of the table's columns, each value followed by ';'.</summary>
+    /// <summary>
+    /// Rows as the shop's server writes them: a header of the table's columns, then a line per row,
+    /// each value followed by ';'. No line break after the last line: Shopconnect.BinaryToArrayEx
+    /// reads an empty line of a one-column table (EditableContent) as a row with ID 0.
+    /// </summary>
     public static string Format(Table t, IEnumerable<Row> rows)
     {
         var sb = new StringBuilder();
-        sb.Append(string.Join(";", t.Columns)).Append('\n');
+        sb.Append(string.Join(";", t.Columns));
         foreach (Row r in rows)
         {
-            foreach (string c in t.Columns) sb.Append(Encode(r.Get(c))).Append(';');
             sb.Append('\n');
+            foreach (string c in t.Columns) sb.Append(Encode(r.Get(c))).Append(';');
         }
         return sb.ToString();
     }

@@ -1,0 +1,40 @@
+using System.Linq;
+using System.Windows.Forms;
+using ME.BaseForms;
+using ME.Editor.Forms;
+using ME.EShop.DataEx;
+using Xunit;
+using static ME.EShop.Tests.FormsListTests;
+
+namespace ME.EShop.Tests
+{
+    /// <summary>What the shop-server stand-in answers, seen through the program's forms and classes.</summary>
+    public class ShopServerStandInTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public ShopServerStandInTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>
+        /// Nastavení objednávek e-shopu on a fresh data folder (its table empty): the values chosen
+        /// and confirmed are shown when the form is opened again in the same session.
+        /// </summary>
+        [Fact]
+        public void NastaveniEShopOrder_ChosenValuesAreShownOnReopen()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            Drive(() => NastaveniEShopOrderForm.RunForm(master, null), f =>
+            {
+                ((Combo40)Ctl(f, "comboEx_Sablona")).SelectedItem = "Základní";
+                ((Combo40)Ctl(f, "comboEx_ObchodniPodminkyPage")).SelectedItem = "O nás";
+                Ok(f);
+            });
+            string strSablona = null, strPage = null;
+            Drive(() => NastaveniEShopOrderForm.RunForm(master, null), f =>
+            {
+                strSablona = Ctl(f, "comboEx_Sablona").Text;
+                strPage = Ctl(f, "comboEx_ObchodniPodminkyPage").Text;
+            });
+            Assert.Equal(("Základní", "O nás"), (strSablona, strPage));
+        }
+    }
+}
