@@ -1,7 +1,8 @@
 // Stands in for the shop web server's site: the pages that the program's page editor opens (home,
 // a page, an article, a category, a product, ... — any row that has an address in the URLs table)
 // and the site's files (pictures under /img and /imgvar, uploaded files, stylesheets). Also the two
-// small checks the client makes before it logs in: need-https.aspx and universal.api.
+// small checks the client makes before it logs in: need-https.aspx and universal.api. An old address
+// that a URLRedirect row names is answered with a redirect to its target's address.
 //
 // A page is plain HTML built from its row: its title and name, and its EditableContent row's
 // TextData (or the HTML the editor saved in the file store under "EditableContent") in a block
@@ -53,7 +54,16 @@ public sealed class SitePages
             }
         }
         if (content == null)
-            throw new ShopException(404, "Stránka " + path + " nebyla nalezena.");
+        {
+            string target;
+            lock (store.Sync) target = RedirectTarget(path);
+            if (target == null)
+                throw new ShopException(404, "Stránka " + path + " nebyla nalezena.");
+            // as the site: a permanent redirect to the target's address, on the site with the query (debug key) kept
+            ctx.Response.StatusCode = StatusCodes.Status301MovedPermanently;
+            ctx.Response.Headers.Location = target.StartsWith('/') ? target + ctx.Request.QueryString.Value : target;
+            return;
+        }
         await Send(ctx, type, content);
     }
 
@@ -129,6 +139,27 @@ public sealed class SitePages
         if (table.Name == "Produkty") ProductExtra(row, extra);
         if (table.Name == "Kategorie") CategoryExtra(row, extra);
         return (Html(titleText, name, Int(row.Get("EditableContentID")), extra.ToString(), edit), "text/html; charset=utf-8");
+    }
+
+    /// <summary>
+    /// The address a URLRedirect row sends the path to (as URLRedirect.TargetURL: its target URL,
+    /// else the address of its page, product, category or maker, else its picture), or null.
+    /// </summary>
+    string RedirectTarget(string path)
+    {
+        Table redirects = store.Get("URLRedirect");
+        Row r = redirects?.Rows.FirstOrDefault(x => x.Get("URL").Equals(path, StringComparison.OrdinalIgnoreCase));
+        if (r == null) return null;
+        Table urls = store.Get("URLs", true);
+        string UrlOf(string tableName, string idColumn)
+        {
+            Row row = store.Get(tableName, true).FindByID(Int(r.Get(idColumn)));
+            return row == null ? null : urls.FindByID(Int(row.Get("UrlID")))?.Get("URL");
+        }
+        string target = urls.FindByID(Int(r.Get("TargetUrlID")))?.Get("URL")
+            ?? UrlOf("Pages", "PageID") ?? UrlOf("Produkty", "ProduktID") ?? UrlOf("Kategorie", "KategorieID") ?? UrlOf("Vyrobci", "VyrobceID")
+            ?? store.Get("ImageOriginals", true).FindByID(Int(r.Get("ImageOriginalID")))?.Get("RelativeURL");
+        return string.IsNullOrEmpty(target) ? null : target;
     }
 
     static readonly string[] PageTables = { "Pages", "PagesLangSpecs", "Clanky", "ClankyLangSpecs", "Kategorie", "KategorieLangSpecs",

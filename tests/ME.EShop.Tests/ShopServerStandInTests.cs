@@ -1,8 +1,11 @@
 using System.Linq;
 using System.Windows.Forms;
 using ME.BaseForms;
+using ME.Editor;
 using ME.Editor.Forms;
 using ME.EShop.DataEx;
+using ME.EShop.Forms;
+using FentaNex.Cms.WebServer;
 using Xunit;
 using static ME.EShop.Tests.FormsListTests;
 
@@ -35,6 +38,27 @@ namespace ME.EShop.Tests
                 strPage = Ctl(f, "comboEx_ObchodniPodminkyPage").Text;
             });
             Assert.Equal(("Základní", "O nás"), (strSablona, strPage));
+        }
+
+        /// <summary>
+        /// An old address typed into the main window's address box, redirected (Web → Přesměrování)
+        /// to a product's address: the window follows the redirect to the product's page.
+        /// </summary>
+        [Fact]
+        public void Redirect_MainWindowFollowsItToTheTarget()
+        {
+            var ds = Shop.Login();
+            var target = ds.SelectAll<Url>().Single(u => u.URL == "/caje/zeleny-caj-sencha");
+            new URLRedirect(ds) { URL = "/stary-caj", TargetUrl = target }.Insert();
+            using (var frm = new AppForm())
+            {
+                var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });   // as OtevriWeb
+                typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
+                frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
+                engine.RedirectIfUrl("/stary-caj");
+                Assert.Contains("/caje/zeleny-caj-sencha", frm.ToolStripTextBox_URL.Text);
+                Assert.Equal("Zelený čaj Sencha", engine.CurrentUrl.Produkt.Nazev);
+            }
         }
     }
 }
