@@ -1,8 +1,9 @@
 // Stands in for the shop web server's site: the pages that the program's page editor opens (home,
 // a page, an article, a category, a product, ... — any row that has an address in the URLs table)
 // and the site's files (pictures under /img and /imgvar, uploaded files, stylesheets). Also the two
-// small checks the client makes before it logs in: need-https.aspx and universal.api. An old address
-// that a URLRedirect row names is answered with a redirect to its target's address.
+// small checks the client makes before it logs in: need-https.aspx and universal.api, and an
+// invoice's PDF, faktuni.pdf?id=N (InvoicePdf). An old address that a URLRedirect row names is
+// answered with a redirect to its target's address.
 //
 // A page is plain HTML built from its row: its title and name, and its EditableContent row's
 // TextData (or the HTML the editor saved in the file store under "EditableContent") in a block
@@ -40,6 +41,13 @@ public sealed class SitePages
         if (path.Equals("/universal.api", StringComparison.OrdinalIgnoreCase))
         {
             await UniversalApi(ctx);
+            return;
+        }
+        if (path.Equals("/faktuni.pdf", StringComparison.OrdinalIgnoreCase))
+        {
+            byte[] pdf;
+            lock (store.Sync) pdf = InvoicePdf.Make(store, ctx.Request.Query["id"]);
+            await Send(ctx, "application/pdf", pdf ?? throw new ShopException(404, "Faktura " + ctx.Request.Query["id"] + " nebyla nalezena."));
             return;
         }
         bool edit = shopconnect.IsDebugKey(ctx.Request.Query["debug"]);

@@ -60,5 +60,15 @@ namespace ME.EShop.Tests
                 Assert.Equal("Zelený čaj Sencha", engine.CurrentUrl.Produkt.Nazev);
             }
         }
+
+        /// <summary>The invoice's PDF at the address FakturaUni.ShowFakturaPDF opens: a PDF of that invoice.</summary>
+        [Fact]
+        public void FakturaPdf_IsAPdfOfTheInvoice()
+        {
+            FakturaUni faktura = Shop.Login().SelectAll<FakturaUni>().First();
+            string strPdf = System.Text.Encoding.GetEncoding("iso-8859-1").GetString(new System.Net.WebClient().DownloadData(faktura.GetPdfURL_WithProtocol()));
+            Assert.StartsWith("%PDF-", strPdf);
+            Assert.Contains("(Faktura " + faktura.CisloFakturyKomplet + ")", strPdf);
+        }
     }
 }
