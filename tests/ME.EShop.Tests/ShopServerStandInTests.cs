@@ -70,5 +70,26 @@ namespace ME.EShop.Tests
             Assert.StartsWith("%PDF-", strPdf);
             Assert.Contains("(Faktura " + faktura.CisloFakturyKomplet + ")", strPdf);
         }
+
+        /// <summary>
+        /// Hotel → Nastavení → Hlavní nastavení, mail for the reception: the seed's template of type
+        /// Novinka is offered and stored with the mail.
+        /// </summary>
+        [Fact]
+        public void HotelNastaveni_MailRecepce_TakesTheSeedsNovinkaTemplate()
+        {
+            var ds = Shop.Login();
+            Drive(() => ME.EShop.FormOld.HotelNastaveni.Run(new MasterInfo { DataManagerCached = ds }),
+                f => f.BeginInvoke((System.Action)((Button)Ctl(f, "button_Rezervace")).PerformClick),
+                f =>
+                {
+                    Ctl(f, "textBox_Odesilatel").Text = "obchod@obchod.example";
+                    Ctl(f, "textBox_Komu").Text = "recepce@obchod.example";
+                    ((Combo40)Ctl(f, "comboEx_Sablona")).SelectedItem = "Novinka";
+                    Ok(f);
+                },
+                Ok);
+            Assert.Equal("Novinka", Shop.Login().SelectAll<MailDescriptor>().Single(m => m.Komu == "recepce@obchod.example").Sablona.Nazev);
+        }
     }
 }
