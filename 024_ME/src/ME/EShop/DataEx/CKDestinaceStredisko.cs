@@ -182,6 +182,8 @@ namespace ME.EShop.DataEx {
           }
         }
 
+        public override string NazevDoComba => Nazev;
+
         public virtual int UrlID {
           get;
           set;
