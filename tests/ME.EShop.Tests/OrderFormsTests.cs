@@ -105,7 +105,7 @@ namespace ME.EShop.Tests
                     {
                         arrCisla = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue?.ToString()).ToArray();
                         bOpened = true;
-                        grid.CurrentCell = grid.Rows[Array.IndexOf(arrCisla, "FV2026001")].Cells[0];
+                        grid.CurrentCell = grid.Rows[Array.IndexOf(arrCisla, "26CH001E")].Cells[0];
                         var toolStrip = (ToolStrip)list.Controls.Find("toolStrip1", true).Single();
                         var otevrit = toolStrip.Items.Cast<ToolStripItem>().Single(a => a.Name == "toolStripButton_Otevrit");
                         list.BeginInvoke((Action)otevrit.PerformClick);   // the editor's modal loop runs outside the timer's tick
@@ -114,7 +114,7 @@ namespace ME.EShop.Tests
                 }
             });
 
-            Assert.Contains("FV2026001", arrCisla);
+            Assert.Contains("26CH001E", arrCisla);
             Assert.Equal("Olomouc", Shop.Login().SelectByID<FakturaUni>(1).Odberatel_Mesto);
         }
 

@@ -1,7 +1,9 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
+using FentaNex.Sys;
 using FentaNex.Windows.Forms;
 using FentaNex.Windows.Forms.DataGrid;
 using ME;
@@ -130,8 +132,18 @@ namespace ME.Editor.Forms
             };
 
             this.BridgePolozky.SetLoad(() => this.Shell.Polozky);
-            // Each edited line item is saved on its own through UpdateSmart.
-            this.BridgePolozky.SetSave(a => a.UpdateSmart());
+            // Each edited line item gets its totals from its quantity, unit price and VAT rate and is
+            // saved on its own through UpdateSmart; the invoice's totals follow its lines.
+            this.BridgePolozky.SetSave(a =>
+            {
+                a.CenaBezDPH = (a.Mnozstvi * a.JednotkovaCena).Round2();
+                a.DPH = (a.CenaBezDPH * a.ProcentoDPH / 100).Round2();
+                a.CenaSDPH = a.CenaBezDPH + a.DPH;
+                a.UpdateSmart();
+                this.Shell.Faktura.CenaBezDPH = this.Shell.Polozky.Sum(p => p.CenaBezDPH);
+                this.Shell.Faktura.DPH = this.Shell.Polozky.Sum(p => p.DPH);
+                this.Shell.Faktura.CenaSDPH = this.Shell.Polozky.Sum(p => p.CenaSDPH);
+            });
 
             GridSettings.SetGridFakturaUniPolozkyX(this.BridgePolozky);
 
