@@ -110,9 +110,9 @@ namespace FentaNex.App.Klient.Forms {
         #region Private methods
 
         /// <summary>
-        /// button_Test carries DialogResult.OK, and the button sets the form's result before this
-        /// handler runs. Resetting it to None keeps the dialog open, including when the checks
-        /// below throw.
+        /// button_Test carries no DialogResult (Mono closes a modal form, raising FormClosing and
+        /// its save, as soon as a button sets the form's result); the result stays None, so the
+        /// dialog stays open, including when the checks below throw.
         /// </summary>
         private void Button_Test_Click(object sender, EventArgs e)
         {
@@ -391,7 +391,6 @@ namespace FentaNex.App.Klient.Forms {
             // 
             // button_Test
             // 
-            button_Test.DialogResult = DialogResult.OK;
             button_Test.Location = new System.Drawing.Point(320, 411);
             button_Test.Margin = new Padding(4, 5, 4, 5);
             button_Test.Name = "button_Test";
