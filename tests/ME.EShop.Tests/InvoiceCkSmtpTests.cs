@@ -1,0 +1,118 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using ME.Editor.Forms;
+using ME.EShop.DataEx;
+using ME.EShop.Forms;
+using Xunit;
+using static ME.EShop.Tests.FormsListTests;
+
+namespace ME.EShop.Tests
+{
+    public class InvoiceCkSmtpTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public InvoiceCkSmtpTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>
+        /// Seznam faktur → Otevřít on the seed's invoice, quantity 2 on its first line, OK: the line's
+        /// and the invoice's totals follow, and the invoice keeps its number and variable symbol.
+        /// </summary>
+        [Fact]
+        public void FakturaUniForm_QuantityChanged_TotalsFollowAndNumberStays()
+        {
+            Drive(() => SeznamFakturaUni.Run(Shop.Login()),
+                f => { var g = Grid(f); g.CurrentCell = Row(g, "26CH001E").Cells[0]; Click(f, "toolStripButton_Otevrit"); },
+                f =>
+                {
+                    ((TabControl)Ctl(f, "tabControl1")).SelectedTab = (TabPage)Ctl(f, "tabPage_Polozky");
+                    var g = (DataGridView)Ctl(f, "dataGrid_Polozky");
+                    Type(g, Row(g, "Zelený čaj Sencha").Cells[1], "2");
+                    Ok(f);
+                });
+
+            var ds = Shop.Login();
+            var faktura = ds.SelectByID<FakturaUni>(1);
+            var pol = ds.SelectByID<FakturaUniPolozka>(1);
+            Assert.Equal((2m, 298m, 35.76m, 333.76m), (pol.Mnozstvi, pol.CenaBezDPH, pol.DPH, pol.CenaSDPH));
+            Assert.Equal((526m, 598.03m), (faktura.CenaBezDPH, faktura.CenaSDPH));
+            Assert.Equal(("26CH001E", 26001L), (faktura.CisloFakturyKomplet, faktura.VariabilniSymbol));
+        }
+
+        /// <summary>
+        /// Hotely → Nové: the Středisko combo offers each resort by its name.
+        /// </summary>
+        [Fact]
+        public void FormCKHotel_StrediskoCombo_ListsEveryResort()
+        {
+            var ds = Shop.Login();
+            new CKDestinaceStredisko(ds) { Nazev = "Lednice", DestinaceOblastID = 1 }.Insert();
+            string[] arrNazvy = null;
+            using (var list = new SeznamCKHotely(new MasterInfo { DataManagerCached = ds }, null))
+            using (CKFormsTests.WhenShown<FormCKHotel>(f =>
+            {
+                arrNazvy = ((ComboBox)Ctl(f, "comboEx_DestinaceStredisko")).Items.Cast<object>().Select(a => a.ToString()).ToArray();
+                f.Close();
+            }))
+            using (CKFormsTests.WhenShown<SeznamCKHotely>(f =>
+            {
+                f.Menu.MenuItems[0].MenuItems[0].PerformClick();
+                f.Close();
+            }))
+                list.ShowIt();
+
+            Assert.Contains("Mikulov", arrNazvy);
+            Assert.Contains("Lednice", arrNazvy);
+        }
+
+        /// <summary>
+        /// Tabulka → Finanční přehled: the seed's reservation 2026001 counts with its order's total.
+        /// </summary>
+        [Fact]
+        public void FinancniPrehled_SeedReservation_CountsItsTotal()
+        {
+            object[] arrRows = null;
+            Drive(() => { using (var f = new CKFinancniStatistikaForm(Shop.Login())) f.ShowIt(); }, f =>
+            {
+                arrRows = f.Controls.Find("dataGridView_CelkovyPrehled", true).OfType<ME.DataGridEx.DataGridView>().Single().GetAllObjects();
+                f.Close();
+            });
+            Assert.Equal(5400m, (decimal)arrRows[2].GetType().GetProperty("Celkem").GetValue(arrRows[2]));
+        }
+
+        /// <summary>
+        /// Nastavení → SMTP účty → Nová, Test, then OK: the list shows the new account at once.
+        /// </summary>
+        [Fact]
+        public void SeznamSmtpAccounts_NewAfterTest_IsListed()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var received = Task.Run(() => AlvivelNetTests.ServeOneMail(listener));
+            string[] arrAdresy = null;
+            Drive(() => FentaNex.App.Klient.Forms.SeznamSmtpAccounts.Run(Shop.Login()),
+                f => Click(f, "toolStripButton_Nova"),
+                f =>
+                {
+                    Ctl(f, "textBox_Address").Text = "novy@obchod.example";
+                    Ctl(f, "textBox_Password").Text = "heslo";
+                    Ctl(f, "textBox_Host").Text = "127.0.0.1";
+                    Ctl(f, "textBox_Port").Text = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+                    f.BeginInvoke((Action)((Button)Ctl(f, "button_Test")).PerformClick);
+                },
+                f => f.Close(),   // "Test emailu proběhl úspěšně"
+                f => Ok(f),
+                f =>
+                {
+                    arrAdresy = Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].FormattedValue?.ToString()).ToArray();
+                    f.Close();
+                });
+            received.Wait(20000);
+            listener.Stop();
+            Assert.Contains("novy@obchod.example", arrAdresy);
+        }
+    }
+}
