@@ -19,7 +19,7 @@ namespace ME.EShop.Tests
 
         /// <summary>
         /// Seznam faktur → Otevřít on the seed's invoice, quantity 2 on its first line, OK: the line's
-        /// and the invoice's totals follow, and the invoice keeps its number and variable symbol.
+        /// and the invoice's totals follow, and the invoice keeps its sequence number (26CH001E in 2026).
         /// </summary>
         [Fact]
         public void FakturaUniForm_QuantityChanged_TotalsFollowAndNumberStays()
@@ -39,7 +39,8 @@ namespace ME.EShop.Tests
             var pol = ds.SelectByID<FakturaUniPolozka>(1);
             Assert.Equal((2m, 298m, 35.76m, 333.76m), (pol.Mnozstvi, pol.CenaBezDPH, pol.DPH, pol.CenaSDPH));
             Assert.Equal((526m, 598.03m), (faktura.CenaBezDPH, faktura.CenaSDPH));
-            Assert.Equal(("26CH001E", 26001L), (faktura.CisloFakturyKomplet, faktura.VariabilniSymbol));
+            string strRada = System.DateTime.Now.ToString("yy");   // the program numbers in the current year's series
+            Assert.Equal((strRada + "CH001E", long.Parse(strRada + "001")), (faktura.CisloFakturyKomplet, faktura.VariabilniSymbol));
         }
 
         /// <summary>
