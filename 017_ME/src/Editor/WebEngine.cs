@@ -505,7 +505,7 @@ namespace ME.Editor
 
             string finalUrl = creator.URL;
 
-            Process.Start("chrome.exe", finalUrl);
+            Process.Start(Environment.GetEnvironmentVariable("ME_BROWSER") ?? "chrome.exe", finalUrl);
         }
 
         public void ShowPageInExplorer()
@@ -548,6 +548,7 @@ namespace ME.Editor
         {
             try
             {
+                if (Environment.GetEnvironmentVariable("ME_BROWSER") != null) { this.ShowPageIn(null); return; }
                 string url = Browser.Url.AbsoluteUri;
                 url = Path.RemoveURLParam(url, "dmnt");
                 url = Path.RemoveURLParam(url, "debug");
@@ -565,7 +566,7 @@ namespace ME.Editor
             string url = Browser.Url.AbsoluteUri;
             url = Path.RemoveURLParam(url, "dmnt");
             url = Path.RemoveURLParam(url, "debug");
-            Process.Start(strProgram, url);
+            Process.Start(Environment.GetEnvironmentVariable("ME_BROWSER") ?? strProgram, url);
         }
 
         public void ShowEmptyPage()

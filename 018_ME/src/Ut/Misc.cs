@@ -42,6 +42,8 @@ namespace ME.Ut
 
 		public static void ShowByExtension(string strURL)
 		{
+			// ME_BROWSER (see ShowInExplorer) opens the file or address instead of the shell's association.
+			if (System.Environment.GetEnvironmentVariable("ME_BROWSER") != null) { ShowInExplorer(strURL); return; }
 			ShellLib.ShellExecute shellExecute = new ShellLib.ShellExecute();
 			shellExecute.Path = strURL;
 			bool b = shellExecute.Execute();

@@ -82,14 +82,14 @@ namespace ME.EShop.Forms
         }
 
         /// <summary>
-        /// Položky menu aktuálního produktu nesou produkt a kategorii načtené stránky.
+        /// Položky menu aktuálního produktu nesou produkt načtené stránky a jeho (první) kategorii.
         /// </summary>
         private void Browser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             Url url = this.WebEngine?.CurrentUrl;
             this.menuItem_AktualniProdukt.Enabled = url?.Produkt != null;
             foreach (ToolStripItem item in this.menuItem_AktualniProdukt.DropDownItems)
-                item.Tag = new ProduktAKategorie { Produkt = url?.Produkt, Kategorie = url?.Kategorie };
+                item.Tag = new ProduktAKategorie { Produkt = url?.Produkt, Kategorie = url?.Produkt?.Kategorie.FirstOrDefault() };
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace ME.EShop.Forms
 
         /// <summary>
         /// Bez otevřeného webu jen otevření webu, o aplikaci a konec; s webem položky modulů, které
-        /// web má (Modules).
+        /// web má (Modules), a menu Jazyk s jazyky webu.
         /// </summary>
         partial void AktualizovatMenu()
         {
@@ -147,6 +147,7 @@ namespace ME.EShop.Forms
             if (!bWeb)
                 return;
 
+            this.WebEngine.LanguageMenuHelper.UpdateMenu(this.WebEngine.DataManagerCached);
             Modules modules = this.WebEngine.DataManagerCached.Status.Modules;
             this.menuItem_Katalog.Visible = modules.MaProdukty;
             this.menuItem_Objednavky.Visible = modules.MaModulObjednavky || modules.MaObjednavky;

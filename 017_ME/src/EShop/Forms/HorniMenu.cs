@@ -660,12 +660,9 @@ namespace ME.EShop.Forms
         public void GoogleMerchant()
         {
             TryFunWait(() =>
-            {
-                using (var frm = new GoogleMerchantKategorie())
-                {
-                    frm.ShowIt();
-                }
-            });
+                GoogleMerchantKategorie.Run(
+                    Engine.MasterInfo
+                    , null));
         }
 
         public void Heureka()

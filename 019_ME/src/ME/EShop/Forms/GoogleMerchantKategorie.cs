@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -9,6 +10,7 @@ using ME.EShop.Common;
 using ME.EShop.Data;
 using ME.EShop.DataEx;
 using ME.WinForm;
+using ME.Editor;
 
 namespace ME.EShop.Forms
 {
@@ -32,6 +34,43 @@ namespace ME.EShop.Forms
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Kategorie e-shopu a jejich ekvivalent v Google Merchant (Kategorie.GoogleMerchantEkvivalent)
+		/// jako seznam, tak jako HeurekaKategorie.Run: ekvivalent se píše přímo do gridu; uloží ho
+		/// Uložit změny nebo zavření okna.
+		/// </summary>
+		public static void Run(MasterInfo master, ME.IClosingForm caller = null)
+		{
+			using (var form = new Seznam(master))
+			{
+				form.Procesor.ShowRun();
+			}
+		}
+
+		private class Seznam : Form
+		{
+			public SeznamProcesor<Kategorie> Procesor { get; }
+
+			public Seznam(MasterInfo master)
+			{
+				var dataGrid = new DataGridView { Dock = DockStyle.Fill, ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize, Name = "dataGrid" };
+				var toolStripButton_UlozitZmeny = new ToolStripButton("Uložit změny") { Name = "toolStripButton_UlozitZmeny" };
+				var toolStrip1 = new ToolStrip(toolStripButton_UlozitZmeny) { Name = "toolStrip1" };
+				Controls.Add(dataGrid);
+				Controls.Add(toolStrip1);
+				ClientSize = new Size(784, 564);
+				Text = "Kategorie v Google Merchant";
+
+				var bridge = new FentaNex.Windows.Forms.DataGrid.Bridge<Kategorie>(dataGrid);
+				bridge.SetLoad(() => master.DataManagerCached.SelectAll<Kategorie>().OrderBy(a => a.FullPath));
+				bridge.SetSave(a => a.UpdateSmart(), toolStripButton_UlozitZmeny);
+				bridge.AddStringColumn("Kategorie v eshopu", a => a.FullPath, 350);
+				bridge.AddStringColumn("Kategorie v Google Merchant", a => a.GoogleMerchantEkvivalent, (a, v) => a.GoogleMerchantEkvivalent = v, 350);
+				bridge.SetHookOnFormClosing();
+				Procesor = new SeznamProcesor<Kategorie>(this, master.DataManagerCached, bridge, toolStrip1);
+			}
 		}
 
 		/// <summary>
