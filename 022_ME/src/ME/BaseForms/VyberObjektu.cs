@@ -114,6 +114,16 @@ namespace ME.BaseForms
         public VyberObjektu()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        ///     Procesory pozic měří až po base.OnLoad: tam se okno i prvky přeškálují podle písma
+        ///     (AutoScaleBaseSize; pod Mono je písmo širší), a tak je změna velikosti při škálování
+        ///     neposune ještě jednou (tlačítka by byla mimo okno).
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
 
             // create positional processors for component resizing
             FormProcesorPosition arrPos;
