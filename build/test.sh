@@ -6,6 +6,7 @@ dotnet build ME.EShop.csproj -nologo -v q -clp:NoSummary
 dotnet build tests/ME.EShop.Tests/ME.EShop.Tests.csproj -nologo -v q -clp:NoSummary
 # the shop-server stand-in (stubs/ShopServer, its own program; see README "Start")
 dotnet build stubs/ShopServer/ShopServer.csproj -nologo -v q -clp:NoSummary
+dotnet build stubs/Setup/Setup.csproj -nologo -v q -clp:NoSummary   # the setup stand-in (served by the shop-server stand-in)
 # the SMS gateway stand-in (stubs/SmsGateway, its own program; see README "Start")
 dotnet build stubs/SmsGateway/SmsGateway.csproj -nologo -v q -clp:NoSummary
 export MONO_IOMAP=all

@@ -90,6 +90,8 @@ public static class Program
                     await cmsApi.Handle(ctx);
                 else if (path.EndsWith("/remote-sql.aspx", StringComparison.OrdinalIgnoreCase))
                     await remoteSql.Handle(ctx);
+                else if (path.StartsWith("/install/", StringComparison.OrdinalIgnoreCase))
+                    await UpdateHandler.Handle(ctx);
                 else
                     await pages.Handle(ctx);
             }

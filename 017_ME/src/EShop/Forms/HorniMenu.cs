@@ -1044,13 +1044,14 @@ namespace ME.EShop.Forms
         }
 
         /// <summary>
-        /// Runs the client update against a fixed server address. The call is synchronous, so the
-        /// wait cursor stays on until it returns.
+        /// Runs the client update against the update server (a fixed address, or the one that the
+        /// environment variable ME_UPDATE_SERVER names). The call is synchronous, so the wait cursor
+        /// stays on until it returns.
         /// </summary>
         public void Web_Instalovat()
         {
             TryFunWait(() =>
-            DataEx.Shopconnect.ProcessKlientVersionUpdate40("http://www.update-server.example"));
+            DataEx.Shopconnect.ProcessKlientVersionUpdate40(Environment.GetEnvironmentVariable("ME_UPDATE_SERVER") ?? "http://www.update-server.example"));
         }
 
         public void Web_OAplikaci()

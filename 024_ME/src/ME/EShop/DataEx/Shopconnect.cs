@@ -1046,7 +1046,7 @@ namespace ME.EShop.DataEx
 				ME.Ut.Message.Info("Byla vydána nová verze programu Market Klient. Stiskněte OK pro spuštění instalace.");
 			else
 				ME.Ut.Message.Info("Bude přeinstalován program Market Klient. Stiskněte OK pro spuštění instalace.");
-			String strUrlUpdate = "http://client.hosting.example/install/MarketKlientSTP.exe";
+			String strUrlUpdate = (Environment.GetEnvironmentVariable("ME_UPDATE_SERVER") ?? "http://client.hosting.example") + "/install/MarketKlientSTP.exe";
 			Byte[] arrData = HttpClient.DownloadBytes(strUrlUpdate);
 			String strTempPath = Path.GetTempFileName();
 			String strDir1 = Path.GetDirectoryName(strTempPath);
