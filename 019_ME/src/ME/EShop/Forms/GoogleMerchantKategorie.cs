@@ -57,7 +57,8 @@ namespace ME.EShop.Forms
 			{
 				var dataGrid = new DataGridView { Dock = DockStyle.Fill, ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize, Name = "dataGrid" };
 				var toolStripButton_UlozitZmeny = new ToolStripButton("Uložit změny") { Name = "toolStripButton_UlozitZmeny" };
-				var toolStrip1 = new ToolStrip(toolStripButton_UlozitZmeny) { Name = "toolStrip1" };
+				var toolStrip1 = new ToolStrip { Name = "toolStrip1" };
+				toolStrip1.Items.Add(toolStripButton_UlozitZmeny);   // Mono draws no item given to ToolStrip's constructor
 				Controls.Add(dataGrid);
 				Controls.Add(toolStrip1);
 				ClientSize = new Size(784, 564);
