@@ -1,19 +1,21 @@
 // Stands in for the Internet Explorer browser control (System.Windows.Forms.WebBrowser hosting MSHTML),
 // which can't be had here (Mono's WebBrowser creates but never loads a document): a control with the
 // WebBrowser members the program uses, that loads pages over HTTP (e.g. from the shop-server
-// stand-in) into an HTMLDocumentClass and shows the page's text. There is no rendering and no script.
+// stand-in) into an HTMLDocumentClass and shows the page's text, with the caret and selection that the
+// mouse and keyboard give (WebBrowserControl.Editing.cs). There is no rendering and no script.
+// Refresh() is Control's repaint (Mono calls it whenever Enabled changes, e.g. around each modal
+// dialog); a page is loaded again by navigating to its address, as the program's Obnovit does.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace mshtml
 {
-    public class WebBrowserControl : Control
+    public partial class WebBrowserControl : Control
     {
         readonly List<Uri> history = new List<Uri>();
         int historyIndex = -1;
@@ -23,6 +25,7 @@ namespace mshtml
         {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
             BackColor = Color.White;
+            InitEditing();
         }
 
         /// <summary>Raised before a page is loaded; setting Cancel stops the navigation.</summary>
@@ -99,14 +102,6 @@ namespace mshtml
             return false;
         }
 
-        /// <summary>Loads the current page again.</summary>
-        public override void Refresh()
-        {
-            if (historyIndex >= 0)
-                Open(history[historyIndex]);
-            base.Refresh();
-        }
-
         bool Open(Uri url)
         {
             if (!AllowNavigation && DomDocument != null)
@@ -171,6 +166,7 @@ namespace mshtml
         {
             documentText = html;
             DomDocument = CreateDocument(html, url.AbsoluteUri);
+            scrollLine = 0;
             ReadyState = WebBrowserReadyState.Complete;
             Invalidate();
             var e = new WebBrowserDocumentCompletedEventArgs(url);
@@ -182,15 +178,6 @@ namespace mshtml
 
         /// <summary>Makes the document of a loaded page; a subclass may give its own document class.</summary>
         protected virtual HTMLDocumentClass CreateDocument(string html, string url) => new HTMLDocumentClass(html, url);
-
-        /// <summary>Shows the text of the page's body (no rendering).</summary>
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            string text = (DomDocument?.body as IHTMLElement)?.innerText ?? "";
-            text = Regex.Replace(text, "[ \t]+", " ");
-            TextRenderer.DrawText(e.Graphics, text, Font, ClientRectangle, ForeColor, TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
-        }
     }
 
     /// <summary>What WebBrowser.Document gives: the MSHTML document, and hit testing (no layout here).</summary>
