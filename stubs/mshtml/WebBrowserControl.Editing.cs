@@ -155,6 +155,7 @@ namespace mshtml
             HTMLElementBase opener = body;
             void Break(int next)
             {
+                Close();
                 lines.Add(line);
                 line = new Line { StartPos = next };
                 opener = null;
@@ -164,6 +165,12 @@ namespace mshtml
                 line.Cells.Add(cell);
             }
             bool Empty() => line.Cells.Count == 0;
+            // white space at the end of a line does not show
+            void Close()
+            {
+                while (line.Cells.Count > 0 && line.Cells[line.Cells.Count - 1].Space)
+                    line.Cells.RemoveAt(line.Cells.Count - 1);
+            }
             for (int i = from; i < to; i++)
             {
                 HTMLDocumentClass.Token t = tokens[i];
@@ -217,6 +224,7 @@ namespace mshtml
                         break;
                 }
             }
+            Close();
             if (!Empty() || lines.Count == 0)
                 lines.Add(line);
             foreach (Line logical in lines)
@@ -612,7 +620,15 @@ namespace mshtml
             MarkupPointer caret = doc.Caret.Ptr;
             caret.Locate(caret.Pos);
             string text = e.KeyChar.ToString();
-            if (caret.Container is HTMLDOMTextNode node && !node.IsRaw)
+            var node = caret.Container as HTMLDOMTextNode;
+            bool Blank(int k) => k < 0 || k >= node.Data.Length || char.IsWhiteSpace(node.Data[k]);
+            // as MSHTML: a space that would not show (after a space, at the end of the text) goes in
+            // as a no-break space, which the next character typed after it makes an ordinary one
+            if (e.KeyChar == ' ' && (node == null || Blank(caret.Offset - 1) || caret.Offset == node.Data.Length))
+                text = "\u00A0";
+            else if (e.KeyChar != ' ' && node != null && caret.Offset > 0 && node.Data[caret.Offset - 1] == '\u00A0' && !Blank(caret.Offset - 2))
+                doc.ReplaceText(node, caret.Offset - 1, 1, " ");
+            if (node != null && !node.IsRaw)
                 doc.ReplaceText(node, caret.Offset, 0, text);
             else
                 doc.InsertNodesAt(caret, new[] { new HTMLDOMTextNode(doc, text) });
