@@ -26,8 +26,9 @@ namespace mshtml
             public string Text;
             public HTMLElementBase Box;     // an element without content (IMG, HR, INPUT, ...)
             public bool Space;
+            public bool Slot;               // an empty table cell: a place inside it, no character
             public int Col;
-            public int End => Pos + 1;
+            public int End => Slot ? Pos : Pos + 1;
         }
 
         sealed class Line
@@ -153,6 +154,8 @@ namespace mshtml
             var lines = new List<Line>();
             var line = new Line { StartPos = from };
             HTMLElementBase opener = body;
+            Line cellLine = null;
+            int cellMark = 0;
             void Break(int next)
             {
                 Close();
@@ -189,10 +192,17 @@ namespace mshtml
                             line.StartPos = i + 1;
                             opener = t.Elem;
                         }
-                        else if ((t.Elem.tagName == "TD" || t.Elem.tagName == "TH") && !Empty())
-                            Add(new Cell { Text = " | " });
+                        else if (t.Elem.tagName == "TD" || t.Elem.tagName == "TH")
+                        {
+                            if (!Empty())
+                                Add(new Cell { Text = " | ", Space = true });
+                            cellLine = line;
+                            cellMark = line.Cells.Count;
+                        }
                         break;
                     case HTMLDocumentClass.TokenKind.Exit:
+                        if ((t.Elem.tagName == "TD" || t.Elem.tagName == "TH") && cellLine == line && cellMark == line.Cells.Count)
+                            Add(new Cell { Pos = i, Text = "  ", Slot = true });
                         if (HTMLElementBase.BlockTags.Contains(t.Elem.tagName) && (!Empty() || opener == t.Elem))
                             Break(i + 1);
                         break;
@@ -278,7 +288,7 @@ namespace mshtml
             {
                 if (cell.Pos < 0)
                     continue;
-                if (cell.Box != null && x >= cell.Col && x < cell.Col + cell.Text.Length)
+                if ((cell.Box != null || cell.Slot) && x >= cell.Col && x < cell.Col + cell.Text.Length)
                 {
                     box = cell.Box;
                     return cell.Pos;
@@ -301,7 +311,7 @@ namespace mshtml
                     if (cell.Pos >= 0 && cell.End == pos)
                     {
                         lineIndex = i;
-                        col = cell.Col + cell.Text.Length;
+                        col = cell.Slot ? cell.Col : cell.Col + cell.Text.Length;
                         return true;
                     }
             for (int i = 0; i < l.Lines.Count; i++)
@@ -636,6 +646,28 @@ namespace mshtml
             doc.Caret.Visible = true;
             ScrollToCaret(doc);
             Invalidate();
+        }
+
+        /// <summary>
+        /// Where MSHTML calls its host's IDocHostUIHandler.UpdateUI: after the user's key or click,
+        /// which may have moved the selection or changed the content. The host's browser passes it on.
+        /// </summary>
+        protected virtual void OnUpdateUI()
+        {
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            if (DomDocument != null)
+                OnUpdateUI();
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (DomDocument != null && e.Button == MouseButtons.Left)
+                OnUpdateUI();
         }
 
         protected override void OnGotFocus(EventArgs e)

@@ -42,6 +42,14 @@ namespace ME.WebBrowser
             doc.UIHandler.ShowContextMenu(0, new ME.NativeMethods.POINT { x = p.X, y = p.Y }, null, elem);
         }
 
+        /// <summary>
+        /// Po klávese nebo kliknutí uživatele dostane UI handler UpdateUI, jako od MSHTML.
+        /// </summary>
+        protected override void OnUpdateUI()
+        {
+            (AxDoc as Document)?.UIHandler?.UpdateUI();
+        }
+
         protected override HTMLDocumentClass CreateDocument(string html, string url)
         {
             return new Document(html, url);
