@@ -53,6 +53,7 @@ namespace mshtml
         Font textFont;
         SizeF charSize;
         int scrollLine;
+        bool wordSelected;      // the button went down for a double click: moving it does not drag a selection
         readonly Timer watch = new Timer { Interval = 150 };
         string shownState;
 
@@ -458,7 +459,8 @@ namespace mshtml
                 Invalidate();
                 return;
             }
-            if (e.Clicks >= 2)
+            wordSelected = e.Clicks >= 2;
+            if (wordSelected)
             {
                 SelectWord(doc, pos);
                 return;
@@ -490,7 +492,7 @@ namespace mshtml
         {
             base.OnMouseMove(e);
             HTMLDocumentClass doc = DomDocument;
-            if (doc == null || e.Button != MouseButtons.Left || doc.SelType == "Control" || doc.Caret.Ptr.Container == null)
+            if (doc == null || e.Button != MouseButtons.Left || wordSelected || doc.SelType == "Control" || doc.Caret.Ptr.Container == null)
                 return;
             int pos = HitTest(e.Location, out _);
             if (pos >= 0 && pos != CaretPos(doc))
