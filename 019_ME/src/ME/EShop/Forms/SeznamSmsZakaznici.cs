@@ -187,6 +187,8 @@ namespace ME.EShop.Forms
         /// <summary>Zobrazí vybranou položku v jejím formuláři; po OK ji vrátí.</summary>
         private DataEx.SmsZakaznik Otevrit(DataEx.SmsZakaznik a)
         {
+            // Nová: the dialog's Telefon is read-only, so a new customer gets its number in the grid's row.
+            if (a.ID <= 0) return a;
             using (SmsZakaznik form = new SmsZakaznik(Master))
             {
                 return form.ShowEdit(a, null) == DialogResult.OK ? a : null;

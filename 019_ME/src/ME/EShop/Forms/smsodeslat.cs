@@ -499,7 +499,9 @@ namespace ME.EShop.Forms
 
                     // The messages are sent before anything is logged. If logging fails after
                     // this, the SMS is already sent, the error is shown and the form stays open.
-                    brana.SendSMSWithUI(strText, telefony, nastaveni.UserName, nastaveni.Password);
+                    // SendSMSRaw throws the gateway's error (shown below, nothing stored); its reply carries the credit left.
+                    nastaveni.Kredit = brana.SendSMSRaw(strText, telefony, nastaveni.UserName, nastaveni.Password).Credit;
+                    nastaveni.UpdateSmart();
 
                     var smsMessage = new SmsMessageSent(dataSource)
                     {

@@ -283,6 +283,8 @@ namespace ME.EShop.Forms
                     // A group must be loaded in objCurrent; ShowNewZakaznik reads its Nazev, so
                     // null here throws.
                     ME.EShop.DataEx.SmsOkruh okruh = this.objCurrent as ME.EShop.DataEx.SmsOkruh;
+                    // A new circle is saved first: the customer joins it by its ID.
+                    if (okruh.ID <= 0) { try { SaveDialog(); } catch (Exception ex) { ME.Ut.Message.Error(ex); return; } }
 
                     // The grid is reloaded only when a customer was actually added and joined to
                     // the group.

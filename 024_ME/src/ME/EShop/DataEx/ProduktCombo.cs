@@ -695,6 +695,9 @@ namespace ME.EShop.DataEx
 
         public override void DeleteSmart()
         {
+            // The parts are handed to ComboManager when first read; read them all so that they are deleted with the product.
+            _ = new object[] { UrlComboRef, EditableContentRef, NakupniCenaComboRef, DoporucenaCenaComboRef, CenaExComboRef, ListVerzeProduktu, ListProduktVariantaCombo,
+                ListInfoHodnotyProduktu, ListProduktKategorie, ListSestavaProdukt, ListProduktImage, ListProduktDoplnek, ListProduktPribuzny, ListProduktTypDopravy };
             ComboManager.DeleteSmart();
         }
 

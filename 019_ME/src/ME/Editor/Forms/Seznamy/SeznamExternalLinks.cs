@@ -48,7 +48,8 @@ namespace ME.Editor.Forms
 
             this.Bridge = new FentaNex.Windows.Forms.DataGrid.Bridge<Url>(this.dataGrid);
             Bridge.SetLoad(() => DataSource.SelectAll<Url>().Where(a => a.ETyp == UrlType.EType.External));
-            Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
+            // An external address is stored as typed: Url.Update would make it a site path and add a redirect.
+            Bridge.SetSave(a => a.UpdateRaw(), this.toolStripButton_UlozitZmeny);
             Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
             Bridge.AddStringColumn("URL", a => a.URL, (a, v) => a.URL = v, 300);
             Bridge.AddStringColumn("Titulek", a => a.Title, (a, v) => a.Title = v, 200);
