@@ -1382,13 +1382,14 @@ namespace ME.EShop.DataEx {
 
 		/// <summary>
 		/// Runs before every raw insert and update, so no stored address is empty, contains
-		/// whitespace or '%', lacks a leading slash, or ends with a dot.
+		/// whitespace or '%', lacks a leading slash (an external link excepted), or ends with a dot.
 		/// </summary>
 		public void CheckUrlValidity() {
 			if (URL.IsEmpty()) throw new ExceptionMessage("Hodnota URL je prázdná");
 			if (URL.Any(a => a.IsWhiteSpace())) throw new ExceptionMessage("URL nesmí obsahovat mezery, nebo jiné bílé znaky:\n\"" + URL + "\"");
 			if (URL.Contains('%')) throw new ExceptionMessage("URL nesmí obsahovat znak '%':\n\"" + URL + "\"");
-			if (!URL.StartsWith("/")) throw new ExceptionMessage("URL musí začínat zpětným lomítkem /\n\n" + URL);
+			// An external link (type External) holds the full address of another site, not a site path.
+			if (!URL.StartsWith("/") && ETyp != UrlType.EType.External) throw new ExceptionMessage("URL musí začínat zpětným lomítkem /\n\n" + URL);
 			if (URL.EndsWith(".")) throw new ExceptionMessage("URL nesmí končit tečkou \n\n" + URL);
 		}
 
