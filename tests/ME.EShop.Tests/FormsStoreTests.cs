@@ -28,7 +28,7 @@ namespace ME.EShop.Tests
                 f => f.Close());
             var fresh = Shop.Login();
             Assert.Equal("https://www.example.org/caje", fresh.SelectByID<Url>(12).URL);
-            Assert.DoesNotContain(fresh.SelectAll<URLRedirect>(), a => a.TargetUrlID == 12);
+            Assert.DoesNotContain(12, fresh.SelectAll<URLRedirect>().Select(a => a.TargetUrlID));
         }
 
         /// <summary>
@@ -46,9 +46,10 @@ namespace ME.EShop.Tests
             Drive(() => ProduktForm.RunSmazat(master.DataManagerCached.SelectByID<Produkt>(2)),
                 f => f.DialogResult = DialogResult.Yes);
             var fresh = Shop.Login();
-            Assert.DoesNotContain(fresh.SelectAll<Produkt>(), a => a.ID == 1 || a.ID == 2);
-            Assert.DoesNotContain(fresh.SelectAll<ProduktKategorie>(), a => a.ProduktID == 1 || a.ProduktID == 2);
-            Assert.DoesNotContain(fresh.SelectAll<Url>(), a => a.ID == 5 || a.ID == 6);
+            // (ids only: xunit would print the data objects through all their lazy properties)
+            Assert.Equal(new[] { 3 }, fresh.SelectAll<Produkt>().Select(a => a.ID));
+            Assert.Equal(new[] { 3 }, fresh.SelectAll<ProduktKategorie>().Select(a => a.ProduktID));
+            Assert.Empty(fresh.SelectAll<Url>().Select(a => a.ID).Intersect(new[] { 5, 6 }));
         }
 
         /// <summary>SMS → Zákazníci → Nová: the new customer is stored with the number typed into its row.</summary>
@@ -59,9 +60,9 @@ namespace ME.EShop.Tests
                 f => Click(f, "toolStripButton_Nova"),
                 f => { var g = Grid(f); Type(g, g.CurrentCell, "777111222"); Click(f, "toolStripButton_UlozitZmeny"); },
                 f => f.Close());
-            var zakaznici = Shop.Login().SelectAll<ME.EShop.DataEx.SmsZakaznik>();
-            Assert.Contains(zakaznici, a => a.Telefon == "777111222");
-            Assert.DoesNotContain(zakaznici, a => string.IsNullOrEmpty(a.Telefon));
+            var telefony = Shop.Login().SelectAll<ME.EShop.DataEx.SmsZakaznik>().Select(a => a.Telefon ?? "").ToArray();
+            Assert.Contains("777111222", telefony);
+            Assert.DoesNotContain("", telefony);
         }
 
         /// <summary>SMS → Okruhy → Nová: a customer added to the new circle is its member.</summary>
@@ -100,14 +101,14 @@ namespace ME.EShop.Tests
                     f => { var okruh = (ComboBox)Ctl(f, "comboEx_Okruh"); okruh.SelectedIndex = okruh.FindStringExact("Stálí zákazníci"); Ctl(f, "textBox_TextSMS").Text = "Nove caje jsou tu"; send(f); },
                     f => f.DialogResult = DialogResult.Yes,
                     f => { boxes.Add(BoxText(f)); f.Close(); },
-                    f => { Assert.IsType<SmsOdeslat>(f); Assert.Empty(Shop.Login().SelectAll<SmsMessageSent>()); nastaveni.Password = "tajne"; nastaveni.Update(); send(f); },
+                    f => { Assert.IsType<SmsOdeslat>(f); Assert.Empty(Shop.Login().SelectAll<SmsMessageSent>().Select(a => a.ID)); nastaveni.Password = "tajne"; nastaveni.Update(); send(f); },
                     f => f.DialogResult = DialogResult.Yes,
                     f => { boxes.Add(BoxText(f)); f.Close(); });
                 Drive(() => ME.EShop.DataEx.SmsNastaveni.RunForm(master),
                     f => { strKredit = Ctl(f, "textBox_Kredit").Text; f.Close(); });
             }
             Assert.Equal(new[] { "SMS manager - chyba č. 3", "SMS byla úspěšně odeslána" }, boxes);
-            Assert.Single(Shop.Login().SelectAll<SmsMessageSent>());
+            Assert.Single(Shop.Login().SelectAll<SmsMessageSent>().Select(a => a.MessageText));
             Assert.Equal((100m - 1.10m).ToString("N2"), strKredit);
         }
 
