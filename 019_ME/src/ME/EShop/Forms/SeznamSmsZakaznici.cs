@@ -69,6 +69,8 @@ namespace ME.EShop.Forms
                 this.toolStripButton_Otevrit,
                 this.toolStripButton_UlozitZmeny,
                 this.toolStripButton_Smazat);
+            // A number typed into a row (Nová) is offered for saving when the list closes, as in the other lists.
+            this.Bridge.SetHookOnFormClosing();
 
             this.Procesor = new SeznamProcesor<DataEx.SmsZakaznik>(this, DataManagerCached, this.Bridge, this.toolStrip1);
         }
