@@ -69,6 +69,8 @@ namespace ME.EShop.Forms
                 this.toolStripButton_Otevrit,
                 this.toolStripButton_UlozitZmeny,
                 this.toolStripButton_Smazat);
+            // A number typed into a row (Nová) is offered for saving when the list closes, as in the other lists.
+            this.Bridge.SetHookOnFormClosing();
 
             this.Procesor = new SeznamProcesor<DataEx.SmsZakaznik>(this, DataManagerCached, this.Bridge, this.toolStrip1);
         }
@@ -187,6 +189,8 @@ namespace ME.EShop.Forms
         /// <summary>Zobrazí vybranou položku v jejím formuláři; po OK ji vrátí.</summary>
         private DataEx.SmsZakaznik Otevrit(DataEx.SmsZakaznik a)
         {
+            // Nová: the dialog's Telefon is read-only, so a new customer gets its number in the grid's row.
+            if (a.ID <= 0) return a;
             using (SmsZakaznik form = new SmsZakaznik(Master))
             {
                 return form.ShowEdit(a, null) == DialogResult.OK ? a : null;
