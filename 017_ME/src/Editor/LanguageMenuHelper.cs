@@ -48,12 +48,13 @@ namespace ME.Editor
         }
 
         /// <summary>
-        /// Checks the item of the given language (none for null).
+        /// Checks the item of the given language (none for null); items without a language (a
+        /// designer's placeholder before the first UpdateMenu) stay unchecked.
         /// </summary>
         public void SetLanguage(Language lang)
         {
             foreach (ToolStripMenuItem item in this.menuItem.DropDownItems.OfType<ToolStripMenuItem>())
-                item.Checked = lang != null && ((Language)item.Tag).ID == lang.ID;
+                item.Checked = lang != null && item.Tag is Language langItem && langItem.ID == lang.ID;
             this.mainMenu.Invalidate();
         }
     }

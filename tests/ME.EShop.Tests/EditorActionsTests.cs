@@ -1,0 +1,109 @@
+using System.Linq;
+using System.Windows.Forms;
+using mshtml;
+using ME.DataEx;
+using ME.Editor;
+using ME.EShop.DataEx;
+using ME.EShop.Forms;
+using FentaNex.Cms.WebServer;
+using FentaNex.FileFormat.Html;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    /// <summary>The editor's jobs from the main window's menus on a caret or selection, checked in the stored page after Uložit.</summary>
+    public class EditorActionsTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public EditorActionsTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>The window with the web open (as OtevriWeb) and the page "O nás" shown.</summary>
+        static WebEngine OpenPage(AppForm frm, DataManagerCached ds)
+        {
+            var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
+            typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
+            frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
+            frm.UpdateMenu();
+            engine.ShowPage(ds.SelectAll<Page>().First());
+            return engine;
+        }
+
+        static IHTMLElement Paragraph(WebEngine engine) =>
+            engine.Browser.AxDoc.Elements().Single(e => e.className == "EditableContent").AsNode().firstChild as IHTMLElement;
+
+        static IMarkupPointer2 In(WebEngine engine, IHTMLElement elem, int nChars)
+        {
+            IMarkupPointer2 ptr = engine.Browser.AxDoc.CreateMarkupPointer();
+            ptr.MoveAdjacentToElement(elem, _ELEMENT_ADJACENCY.ELEM_ADJ_AfterBegin);
+            ptr.RightMove(nChars);
+            return ptr;
+        }
+
+        /// <summary>A right click in the page: the editor's context menu for the selection.</summary>
+        static void RightClick(AppForm frm)
+        {
+            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(frm.Browser, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            frm.context_Prvky.Close();
+        }
+
+        string Stored(DataManagerCached ds) => Shop.Login().SelectByID<EditableContent>(ds.SelectAll<Page>().First().EditableContentID).TextDataEx;
+
+        /// <summary>
+        /// Right-click menu Hypertextový odkaz → Upravit on a link: the link dialog opens on the
+        /// link's address (its language menu had no language yet) and the new address is stored.
+        /// </summary>
+        [Fact]
+        public void ContextMenu_EditLink_NewAddressIsStored()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                var engine = OpenPage(frm, ds);
+                IHTMLElement p = Paragraph(engine);
+                IHTMLElement a = engine.Browser.AxDoc.createElement("a");
+                a.setAttribute("href", "http://www.obchod.example/stara");
+                IMarkupPointer2 start = In(engine, p, 5);
+                engine.Browser.AxDoc.AsMarkupServices().InsertElement(a, start, In(engine, p, 9));
+                In(engine, a, 1).MoveCaretToMe(true);
+                string strError = null;
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { strError = box.Text; box.Close(); return; }
+                    var dlg = Application.OpenForms.OfType<ME.EShop.FormEdit.Anchor>().FirstOrDefault(f => f.Visible);
+                    if (dlg == null) return;
+                    timer.Stop();
+                    dlg.Controls.Find("textBox_Adresa", true).Single().Text = "http://www.obchod.example/nova";
+                    dlg.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                RightClick(frm);
+                frm.context_Main_HypertextovyOdkaz_Upravit.PerformClick();
+                frm.toolbox_Ulozit.PerformClick();
+
+                Assert.Null(strError);
+                Assert.Contains("href=\"http://www.obchod.example/nova\"", Stored(ds));
+            }
+        }
+
+        /// <summary>Right-click menu Vložit bez formátování: the clipboard's text goes in at the caret, once.</summary>
+        [Fact]
+        public void ContextMenu_PasteWithoutFormatting_InsertsTheTextAtTheCaret()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenPage(frm, ds);
+                System.Windows.Forms.Clipboard.SetText("vlozeno");
+                In(engine, Paragraph(engine), 2).MoveCaretToMe(true);
+                RightClick(frm);
+                frm.context_Main_VlozitBezFormatovani.PerformClick();
+                frm.toolbox_Ulozit.PerformClick();
+
+                Assert.Contains("Jsvlozenome ", Stored(ds));
+            }
+        }
+    }
+}
