@@ -334,9 +334,7 @@ namespace ME.Editor
         // body before and after the paste.
         int lenSameBegin = ME.Ut.Text.GetCommonBeginLength(strHTMLWithPast, strHTMLStart);
         int lenSameEnd = ME.Ut.Text.GetCommonEndLength(strHTMLWithPast, strHTMLStart);
-        // The substring length is taken as the remaining length plus one, so it extends one
-        // character past the computed middle.
-        string strPastedInnerHTML = strHTMLWithPast.Substring(lenSameBegin, strHTMLWithPast.Length - lenSameBegin - lenSameEnd + 1);
+        string strPastedInnerHTML = strHTMLWithPast.Substring(lenSameBegin, strHTMLWithPast.Length - lenSameBegin - lenSameEnd);
         string strPastedInnerHTMLWithoutFormatting = ME.Ut.ParserHtml.RebuildHTMLElems(strPastedInnerHTML, new ME.Ut.ParserHtml.UpdatingElemsRoutine(RemoveFormatting));
 
         string strHTMLFinal = strHTMLWithPast.Substring(0, lenSameBegin);
