@@ -525,7 +525,7 @@ namespace ME.DataGridEx
       foreach (object[] arr in Cache.Rows) {
         int nID=GetIDFromData(arr);
         if (!(arrOrig[nID] is DataRow)) {
-          DataTable.Rows.Add(arr);
+          AddTableRow(arr);
         }
       }
     }
@@ -634,7 +634,7 @@ namespace ME.DataGridEx
         Cache.Rows.Add(arrObj);
       }
       else {
-        DataTable.Rows.Add(arrObj);
+        AddTableRow(arrObj);
         if (!bSirkySloupcuNastaveny) {
           LoadWidths();
         }
@@ -642,7 +642,17 @@ namespace ME.DataGridEx
     }
     public void AddRows(ArrayList arrRows)
     {
-      foreach (object[] arrData in arrRows) DataTable.Rows.Add(arrData);
+      foreach (object[] arrData in arrRows) AddTableRow(arrData);
+    }
+
+    // Mono's DataGrid moves its current row onto the first row of an empty list before it makes room
+    // for that row and fails there (the rows stay hidden, a later click throws): the first row goes in unbound
+    private void AddTableRow(object[] arrObj)
+    {
+      bool bFirst=DataTable.Rows.Count==0 && DataSource==DataView;
+      if (bFirst) DataSource=null;
+      DataTable.Rows.Add(arrObj);
+      if (bFirst) DataSource=DataView;
     }
 
     public ArrayList GetRowsArray()
