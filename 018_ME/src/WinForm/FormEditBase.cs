@@ -154,6 +154,7 @@ namespace ME.WinForm
 		/// </summary>
 		protected virtual bool SaveDialog()
 		{
+			TakeTypedNumbers(this);
 			CheckData(false);
 			SaveData(objCurrent, false);
 			if (!bNoSave)
@@ -164,6 +165,23 @@ namespace ME.WinForm
 					Update(objCurrent);
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Číslo napsané do NumericUpDown vezme za jeho hodnotu, než ji dialog čte: Mono po přepsání
+		/// textu týmž textem nebere další úpravu za uživatelovu a Value pak vrací předchozí číslo.
+		/// </summary>
+		private static void TakeTypedNumbers(Control parent)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				NumericUpDown num = control as NumericUpDown;
+				decimal decValue;
+				if (num == null)
+					TakeTypedNumbers(control);
+				else if (decimal.TryParse(num.Text, out decValue))
+					num.Value = Math.Min(Math.Max(decValue, num.Minimum), num.Maximum);
+			}
 		}
 
 		/// <summary>
