@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ME.EShop.DataEx;
+using ME.EShop.Forms;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    /// <summary>
+    /// Lists over ME.DataGridEx.DataGridView (FormFullDataGrid) opened as the menu opens them, and the
+    /// spin boxes of their editors, driven while the modal windows are shown.
+    /// </summary>
+    public class OldGridListsTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public OldGridListsTests(ShopServerFixture shop) { Shop = shop; }
+
+        static void Press(Form list, string strButton)
+        {
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var btn = (ToolBarButton)typeof(ME.WinForm.FormFullDataGrid).GetField(strButton, flags).GetValue(list);
+            typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(btn.Parent, new object[] { new ToolBarButtonClickEventArgs(btn) });
+        }
+
+        /// <summary>Runs the modal list; once shown, act gets it; each editor opened is handed to the next of editors; then the list is closed.</summary>
+        static void WhileShown<TList>(Action run, Action<TList, ME.DataGridEx.DataGridView> act, params Action<Form>[] editors) where TList : Form
+        {
+            var queue = new Queue<Action<Form>>(editors);
+            var seen = new HashSet<Form>();
+            Timer Every(Action<Form> tick, Func<Form, bool> which)
+            {
+                var t = new Timer { Interval = 50 };
+                t.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && which(f) && !seen.Contains(f));
+                    if (form != null && seen.Add(form)) tick(form);
+                };
+                t.Start();
+                return t;
+            }
+            using (Every(f => queue.Dequeue()(f), f => f is ME.WinForm.FormEditBase))
+            using (Every(f => { act((TList)f, f.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single()); f.Close(); }, f => f is TList))
+                run();
+        }
+
+        static void Click(Form editor, string strButton) => editor.Controls.Find(strButton, true).OfType<Button>().Single().PerformClick();
+
+        /// <summary>
+        /// Typy jídel: the seed's one row shows when the list opens; a row added by Nový shows, and
+        /// selecting it moves the current row, so Otevřít opens it (Mono's DataGrid failed on the first
+        /// row of an empty list: the row stayed hidden and the current row stuck on row 1).
+        /// </summary>
+        [Fact]
+        public void TypyJidla_RowsShowOnOpen_OtevritOpensTheSelectedRow()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            int nShownOnOpen = -1, nShownAfterNew = -1;
+            string strOpened = null;
+            WhileShown<SeznamRestauraceTypyJidla>(() => SeznamRestauraceTypyJidla.RunForm(master), (list, grid) =>
+            {
+                nShownOnOpen = grid.VisibleRowCount;
+                Press(list, "toolBarButton_Novy");
+                nShownAfterNew = grid.VisibleRowCount;
+                grid.CurrentRowIndex = Array.FindIndex(grid.GetRowsArray().Cast<object[]>().ToArray(), r => r.Contains("Dezerty"));
+                Press(list, "toolBarButton_Otevrit");
+            },
+            f => { f.Controls.Find("textBox_Nazev", true).Single().Text = "Dezerty"; Click(f, "button_OK"); },
+            f => { strOpened = f.Controls.Find("textBox_Nazev", true).Single().Text; Click(f, "button_Cancel"); });
+            Assert.Equal(new object[] { 1, 2, "Dezerty" }, new object[] { nShownOnOpen, nShownAfterNew, strOpened });
+        }
+
+        /// <summary>
+        /// Restaurace → Menu, Nový: a number typed into the Pořadí spin box (its text box, as a key
+        /// press changes it) is stored, not 0.
+        /// </summary>
+        [Fact]
+        public void RestauraceMenu_New_StoresTheOrderTypedIntoTheSpinBox()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            WhileShown<SeznamRestauraceMenu>(() => SeznamRestauraceMenu.RunForm(master), (list, grid) => Press(list, "toolBarButton_Novy"), f =>
+            {
+                f.Controls.Find("textBox_Nazev", true).Single().Text = "Polední menu";
+                f.Controls.Find("numericUpDown_Poradi", true).Single().Controls.OfType<TextBox>().Single().Text = "3";
+                Click(f, "button_OK");
+            });
+            Assert.Equal(3, Shop.Login().SelectAll<RestauraceMenu>().Single(a => a.Nazev == "Polední menu").Poradi);
+        }
+    }
+}
