@@ -122,8 +122,7 @@ namespace ME.DataGridEx
       get {
         ArrayList arr=new ArrayList();
         for (int i=0;i<DataTable.Rows.Count;i++) {
-          // Mono's DataGrid keeps its row array from the last reset of the binding, shorter than the table after rows are added
-          try { if (IsSelected(i)) arr.Add(this[i]); } catch (IndexOutOfRangeException) { break; }
+          if (IsSelected(i)) arr.Add(this[i]);
         }
         if (arr.Count==0) {
           object obj=SelectedItem;
