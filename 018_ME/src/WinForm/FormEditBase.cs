@@ -170,8 +170,9 @@ namespace ME.WinForm
 		/// <summary>
 		/// Číslo napsané do NumericUpDown vezme za jeho hodnotu, než ji dialog čte: Mono po přepsání
 		/// textu týmž textem nebere další úpravu za uživatelovu a Value pak vrací předchozí číslo.
+		/// Volá ho i FormExShell.
 		/// </summary>
-		private static void TakeTypedNumbers(Control parent)
+		internal static void TakeTypedNumbers(Control parent)
 		{
 			foreach (Control control in parent.Controls)
 			{

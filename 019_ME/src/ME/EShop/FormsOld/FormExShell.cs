@@ -113,6 +113,7 @@ namespace ME.EShop
 			{
 				using (new FentaNex.Windows.Forms.CursorWait(this))
 				{
+					ME.WinForm.FormEditBase.TakeTypedNumbers(this);
 					CheckData();
 					SaveData();
 					SaveDataLangSpec(CurrentLanguage);
