@@ -41,8 +41,9 @@ namespace ME.EShop.Tests
                 t.Start();
                 return t;
             }
+            ME.DataGridEx.DataGridView Grid(Control c) => c as ME.DataGridEx.DataGridView ?? c.Controls.Cast<Control>().Select(Grid).FirstOrDefault(g => g != null);
             using (Every(f => queue.Dequeue()(f), f => f is ME.WinForm.FormEditBase))
-            using (Every(f => { act((TList)f, f.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single()); f.Close(); }, f => f is TList))
+            using (Every(f => { act((TList)f, Grid(f)); f.Close(); }, f => f is TList))
                 run();
         }
 
@@ -70,6 +71,21 @@ namespace ME.EShop.Tests
             f => { f.Controls.Find("textBox_Nazev", true).Single().Text = "Dezerty"; Click(f, "button_OK"); },
             f => { strOpened = f.Controls.Find("textBox_Nazev", true).Single().Text; Click(f, "button_Cancel"); });
             Assert.Equal(new object[] { 1, 2, "Dezerty" }, new object[] { nShownOnOpen, nShownAfterNew, strOpened });
+        }
+
+        /// <summary>
+        /// Hotel → Obsazení pokojů fills its grid in one go (SuspendLayoutEx): with a second room
+        /// added to the seed's, both room rows show.
+        /// </summary>
+        [Fact]
+        public void ObsazeniPokoju_ShowsARowPerRoom()
+        {
+            var ds = Shop.Login();
+            new ME.EShop.DataEx.HotelPokoj(ds) { CisloPokoje = 102, TypPokojeID = 1 }.Insert();
+            int nShown = -1;
+            WhileShown<ME.EShop.FormOld.HotelObsazeniPokoju>(() => ME.EShop.FormOld.HotelObsazeniPokoju.Run(new MasterInfo { DataManagerCached = Shop.Login() }),
+                (list, grid) => nShown = grid.VisibleRowCount);
+            Assert.Equal(2, nShown);
         }
 
         /// <summary>

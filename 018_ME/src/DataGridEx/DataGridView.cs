@@ -381,6 +381,10 @@ namespace ME.DataGridEx
     private void ProcessExtendedMode()
     {
       Debug.Assert(bExtendedMode);
+      // do prázdné tabulky BeginLoadData přidá řádky bez hlášení a pak ohlásí Reset; Mono's DataGrid na něm
+      // přesune aktuální řádek dřív, než pro řádky udělá místo (viz AddTableRow): plní se bez vazby
+      bool bUnbound=DataTable.Rows.Count==0 && DataSource==DataView;
+      if (bUnbound) DataSource=null;
       try {
         base.SuspendLayout();
         try {
@@ -402,6 +406,7 @@ namespace ME.DataGridEx
       }
       finally {
         base.ResumeLayout();
+        if (bUnbound) DataSource=DataView;
       }
     }
 
