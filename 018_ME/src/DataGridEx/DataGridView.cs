@@ -381,8 +381,8 @@ namespace ME.DataGridEx
     private void ProcessExtendedMode()
     {
       Debug.Assert(bExtendedMode);
-      // do prázdné tabulky BeginLoadData přidá řádky bez hlášení a pak ohlásí Reset; Mono's DataGrid na něm
-      // přesune aktuální řádek dřív, než pro řádky udělá místo (viz AddTableRow): plní se bez vazby
+      // do prazdne tabulky BeginLoadData prida radky bez hlaseni a nakonec ohlasi Reset, na nemz DataGrid
+      // v Mono selze stejne jako u AddTableRow: plni se bez vazby
       bool bUnbound=DataTable.Rows.Count==0 && DataSource==DataView;
       if (bUnbound) DataSource=null;
       try {
@@ -649,8 +649,8 @@ namespace ME.DataGridEx
       foreach (object[] arrData in arrRows) AddTableRow(arrData);
     }
 
-    // Mono's DataGrid moves its current row onto the first row of an empty list before it makes room
-    // for that row and fails there (the rows stay hidden, a later click throws): the first row goes in unbound
+    // DataGrid v Mono presune aktualni radek na prvni radek prazdneho seznamu driv, nez pro nej udela misto,
+    // a selze (radky se neukazou, pozdejsi klik vyhodi IndexOutOfRange): prvni radek se pridava bez vazby
     private void AddTableRow(object[] arrObj)
     {
       bool bFirst=DataTable.Rows.Count==0 && DataSource==DataView;
