@@ -52,7 +52,7 @@ namespace ME.EShop.Tests
         /// <summary>
         /// Typy jídel: the seed's one row shows when the list opens; a row added by Nový shows, and
         /// selecting it moves the current row, so Otevřít opens it (Mono's DataGrid failed on the first
-        /// row of an empty list: the row stayed hidden and the current row stuck on row 1).
+        /// row of an empty list: that row stayed hidden).
         /// </summary>
         [Fact]
         public void TypyJidla_RowsShowOnOpen_OtevritOpensTheSelectedRow()
