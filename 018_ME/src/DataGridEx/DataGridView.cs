@@ -122,8 +122,7 @@ namespace ME.DataGridEx
       get {
         ArrayList arr=new ArrayList();
         for (int i=0;i<DataTable.Rows.Count;i++) {
-          // Mono's DataGrid keeps its row array from the last reset of the binding, shorter than the table after rows are added
-          try { if (IsSelected(i)) arr.Add(this[i]); } catch (IndexOutOfRangeException) { break; }
+          if (IsSelected(i)) arr.Add(this[i]);
         }
         if (arr.Count==0) {
           object obj=SelectedItem;
@@ -382,6 +381,10 @@ namespace ME.DataGridEx
     private void ProcessExtendedMode()
     {
       Debug.Assert(bExtendedMode);
+      // do prazdne tabulky BeginLoadData prida radky bez hlaseni a nakonec ohlasi Reset, na nemz DataGrid
+      // v Mono selze stejne jako u AddTableRow: plni se bez vazby
+      bool bUnbound=DataTable.Rows.Count==0 && DataSource==DataView;
+      if (bUnbound) DataSource=null;
       try {
         base.SuspendLayout();
         try {
@@ -403,6 +406,7 @@ namespace ME.DataGridEx
       }
       finally {
         base.ResumeLayout();
+        if (bUnbound) DataSource=DataView;
       }
     }
 
@@ -525,7 +529,7 @@ namespace ME.DataGridEx
       foreach (object[] arr in Cache.Rows) {
         int nID=GetIDFromData(arr);
         if (!(arrOrig[nID] is DataRow)) {
-          DataTable.Rows.Add(arr);
+          AddTableRow(arr);
         }
       }
     }
@@ -634,7 +638,7 @@ namespace ME.DataGridEx
         Cache.Rows.Add(arrObj);
       }
       else {
-        DataTable.Rows.Add(arrObj);
+        AddTableRow(arrObj);
         if (!bSirkySloupcuNastaveny) {
           LoadWidths();
         }
@@ -642,7 +646,17 @@ namespace ME.DataGridEx
     }
     public void AddRows(ArrayList arrRows)
     {
-      foreach (object[] arrData in arrRows) DataTable.Rows.Add(arrData);
+      foreach (object[] arrData in arrRows) AddTableRow(arrData);
+    }
+
+    // DataGrid v Mono presune aktualni radek na prvni radek prazdneho seznamu driv, nez pro nej udela misto,
+    // a selze (radky se neukazou, pozdejsi klik vyhodi IndexOutOfRange): prvni radek se pridava bez vazby
+    private void AddTableRow(object[] arrObj)
+    {
+      bool bFirst=DataTable.Rows.Count==0 && DataSource==DataView;
+      if (bFirst) DataSource=null;
+      DataTable.Rows.Add(arrObj);
+      if (bFirst) DataSource=DataView;
     }
 
     public ArrayList GetRowsArray()
