@@ -249,6 +249,7 @@ namespace ME.Editor.Dialog
 
 		internal void SaveData()
 		{
+			ME.WinForm.FormEditBase.TakeTypedNumbers(this);   // Mono: a width typed while its TextChanged read Value kept only the first digit
 			// Everything written to the elements happens inside one undo box, so the whole dialog
 			// is undone as a single step.
 			using( Engine.IUndo.NewBox() ) {
