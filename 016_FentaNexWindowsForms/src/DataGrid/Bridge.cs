@@ -245,6 +245,9 @@ namespace FentaNex.Windows.Forms.DataGrid {
 
 		private ColumnInfo<TDataObject, TValue> AddColumnInternal<TValue>(DataGridViewColumn col, string strHeaderText, bool bNotNull, Func<TDataObject, TValue> funGetValueFromObject, Action<TDataObject, TValue> funSetValueToObject, int nWidth, string strFormat) {
 
+			// The typed text is pushed as typed and converted by the column (as Windows does for
+			// an unbound text column); Mono would parse it first by the cell value's own type.
+			if (col is DataGridViewTextBoxColumn) col.CellTemplate = new TypedTextCell();
 			col.ReadOnly = (funSetValueToObject == null);
 			// Name is set to the title because stored column widths are keyed by column name.
 			col.Name = strHeaderText; // KVULI DB A RESTORE COLUMN WIDTHS !!!!!!!!
@@ -270,6 +273,11 @@ namespace FentaNex.Windows.Forms.DataGrid {
 			RestoreColumnWidth(info.Column);
 
 			return info;
+		}
+
+		private class TypedTextCell : DataGridViewTextBoxCell {
+			public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+				=> (formattedValue as string) == "" ? null : formattedValue;
 		}
 
 		public void ClearColumns() {
@@ -413,7 +421,11 @@ namespace FentaNex.Windows.Forms.DataGrid {
 
 		#region Grid Events
 		private void Grid_CellValuePushed(object sender, DataGridViewCellValueEventArgs e) {
-			this.DataStore.Set_ChangedValue_At_CellPosition(new CellPosition(e), e.Value);
+			// Mono pushes the typed text after CellValidated (Windows before it), so the text is
+			// made the column's type here and Save is enabled here, not only in CellValidated.
+			var cellPos = new CellPosition(e);
+			this.DataStore.Set_ChangedValue_At_CellPosition(cellPos, e.Value is string str ? GetValueFromString(cellPos, str) : e.Value);
+			UpdateSmazatButton();
 		}
 		private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e) {
 			// Rows past the active data (the inline add row) are not formatted.
@@ -1235,6 +1247,12 @@ namespace FentaNex.Windows.Forms.DataGrid {
 				if (FceDeleteObject == null || arrObjects.Length == 0)
 					return;
 				if (OnClosing())
+					return;
+				// OnClosing may have saved and reloaded the rows (new objects): the selected ones are
+				// taken again by ID from what the grid holds now.
+				var arrAll = AllDataObjects;
+				arrObjects = arrObjects.Select(o => arrAll.FirstOrDefault(a => a == o) ?? arrAll.FirstOrDefault(a => a.ID == o.ID)).Where(o => o != null).ToArray();
+				if (arrObjects.Length == 0)
 					return;
 				var bSmazatTed = true;
 				if (!NeptejSeNaDelete) {

@@ -76,7 +76,7 @@ namespace FentaNex.Windows.Forms.DataGrid
 
     protected bool ValidateDecimal(object objValue)
     {
-      string strValue = objValue.ToString();
+      string strValue = DecimalText(objValue);
       decimal val;
       if (strValue.IsEmpty() == false && decimal.TryParse(strValue, out val) == false)
       {
@@ -88,7 +88,7 @@ namespace FentaNex.Windows.Forms.DataGrid
 
     protected bool ValidateDecimalX(object objValue)
     {
-      string strValue = objValue.ToString();
+      string strValue = DecimalText(objValue);
       decimal val;
       if (strValue.IsEmpty() == false && decimal.TryParse(strValue, out val) == false)
       {
@@ -97,6 +97,12 @@ namespace FentaNex.Windows.Forms.DataGrid
       }
       return false;
     }
+
+    /// <summary>
+    /// A decimal comma, as a Czech user types it, is read as the culture's decimal separator too.
+    /// </summary>
+    protected static string DecimalText(object objValue)
+      => objValue.ToString().Replace(",", System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 
     /// <summary>
     /// Empty text passes; any parsed date before year 1900 is rejected, so 1.1.1899 shows a message

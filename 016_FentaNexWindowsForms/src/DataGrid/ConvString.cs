@@ -90,7 +90,7 @@ namespace FentaNex.Windows.Forms.DataGrid
     public override decimal ConvertBack(object obj)
     {
       if (obj != null)
-        return Convert.ToDecimal(obj);
+        return Convert.ToDecimal(obj is string ? DecimalText(obj) : obj);
       else
         return 0;
     }
@@ -108,7 +108,7 @@ namespace FentaNex.Windows.Forms.DataGrid
     public override decimal? ConvertBack(object obj)
     {
       if (obj != null)
-        return Convert.ToDecimal(obj);
+        return Convert.ToDecimal(obj is string ? DecimalText(obj) : obj);
       else
         return null;
     }

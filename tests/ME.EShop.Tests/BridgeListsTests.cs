@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using ME.Editor.Forms;
+using ME.EShop.DataEx;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    /// <summary>Lists on FentaNex.Windows.Forms.DataGrid.Bridge, opened as the menu opens them.</summary>
+    public class BridgeListsTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public BridgeListsTests(ShopServerFixture shop) { Shop = shop; }
+
+        static ToolStripItem Button(Form f, string strName) =>
+            f.Controls.Find("toolStrip1", true).OfType<ToolStrip>().Single().Items[strName];
+
+        /// <summary>
+        /// Typy produktů: a cell edited, another row selected, Smazat → save the edit? Yes →
+        /// delete? Yes: the edit is stored and the selected row deleted (the save reloads the rows).
+        /// </summary>
+        [Fact]
+        public void TypyProduktu_EditThenSmazat_SavesTheEditAndDeletesTheSelectedRow()
+        {
+            new TypProduktu(Shop.Login()) { Nazev = "Dárkové" }.Insert();
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            var boxes = new List<string>();
+            FormsListTests.Drive(() => SeznamTypuProduktu.Run(master),
+                f =>
+                {
+                    var g = FormsListTests.Grid(f);
+                    FormsListTests.Type(g, FormsListTests.Row(g, "Základní").Cells[0], "Základní balení");
+                    g.CurrentCell = FormsListTests.Row(g, "Dárkové").Cells[0];
+                    FormsListTests.Click(f, "toolStripButton_Smazat");
+                },
+                f => { boxes.Add(FormsListTests.BoxText(f)); f.DialogResult = DialogResult.Yes; },
+                f => { boxes.Add(FormsListTests.BoxText(f)); f.DialogResult = DialogResult.Yes; });
+            Assert.StartsWith("Opravdu chcete smazat", boxes[1]);
+            var arrNazvy = Shop.Login().SelectAll<TypProduktu>().Select(a => a.Nazev).ToArray();
+            Assert.Contains("Základní balení", arrNazvy);
+            Assert.DoesNotContain("Dárkové", arrNazvy);
+        }
+
+        /// <summary>
+        /// Jednotky: one edit (typed, cell left) enables Uložit změny, which stores it; a second
+        /// edit is then dropped with No at closing.
+        /// </summary>
+        [Fact]
+        public void Jednotky_OneEdit_EnablesUlozitZmeny()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            bool bEnabled = false;
+            FormsListTests.Drive(() => SeznamJednotek.Run(master),
+                f =>
+                {
+                    var g = FormsListTests.Grid(f);
+                    FormsListTests.Type(g, FormsListTests.Row(g, "gram").Cells[1], "gr");
+                    bEnabled = Button(f, "toolStripButton_UlozitZmeny").Enabled;
+                    FormsListTests.Click(f, "toolStripButton_UlozitZmeny");
+                },
+                f =>
+                {
+                    var g = FormsListTests.Grid(f);
+                    FormsListTests.Type(g, FormsListTests.Row(g, "gram").Cells[1], "grr");
+                    f.BeginInvoke((Action)f.Close);
+                },
+                f => f.DialogResult = DialogResult.No);
+            Assert.True(bEnabled);
+            Assert.Equal("gr", Shop.Login().SelectAll<Jednotka>().Single(a => a.Nazev == "gram").Zkratka);
+        }
+
+        /// <summary>
+        /// Jednotky: a Násobek typed with a decimal comma ("0,5") is taken and stored as 0.5.
+        /// </summary>
+        [Fact]
+        public void Jednotky_NasobekWithDecimalComma_IsStored()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            FormsListTests.Drive(() => SeznamJednotek.Run(master),
+                f =>
+                {
+                    var g = FormsListTests.Grid(f);
+                    FormsListTests.Type(g, FormsListTests.Row(g, "kilogram").Cells[4], "0,5");
+                    bool bInEdit = g.IsCurrentCellInEditMode;
+                    if (bInEdit) g.CancelEdit();
+                    Assert.False(bInEdit, "the cell stayed in edit");
+                    f.BeginInvoke((Action)f.Close);
+                },
+                f => f.DialogResult = DialogResult.Yes);
+            Assert.Equal(0.5m, Shop.Login().SelectAll<Jednotka>().Single(a => a.Nazev == "kilogram").NasobekMasterJednotky);
+        }
+    }
+}
