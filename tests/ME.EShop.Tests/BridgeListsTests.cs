@@ -44,6 +44,34 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Slevové kódy (UniversalSeznamForm): the toolbar with Nová/Uložit změny/Smazat lies
+        /// within its panel above the grid; the one row's Kód typed and the list closed while the
+        /// cell is still in edit: the close asks to save, Yes stores it.
+        /// </summary>
+        [Fact]
+        public void SlevoveKody_ToolbarShown_EditLeftInCellIsSavedOnClosing()
+        {
+            var ds = Shop.Login();
+            string strBox = null;
+            FormsListTests.Drive(() => ME.KlientForms.EShop.SeznamEshopDiscountCodes.RunSeznam(ds),
+                // a few ticks: Mono puts the strips back at their designer places after showing
+                f => { }, f => { }, f => { },
+                f =>
+                {
+                    var panel = ((ToolStripContainer)FormsListTests.Ctl(f, "ToolStripContainer1")).TopToolStripPanel;
+                    Assert.True(Button(f, "ToolStripButton_Nova").Owner.Bottom <= panel.Height, "toolbar under the grid");
+                    var g = (DataGridView)FormsListTests.Ctl(f, "DataGridMain");
+                    g.CurrentCell = g.Rows[0].Cells[0];
+                    g.BeginEdit(true);
+                    g.EditingControl.Text = "ZIMA15";
+                    f.BeginInvoke((Action)f.Close);
+                },
+                f => { strBox = FormsListTests.BoxText(f); f.DialogResult = DialogResult.Yes; });
+            Assert.StartsWith("Změnili jste data 1", strBox);
+            Assert.Equal("ZIMA15", Shop.Login().SelectAll<EshopDiscountCode>().Single().CodeText);
+        }
+
+        /// <summary>
         /// Jednotky: one edit (typed, cell left) enables Uložit změny, which stores it; a second
         /// edit is then dropped with No at closing.
         /// </summary>

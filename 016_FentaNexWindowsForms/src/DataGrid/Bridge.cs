@@ -341,6 +341,8 @@ namespace FentaNex.Windows.Forms.DataGrid {
 					// Moving the current cell to (0,0) ends the edit even when the grid has only
 					// one row, so the value is flushed before the original cell is restored.
 					SetCurrentCell(0, 0);
+					// The edited cell itself at (0,0) (a one-row list) is not left by the moves above.
+					if (Grid.IsCurrentCellInEditMode && !Grid.EndEdit()) return true;
 					Grid.CurrentCell = curEditCell;
 				} catch (Exception) {
 					return true; // problem - kdo vi co je v bunce, takze cancelnem

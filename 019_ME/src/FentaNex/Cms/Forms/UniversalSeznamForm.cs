@@ -168,6 +168,9 @@ namespace FentaNex.Cms.Forms {
             // 
             this.ToolStripContainer1.TopToolStripPanel.Controls.Add(this.toolStrip3);
             this.ToolStripContainer1.TopToolStripPanel.Controls.Add(this.toolStrip1);
+            // Two rows high, as Windows makes it from the strips' locations; Mono's panel sizes
+            // itself to one row and left toolStrip1 at (3,25) under the grid.
+            this.ToolStripContainer1.TopToolStripPanel.MinimumSize = new Size(0, 50);
             // 
             // toolStrip3
             // 
