@@ -19,7 +19,8 @@ namespace ME.EShop.Tests
 
         /// <summary>
         /// Typy produktů: a cell edited, another row selected, Smazat → save the edit? Yes →
-        /// delete? Yes: the edit is stored and the selected row deleted (the save reloads the rows).
+        /// delete? Yes: the edit is stored and the selected row deleted (the save reloads the rows);
+        /// Uložit změny is then off.
         /// </summary>
         [Fact]
         public void TypyProduktu_EditThenSmazat_SavesTheEditAndDeletesTheSelectedRow()
@@ -27,6 +28,7 @@ namespace ME.EShop.Tests
             new TypProduktu(Shop.Login()) { Nazev = "Dárkové" }.Insert();
             var master = new MasterInfo { DataManagerCached = Shop.Login() };
             var boxes = new List<string>();
+            bool bUlozitAfter = true;
             FormsListTests.Drive(() => SeznamTypuProduktu.Run(master),
                 f =>
                 {
@@ -36,8 +38,10 @@ namespace ME.EShop.Tests
                     FormsListTests.Click(f, "toolStripButton_Smazat");
                 },
                 f => { boxes.Add(FormsListTests.BoxText(f)); f.DialogResult = DialogResult.Yes; },
-                f => { boxes.Add(FormsListTests.BoxText(f)); f.DialogResult = DialogResult.Yes; });
+                f => { boxes.Add(FormsListTests.BoxText(f)); f.DialogResult = DialogResult.Yes; },
+                f => bUlozitAfter = Button(f, "toolStripButton_UlozitZmeny").Enabled);
             Assert.StartsWith("Opravdu chcete smazat", boxes[1]);
+            Assert.False(bUlozitAfter, "Uložit změny enabled with nothing left to save");
             var arrNazvy = Shop.Login().SelectAll<TypProduktu>().Select(a => a.Nazev).ToArray();
             Assert.Contains("Základní balení", arrNazvy);
             Assert.DoesNotContain("Dárkové", arrNazvy);

@@ -1896,6 +1896,8 @@ namespace FentaNex.Windows.Forms.DataGrid {
 					case DialogResult.Cancel:
 						return true;
 				}
+				// Saved or reloaded: nothing is left to save.
+				UpdateSmazatButton();
 				return false;
 			}
 			catch (Exception ex) {
