@@ -245,6 +245,9 @@ namespace FentaNex.Windows.Forms.DataGrid {
 
 		private ColumnInfo<TDataObject, TValue> AddColumnInternal<TValue>(DataGridViewColumn col, string strHeaderText, bool bNotNull, Func<TDataObject, TValue> funGetValueFromObject, Action<TDataObject, TValue> funSetValueToObject, int nWidth, string strFormat) {
 
+			// The typed text is pushed as typed and converted by the column (as Windows does for
+			// an unbound text column); Mono would parse it first by the cell value's own type.
+			if (col is DataGridViewTextBoxColumn) col.CellTemplate = new TypedTextCell();
 			col.ReadOnly = (funSetValueToObject == null);
 			// Name is set to the title because stored column widths are keyed by column name.
 			col.Name = strHeaderText; // KVULI DB A RESTORE COLUMN WIDTHS !!!!!!!!
@@ -270,6 +273,11 @@ namespace FentaNex.Windows.Forms.DataGrid {
 			RestoreColumnWidth(info.Column);
 
 			return info;
+		}
+
+		private class TypedTextCell : DataGridViewTextBoxCell {
+			public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+				=> (formattedValue as string) == "" ? null : formattedValue;
 		}
 
 		public void ClearColumns() {
@@ -333,6 +341,8 @@ namespace FentaNex.Windows.Forms.DataGrid {
 					// Moving the current cell to (0,0) ends the edit even when the grid has only
 					// one row, so the value is flushed before the original cell is restored.
 					SetCurrentCell(0, 0);
+					// The edited cell itself at (0,0) (a one-row list) is not left by the moves above.
+					if (Grid.IsCurrentCellInEditMode && !Grid.EndEdit()) return true;
 					Grid.CurrentCell = curEditCell;
 				} catch (Exception) {
 					return true; // problem - kdo vi co je v bunce, takze cancelnem
@@ -413,7 +423,11 @@ namespace FentaNex.Windows.Forms.DataGrid {
 
 		#region Grid Events
 		private void Grid_CellValuePushed(object sender, DataGridViewCellValueEventArgs e) {
-			this.DataStore.Set_ChangedValue_At_CellPosition(new CellPosition(e), e.Value);
+			// Mono pushes the typed text after CellValidated (Windows before it), so the text is
+			// made the column's type here and Save is enabled here, not only in CellValidated.
+			var cellPos = new CellPosition(e);
+			this.DataStore.Set_ChangedValue_At_CellPosition(cellPos, e.Value is string str ? GetValueFromString(cellPos, str) : e.Value);
+			UpdateSmazatButton();
 		}
 		private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e) {
 			// Rows past the active data (the inline add row) are not formatted.
@@ -1236,6 +1250,12 @@ namespace FentaNex.Windows.Forms.DataGrid {
 					return;
 				if (OnClosing())
 					return;
+				// OnClosing may have saved and reloaded the rows (new objects): the selected ones are
+				// taken again by ID from what the grid holds now.
+				var arrAll = AllDataObjects;
+				arrObjects = arrObjects.Select(o => arrAll.FirstOrDefault(a => a == o) ?? arrAll.FirstOrDefault(a => a.ID == o.ID)).Where(o => o != null).ToArray();
+				if (arrObjects.Length == 0)
+					return;
 				var bSmazatTed = true;
 				if (!NeptejSeNaDelete) {
 					var s = arrObjects.Length == 1 ?
@@ -1876,6 +1896,8 @@ namespace FentaNex.Windows.Forms.DataGrid {
 					case DialogResult.Cancel:
 						return true;
 				}
+				// Saved or reloaded: nothing is left to save.
+				UpdateSmazatButton();
 				return false;
 			}
 			catch (Exception ex) {
