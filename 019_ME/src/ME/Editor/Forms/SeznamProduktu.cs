@@ -70,7 +70,7 @@ namespace ME.Editor.Forms
             Bridge.SetCreate(() => new Produkt(DataManagerCached), this.toolStripButton_Nova);
             Bridge.SetEdit(a => ProduktForm.RunForm(DataManagerCached, this, a), this.toolStripButton_Otevrit);
             Bridge.SetSave(a => a.UpdateSmart(), this.toolStripButton_UlozitZmeny);
-            Bridge.SetDelete(a => a.Delete(), this.toolStripButton_Smazat);
+            Bridge.SetDelete(a => new ProduktCombo(a).DeleteSmart(), this.toolStripButton_Smazat);   // with its parts, as DeleteWithQuestion
             Bridge.AddStringColumn("Kód", a => a.Code, 100);
             Bridge.AddStringColumn("Název", a => a.Nazev, 300);
             Bridge.AddDecimalColumn("Cena bez DPH", a => a.CenaBezDPH, null, 100);

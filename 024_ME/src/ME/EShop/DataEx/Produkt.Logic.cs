@@ -297,13 +297,5 @@ namespace ME.EShop.DataEx
 				new ProduktCombo(this).DeleteSmart();
 			}
 		}
-
-		/// <summary>
-		/// Deletes the product with its parts through its combo; the combo deletes its own row here.
-		/// </summary>
-		public override void Delete()
-		{
-			if (JsemCombo) base.Delete(); else new ProduktCombo(this).DeleteSmart();
-		}
 	}
 }
