@@ -1,6 +1,6 @@
-// Stands in for the client's setup program (MarketKlientSTP.exe on the maker's update server, which
+// Stands in for the client's setup program (on the maker's update server, which
 // can't be had here). Shopconnect.ProcessKlientVersionUpdate40 (Web → Instalovat novou verzi)
-// downloads it to <temp>/FentaNex/MarketKlientSTP.exe, starts it with the program's path in quotes
+// downloads it to <temp>/FentaNex/, starts it with the program's path in quotes
 // and closes the program. This stand-in installs nothing: it appends what it was given (time, its
 // own path, the arguments) as a line to setup-log.txt beside itself and starts the program again.
 //

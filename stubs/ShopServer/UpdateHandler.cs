@@ -1,7 +1,7 @@
 // Stands in for the maker's update server (the client's fixed update address, which can't be had
 // here; the environment variable ME_UPDATE_SERVER points the client at this stand-in): serves the
 // setup program that Shopconnect.ProcessKlientVersionUpdate40 downloads,
-//   <web>/install/MarketKlientSTP.exe   the build of the setup stand-in stubs/Setup (Setup.exe)
+//   <web>/install/<setup file>   the build of the setup stand-in stubs/Setup (Setup.exe)
 // The version check before it (<web>/universal.api, GetLastKlientVersion40) is answered by SitePages.
 using Microsoft.AspNetCore.Http;
 
