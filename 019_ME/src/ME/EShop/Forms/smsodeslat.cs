@@ -244,7 +244,6 @@ namespace ME.EShop.Forms
             // comboEx_Okruh
             // 
             this.comboEx_Okruh.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboEx_Okruh.ItemHeight = 13;
             this.comboEx_Okruh.Location = new System.Drawing.Point(24, 40);
             this.comboEx_Okruh.MaxDropDownItems = 40;
             this.comboEx_Okruh.Name = "comboEx_Okruh";
