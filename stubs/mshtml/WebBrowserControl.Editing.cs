@@ -694,7 +694,8 @@ namespace mshtml
             TextLayout l = Layout;
             if (doc == null || l == null)
                 return;
-            shownState = StateOf(doc);
+            if (e.ClipRectangle.Contains(ClientRectangle))
+                shownState = StateOf(doc);      // a part drawn (where a menu closed) does not show an edit elsewhere
             SizeF size = CharSize;
             int a = -1, b = -1;
             if (doc.SelType == "Text" && doc.SelStart.Container != null)

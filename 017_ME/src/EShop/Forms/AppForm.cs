@@ -35,9 +35,10 @@ namespace ME.EShop.Forms
         partial void AktualizovatMenu();
 
         /// <summary>
-        /// Okno je aktivní (má fokus); WebEngine podle toho zpracovává klávesy.
+        /// Okno je aktivní (má fokus); WebEngine podle toho zpracovává klávesy. Podle fokusu: Mono
+        /// bez správce oken po zavření dialogu či menu Activated znovu nevyvolá.
         /// </summary>
-        public bool IsActivated { get; private set; }
+        public bool IsActivated => ContainsFocus;
 
         public bool IsToolbarBoldChecked
         {
@@ -74,18 +75,6 @@ namespace ME.EShop.Forms
             {
                 TryFun(action);
             }
-        }
-
-        protected override void OnActivated(EventArgs e)
-        {
-            this.IsActivated = true;
-            base.OnActivated(e);
-        }
-
-        protected override void OnDeactivate(EventArgs e)
-        {
-            this.IsActivated = false;
-            base.OnDeactivate(e);
         }
     }
 }

@@ -809,6 +809,7 @@ namespace ME.Editor.Dialog
 		void SaveAll()
 		{
 			Debug.Assert(arrTableElems != null);
+			ME.WinForm.FormEditBase.TakeTypedNumbers(this);   // Mono: a margin typed over the first 0 was read as 0
 			// All tabs are saved inside one undo box, so a single undo reverts the whole dialog.
 			// Apply and OK each create their own box.
 			using (Engine.IUndo.NewBox())
