@@ -234,6 +234,7 @@ public class Paragraph : IntelliForm
   /// </summary>
   private void SaveAll()
   {
+    ME.WinForm.FormEditBase.TakeTypedNumbers(this);   // Mono: a first-line indent typed over the first 0 was read as 0
     this.usrCtrlBorder.SaveDataTo(this.arrElems);
     this.usrCtrlBackground.SaveDataTo(this.arrElems);
     this.elementSize1.SaveDataTo(this.arrElems);
