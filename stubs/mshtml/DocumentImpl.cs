@@ -20,6 +20,9 @@ namespace mshtml
         readonly List<WeakReference<MarkupPointer>> pointers = new List<WeakReference<MarkupPointer>>();
         int version;
 
+        /// <summary>Counts the changes of the tree (the markup stream is made again when it changed).</summary>
+        internal int Version => version;
+
         internal readonly MarkupPointer SelStart;
         internal readonly MarkupPointer SelEnd;
         internal string SelType = "None";

@@ -88,7 +88,9 @@ namespace mshtml
         string StateOf(HTMLDocumentClass doc)
         {
             int Of(MarkupPointer p) => p.Container == null ? -1 : p.Pos;
-            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(doc.Tokens) + "|" + Of(doc.SelStart) + "|" + Of(doc.SelEnd) + "|" + doc.SelType
+            // the tree's change count, not the token list's hash code: Mono's hash codes come from the
+            // address, and a new list made at a reused address had the old list's code (a column was not drawn)
+            return doc.Version + "|" + Of(doc.SelStart) + "|" + Of(doc.SelEnd) + "|" + doc.SelType
                 + "|" + Of(doc.Caret.Ptr) + "|" + doc.Caret.Visible + "|" + Focused + "|" + scrollLine;
         }
 
@@ -694,7 +696,9 @@ namespace mshtml
             TextLayout l = Layout;
             if (doc == null || l == null)
                 return;
-            shownState = StateOf(doc);
+            // a paint of a part (where a menu or dialog closed) leaves the rest to the watch
+            if (e.ClipRectangle.Contains(ClientRectangle))
+                shownState = StateOf(doc);
             SizeF size = CharSize;
             int a = -1, b = -1;
             if (doc.SelType == "Text" && doc.SelStart.Container != null)
