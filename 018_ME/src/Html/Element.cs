@@ -1138,6 +1138,7 @@ namespace ME.Html {
       // Each pass skips whitespace, peeks at the next tag to decide whether this element ends
       // before it, and only otherwise consumes one atom.
       for (; ; ) {
+        int nWhiteFrom = nPos;
         Parser.SkipHTMLWhiteSpaces(arrHTML, ref nPos);
         if (nPos >= nHTMLEnd) 
           break;
@@ -1180,6 +1181,9 @@ namespace ME.Html {
           if (MustEndBefore(strTag)) {
             break;
           }
+          // White space between two inline elements ("</a> <strong>") is a space of the text.
+          if (nPos > nWhiteFrom && IsInlineElement(strTag) && Atoms.Count > 0 && Atoms[Atoms.Count - 1] is Element elemPrev && elemPrev.IsInline && elemPrev.TagName != "br")
+            Atoms.Add(new Data(" ", this));
         }
         IAtom atom = Parser.ParseAtom(Doc, arrHTML, this, ref nPos, out bool bIsTagEnd, bIsScript, out string strTagEnd);
         if (atom != null)

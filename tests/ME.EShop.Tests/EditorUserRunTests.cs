@@ -1,0 +1,100 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using FentaNex.Cms.WebServer;
+using ME.DataEx;
+using ME.Editor;
+using ME.EShop.DataEx;
+using ME.EShop.Forms;
+using Xunit;
+
+namespace ME.EShop.Tests
+{
+    /// <summary>Jobs of the page editor as a user does them in the main window (issue 15's run as a user).</summary>
+    public class EditorUserRunTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public EditorUserRunTests(ShopServerFixture shop) { Shop = shop; }
+
+        static WebEngine OpenWeb(AppForm frm, DataManagerCached ds)
+        {
+            var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
+            typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
+            frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
+            frm.Show();
+            frm.Activate();
+            Application.DoEvents();
+            return engine;
+        }
+
+        static void On(Control c, string method, System.EventArgs e) =>
+            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+
+        static void Click(WebEngine engine, int x, int y)
+        {
+            On(engine.Browser, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            On(engine.Browser, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        }
+
+        static void Wait()
+        {
+            for (int i = 0; i < 10; i++) { Thread.Sleep(50); Application.DoEvents(); }
+        }
+
+        static void Key(WebEngine engine, Keys key, int times) =>
+            Enumerable.Range(0, times).ToList().ForEach(i => On(engine.Browser, "OnKeyDown", new KeyEventArgs(key)));
+
+        /// <summary>
+        /// Tabulka → Vložit sloupce napravo with the caret in a cell of "O nás": when the closing menu
+        /// has the part under it painted, the whole page is still drawn again (the new column showed
+        /// only after the next click).
+        /// </summary>
+        [Fact]
+        public void TableColumnInserted_ThePageIsDrawnAgain()
+        {
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, Shop.Login());
+                engine.ShowPage(Shop.Login().SelectAll<Page>().First(p => p.Nazev == "O nás"));
+                Application.DoEvents();
+                Click(engine, 1, engine.Browser.Height - 2);   // the table's last row
+                Wait();
+                int nWhole = 0;
+                engine.Browser.Paint += (s, e) => { if (e.ClipRectangle.Contains(engine.Browser.ClientRectangle)) nWhole++; };
+
+                frm.menuItem_Tabulka_Vlozit_SloupceNapravo.PerformClick();
+                using (Graphics g = engine.Browser.CreateGraphics())
+                    On(engine.Browser, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 40, 10)));   // where the menu closed
+                Wait();
+
+                Assert.True(nWhole > 0, "the page was not drawn again after the column was inserted");
+            }
+        }
+
+        /// <summary>
+        /// Tučně on "Nabízíme", which a space parts from the following &lt;strong&gt;: the space is
+        /// stored (the stored page read "Nabízíme</span><strong>zelené").
+        /// </summary>
+        [Fact]
+        public void Tucne_BeforeAnInlineElement_TheSpaceBetweenIsStored()
+        {
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, Shop.Login());
+                engine.NavigateGoHome();
+                Application.DoEvents();
+                Click(engine, 1, engine.Browser.Height - 2);   // before "Vítejte v našem čajovém obchodě. "
+                Key(engine, Keys.Right, 33);
+                Key(engine, Keys.Shift | Keys.Right, 8);
+                Assert.Equal("Nabízíme", engine.Selection.GetSelectedText());
+
+                frm.toolbox_Bold.PerformClick();
+                frm.toolbox_Ulozit.PerformClick();
+
+                Assert.Matches("Nabízíme</span>\\s+<strong>zelené", Shop.Login().SelectByID<EditableContent>(1).TextDataEx);
+            }
+        }
+    }
+}
