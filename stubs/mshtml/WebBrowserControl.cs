@@ -149,6 +149,9 @@ namespace mshtml
             {
                 stream.CopyTo(memory);
                 finalUrl = response.ResponseUri ?? url;
+                // as IE: a picture is shown in a page of its own, not as text
+                if (response.ContentType.StartsWith("image/", StringComparison.OrdinalIgnoreCase))
+                    return "<html><head><title></title></head><body><img src=\"" + HTMLDocumentClass.EncodeAttribute(finalUrl.AbsoluteUri) + "\"></body></html>";
                 Encoding encoding = Encoding.UTF8;
                 try
                 {

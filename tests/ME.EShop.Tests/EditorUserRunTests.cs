@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FentaNex.Cms.WebServer;
+using FentaNex.FileFormat.Html;
 using ME.DataEx;
 using ME.Editor;
 using ME.EShop.DataEx;
@@ -94,6 +95,29 @@ namespace ME.EShop.Tests
                 frm.toolbox_Ulozit.PerformClick();
 
                 Assert.Matches("Nabízíme</span>\\s+<strong>zelené", Shop.Login().SelectByID<EditableContent>(1).TextDataEx);
+            }
+        }
+
+        /// <summary>
+        /// Přejít na cíl with the caret at a picture in a link to the picture (as Vložit → Galerii
+        /// obrázků makes them): the picture's address is shown as a picture, not as its bytes.
+        /// </summary>
+        [Fact]
+        public void PrejitNaCil_OnALinkedPicture_ShowsThePicture()
+        {
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, Shop.Login());
+                engine.NavigateGoHome();
+                Application.DoEvents();
+                engine.Browser.AxDoc.Elements().Single(e => e.className == "EditableContent").innerHTML = "<p>Čaj <a href=\"/img/zeleny-caj.png\"><img src=\"/img/zeleny-caj.png\"></a></p>";
+                Click(engine, engine.Browser.Width - 2, engine.Browser.Height - 2);   // after the picture
+
+                frm.toolbox_PrejitNaCil.PerformClick();
+                Wait();
+
+                Assert.EndsWith("/img/zeleny-caj.png", engine.Browser.Url.AbsoluteUri);
+                Assert.StartsWith("<img", engine.Browser.DomDocument.body.innerHTML, System.StringComparison.OrdinalIgnoreCase);
             }
         }
     }
