@@ -111,6 +111,35 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Jídla → Typ jídla and Menu → Jídelní lístek list each item by its name (all were
+        /// "-- nevíme --" and AddSoft kept one); the second item chosen is stored.
+        /// </summary>
+        [Fact]
+        public void JidloAndMenu_CombosListItemsByName_TheChosenSecondIsStored()
+        {
+            var ds = Shop.Login();
+            var master = new MasterInfo { DataManagerCached = ds };
+            var typ = new RestauraceTypJidla(ds) { Nazev = "Hlavní jídla" };
+            typ.Insert();
+            new ME.EShop.DataEx.RestauraceJidelniListek(ds) { Nazev = "Obědový" }.Insert();
+            var listek = new ME.EShop.DataEx.RestauraceJidelniListek(ds) { Nazev = "Večerní" };
+            listek.Insert();
+            void Choose(Form f, string strCombo, string strItem) { var c = (ComboBox)f.Controls.Find(strCombo, true).Single(); c.SelectedIndex = c.FindStringExact(strItem); }
+
+            WhileShown<SeznamRestauraceJidla, FormRestauraceJidlo>(() => { using (var f = new SeznamRestauraceJidla(master)) f.ShowIt(null, null); }, list =>
+            {
+                var grid = list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single();
+                grid.CurrentRowIndex = Array.FindIndex(grid.GetRowsArray().Cast<object[]>().ToArray(), r => r.Contains("Čajová polévka"));
+                Press(list, "toolBarButton_Otevrit");
+            }, f => { Choose(f, "comboEx_TypJidla", "Hlavní jídla"); NameAndOK(f, "Čajová polévka"); });
+            Assert.Equal(typ.ID, Shop.Login().SelectByID<RestauraceJidlo>(1).TypJidlaID);
+
+            WhileShown<SeznamRestauraceMenu, FormRestauraceMenu>(() => SeznamRestauraceMenu.RunForm(master), list => Press(list, "toolBarButton_Novy"),
+                f => { Choose(f, "comboEx_JidelniListek", "Večerní"); NameAndOK(f, "Polední menu"); });
+            Assert.Equal(listek.ID, Shop.Login().SelectAll<RestauraceMenu>().Single(a => a.Nazev == "Polední menu").JidelniListekID);
+        }
+
+        /// <summary>
         /// CK partners (SeznamCKPartneru): Nový opens the partner editor; the company name filled in
         /// and OK stores the company and the partner pointing at it.
         /// </summary>

@@ -108,6 +108,8 @@ namespace ME.EShop.DataEx
 			}
 		}
 
+		public override string NazevDoComba => Nazev;
+
 		/// <summary>
 		/// A record with no ID yet (ID 0 or less) cannot have child menus, so it returns an empty
 		/// array without querying. Each read queries again.

@@ -109,6 +109,7 @@ namespace ME.EShop.DataEx
 			}
 		}
 		public virtual int Poradi { get; set; }
+		public override string NazevDoComba => Nazev;
 		
 		/// <summary>
 		/// An unsaved category (ID 0 or less) gets an empty array without querying the database.
