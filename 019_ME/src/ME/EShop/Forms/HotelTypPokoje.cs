@@ -69,7 +69,7 @@ namespace ME.EShop.Forms
 		}
 		protected override void CheckData()
 		{
-			if (textBox_Nazev.Text == null)
+			if (string.IsNullOrWhiteSpace(textBox_Nazev.Text))
 			{
 				textBox_Nazev.Focus();
 				throw new FentaNex.Sys.ExceptionMessage("Nastavte název");

@@ -58,13 +58,15 @@ namespace ME.Editor.Forms
         }
 
         /// <summary>
-        /// Otevře typ ve starém editoru; Storno vrátí null (nic se nepřidá ani nezmění).
+        /// Otevře typ ve starém editoru; vrátí uložený typ ze shellu (s jeho ID), Storno vrátí null
+        /// (nic se nepřidá ani nezmění).
         /// </summary>
         private ME.EShop.DataEx.HotelTypPokoje EditTyp(ME.EShop.DataEx.HotelTypPokoje typ)
         {
             using (var form = new ME.EShop.Forms.HotelTypPokoje(Master))
             {
-                return form.ShowEdit(typ) == DialogResult.OK ? typ : null;
+                var shell = new HotelTypPokojeShell(DataSource, typ);
+                return form.ShowEdit(shell, false) == DialogResult.OK ? shell.HotelTypPokoje : null;
             }
         }
 

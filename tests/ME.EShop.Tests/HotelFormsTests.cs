@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Windows.Forms;
+using ME.Editor.Forms;
+using Xunit;
+using static ME.EShop.Tests.FormsListTests;
+
+namespace ME.EShop.Tests
+{
+    public class HotelFormsTests : IClassFixture<ShopServerFixture>
+    {
+        readonly ShopServerFixture Shop;
+        public HotelFormsTests(ShopServerFixture shop) { Shop = shop; }
+
+        /// <summary>
+        /// Hotel → Nastavení → Typy pokojů: an empty name is refused with "Nastavte název"; a new
+        /// type, renamed through Otevřít, shows its new name in the list and is stored once.
+        /// </summary>
+        [Fact]
+        public void SeznamHotelTypyPokoju_EmptyNameRefused_NewTypeRenamedIsOneRow()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            string strRefused = null;
+            Drive(() => SeznamHotelTypyPokoju.Run(master),
+                f => Click(f, "toolStripButton_Nova"),
+                f => Ok(f),
+                f => { strRefused = BoxText(f); f.Close(); },
+                f => { Ctl(f, "textBox_Nazev").Text = "Apartma"; Ok(f); },
+                f => { Grid(f).CurrentCell = Row(Grid(f), "Apartma").Cells[0]; Click(f, "toolStripButton_Otevrit"); },
+                f => { Ctl(f, "textBox_Nazev").Text = "Apartma Lux"; Ok(f); },
+                f => { Row(Grid(f), "Apartma Lux"); f.Close(); });
+            Assert.Equal("Nastavte název", strRefused);
+            Assert.Equal(new[] { "Apartma Lux", "Dvoulůžkový" }, Shop.Login().SelectAll<ME.EShop.DataEx.HotelTypPokoje>().Select(a => a.Nazev).OrderBy(a => a));
+        }
+    }
+}
