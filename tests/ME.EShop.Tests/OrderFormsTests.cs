@@ -207,6 +207,22 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// "Faktura" on the seed's order 2026001 (goods 149 + 129 at 12 %, delivery "Balík na poštu"
+        /// 99 at 21 %): the invoice made from its shipment charges the delivery once, and the seed's
+        /// invoice 26CH001E for that order has the same item amounts and totals.
+        /// </summary>
+        [Fact]
+        public void FakturaUniShell_FromSeedOrder_ChargesDeliveryOnce()
+        {
+            var ds = Shop.Login();
+            var shell = new FakturaUniShell(ds.SelectAll<Objednavka>().Single(a => a.CisloObjednavky == 2026001).ExpedujZbytekFaktury());
+            var seed = ds.SelectByID<FakturaUni>(1);   // 26CH001E
+            Assert.Equal(seed.Polozky.Select(a => (a.Mnozstvi, a.CenaBezDPH, a.ProcentoDPH, a.CenaSDPH)), shell.Polozky.Select(a => (a.Mnozstvi, a.CenaBezDPH, a.ProcentoDPH, a.CenaSDPH)));
+            Assert.Equal((377m, 54.15m, 431.15m), (shell.Faktura.CenaBezDPH, shell.Faktura.DPH, shell.Faktura.CenaSDPH));
+            Assert.Equal((seed.CenaBezDPH, seed.DPH, seed.CenaSDPH), (shell.Faktura.CenaBezDPH, shell.Faktura.DPH, shell.Faktura.CenaSDPH));
+        }
+
+        /// <summary>
         /// Reklama/Fakturační řady: the list shows the shop's series; Otevřít opens the editor,
         /// which refuses an empty name with the program's message and stays open; the new name is
         /// saved.
