@@ -30,7 +30,7 @@ namespace ME.EShop.Tests
                 {
                     ((TabControl)Ctl(f, "tabControl1")).SelectedTab = (TabPage)Ctl(f, "tabPage_Polozky");
                     var g = (DataGridView)Ctl(f, "dataGrid_Polozky");
-                    Type(g, Row(g, "Zelený čaj Sencha").Cells[1], "2");
+                    Type(g, Row(g, "CAJ-001 Zelený čaj Sencha").Cells[1], "2");
                     Ok(f);
                 });
 
