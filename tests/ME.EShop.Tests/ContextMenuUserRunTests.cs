@@ -67,6 +67,27 @@ namespace ME.EShop.Tests
             }
         }
 
+        /// <summary>Formát textového bloku on a block from Vložit → Textové pole: the margin typed over the first 0 is stored.</summary>
+        [Fact]
+        public void FormatTextovehoBloku_TypedMargin_IsStored()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenPageInLastCell(frm, ds);
+                frm.menuItem_Vlozit_TextovePole.PerformClick();
+                engine.Browser.AxDoc.Elements().Last(e => e.tagName == "DIV").MoveCaretToMe();
+                typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(frm.Browser, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+                frm.context_Prvky.Close();
+                RunDialog<ME.Editor.Dialog.DivBlock>(frm.context_Main_FormatTextovehoBloku, dlg =>
+                    dlg.Controls.Find("numericUpDown_Margin", true).Single().Controls.OfType<TextBox>().Single().Text = "7");
+                frm.toolbox_Ulozit.PerformClick();
+
+                Assert.Matches("<div [^>]*margin: 7px", Stored(ds));
+            }
+        }
+
         /// <summary>
         /// After a dialog from the menu closed, the editor still takes its keys: Tab in the table's
         /// last cell adds a row (the main window counted as inactive and every key went past WebEngine).

@@ -375,6 +375,7 @@ namespace ME.Editor.Dialog {
     ///  Ulozi data ze seznamu elementu
     /// </summary>
     private void SaveAll() {
+      ME.WinForm.FormEditBase.TakeTypedNumbers(this);   // Mono: a margin typed over the first 0 was read as 0
       // All five saves share one undo box, so a single undo reverts the whole format.
       using (Engine.IUndo.NewBox()) {
         usrCtrlBorder.SaveDataTo(arrElems);
