@@ -74,6 +74,21 @@ namespace ME.EShop.Tests
             }
         }
 
+        /// <summary>Aktuální produkt → Upravit produkt twice on one page, then Vytvořit kopii: each opens with the price stored last.</summary>
+        [Fact]
+        public void UpravitProdukt_Twice_ShowsTheStoredPrice_AndTheCopyStartsFromIt()
+        {
+            var ceny = new List<string>();
+            using (var frm = OpenWeb("/caje/zeleny-caj-sencha"))
+            {
+                foreach (string strCena in new[] { "259", "269" })
+                    FormsListTests.Drive(frm.menuItem_Produkt.PerformClick, f => { ceny.Add(FormsListTests.Ctl(f, "textBox_Cena").Text); FormsListTests.Ctl(f, "textBox_Cena").Text = strCena; FormsListTests.Ok(f); });
+                FormsListTests.Drive(frm.menuItem_VytvoritKopiiProduktu.PerformClick, f => { ceny.Add(FormsListTests.Ctl(f, "textBox_Cena").Text); f.Close(); });
+            }
+            Assert.Equal(new[] { "259", "269" }, ceny.Skip(1));
+            Assert.Equal(269m, Shop.Login().SelectAll<Produkt>().Single(p => p.Code == "CAJ-001").CenaBezDPH);
+        }
+
         /// <summary>Reklama → Google Merchant: the equivalent typed at a category is saved to the shop.</summary>
         [Fact]
         public void GoogleMerchant_EquivalentTypedInTheList_IsSaved()

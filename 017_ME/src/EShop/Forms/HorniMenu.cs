@@ -138,7 +138,8 @@ namespace ME.EShop.Forms
         /// The menu item Tag must hold a ProduktAKategorie. If sender is not a ToolStripMenuItem,
         /// or its Tag is another type, the casts yield null and the dereference throws inside
         /// TryFunWait, where TryFun catches it. The same applies to SmazatProdukt, Produkt and
-        /// FceKategorieClick.
+        /// FceKategorieClick. Upravit produkt and Vytvořit kopii read the tag's product again by its ID,
+        /// so each open starts from what is stored, not from the page's copy.
         /// </summary>
         public void VytvoritKopiiProduktu(object sender)
         {
@@ -146,7 +147,7 @@ namespace ME.EShop.Forms
                 ME.Editor.Forms.ProduktForm.RunFormDuplicate(
                 Engine.DataManagerCached,
                 null,
-                ((sender as ToolStripMenuItem).Tag as ProduktAKategorie).Produkt));
+                Engine.DataManagerCached.SelectByID<Produkt>(((sender as ToolStripMenuItem).Tag as ProduktAKategorie).Produkt.ID)));
         }
 
         public void SmazatProdukt(object sender)
@@ -162,7 +163,7 @@ namespace ME.EShop.Forms
                 ME.Editor.Forms.ProduktForm.RunForm(
                 Engine.DataManagerCached,
                 null,
-                ((sender as ToolStripMenuItem).Tag as ProduktAKategorie).Produkt));
+                Engine.DataManagerCached.SelectByID<Produkt>(((sender as ToolStripMenuItem).Tag as ProduktAKategorie).Produkt.ID)));
         }
 
         /// <summary>
