@@ -21,6 +21,9 @@ namespace ME.EShop
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 ToolStripManager.Renderer = new Office2007Renderer();
+                // An error that a window's handler raises (e.g. a dialog's button) is shown to the
+                // user; the dialog stays open (Mono would otherwise take every window away).
+                Application.ThreadException += (sender, e) => Msg.Error(e.Exception);
 
 
                 // The splash screen is shown before the main form is built. It closes on the first
