@@ -104,5 +104,29 @@ namespace ME.EShop.Tests
             });
             Assert.Equal(3, Shop.Login().SelectAll<RestauraceMenu>().Single(a => a.Nazev == "Polední menu").Poradi);
         }
+
+        /// <summary>
+        /// Hotel → Pokoje → Otevřít → Ceny: 1250 typed into Základní cena's "1 Lůž.:" cell (key
+        /// presses to the cell's DataGridTextBox, which threw without its grid), then OK, whose focus
+        /// ends the edit: the price is stored.
+        /// </summary>
+        [Fact]
+        public void HotelPokoj_PriceTypedIntoZakladniCena_IsStored()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            var wndProc = typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            FormsListTests.Drive(() => ME.EShop.FormOld.SeznamHotelPokoj.Run(master), list => list.BeginInvoke((Action)(() => Press(list, "toolBarButton_Otevrit"))), f =>
+            {
+                ((TabControl)f.Controls.Find("tabControl1", true).Single()).SelectedIndex = 1;
+                var ceny = (ME.DataGridEx.DataGridView)f.Controls.Find("dataGridView_ZakladniCena", true).Single();
+                ceny.CurrentCell = new DataGridCell(0, 0);
+                var box = ceny.Controls.OfType<DataGridTextBox>().Single(b => b.Visible);
+                foreach (char c in "1250")
+                    wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });   // WM_CHAR
+                f.Controls.Find("button_OK", true).Single().Focus();
+                Click(f, "button_OK");
+            }, list => list.Close());
+            Assert.Equal(1250m, Shop.Login().SelectAll<ME.EShop.DataEx.HotelPokoj>().Single().ZakladniCena.CenyLuzek[0].CenaSDPH_ForWeb);
+        }
     }
 }

@@ -226,12 +226,17 @@ namespace ME.DataGridEx
 		//--
 		protected override bool Commit(CurrencyManager currencyManager, int nRowNum)
 		{
-			HideEditBox();
 			// Any failure below ends the edit and still returns true, so the grid moves on without
 			// writing the value. A numeric parse error from GetSelectedItem lands here after its
 			// message is shown.
+			// The editor is hidden after its value is written: Mono commits on the grid's Leave
+			// (a click on OK) while the editor still has focus, and the grid focused by HideEditBox
+			// is entered again, whose Edit reloads the editor with the stored value.
 			if (!bInEdit)
+				{
+				HideEditBox();
 				return true;
+				}
 
 			Debug.Assert(nRowEdited == nRowNum);
 
@@ -260,11 +265,13 @@ namespace ME.DataGridEx
 				}
 			catch (System.Exception)
 				{
+				HideEditBox();
 				EndEdit();
 				return true;
 				}
 			//--
 
+			HideEditBox();
 			EndEdit();
 			return true;
 		}
@@ -585,6 +592,7 @@ namespace ME.DataGridEx
 				//
 				if (comboBox != null) dataGrid.Controls.Add(comboBox);
 				if (textBox != null) dataGrid.Controls.Add(textBox);
+				if (textBox != null) textBox.SetDataGrid(dataGrid);
 				if (checkBox != null) dataGrid.Controls.Add(checkBox);
 				if (numericBox != null) dataGrid.Controls.Add(numericBox);
 				if (bitmapBox != null) dataGrid.Controls.Add(bitmapBox);
