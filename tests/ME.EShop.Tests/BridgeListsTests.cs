@@ -123,5 +123,32 @@ namespace ME.EShop.Tests
                 f => f.DialogResult = DialogResult.Yes);
             Assert.Equal(0.5m, Shop.Login().SelectAll<Jednotka>().Single(a => a.Nazev == "kilogram").NasobekMasterJednotky);
         }
+
+        /// <summary>
+        /// Zákaznické skupiny: a click on a combo cell and one more on it opens its combo (Mono made the
+        /// form's BindingContext only then, and the grid, binding again, went back to its first cell);
+        /// Cenová skupina Základní and Stránka po přihlášení /o-nas chosen, Uložit změny: both stored.
+        /// </summary>
+        [Fact]
+        public void ZakaznickeSkupiny_ComboCellsClicked_ChosenValuesAreStored()
+        {
+            var ds = Shop.Login();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            FormsListTests.Drive(() => Seznam_CustomerGroup.Run(ds), f =>
+            {
+                var g = FormsListTests.Grid(f);
+                foreach (var (strColumn, strText) in new[] { ("Cenová skupina", "Základní"), ("Stránka po přihlášení", "/o-nas") })
+                {
+                    var r = g.GetCellDisplayRectangle(g.Columns[strColumn].Index, 0, false);
+                    foreach (var strOn in new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp" })
+                        typeof(DataGridView).GetMethod(strOn, flags).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + 10, r.Y + 5, 0) });
+                    var combo = (ComboBox)g.EditingControl;
+                    combo.SelectedIndex = combo.FindStringExact(strText);
+                }
+                FormsListTests.Click(f, "toolStripButton_UlozitZmeny");
+            });
+            var skupina = Shop.Login().SelectByID<CustomerGroup>(1);
+            Assert.Equal((1, "/o-nas"), (skupina.CenovaSkupinaZakaznikuID, skupina.UvodniURL));
+        }
     }
 }

@@ -1458,6 +1458,9 @@ namespace FentaNex.Windows.Forms.DataGrid {
 
 		private void InitDataGridViewEventHandlers() {
 			Grid.VirtualMode = true;
+			// Mono makes the form's BindingContext only when a combo cell's editor first binds its
+			// list; the grid, told of it, binds again and moves to its first cell, ending that edit.
+			Grid.BindingContext = new BindingContext();
 			Grid.PreviewKeyDown += Grid_PreviewKeyDown;
 			InitGridHandlers();
 			InitRowHandlers();
