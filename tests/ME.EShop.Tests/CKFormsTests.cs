@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using ME.EShop.DataEx;
 using ME.EShop.Forms;
 using Xunit;
+using static ME.EShop.Tests.FullDataGridFormsTests;
 
 namespace ME.EShop.Tests
 {
@@ -259,13 +260,6 @@ namespace ME.EShop.Tests
     {
         readonly ShopServerFixture Shop;
         public CKSeznamyFormsTests(ShopServerFixture shop) { Shop = shop; }
-
-        static void Press(Form list, string strButton)
-        {
-            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-            var btn = (ToolBarButton)typeof(ME.WinForm.FormFullDataGrid).GetField(strButton, flags).GetValue(list);
-            typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(btn.Parent, new object[] { new ToolBarButtonClickEventArgs(btn) });
-        }
 
         /// <summary>
         /// Runs the orderers list; once shown, act presses a button; the editor it opens gets fill

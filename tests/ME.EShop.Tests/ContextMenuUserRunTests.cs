@@ -20,18 +20,11 @@ namespace ME.EShop.Tests
         /// <summary>The shown window with the web open (as OtevriWeb), "O nás" loaded and the caret in the table's last cell.</summary>
         static WebEngine OpenPageInLastCell(AppForm frm, DataManagerCached ds)
         {
-            var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
-            typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
-            frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
-            frm.Show();
-            frm.Activate();
-            frm.UpdateMenu();
+            var engine = EditorInputTests.OpenShown(frm, ds);
             engine.ShowPage(ds.SelectAll<Page>().First());
             Application.DoEvents();
             engine.Browser.AxDoc.Elements().Last(e => e.tagName == "TD").MoveCaretToMe();
-            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(frm.Browser, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
-            frm.context_Prvky.Close();
+            EditorActionsTests.RightClick(frm);
             return engine;
         }
 

@@ -8,6 +8,7 @@ using ME.EShop.Forms;
 using FentaNex.Cms.WebServer;
 using FentaNex.FileFormat.Html;
 using Xunit;
+using static ME.EShop.Tests.PageEditorTests;
 
 namespace ME.EShop.Tests
 {
@@ -20,10 +21,7 @@ namespace ME.EShop.Tests
         /// <summary>The window with the web open (as OtevriWeb) and the page "O nás" shown.</summary>
         static WebEngine OpenPage(AppForm frm, DataManagerCached ds)
         {
-            var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
-            typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
-            frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
-            frm.UpdateMenu();
+            var engine = OpenWeb(frm, ds);
             engine.ShowPage(ds.SelectAll<Page>().First());
             return engine;
         }
@@ -31,16 +29,8 @@ namespace ME.EShop.Tests
         static IHTMLElement Paragraph(WebEngine engine) =>
             engine.Browser.AxDoc.Elements().Single(e => e.className == "EditableContent").AsNode().firstChild as IHTMLElement;
 
-        static IMarkupPointer2 In(WebEngine engine, IHTMLElement elem, int nChars)
-        {
-            IMarkupPointer2 ptr = engine.Browser.AxDoc.CreateMarkupPointer();
-            ptr.MoveAdjacentToElement(elem, _ELEMENT_ADJACENCY.ELEM_ADJ_AfterBegin);
-            ptr.RightMove(nChars);
-            return ptr;
-        }
-
         /// <summary>A right click in the page: the editor's context menu for the selection.</summary>
-        static void RightClick(AppForm frm)
+        internal static void RightClick(AppForm frm)
         {
             typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(frm.Browser, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });

@@ -22,22 +22,21 @@ namespace ME.EShop.Tests
         readonly ShopServerFixture Shop;
         public EditorInputTests(ShopServerFixture shop) { Shop = shop; }
 
-        static WebEngine OpenWeb(AppForm frm, DataManagerCached ds)
+        /// <summary>The shown, active window with the web open (as OtevriWeb).</summary>
+        internal static WebEngine OpenShown(AppForm frm, DataManagerCached ds)
         {
-            var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
-            typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
-            frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
+            var engine = PageEditorTests.OpenWeb(frm, ds);
             frm.Show();
             frm.Activate();
             Application.DoEvents();
             return engine;
         }
 
-        static void On(Control c, string method, System.EventArgs e) =>
+        internal static void On(Control c, string method, System.EventArgs e) =>
             c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
 
         /// <summary>A left click (or double click) at a point of the browser, held by Shift or not.</summary>
-        static void Click(WebEngine engine, int x, int y, int clicks = 1)
+        internal static void Click(WebEngine engine, int x, int y, int clicks = 1)
         {
             On(engine.Browser, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, clicks, x, y, 0));
             On(engine.Browser, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, clicks, x, y, 0));
@@ -74,7 +73,7 @@ namespace ME.EShop.Tests
             var ds = Shop.Login();
             using (var frm = new AppForm())
             {
-                var engine = OpenWeb(frm, ds);
+                var engine = OpenShown(frm, ds);
                 Clanek clanek = ds.SelectAll<Clanek>().First();
                 engine.ShowClanek(clanek);
                 Application.DoEvents();  // the shown window's browser completes the page through its queue
@@ -99,7 +98,7 @@ namespace ME.EShop.Tests
         {
             using (var frm = new AppForm())
             {
-                var engine = OpenWeb(frm, Shop.Login());
+                var engine = OpenShown(frm, Shop.Login());
                 engine.NavigateGoHome();
                 Application.DoEvents();
                 Click(engine, 1, engine.Browser.Height - 2, 2);
@@ -124,7 +123,7 @@ namespace ME.EShop.Tests
         {
             using (var frm = new AppForm())
             {
-                var engine = OpenWeb(frm, Shop.Login());
+                var engine = OpenShown(frm, Shop.Login());
                 engine.NavigateGoHome();
                 Application.DoEvents();
                 Click(engine, engine.Browser.Width - 2, engine.Browser.Height - 2);

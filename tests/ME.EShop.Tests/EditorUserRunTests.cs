@@ -10,6 +10,7 @@ using ME.Editor;
 using ME.EShop.DataEx;
 using ME.EShop.Forms;
 using Xunit;
+using static ME.EShop.Tests.EditorInputTests;
 
 namespace ME.EShop.Tests
 {
@@ -18,26 +19,6 @@ namespace ME.EShop.Tests
     {
         readonly ShopServerFixture Shop;
         public EditorUserRunTests(ShopServerFixture shop) { Shop = shop; }
-
-        static WebEngine OpenWeb(AppForm frm, DataManagerCached ds)
-        {
-            var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
-            typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
-            frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
-            frm.Show();
-            frm.Activate();
-            Application.DoEvents();
-            return engine;
-        }
-
-        static void On(Control c, string method, System.EventArgs e) =>
-            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-
-        static void Click(WebEngine engine, int x, int y)
-        {
-            On(engine.Browser, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
-            On(engine.Browser, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
-        }
 
         static void Wait()
         {
@@ -57,7 +38,7 @@ namespace ME.EShop.Tests
         {
             using (var frm = new AppForm())
             {
-                var engine = OpenWeb(frm, Shop.Login());
+                var engine = OpenShown(frm, Shop.Login());
                 engine.ShowPage(Shop.Login().SelectAll<Page>().First(p => p.Nazev == "O nás"));
                 Application.DoEvents();
                 Click(engine, 1, engine.Browser.Height - 2);   // the table's last row
@@ -83,7 +64,7 @@ namespace ME.EShop.Tests
         {
             using (var frm = new AppForm())
             {
-                var engine = OpenWeb(frm, Shop.Login());
+                var engine = OpenShown(frm, Shop.Login());
                 engine.NavigateGoHome();
                 Application.DoEvents();
                 Click(engine, 1, engine.Browser.Height - 2);   // before "Vítejte v našem čajovém obchodě. "
@@ -107,7 +88,7 @@ namespace ME.EShop.Tests
         {
             using (var frm = new AppForm())
             {
-                var engine = OpenWeb(frm, Shop.Login());
+                var engine = OpenShown(frm, Shop.Login());
                 engine.NavigateGoHome();
                 Application.DoEvents();
                 engine.Browser.AxDoc.Elements().Single(e => e.className == "EditableContent").innerHTML = "<p>Čaj <a href=\"/img/zeleny-caj.png\"><img src=\"/img/zeleny-caj.png\"></a></p>";

@@ -205,7 +205,7 @@ namespace ME.EShop.Tests
         readonly ShopServerFixture Shop;
         public FullDataGridFormsTests(ShopServerFixture shop) { Shop = shop; }
 
-        static void Press(Form list, string strButton)
+        internal static void Press(Form list, string strButton)
         {
             var flags = BindingFlags.NonPublic | BindingFlags.Instance;
             var btn = (ToolBarButton)typeof(ME.WinForm.FormFullDataGrid).GetField(strButton, flags).GetValue(list);

@@ -9,6 +9,7 @@ using FentaNex.FileFormat.Html;
 using ME.DataEx;
 using ME.EShop.DataEx;
 using Xunit;
+using static ME.EShop.Tests.PageEditorTests;
 
 namespace ME.EShop.Tests
 {
@@ -17,16 +18,6 @@ namespace ME.EShop.Tests
     {
         readonly ShopServerFixture Shop;
         public MenuGalerieTests(ShopServerFixture shop) { Shop = shop; }
-
-        /// <summary>What OtevriWeb does after the login: the editor over the window's browser.</summary>
-        static WebEngine OpenWeb(AppForm frm, DataManagerCached ds)
-        {
-            var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
-            typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
-            frm.Browser.DocumentCompleted += engine.AxWebBrowser_DocumentCompleted;
-            frm.UpdateMenu();
-            return engine;
-        }
 
         /// <summary>Runs the action while a timer hands each dialog it opens to step (unknown ones are closed).</summary>
         static void Drive<TForm>(System.Action run, System.Action<TForm> step) where TForm : Form

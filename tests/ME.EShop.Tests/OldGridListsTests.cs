@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ME.EShop.DataEx;
 using ME.EShop.Forms;
 using Xunit;
+using static ME.EShop.Tests.FullDataGridFormsTests;
 
 namespace ME.EShop.Tests
 {
@@ -17,13 +18,6 @@ namespace ME.EShop.Tests
     {
         readonly ShopServerFixture Shop;
         public OldGridListsTests(ShopServerFixture shop) { Shop = shop; }
-
-        static void Press(Form list, string strButton)
-        {
-            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
-            var btn = (ToolBarButton)typeof(ME.WinForm.FormFullDataGrid).GetField(strButton, flags).GetValue(list);
-            typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(btn.Parent, new object[] { new ToolBarButtonClickEventArgs(btn) });
-        }
 
         /// <summary>Runs the modal list; once shown, act gets it; each editor opened is handed to the next of editors; then the list is closed.</summary>
         static void WhileShown<TList>(Action run, Action<TList, ME.DataGridEx.DataGridView> act, params Action<Form>[] editors) where TList : Form

@@ -64,7 +64,7 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>What OtevriWeb does after the login: the editor over the window's browser.</summary>
-        static WebEngine OpenWeb(AppForm frm, DataManagerCached ds)
+        internal static WebEngine OpenWeb(AppForm frm, DataManagerCached ds)
         {
             var engine = new WebEngine(frm, ds, new CurrentStatusFeederData { DataSource = ds });
             typeof(AppForm).GetProperty("WebEngine").SetValue(frm, engine);
@@ -78,7 +78,7 @@ namespace ME.EShop.Tests
         static string Content(WebEngine engine) => ContentElem(engine).innerHTML;
 
         /// <summary>A pointer at the start of the element's content, moved the given steps right.</summary>
-        static IMarkupPointer2 In(WebEngine engine, IHTMLElement elem, int nChars)
+        internal static IMarkupPointer2 In(WebEngine engine, IHTMLElement elem, int nChars)
         {
             IMarkupPointer2 ptr = engine.Browser.AxDoc.CreateMarkupPointer();
             ptr.MoveAdjacentToElement(elem, _ELEMENT_ADJACENCY.ELEM_ADJ_AfterBegin);

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ME.EShop.DataEx;
 using ME.EShop.Forms;
 using Xunit;
+using static ME.EShop.Tests.FullDataGridFormsTests;
 
 namespace ME.EShop.Tests
 {
@@ -16,13 +17,6 @@ namespace ME.EShop.Tests
     {
         readonly ShopServerFixture Shop;
         public RestauraceFormsTests(ShopServerFixture shop) { Shop = shop; }
-
-        static void Press(Form list, string strButton)
-        {
-            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
-            var btn = (ToolBarButton)typeof(ME.WinForm.FormFullDataGrid).GetField(strButton, flags).GetValue(list);
-            typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(btn.Parent, new object[] { new ToolBarButtonClickEventArgs(btn) });
-        }
 
         /// <summary>
         /// Runs the modal list; once shown, act presses its buttons; each editor it opens gets fill;
