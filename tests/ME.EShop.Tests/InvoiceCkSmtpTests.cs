@@ -18,6 +18,39 @@ namespace ME.EShop.Tests
         public InvoiceCkSmtpTests(ShopServerFixture shop) { Shop = shop; }
 
         /// <summary>
+        /// The opened invoice's "Ukaž fakturu v PDF" opens faktuni.pdf?id=1 through ME_BROWSER:
+        /// unchanged, it opens at once; with a typed change, Storno on the question opens nothing, Ano saves and opens.
+        /// </summary>
+        [Fact]
+        public void FakturaUniForm_PdfButton_OpensTheInvoicePdfAfterTheSave()
+        {
+            string strLog = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "me-browser-" + Guid.NewGuid().ToString("N"));
+            System.IO.File.WriteAllText(strLog + ".sh", "#!/bin/sh\necho \"$@\" >> " + strLog + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + strLog + ".sh").WaitForExit();
+            Environment.SetEnvironmentVariable("ME_BROWSER", strLog + ".sh");
+            try
+            {
+                new FakturaUniShell(Shop.Login().SelectByID<FakturaUni>(1)).UpdateSmart();   // the seed's invoice gets its VAT rows stored
+                Drive(() => FakturaUniForm.RunForm(Shop.Login(), null, Shop.Login().SelectByID<FakturaUni>(1)),
+                    f => Click(f, "toolStripButton1_PdfFaktura"),
+                    f => { Ctl(f, "textBox_Odberatel_Mesto").Text = "Olomouc"; Click(f, "toolStripButton1_PdfFaktura"); },
+                    box => box.DialogResult = DialogResult.Cancel,
+                    f => Click(f, "toolStripButton1_PdfFaktura"),
+                    box => box.DialogResult = DialogResult.Yes,
+                    f => f.Close());
+                for (int i = 0; i < 40 && !(System.IO.File.Exists(strLog) && System.IO.File.ReadAllLines(strLog).Length >= 2); i++) System.Threading.Thread.Sleep(50);
+                Assert.Equal(Enumerable.Repeat(Shop.Url + "/faktuni.pdf?id=1", 2), System.IO.File.Exists(strLog) ? System.IO.File.ReadAllLines(strLog) : new string[0]);
+                Assert.Equal("Olomouc", Shop.Login().SelectByID<FakturaUni>(1).Odberatel_Mesto);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ME_BROWSER", null);
+                System.IO.File.Delete(strLog + ".sh");
+                System.IO.File.Delete(strLog);
+            }
+        }
+
+        /// <summary>
         /// Seznam faktur → Otevřít on the seed's invoice, quantity 2 on its first line, OK: the line's
         /// and the invoice's totals follow, and the invoice keeps its sequence number (26CH001E in 2026).
         /// </summary>

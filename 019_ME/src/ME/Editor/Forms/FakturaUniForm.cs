@@ -231,11 +231,12 @@ namespace ME.Editor.Forms
             this.TryFun(() =>
             {
                 // Unsaved edits must be stored first. Declining the question aborts the action.
-                if (Shell.HasChanged())
+                if (Procesor.HasChanged())
                 {
                     if (!Ut.Message.QuestionYNC_B("Před touto akcí je potřeba uložit tento formulář. Souhlasíte?")) return;
                     Procesor.SaveToDB();
                 }
+                Shell.Faktura.ShowFakturaPDF();
             });
         }
 
