@@ -202,6 +202,31 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Vložit tabulku: Počet řádků 0 typed and left (shown as 1), then 3 typed over it and OK
+        /// without leaving: the table has 3 rows of 2 (Mono read the box's Value as 1 still).
+        /// </summary>
+        [Fact]
+        public void Insert_TableWithRowsRetypedAfterACorrection()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowUrl(ds.SelectAll<Url>().First(u => u.Typ == UrlType.EType.Kategorie));
+                ConfirmDialog<ME.Editor.Dialog.TableInsert>(() => engine.ActionsHtml.VlozitTabulku(), f =>
+                {
+                    var rows = (NumericUpDown)f.Controls.Find("numericUpDown_Radky", true).Single();
+                    rows.Controls.OfType<TextBox>().Single().Text = "0";
+                    Assert.Equal(1, rows.Value);   // validated as on leaving the box: it shows 1
+                    rows.Controls.OfType<TextBox>().Single().Text = "3";
+                });
+                IHTMLElement table = ContentElem(engine).AsNode().firstChild as IHTMLElement;
+                Assert.Equal(3, table.AllKids().Count(e => e.tagName == "TR"));
+                Assert.Equal(6, table.AllKids().Count(e => e.tagName == "TD"));
+            }
+        }
+
+        /// <summary>
         /// The table jobs on the page's contact table: merge the two cells of a row, split them
         /// again, a column on the right and one on the left, then delete the table.
         /// </summary>

@@ -25,12 +25,12 @@ namespace ME.Editor.Dialog
 
 		public int NumRows
 		{
-			get { return (int)numericUpDown_Radky.Value; }
+			get { ME.WinForm.FormEditBase.TakeTypedNumbers(this); return (int)numericUpDown_Radky.Value; }   // Mono: a number retyped after a corrected one was read as the corrected one
 		}
 
 		public int NumColumns
 		{
-			get { return (int)numericUpDown_Sloupce.Value; }
+			get { ME.WinForm.FormEditBase.TakeTypedNumbers(this); return (int)numericUpDown_Sloupce.Value; }
 		}
 
 		private void Button_OK_Click(object sender, EventArgs e)
