@@ -5,7 +5,7 @@
 // Everything lives under <data>/files; the seed set's files are put there on first start.
 //
 // Pictures are not resampled (no imaging library here): a version keeps its original's bytes and
-// the size it fits into its box (TrueWidth/TrueHeight), which the browser scales to.
+// the size asked for (TrueWidth/TrueHeight), which the browser scales to.
 using System.Buffers.Binary;
 using System.Globalization;
 using System.Text;
@@ -141,28 +141,26 @@ public sealed class FileStore
     }
 
     /// <summary>
-    /// The version of the original that fits the box (GetImageVariant): the one already made for
-    /// that box or that true size, else a new one.
+    /// The version of the original of the size asked for (GetImageVariant; the client fits a picture
+    /// into a box itself before it asks): the one already made for that size, else a new one.
     /// </summary>
-    public Row GetImageVariant(int origId, int boxWidth, int boxHeight, string name = null)
+    public Row GetImageVariant(int origId, int width, int height, string name = null)
     {
         Table orig = store.Get("ImageOriginals", true);
         Row o = orig.FindByID(origId) ?? throw new ShopException(500, "Obrázek " + origId + " neexistuje.");
         Table t = store.Get("ImageVersions", true);
-        int ow = int.Parse(o.Get("Width"), CultureInfo.InvariantCulture), oh = int.Parse(o.Get("Height"), CultureInfo.InvariantCulture);
-        var (tw, th) = FitInner(ow, oh, boxWidth, boxHeight);
         string inv(int n) => n.ToString(CultureInfo.InvariantCulture);
         Row found = t.Rows.FirstOrDefault(v => v.Get("MasterID") == inv(origId)
-            && ((v.Get("Width") == inv(boxWidth) && v.Get("Height") == inv(boxHeight)) || (v.Get("TrueWidth") == inv(tw) && v.Get("TrueHeight") == inv(th))));
+            && v.Get("TrueWidth") == inv(width) && v.Get("TrueHeight") == inv(height));
         if (found != null) return found;
         byte[] data = ImageData(origId);
         string ext = ImageInfo(data).Ext;
         string fileName = string.IsNullOrEmpty(name) ? (o.Get("Nazev").Length > 0 ? o.Get("Nazev") : inv(origId)) : Path.GetFileNameWithoutExtension(name);
         var header = new List<string> { "MasterID", "Width", "Height", "TrueWidth", "TrueHeight", "Nazev", "FileSize", "CRC", "LastConsistencyCheck" };
-        string[] values = { inv(origId), inv(boxWidth), inv(boxHeight), inv(tw), inv(th), name ?? "", inv(data.Length), Crc32(data).ToString(CultureInfo.InvariantCulture), TableStore.FormatDateTime(DateTime.Now) };
+        string[] values = { inv(origId), inv(width), inv(height), inv(width), inv(height), name ?? "", inv(data.Length), Crc32(data).ToString(CultureInfo.InvariantCulture), TableStore.FormatDateTime(DateTime.Now) };
         Row r = store.Insert(t, header, new List<string[]> { values })[0];
         // versions live in the "imgvar" folder, stored with backslashes and no leading slash
-        r["RelativeURL"] = $"imgvar\\{origId}\\{inv(boxWidth)}x{inv(boxHeight)}\\{UrlName(fileName)}{ext}";
+        r["RelativeURL"] = $"imgvar\\{origId}\\{inv(width)}x{inv(height)}\\{UrlName(fileName)}{ext}";
         store.Save(t);
         Write(VersionPath(r.ID), data);
         return r;
@@ -229,15 +227,6 @@ public sealed class FileStore
             else if (sb.Length > 0 && sb[^1] != '-') sb.Append('-');
         }
         return sb.ToString().Trim('-');
-    }
-
-    /// <summary>As BitmapShell.ComputeFitInner: shrink (never enlarge) to fit the box, keeping the aspect ratio.</summary>
-    public static (int W, int H) FitInner(int w, int h, int boxW, int boxH)
-    {
-        if (w <= 0 || h <= 0) return (boxW, boxH);
-        double fw = Math.Min(1, (double)boxW / w), fh = Math.Min(1, (double)boxH / h);
-        double f = Math.Min(fw, fh);
-        return ((int)Math.Round(w * f + 0.5), (int)Math.Round(h * f + 0.5));
     }
 
     /// <summary>Width, height and file extension from a PNG, GIF, JPEG or BMP header.</summary>

@@ -91,5 +91,26 @@ namespace ME.EShop.Tests
                 Ok);
             Assert.Equal("Novinka", Shop.Login().SelectAll<MailDescriptor>().Single(m => m.Komu == "recepce@obchod.example").Sablona.Nazev);
         }
+
+        /// <summary>
+        /// Formát obrázku reopened on a picture (80 × 60) sized 120 × 90, then 40 × 20: ImageInfo
+        /// takes the version of exactly that size from the shop, not one fitted into the original.
+        /// </summary>
+        [Fact]
+        public void ImageInfo_ExactSizeFromVersion_IsTheSizeAskedFor()
+        {
+            var ds = Shop.Login();
+            var png = new System.IO.MemoryStream();
+            using (var bmp = new System.Drawing.Bitmap(80, 60))
+                bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            string strUrl = ImageOriginal.RegisterImageByDataOnClient("pic.png", png.ToArray(), ds)
+                .FindOrCreateVersion_FitInner_OnKlient(new System.Drawing.Size(80, 60)).AbsoluteURLWithDomain;
+            foreach (var size in new[] { new System.Drawing.Size(120, 90), new System.Drawing.Size(40, 20) })
+            {
+                var info = new ImageInfo(ds);
+                info.SetURLExactSizeFromImageVersion(strUrl, size);
+                Assert.Equal(size, info.ImageSize);
+            }
+        }
     }
 }
