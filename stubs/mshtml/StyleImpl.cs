@@ -47,6 +47,8 @@ namespace mshtml
 
         internal bool Has(string name) => props.Any(p => p.Key == name);
 
+        internal int IndexOf(string name) => props.FindIndex(p => p.Key == name);
+
         internal static string CssName(string name)
         {
             if (name.Contains("-"))
@@ -187,18 +189,23 @@ namespace mshtml
             return value;
         }
 
-        /// <summary>border-top-width and the like, taken from the border-top or border shorthand.</summary>
+        /// <summary>
+        /// border-top-width and the like, taken from the last set of the border-top, border and border-width
+        /// shorthands (border-width, border-style and border-color give 1 to 4 values: top, right, bottom, left).
+        /// </summary>
         string FromBorderShorthand(string name)
         {
             string[] parts = name.Split('-');
             if (parts.Length != 3)
                 return "";
-            string shorthand = elem.InlineStyle.Get("border-" + parts[1]);
-            if (shorthand.Length == 0)
-                shorthand = elem.InlineStyle.Get("border");
-            if (shorthand.Length == 0)
-                return "";
-            foreach (string word in shorthand.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            string last = new[] { "border-" + parts[1], "border", "border-" + parts[2] }.OrderBy(elem.InlineStyle.IndexOf).Last();
+            string[] words = elem.InlineStyle.Get(last).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (last == "border-" + parts[2] && words.Length > 0)
+            {
+                int side = Array.IndexOf(new[] { "top", "right", "bottom", "left" }, parts[1]);
+                return words[side < words.Length ? side : side == 3 && words.Length > 1 ? 1 : 0];
+            }
+            foreach (string word in words)
             {
                 bool isWidth = char.IsDigit(word[0]) || word == "thin" || word == "medium" || word == "thick";
                 bool isStyle = new[] { "none", "hidden", "dotted", "dashed", "solid", "double", "groove", "ridge", "inset", "outset" }.Contains(word);

@@ -60,9 +60,8 @@ namespace ME.EShop.Tests
             }
         }
 
-        /// <summary>Formát textového bloku on a block from Vložit → Textové pole: the margin typed over the first 0 is stored.</summary>
-        [Fact]
-        public void FormatTextovehoBloku_TypedMargin_IsStored()
+        /// <summary>Vložit → Textové pole, right click in it, Formát textového bloku: its dialog gets act, then OK, then Uložit; the stored page.</summary>
+        string FormatNewTextBox(System.Action<ME.Editor.Dialog.DivBlock> act)
         {
             var ds = Shop.Login();
             using (var frm = new AppForm())
@@ -73,12 +72,28 @@ namespace ME.EShop.Tests
                 typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(frm.Browser, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
                 frm.context_Prvky.Close();
-                RunDialog<ME.Editor.Dialog.DivBlock>(frm.context_Main_FormatTextovehoBloku, dlg =>
-                    dlg.Controls.Find("numericUpDown_Margin", true).Single().Controls.OfType<TextBox>().Single().Text = "7");
+                RunDialog(frm.context_Main_FormatTextovehoBloku, act);
                 frm.toolbox_Ulozit.PerformClick();
-
-                Assert.Matches("<div [^>]*margin: 7px", Stored(ds));
+                return Stored(ds);
             }
+        }
+
+        /// <summary>Formát textového bloku on a block from Vložit → Textové pole: the margin typed over the first 0 is stored.</summary>
+        [Fact]
+        public void FormatTextovehoBloku_TypedMargin_IsStored()
+        {
+            Assert.Matches("<div [^>]*margin: 7px", FormatNewTextBox(dlg =>
+                dlg.Controls.Find("numericUpDown_Margin", true).Single().Controls.OfType<TextBox>().Single().Text = "7"));
+        }
+
+        /// <summary>
+        /// Formát textového bloku, OK with no change, keeps the text box's thin solid black line (the
+        /// current style's border-top-style and the like did not come from border-style and the like: "border: 0" was stored).
+        /// </summary>
+        [Fact]
+        public void FormatTextovehoBloku_NoChange_KeepsTheBorder()
+        {
+            Assert.Matches("<div [^>]*border: 2px solid", FormatNewTextBox(dlg => { }));
         }
 
         /// <summary>
