@@ -30,7 +30,6 @@ namespace ME.EShop.Tests
             Environment.SetEnvironmentVariable("ME_BROWSER", strLog + ".sh");
             try
             {
-                new FakturaUniShell(Shop.Login().SelectByID<FakturaUni>(1)).UpdateSmart();   // the seed's invoice gets its VAT rows stored
                 Drive(() => FakturaUniForm.RunForm(Shop.Login(), null, Shop.Login().SelectByID<FakturaUni>(1)),
                     f => Click(f, "toolStripButton1_PdfFaktura"),
                     f => { Ctl(f, "textBox_Odberatel_Mesto").Text = "Olomouc"; Click(f, "toolStripButton1_PdfFaktura"); },
