@@ -25,8 +25,10 @@ namespace ME.EShop.Tests
                 f => Ok(f),
                 f => { strRefused = BoxText(f); f.Close(); },
                 f => { Ctl(f, "textBox_Nazev").Text = "Apartma"; Ok(f); },
+                f => { },   // a tick: the list takes the saved type after its editor is hidden
                 f => { Grid(f).CurrentCell = Row(Grid(f), "Apartma").Cells[0]; Click(f, "toolStripButton_Otevrit"); },
                 f => { Ctl(f, "textBox_Nazev").Text = "Apartma Lux"; Ok(f); },
+                f => { },
                 f => { Row(Grid(f), "Apartma Lux"); f.Close(); });
             Assert.Equal("Nastavte název", strRefused);
             Assert.Equal(new[] { "Apartma Lux", "Dvoulůžkový" }, Shop.Login().SelectAll<ME.EShop.DataEx.HotelTypPokoje>().Select(a => a.Nazev).OrderBy(a => a));
