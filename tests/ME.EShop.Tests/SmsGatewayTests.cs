@@ -29,12 +29,9 @@ namespace ME.EShop.Tests
             Gateway = Process.Start(new ProcessStartInfo("dotnet",
                 $"\"{strDll}\" --port {nPort} --data \"{DataDir}\" --login eshop --password tajne --credit 100") { UseShellExecute = false, RedirectStandardOutput = true });
             Environment.SetEnvironmentVariable("SMSBRANA_URL", $"http://127.0.0.1:{nPort}/smsconnect/http.php");
-            for (int i = 0; i < 200; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", nPort)) return; }
-                catch (SocketException) { System.Threading.Thread.Sleep(100); }
-            }
-            throw new Exception("SMS gateway stand-in did not start");
+            // its first line comes once it listens; a connection made while .NET's HttpListener starts crashes it
+            if (Gateway.StandardOutput.ReadLine() == null)
+                throw new Exception("SMS gateway stand-in did not start");
         }
 
         public void Dispose()
