@@ -25,12 +25,20 @@ namespace ME.Editor.Dialog
 
 		public int NumRows
 		{
-			get { ME.WinForm.FormEditBase.TakeTypedNumbers(this); return (int)numericUpDown_Radky.Value; }   // Mono: a number retyped after a corrected one was read as the corrected one
+			get { return (int)numericUpDown_Radky.Value; }
 		}
 
 		public int NumColumns
 		{
-			get { ME.WinForm.FormEditBase.TakeTypedNumbers(this); return (int)numericUpDown_Sloupce.Value; }
+			get { return (int)numericUpDown_Sloupce.Value; }
+		}
+
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			// OK and Return close here: Mono read a number retyped after a corrected one as the corrected one
+			if (DialogResult == DialogResult.OK)
+				ME.WinForm.FormEditBase.TakeTypedNumbers(this);
+			base.OnClosing(e);
 		}
 
 		private void Button_OK_Click(object sender, EventArgs e)
