@@ -60,8 +60,7 @@ namespace Alvivel.Net.Email.Services
 
             if (emailMessage == null) throw new ArgumentNullException(nameof(emailMessage));
 
-            MailMessage message = SmtpServices.CreateMailMessage(smtpSettings, emailMessage);
-
+            using (MailMessage message = SmtpServices.CreateMailMessage(smtpSettings, emailMessage))
             using (var client = new SmtpClient(smtpSettings.Server))
             {
                 SetSmtpSettingsToClient(smtpSettings, client);
