@@ -464,7 +464,9 @@ namespace FentaNex.Data.Sql
 
             // The overload without isolation level is used for Unspecified so the server default
             // applies.
-            if (isolationLevel == IsolationLevel.Unspecified) CurrentTransaction = Connection.BeginTransaction(strTransactionName);
+            // A nested level becomes a savepoint inside the open transaction, which stays current.
+            if (CurrentTransaction != null) CurrentTransaction.Save(strTransactionName);
+            else if (isolationLevel == IsolationLevel.Unspecified) CurrentTransaction = Connection.BeginTransaction(strTransactionName);
             else CurrentTransaction = Connection.BeginTransaction(isolationLevel, strTransactionName);
 
             // Names must be unique: a duplicate name makes Add throw before the stack is changed.
@@ -480,7 +482,7 @@ namespace FentaNex.Data.Sql
 
             // A transaction whose Connection is already null has been completed or zombied by the
             // server; committing it would throw, so only the bookkeeping is cleared.
-            if (trans.Connection != null) trans.Commit();
+            if (trans.Connection != null && ListTransactionStack.IndexOf(strTransactionName) <= 0) trans.Commit();
             OdmazTransakceVcetne(strTransactionName);
         }
         void RollbackTransaction(string strTransactionName = null)
@@ -488,7 +490,11 @@ namespace FentaNex.Data.Sql
             var trans = FindTransaction(strTransactionName);
             if (trans == null) throw new Exception("Nenalezena transakce pro CommitTransaction: " + strTransactionName);
 
-            if (trans.Connection != null) trans.Rollback();
+            if (trans.Connection != null)
+            {
+                if (ListTransactionStack.IndexOf(strTransactionName) > 0) trans.Rollback(strTransactionName);
+                else trans.Rollback();
+            }
             OdmazTransakceVcetne(strTransactionName);
         }
         /// <summary>
