@@ -40,9 +40,10 @@ namespace FentaNex.Data.Sql
 			if (strSQLServerName == null) throw new ArgumentNullException(nameof(strSQLServerName));
 			if (strDBName == null) throw new ArgumentNullException(nameof(strDBName));
 
-			// The database name is validated because CreateConnectionString splices it into the
+			// Both names are validated because CreateConnectionString splices them into the
 			// string as is.
 			SQLUtils.CheckDBName(strDBName);
+			SQLUtils.CheckServerName(strSQLServerName);
 
 			this.ConnectionString = SQLUtils.CreateConnectionString(strSQLServerName, strDBName);
 			this.SQLServerName = strSQLServerName;
