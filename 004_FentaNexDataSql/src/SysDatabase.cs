@@ -44,6 +44,7 @@ namespace FentaNex.Data.Sql
 			// The column alias 'Owner' comes from the query in GetAll, so this reader only works
 			// with that select.
 			Owner = rd["Owner"].ToString();
+			StateDesc = rd["state_desc"].ToString();
 			CreateDate = rd["create_date"].ToDateTime(Culture.Invariant);
 			CompatibilityLevel = rd["compatibility_level"].ToInt();
 			ConnectionParams = new SQLConnectionParams(Server.ServerName, Name, logger);
@@ -139,7 +140,7 @@ namespace FentaNex.Data.Sql
 
 		/// <summary>
 		/// Detaches and reattaches using the paths now in sys.master_files; a missing log file row
-		/// is not checked and fails at the log path.
+		/// or file stops the move before detaching.
 		/// </summary>
 		public void MovePhysicalFiles(SQLLogger logger)
 		{
@@ -148,8 +149,11 @@ namespace FentaNex.Data.Sql
 
 			if (fileMdf == null) throw new Exception("Nenalezen MDF soubor k databázi [" + Name + "]");
 
-			// Detach runs before Attach verifies that the files exist, so a missing file leaves
-			// the database detached.
+			if (fileLdf == null) throw new Exception("Nenalezen LDF soubor k databázi [" + Name + "]");
+
+			// The files are verified before Detach, so a missing file leaves the database attached.
+			if (!File.Exists(fileMdf.PhysicalName)) throw new ExceptionMessage("Soubor neexistuje: " + fileMdf.PhysicalName);
+			if (!File.Exists(fileLdf.PhysicalName)) throw new ExceptionMessage("Soubor neexistuje: " + fileLdf.PhysicalName);
 			this.Detach(logger);
 			this.Attach(Name, fileMdf.PhysicalName, fileLdf.PhysicalName, logger);
 		}
