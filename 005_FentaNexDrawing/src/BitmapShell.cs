@@ -522,8 +522,9 @@ namespace FentaNex.Drawing
                 return;
             System.Drawing.RotateFlipType flip = OrientationToFlipType(nOrient);
             bmp.RotateFlip(flip);
-            // This changes the value on the array taken from PropertyItems.
+            // The upright value is written back to the bitmap's own property.
             propOrientation.Value[0] = 1;
+            bmp.SetPropertyItem(propOrientation);
         }
 
         /// <summary>
