@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using FentaNex.Sys;
 
 namespace FentaNex.FileFormat.Css
@@ -40,12 +41,12 @@ namespace FentaNex.FileFormat.Css
         internal static string AddPx(decimal? decValue) 
         {
             if (!decValue.HasValue) return null;
-            return string.Format("{0}px", decValue.Value);
+            return string.Format(CultureInfo.InvariantCulture, "{0}px", decValue.Value);
         }
 
         /// <summary>
         /// The number ends at the last digit, so "12.5px" splits into 12.5 and "px"; the number
-        /// uses the current culture.
+        /// uses the invariant culture.
         /// </summary>
         private static Tuple<decimal, string> GetValueAndUnit(string strValue)
         {
@@ -56,7 +57,7 @@ namespace FentaNex.FileFormat.Css
             string strUnit = strValue.Substring(i + 1);
 
             decimal decValue;
-            if (decimal.TryParse(strNum, out decValue)) return new Tuple<decimal, string>(decValue, strUnit);
+            if (decimal.TryParse(strNum, NumberStyles.Number, CultureInfo.InvariantCulture, out decValue)) return new Tuple<decimal, string>(decValue, strUnit);
             else return null;
         }
     }
