@@ -44,7 +44,8 @@ namespace FentaNex.FileFormat.Html.Bootstrap
                             Class = "form-check-input".HtmlAddClass(this.AddClassRadio),
                             Name = Name,
                             Value = Value,
-                            Checked = Checked
+                            Checked = Checked,
+                            Disabled = Disabled
 
                         },
 
