@@ -63,12 +63,20 @@ namespace FentaNex.FileFormat.Html.CodeGen
 						{
 							currScript.InnerCode += "\r\n/*** " + scr.RemarkName + " ***/\r\n";
 						}
-						// The first joinable script of a run is modified in place, so the caller's
-						// instance ends up with the merged code.
+						// The first joinable script of a run is copied, so the caller's
+						// instance keeps its own code.
 						currScript.InnerCode += scr.InnerCode;
 					}
 					else
-						currScript = scr;
+						currScript = new SCRIPT(scr.CanJoinWithOthers)
+						{
+							RemarkName = scr.RemarkName,
+							Charset = scr.Charset,
+							Defer = scr.Defer,
+							Src = scr.Src,
+							DoNotAddScriptTag = scr.DoNotAddScriptTag,
+							InnerCode = scr.InnerCode
+						};
 				}
 				else
 				{
