@@ -44,8 +44,8 @@ namespace FentaNex.FileFormat.Html.Dom
         {
             string strData = File.ReadAllText(strFile);
 
-            // new Uri needs an absolute path here. A relative strFile throws UriFormatException.
-            Uri uri = new Uri(strFile);
+            // new Uri needs an absolute path here, so a relative strFile is resolved first.
+            Uri uri = new Uri(System.IO.Path.GetFullPath(strFile));
 
             return CreateFromString(strData, uri, type, funCreateMex);
         }
@@ -282,7 +282,7 @@ namespace FentaNex.FileFormat.Html.Dom
             // A query-only URL is appended to the current URI's path with its own parameters
             // stripped.
             if (strURLWorking.StartsWith("?"))
-                strURLWorking = Path.GetURLWithoutParams(uri.AbsolutePath) + strURLWorking;
+                strURLWorking = Path.GetURLWithoutParams(this.Uri.AbsolutePath) + strURLWorking;
             else
             {
                 // Pokud je dostupná Base, má přednost
@@ -390,7 +390,9 @@ namespace FentaNex.FileFormat.Html.Dom
 
             Document doc = Document.CreateFromString(strHtml);
 
-            var encoding = doc.ContentTypeEncoding;
+            System.Text.Encoding encoding;
+            try { encoding = doc.ContentTypeEncoding; }
+            catch (ArgumentException) { return strHtml; }
             if (encoding == null) return strHtml;
 
             return encoding.GetString(arrData);
