@@ -383,7 +383,7 @@ namespace FentaNex.FileFormat.Html.Dom
 				this.SetAttribute("href", value.AbsoluteUri);
 			}
 		}
-		public Uri Src { get { return CreateUri(this.Attribute("src")); } set { this.SetAttribute("src", value.AbsolutePath); } }
+		public Uri Src { get { return CreateUri(this.Attribute("src")); } set { this.SetAttribute("src", value.AbsoluteUri); } }
 
 		public string Src_Absolute { get { return this.Document.MakeURLAbsolute(this.Src); } }
 		public string Src_Relative { get { return this.Document.MakeURLRelative(this.Src); } }
@@ -430,6 +430,7 @@ namespace FentaNex.FileFormat.Html.Dom
 					}
 					else
 					{
+						if (Path.GetProtocolType(strRelative) != Path.ProtocolType.Unknown) return new Uri(strRelative);
 						return new Uri(Path.JoinPaths(Path.GetDirectoryName(this.Document.Uri.ToString()), strRelative));
 					}
 				default:
