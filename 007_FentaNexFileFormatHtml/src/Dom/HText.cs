@@ -127,9 +127,9 @@ namespace FentaNex.FileFormat.Html.Dom
 
         public override void GetInnerSource(StringBuilder sb)
         {
-            // Source output encodes the raw Text without evaluating "<%" sections, unlike
-            // GetInnerHTML.
-            string strText = this.Document.HtmlEncodeNormal(this.Text);
+            // Source output encodes the raw Text (written raw inside script) without evaluating
+            // "<%" sections, unlike GetInnerHTML.
+            string strText = (Parent != null && IsInScript) ? this.Text : this.Document.HtmlEncodeNormal(this.Text);
 
             sb.Append(strText);
         }
