@@ -50,10 +50,15 @@ namespace FentaNex.FileFormat.Html.Dom.Parser {
                 case TokenType.ElementTag:
                     // Tag name
                     parser.NotParseableEndingChars = 1;
-                    // Name runs to the first whitespace, so "<br/>" gives TagName "br/" with no
-                    // attributes.
-                    TagName = parser.ReadTokenBeforeWhiteChar().ToString();
+                    // Name runs to the first whitespace; a trailing "/" on it, as in "<br/>",
+                    // marks a self-closing tag and is removed from the name.
+                    var name = parser.ReadTokenBeforeWhiteChar().ToString();
                     LoadAttributes(parser);
+                    if (name.Length > 1 && name.EndsWith("/")) {
+                        name = name.Substring(0, name.Length - 1);
+                        TagEndMarked = true;
+                    }
+                    TagName = name;
                     break;
                 case TokenType.Text:
                     Text = Syntax.HtmlDecode(strText);
