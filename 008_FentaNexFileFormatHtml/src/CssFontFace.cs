@@ -45,6 +45,9 @@ namespace FentaNex.FileFormat.Html
                 case "oblique":
                     this.FontStyle = Html.CssFontFace.EFontStyle.Oblique;
                     break;
+                case "italic":
+                    this.FontStyle = Html.CssFontFace.EFontStyle.Italic;
+                    break;
                 default:
                     break;
 
@@ -54,7 +57,8 @@ namespace FentaNex.FileFormat.Html
         {
             Normal,
             Bold,
-            Oblique
+            Oblique,
+            Italic
         }
     }
 }
