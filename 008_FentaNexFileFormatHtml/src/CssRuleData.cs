@@ -388,7 +388,7 @@ namespace FentaNex.FileFormat.Html
 		/// <summary>
 		/// A null value from MSHTML leaves the stored value in place, so merged rules keep earlier
 		/// properties that the later rule omits. A non-null value that is not a string becomes null
-		/// through the cast, which clears the stored value.
+		/// through the cast, which clears the stored value, apart from z-index, which is stored as text.
 		/// </summary>
 		public void Update( IHTMLRuleStyle ruleStyle )
 		{
@@ -465,7 +465,7 @@ namespace FentaNex.FileFormat.Html
 			if( ruleStyle.whiteSpace != null ) whiteSpace = ruleStyle.whiteSpace as string;
 			if( ruleStyle.width != null ) width = ruleStyle.width as string;
 			if( ruleStyle.wordSpacing != null ) wordSpacing = ruleStyle.wordSpacing as string;
-			if( ruleStyle.zIndex != null ) zIndex = ruleStyle.zIndex as string;
+			if( ruleStyle.zIndex != null ) zIndex = ruleStyle.zIndex.ToString();
 		}
 	}
 }
