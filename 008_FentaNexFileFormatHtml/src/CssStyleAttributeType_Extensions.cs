@@ -495,15 +495,15 @@ namespace FentaNex.FileFormat.Html {
 			ECssPropertyType.BorderTopWidth,
 		};
 		/// <summary>
-		/// The entries here are FontFamily, FontSize, FontStretch, FontStyle and FontVariant.
-		/// GetName has no case for FontStretch, so it maps to null there.
+		/// The entries here are FontFamily, FontSize, FontStyle, FontVariant and FontWeight.
+		/// Each of them has a CSS name in GetName.
 		/// </summary>
 		private static ECssPropertyType[] ArrDependentFont { get; } = new ECssPropertyType[] {
 			ECssPropertyType.FontFamily,
 			ECssPropertyType.FontSize,
-			ECssPropertyType.FontStretch,
 			ECssPropertyType.FontStyle,
 			ECssPropertyType.FontVariant,
+			ECssPropertyType.FontWeight,
 		};
 		private static ECssPropertyType[] ArrDependentListStyle { get; } = new ECssPropertyType[] {
 			ECssPropertyType.ListStyleImage,
