@@ -64,7 +64,7 @@ namespace FentaNex.FileFormat.Html
 
 			while( nStart < strSentence.Length )
 			{
-				nStart = strWord.IndexOfNoCase( strSentence, nStart );
+				nStart = strSentence.IndexOfNoCase( strWord, nStart );
 				if( nStart < 0 ) return false;
 
 				if( nStart == 0 || strSentence[ nStart - 1 ] == ' ' )
@@ -95,8 +95,8 @@ namespace FentaNex.FileFormat.Html
 				switch( PrevType )
 				{
 					case EPrevType.Parent:
-						// The root element has no parent, so a parent-element null reaches the
-						// nested check.
+						// The root element has no parent, so it cannot match a parent combinator.
+						if( elem.parentElement == null ) return false;
 						return PrevDescriptor.FitsToSelector( elem.parentElement );
 
 					case EPrevType.Ancestor:
