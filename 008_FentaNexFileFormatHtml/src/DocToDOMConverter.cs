@@ -35,8 +35,8 @@ namespace FentaNex.FileFormat.Html {
                 switch (TypVlozeni)
                 {
                     case ETypVlozeni.FirstChild:
-                        // Pointer placed before the element's begin tag.
-                        return Element.CreateMarkupPointerBeforeBegin();
+                        // Pointer placed after the element's begin tag.
+                        return Element.CreateMarkupPointerAfterBegin();
                     case ETypVlozeni.NextSiblink:
                         return Element.CreateMarkupPointerAfterEnd();
                     default:
