@@ -421,6 +421,8 @@ namespace FentaNex.FileFormat.Html
         {
             // A collapsed selection is widened to the word under the caret before splitting.
             IHTMLTxtRange range = axDoc.SelectedTxtRange(true);
+            if (range == null)
+                return Enumerable.Empty<IHTMLElement>();
 
             IMarkupPointer2 markupBegin = range.CreateMarkupAtBegin(axDoc);
 
