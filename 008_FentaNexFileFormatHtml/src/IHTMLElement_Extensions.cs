@@ -342,8 +342,8 @@ namespace FentaNex.FileFormat.Html
           case ECssPropertyType.TextDecoration: return style.textDecoration;
           case ECssPropertyType.TextDecorationBlink: return GetBoolString(style.textDecoration, "blink");
           case ECssPropertyType.TextDecorationLineThrough: return GetBoolString(style.textDecoration, "line-through");
-          // An empty or whitespace-only text-decoration counts as "none".
-          case ECssPropertyType.TextDecorationNone: return style.textDecoration.IsEmptyTrim() ? "true" : "false";
+          // An empty, whitespace-only or "none" text-decoration counts as "none".
+          case ECssPropertyType.TextDecorationNone: return style.textDecoration.IsEmptyTrim() || style.textDecoration.Trim().EqualsNoCase("none") ? "true" : "false";
           case ECssPropertyType.TextDecorationOverline: return GetBoolString(style.textDecoration, "overline");
           case ECssPropertyType.TextDecorationUnderline: return GetBoolString(style.textDecoration, "underline");
         }
@@ -813,10 +813,9 @@ namespace FentaNex.FileFormat.Html
         if (!(nStartNamePos < nLength)) return false;
       }
 
-      // When no colon follows, IndexOf returns -1, which passes this check; the caller then sees a
-      // negative name end and Substring fails with it.
+      // When no colon follows, IndexOf returns -1 and no further declaration is reported.
       nEndNamePos = strCssText.IndexOf(':', nStartNamePos);
-      if (!(nEndNamePos < nLength)) return false;
+      if (nEndNamePos < 0 || !(nEndNamePos < nLength)) return false;
 
       nStartValuePos = nEndNamePos + 1;
       nStartValuePos = strCssText.SkipWhiteChars(nStartValuePos);
