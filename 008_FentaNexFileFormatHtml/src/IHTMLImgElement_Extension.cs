@@ -43,16 +43,16 @@ namespace FentaNex.FileFormat.Html
         {
             var style = (img as IHTMLElement)?.style;
             int? nWidth = style?.pixelWidth;
-            // The style pixel value is used whenever a style object exists, even when it reads
-            // zero; the attribute is used only when there is no style.
-            return nWidth ?? img.width;
+            // The style pixel value is used when it is set; the attribute is used when there is
+            // no style or the style reads zero.
+            return nWidth > 0 ? nWidth.Value : img.width;
         }
 
         public static int GetPixelHeight(this IHTMLImgElement img)
         {
             var style = (img as IHTMLElement)?.style;
             int? nHeight = style?.pixelHeight;
-            return nHeight ?? img.height;
+            return nHeight > 0 ? nHeight.Value : img.height;
         }
 
 
