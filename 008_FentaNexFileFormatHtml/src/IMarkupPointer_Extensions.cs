@@ -629,9 +629,10 @@ namespace FentaNex.FileFormat.Html
                 MovingData pKam2 = ptr.RightNotMoveToNextContext();
                 if (pKam2.ContextType == _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_Text)
                     return pKam2;
-                string s = pKam2.Element.outerHTML;
+                string s = pKam2.Element != null ? pKam2.Element.outerHTML : null;
                 System.Diagnostics.Debug.WriteLine("");
                 System.Diagnostics.Debug.WriteLine(s);
+                ptr.RightMoveToNextContext();
             }
 
             return null; // Nic se zrejmě nenašlo
