@@ -35,7 +35,7 @@ txb.AppendLine( "using FentaNex.Sys;" );
 txb.AppendLine( "using FentaNex.Sys.Globalization;" );
 txb.AppendLine( "using System.Xml;" );
 txb.AppendLine();
-txb.AppendLine( "namespace FentaNex.ThirdParty.QuameTia" ); txb.AppendLine( "{" );
+txb.AppendLine( "namespace " + strNamespace ); txb.AppendLine( "{" );
 
 txb.AppendLine();
 txb.AppendLine();
