@@ -17,7 +17,7 @@ get => strValue;
 // All checks run before the assignment, so the value is stored only after every enabled check has
 // run.
 set {
-if( Length.HasValue && strValue.IsNotEmpty() )
+if( Length.HasValue && value.IsNotEmpty() )
 value.CheckExactLenght( Length.Value );
 if( MaxLength.HasValue )
 value.CheckMaxLenght( MaxLength.Value );
