@@ -98,7 +98,7 @@ namespace FentaNex.FileFormat.Xml
             if (strData.IsEmpty()) return strData;
             const string xalf = "![CDATA[", xomega = "]]";
             int CountAlfa = strData.CountStrings(xalf), CountOmega = strData.CountStrings(xomega);
-            if (CountAlfa == 1 || CountOmega == 1) {
+            if (CountAlfa == 1 && CountOmega == 1) {
                 strData = strData.Replace(xalf, "");
                 strData = strData.Replace(xomega, "");
             }
