@@ -163,10 +163,10 @@ namespace FentaNex.FileFormat.Xml
 
         public static string AttrSure(this XmlElement elem, string strName)
         {
-            // GetAttribute returns an empty string, never null, for a missing attribute, so this
-            // check does not catch a missing attribute.
+            // GetAttribute returns an empty string, never null, for a missing attribute, so
+            // presence is checked with HasAttribute.
             string ret = elem.GetAttribute(strName);
-            if (ret == null) throw new System.Exception("Element neobsahuje povinný atribut: <" + elem.Name + " " + strName + "=\"nějaká hodnota\" ");
+            if (!elem.HasAttribute(strName)) throw new System.Exception("Element neobsahuje povinný atribut: <" + elem.Name + " " + strName + "=\"nějaká hodnota\" ");
             return ret;
         }
 
