@@ -87,9 +87,12 @@ namespace FentaNex.FileFormat.Xml
             // outside such parents are skipped.
             while (reader.ReadToFollowing(strParentElementName)) {
                 using (var inner = reader.ReadSubtree()) {
-                    while (inner.ReadToFollowing(strElementName)) {
+                    bool bFound = inner.ReadToFollowing(strElementName);
+                    while (bFound) {
                         var elemOut = XElement.Parse(inner.ReadOuterXml());
                         yield return elemOut;
+                        bFound = (inner.NodeType == XmlNodeType.Element && inner.Name == strElementName)
+                            || inner.ReadToFollowing(strElementName);
                     }
                     inner.Close();
                 }
