@@ -139,9 +139,8 @@ namespace FentaNex.FileFormat.Xml
         {
             if (bValue.HasValue) {
                 wr.StartElement(strName);
-                // bool.ToString gives "True" or "False" with a capital letter, not the xsd form
-                // "true" or "false".
-                wr.WriteValue(bValue.Value.ToString(Culture.enUS));
+                // The value is written in the xsd form "true" or "false".
+                wr.WriteValue(bValue.Value);
                 wr.EndElement();
             }
         }
@@ -262,14 +261,16 @@ namespace FentaNex.FileFormat.Xml
 
         public static void WriteElementStringSafe(this XmlWriter wr, string strLocalName, string strValue)
         {
-            strValue = XmlWriter_Extension.RemoveInvalidXmlChars(strValue);
+            if (strValue != null) strValue = XmlWriter_Extension.RemoveInvalidXmlChars(strValue);
             wr.WriteElementString(strLocalName, strValue);
         }
 
         public static bool ContainsInvalidChars(string text)
         {
-            foreach (char ch in text)
-                if (IsValidXmlCharacter(ch) == false) return true;
+            for (int i = 0; i < text.Length; i++) {
+                if (char.IsSurrogatePair(text, i)) { i++; continue; }
+                if (IsValidXmlCharacter(text[i]) == false) return true;
+            }
             return false;
         }
 
@@ -279,15 +280,17 @@ namespace FentaNex.FileFormat.Xml
             if (ContainsInvalidChars(text) == false) return text;
 
             var ret = new StringBuilder();
-            foreach (char ch in text)
-                if (IsValidXmlCharacter(ch)) ret.Append(ch);
+            for (int i = 0; i < text.Length; i++) {
+                if (char.IsSurrogatePair(text, i)) { ret.Append(text[i]).Append(text[i + 1]); i++; continue; }
+                if (IsValidXmlCharacter(text[i])) ret.Append(text[i]);
+            }
             return ret.ToString();
         }
 
         public static bool IsValidXmlCharacter(char c)
         {
             // These are the XML 1.0 Char ranges within one UTF-16 unit. Surrogates D800 to DFFF
-            // fail the test, so characters outside the BMP are removed.
+            // fail the test; callers keep well-formed surrogate pairs separately.
             return (c >= 0x20 && c <= 0xD7FF)
                 || (c >= 0xE000 && c <= 0xFFFD)
                 || (c == 0x9)
