@@ -81,7 +81,7 @@ namespace FentaNex.IO
 
 				Encoding enc = Encoding.GetEncoding(charset);
 
-				result.Data = enc.GetBytes(strData);
+				result.Data = enc.GetBytes(Uri.UnescapeDataString(strData));
 			}
 
 
