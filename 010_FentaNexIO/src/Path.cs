@@ -488,19 +488,19 @@ namespace FentaNex.IO
             strURL = strURL.Replace("&gt;", ">");
             strURL = strURL.Replace("&quot;", "\"");
             
-            // Each round decodes the whole string only to read the character at the first '%'.
-            // Everything before that index holds no '%', so it decodes to the same length and the
-            // index still matches. All copies of that escape are then replaced at once.
+            // Each round decodes the first escape alone; all copies of it are then replaced at once.
+            int iFrom = 0;
             while (true)
             {
-                int n = strURL.IndexOf('%');
+                int n = strURL.IndexOf('%', iFrom);
                 // A '%' within the last two characters cannot start an escape, so the loop ends
                 // and it is left.
                 if (n >= 0 && n + 2 < strURL.Length)
                 {
-                    string srlOne = HttpUtility.UrlDecode(strURL, enc);
-                    string srlOneChar = srlOne.Substring(n, 1);
+                    // A '%' not followed by two hex digits is kept as text and the search goes on after it.
+                    if (!Uri.IsHexDigit(strURL[n + 1]) || !Uri.IsHexDigit(strURL[n + 2])) { iFrom = n + 1; continue; }
                     string srlFromHTML = strURL.Substring(n, 3);
+                    string srlOneChar = HttpUtility.UrlDecode(srlFromHTML, enc);
                     strURL = strURL.Replace(srlFromHTML, srlOneChar);
                 }
                 else break;
@@ -511,7 +511,7 @@ namespace FentaNex.IO
 
         /// <summary>
         /// A URL without '?' is read from its first '&amp;', so a bare "a=1&amp;b=2" fragment
-        /// yields only b. Parsing stops at the first name with no '='. The first value of a
+        /// yields only b. A name with no '=' is skipped. The first value of a
         /// repeated name wins.
         /// </summary>
         public static void GetURLParams(string strURL, out SafeDictionary<string,string> arrParams)
@@ -534,6 +534,8 @@ namespace FentaNex.IO
             {
                 int pom = strURL.IndexOf('=', n);
                 if (pom < 0) return;
+                int pomAmp = strURL.IndexOf('&', n);
+                if (pomAmp >= 0 && pomAmp < pom) { n = pomAmp + 1; continue; }
                 int pom2 = strURL.IndexOf('&', pom);
                 if (pom2 < 0) pom2 = strURL.Length;
                 string strName = strURL.Substring(n, pom - n);
@@ -760,7 +762,7 @@ namespace FentaNex.IO
                 if (strPathOrName[0].IsSomeSlash() && !strPathOrName[1].IsSomeSlash())
                 {
                     strPathOrName = strPathOrName.Substring(1);    // předchozí lomítko je v URL
-                    string srlRoot = GetURLRoot(strBaseDir);
+                    string srlRoot = GetURLRoot(strBaseDir) ?? "";
                     if (srlRoot.EndsWith("/") || srlRoot.EndsWith("\\")) return srlRoot + strPathOrName;
                     return srlRoot + "/" + strPathOrName;
                 }
@@ -1083,6 +1085,8 @@ namespace FentaNex.IO
             {
                 int pos2 = strURL.IndexOf('=', pos);
                 if (pos2 < 0) return arrParams;
+                int posAmp = strURL.IndexOf('&', pos);
+                if (posAmp >= 0 && posAmp < pos2) { pos = posAmp + 1; continue; }
                 int pos3 = strURL.IndexOf('&', pos2);
                 if (pos3 < 0) pos3 = strURL.Length;
                 string strName = strURL.Substring(pos, pos2 - pos);
@@ -1163,7 +1167,7 @@ namespace FentaNex.IO
             // past it.
             try
             {
-                strURLRoot = GetURLRoot(strURL);
+                strURLRoot = GetURLRoot(strURL) ?? "";
             }
             catch (Exception) {
                 strURLRoot = strURL;
