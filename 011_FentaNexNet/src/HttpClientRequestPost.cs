@@ -29,7 +29,7 @@ namespace FentaNex.Net
 
             var request = base.CreateRequest();
             request.Method = "POST";
-            request.ContentType = contentType;
+            request.ContentType = contentType ?? request.ContentType ?? this.MimeType.ToMediaType();
             request.ContentLength = this.Data?.Length ?? 0;
 
             return request;
