@@ -23,12 +23,12 @@ namespace FentaNex.Net
                 {
                     if( dVersion < 4.7m )
                     {
-                        System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls12;
+                        System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                     }
                     else
                     {
                         // od .NET 4.7 je v systému výchozí nastavení Tls, Tls11a Tls12, nenastavujeme
-                        if( bDoNotUseDefault ) System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls12;
+                        if( bDoNotUseDefault ) System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                     }
                 }
 
