@@ -275,7 +275,7 @@ namespace FentaNex.Security.Cryptography
 
                 for (j = 0; j < 8; ++j)
                 {
-                    if ((1 << j & i) == i)
+                    if ((1 << j & i) != 0)
                         crcTemp ^= pkg_crc[j];
                 }
 
@@ -374,11 +374,11 @@ namespace FentaNex.Security.Cryptography
             if (nCRC16 != b.nCRC16)
                 return (nCRC16 - b.nCRC16);
             if (nCRC32 != b.nCRC32)
-                return (Int32)(nCRC32 - b.nCRC32);
+                return (nCRC32 > b.nCRC32) ? 1 : -1;
             if (nCRC64 != b.nCRC64)
                 return (nCRC64 > b.nCRC64) ? 1 : -1;
             if (nPosix != b.nPosix)
-                return (Int32)(nPosix - b.nPosix);
+                return (nPosix > b.nPosix) ? 1 : -1;
             if (nBSDSum != b.nBSDSum)
                 return (nBSDSum - b.nBSDSum);
             if (nSysVSum != b.nSysVSum)
