@@ -78,7 +78,7 @@ namespace FentaNex.Security.Cryptography
                 return new PublicKeyInfo()
                 {
                     Data = dict.GetStringChecked(DATA).UnprotectForLocalMachineFromBase64String(),
-                    Password = dict.GetString(PASSWORD).UnprotectForLocalMachine()
+                    Password = dict.GetString(PASSWORD) == null ? null : dict.GetString(PASSWORD).UnprotectForLocalMachine()
                 };
             }
             else
@@ -116,7 +116,7 @@ namespace FentaNex.Security.Cryptography
             {
                 JSDict dict = new JSDict();
                 dict[DATA] = this.Data.ProtectForLocalMachineToBase64String();
-                dict[PASSWORD] = this.Password.ProtectForLocalMachine();
+                dict[PASSWORD] = this.Password == null ? null : this.Password.ProtectForLocalMachine();
 
                 return dict;
             }
