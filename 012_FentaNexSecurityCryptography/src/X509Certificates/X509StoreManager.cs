@@ -131,10 +131,10 @@ namespace FentaNex.Security.Cryptography.X509Certificates
                 foreach (X509ChainElement ce in chain.ChainElements)
                 {
                     X509Certificate2 certificate2 = ce.Certificate;
-                    // Certificates with a private key go to the configured store; other
-                    // non-self-issued ones go to the intermediate CA store, and self-issued ones
-                    // (Subject equals Issuer) go to the third-party root store.
-                    if (certificate2.HasPrivateKey)
+                    // Certificates with a private key and the CA-issued certificate being installed go
+                    // to the configured store; other non-self-issued ones go to the intermediate CA
+                    // store, and self-issued ones (Subject equals Issuer) go to the third-party root store.
+                    if (certificate2.HasPrivateKey || (certificate2.Thumbprint == certificate.Thumbprint && certificate2.Subject != certificate2.Issuer))
                     {
                         Debug.WriteLine(certificate2.Subject + " - " + certificate2.Issuer + " (" + certificate2.Thumbprint + ")");
                         storeMy.Add(certificate2);
