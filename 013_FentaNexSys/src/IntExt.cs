@@ -135,7 +135,7 @@ namespace FentaNex.Sys
             nMin %= (8 * 60);
             int nHrs = nMin / 60;
             nMin %= 60;
-            return new TimeSpan(nDays, nHrs, nMin);
+            return new TimeSpan(nDays, nHrs, nMin, 0);
         }
 
         public static Boolean IsEmpty(this int nValue)
