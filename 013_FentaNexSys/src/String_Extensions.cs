@@ -593,9 +593,11 @@ namespace FentaNex.Sys
       public static string ToCSharpLiteral(this string strText)
          {
          if (strText == null) return "null";
-         // Quotes, LF and TAB are escaped, and the whole text is wrapped in quotes. Null becomes
+         // Backslashes, quotes, CR, LF and TAB are escaped, and the whole text is wrapped in quotes. Null becomes
          // the bare word null.
+         strText = strText.Replace("\\", "\\\\");
          strText = strText.Replace("\"", "\\\"");
+         strText = strText.Replace("\r", "\\r");
          strText = strText.Replace("\n", "\\n");
          strText = strText.Replace("\t", "\\t");
          strText = "\"" + strText + "\"";
@@ -1022,7 +1024,7 @@ namespace FentaNex.Sys
             // When no complete section is left, the rest is added as one piece.
             int nBeginPos = strText.IndexOf(strBeginSection, nPos);
             int nEndPos = -1;
-            if (nBeginPos >= 0) nEndPos = strText.IndexOf(strEndSection, nBeginPos);
+            if (nBeginPos >= 0) nEndPos = strText.IndexOf(strEndSection, nBeginPos + strBeginSection.Length);
             if (nBeginPos < 0 || nEndPos < 0)
                {
                if (nPos < strText.Length)
@@ -1141,7 +1143,7 @@ namespace FentaNex.Sys
             if (a[i] == b[i]) continue;
             return a.Substring(0, i);
             }
-         return a;
+         return a.Substring(0, nMin);
          }
       /// <summary>Získá část textu zprava, která je stejná pro oba texty</summary>
       public static string CommonEnd(this string a, string b)
@@ -1152,7 +1154,7 @@ namespace FentaNex.Sys
             if (a[a.Length - i - 1] == b[b.Length - i - 1]) continue;
             return a.Substring(a.Length - i, i);
             }
-         return a;
+         return a.Substring(a.Length - nMin, nMin);
          }
       /// <summary>Společný text na začátku a konci. Vyřezne tyto dva texty ze zdroje a vyústí je vrchu, mezera
       /// mezi nimi</summary>
