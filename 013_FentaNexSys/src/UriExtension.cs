@@ -11,7 +11,7 @@ public static class UriExtension
 		// For file URIs the bare path is returned so it can go to file system calls; other schemes
 		// keep the full absolute URI.
 		if (uri.Scheme == "file")
-			return uri.AbsolutePath;
+			return uri.LocalPath;
 
 		return uri.AbsoluteUri;
 	} // End Function AbsoluteUriForIO 
