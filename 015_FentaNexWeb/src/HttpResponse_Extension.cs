@@ -423,9 +423,10 @@ namespace FentaNex.Web
 			response.ContentType = "application/x-javascript";
 			response.ContentEncoding = Encoding.UTF8;
 			response.Charset = "utf-8";
-			// A 304 here does not stop the BinaryWrite below, so the body is written even with
-			// that status.
-			response.SetCachingHeaders(request, "application/x-javascript", dtxLastWriteTime);
+			// On a 304 the BinaryWrite below is skipped, so no body is written with that
+			// status.
+			if(response.SetCachingHeaders(request, "application/x-javascript", dtxLastWriteTime))
+				return;
 			response.BinaryWrite(arrData);
 		}
 
@@ -441,7 +442,8 @@ namespace FentaNex.Web
 			response.ContentType = "text/css";
 			response.ContentEncoding = Encoding.UTF8;
 			response.Charset = "utf-8";
-			response.SetCachingHeaders(request, "text/css", dtxLastWriteTime);
+			if(response.SetCachingHeaders(request, "text/css", dtxLastWriteTime))
+				return;
 			response.BinaryWrite(arrData);
 		}
 
