@@ -671,12 +671,15 @@ namespace FentaNex.Windows.Forms.DataGrid {
 
 			if (IsReadOnlyCell(cellPos)) return false;
 
+			// Only a replacement chosen while validating this text may stand for it below.
+			ValidatedValue = null;
 			if (CellValidating(cellPos, strText)) {
 				return true;
 			}
 			// Paste skips the grid's own validation events, so the parsed value is handed to
 			// CellValidated through ValidatedValue.
-			ValidatedValue = GetValueFromString(cellPos, strText);
+			if (ValidatedValue == null)
+				ValidatedValue = GetValueFromString(cellPos, strText);
 			CellValidated(cellPos);
 
 			return false;
@@ -1287,6 +1290,7 @@ namespace FentaNex.Windows.Forms.DataGrid {
 						return;
 					}
 					ForceLoad();
+					LastSubset = SubsetCombo.SelectedItem as string;
 				}
 				finally {
 					PreventReentrance_SubsetCombo_SelectedIndexChanged = false;
@@ -1567,7 +1571,7 @@ namespace FentaNex.Windows.Forms.DataGrid {
 
 			ArrSubset.Add(pair);
 		}
-		private string LastSubset { get; }
+		private string LastSubset { get; set; }
 
 		private void Toolstrip_InitSubsetCombo() {
 			if (SubsetCombo != null) {
@@ -1748,7 +1752,7 @@ namespace FentaNex.Windows.Forms.DataGrid {
 			string strText = null;
 			if (ZobrazeniCombo != null) {
 				strText = ZobrazeniCombo.SelectedItem as string;
-				if (strText == strLastZobrazeni) return;
+				if (strText == strLastZobrazeni) { LoadAll(); return; }
 
 				// A view rebuilds its columns from scratch, so all columns and row data are
 				// cleared before the view action adds its own.
