@@ -146,10 +146,10 @@ namespace FentaNex.Windows.Forms.DataGrid
                                                     => Cell(cellPos).GetValueFromString(strText);
 
         /// <summary>
-        /// Indexes Rows directly by grid row, unlike Cell, which goes through the data store.
+        /// Looks up the row through the data store by grid row, like Cell.
         /// </summary>
         protected override object GetValueFromString(DataGridViewCell dgvCell)
-                        => Rows[dgvCell.RowIndex].Cells[dgvCell.ColumnIndex]?.GetValueFromString(Convert.ToString(dgvCell.Value));
+                        => DataStore.GetDataObjectAtGridRow(dgvCell.RowIndex).Cells[dgvCell.ColumnIndex]?.GetValueFromString(Convert.ToString(dgvCell.Value));
 
         #region - OnCell(Validating || Changed) -
 
