@@ -161,6 +161,8 @@ namespace FentaNex.Windows.Forms.DataGrid
       {
         foreach (KeyValuePair<int, object> item in DictChangedValues)
           SetValueToObjectColumnProperty(item.Key, item.Value);
+
+        ListOriginalValues = GetObjectColumnValues_ToList(DataObject);
       }
 
       DictChangedValues = null;
@@ -198,7 +200,7 @@ namespace FentaNex.Windows.Forms.DataGrid
     public void SetPoradi(int nRow) => Poradi = nRow;
 
     /// <summary>
-    /// The snapshot is taken lazily, once per DataObject, on the first read of an original value.
+    /// The snapshot is taken lazily on the first read of an original value, and again when edits are flushed into the object.
     /// </summary>
     internal void Load_ListOriginalValues_From_DataObject()
     {
