@@ -181,16 +181,18 @@ namespace FentaNex.Windows.Forms.DataGrid
 
         public void DeleteRowsAndUpdateGrid(IEnumerable<TDataObject> arrDataObject)
         {
+            var selectedShell = GetSelectedShellInGrid();
             foreach (var item in arrDataObject)
                 RemoveDataObject(item);
 
-            UpdateGridAndDatastoreByCurrentSortAndQuery();
+            UpdateGridAndDatastoreByCurrentSortAndQuery(selectedShell);
         }
 
         public void DeleteRowAndUpdateGrid(TDataObject dataObject)
         {
+            var selectedShell = GetSelectedShellInGrid();
             RemoveDataObject(dataObject);
-            UpdateGridAndDatastoreByCurrentSortAndQuery();
+            UpdateGridAndDatastoreByCurrentSortAndQuery(selectedShell);
         }
 
         /// <summary>
@@ -213,12 +215,25 @@ namespace FentaNex.Windows.Forms.DataGrid
 
         private void UpdateGridAndDatastoreByCurrentSortAndQuery()
         {
+            UpdateGridAndDatastoreByCurrentSortAndQuery(GetSelectedShellInGrid());
+        }
+
+        private DataObjectShell<TDataObject> GetSelectedShellInGrid()
+        {
+            DataGridViewRow selRow = SuppressSorting ? null : Bridge.CurrentRow;
+            return selRow != null ? ShellObjectAtGridRow(selRow.Index) : null;
+        }
+
+        private void UpdateGridAndDatastoreByCurrentSortAndQuery(DataObjectShell<TDataObject> selectedShell)
+        {
             // A new list is built each time, so ShellObjectsInGrid never aliases ShellObjectsAll.
             ShellObjectsInGrid = !Query.IsEmpty
                 ? ShellObjectsAll.Where(a => a.VyhovujeHledani(Query)).ToList()
                 : ShellObjectsAll.ToArray().ToList();
 
-            SortAndUpdateGrid();
+            CreateListSortedRowIndex();
+            Bridge.CreateDataRows(ListSortedRowIndex_Count);
+            SetSelectedRowIndex(selectedShell == null ? -1 : ShellObjectsInGrid.IndexOf(selectedShell));
         }
 
         #region - SORTING -
