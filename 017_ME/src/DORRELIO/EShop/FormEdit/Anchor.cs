@@ -31,12 +31,21 @@ namespace ME.EShop.FormEdit
 	{
 
 		/// <summary>
-		/// Assumes the selection contains an A element. The Menu* callers are expected to be gated
-		/// by CanShowMenuHypertext.
+		/// Selects the selected A element, or else the first A ancestor of a selected element. The
+		/// Menu* callers are expected to be gated by CanShowMenuHypertext.
 		/// </summary>
 		private static void SelectPureAnchor(WebEngine engine)
 		{
-			engine.Selection.GetFirstSelectedElementOfType("A").Select();
+			var elem = engine.Selection.GetFirstSelectedElementOfType("A");
+			if (elem == null)
+			{
+				foreach (var e in engine.Selection.SelectedElements())
+				{
+					elem = e.AncestorOrSelfOfType("A");
+					if (elem != null) break;
+				}
+			}
+			elem.Select();
 		}
 
 		/// <summary>
@@ -1009,7 +1018,7 @@ namespace ME.EShop.FormEdit
 					return "";
 				case EAnchorFormat.Clanek:
 					var arti1 = comboBox_Stranka.Value as Clanek;
-					return (arti1 != null ? arti1.UrlLang.URL : "");
+					return (arti1 != null && arti1.UrlLang != null ? arti1.UrlLang.URL : "");
 				case EAnchorFormat.Akce:
 					var akce1 = comboBox_Stranka.Value as Akce;
 					return (akce1 != null ? akce1.UrlLang.URL : "");
@@ -1151,7 +1160,7 @@ namespace ME.EShop.FormEdit
 					objFound = url1.Produkt;
 					return EAnchorFormat.Produkt;
 				case UrlType.EType.ProduktLangSpec:
-					objFound = url1.ProduktLangSpec;
+					objFound = url1.ProduktLangSpec.Produkt;
 					return EAnchorFormat.Produkt;
 				case UrlType.EType.Page:
 					objFound = url1.Page;
