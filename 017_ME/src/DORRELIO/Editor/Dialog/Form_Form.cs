@@ -559,6 +559,7 @@ namespace ME.Editor.Dialog
             var frm = arrElems[0] as IHTMLFormElement;
 
             textBox_Action.Text = frm.action;
+            textBox_Name.Text = frm.name;
 
             var s = frm.method;
             // The match ignores case. Any other method leaves no selection, and on save index -1
@@ -711,7 +712,13 @@ namespace ME.Editor.Dialog
             // The replacement is rebuilt as start tag, remaining inner HTML, the new hidden
             // inputs, then an explicit "</FORM>", because the closing tag is not carried over on
             // its own.
+            var oldNode = ielOldForm as IHTMLDOMNode;
+            var prevNode = oldNode.previousSibling;
+            var parentNode = oldNode.parentNode;
             ielOldForm.EnforceOuterHTML(additionalHTML); //Konecny form tag se automaticky nezachová, je treba ho doplnit.
+            // The replaced form is a new element at the same place, so later saves must use it.
+            var newNode = prevNode != null ? prevNode.nextSibling : parentNode.firstChild;
+            if(newNode is IHTMLElement newForm) arrElems[0] = newForm;
 		}
 
 		private void Button_Apply_Click(object sender, EventArgs e)
