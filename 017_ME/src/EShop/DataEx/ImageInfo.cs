@@ -137,6 +137,8 @@ void Clear()
 //==========
 {
 URL = null;
+imageMaster = null;
+ImageSize = Size.Empty;
 if (bitmapShell != null)
 	{
 	// Disposing before dropping the reference frees the bitmap held by the old shell.
