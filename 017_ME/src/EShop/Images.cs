@@ -355,9 +355,9 @@ namespace ME.EShop
             ME.EShop.DataEx.Shopconnect shopconnect = Engine.DataManagerCached.Shopconnect;
             ImageVersion imageVersion = shopconnect.ProcessGetImageVersionObjectForURL(image.ExistingOriginalURL);
 
-            ImageOriginal imageOriginal = imageVersion.Master;
+            ImageOriginal imageOriginal = imageVersion?.Master;
             
-            size = new Size(imageOriginal.Width, imageOriginal.Height);
+            size = imageOriginal != null ? new Size(imageOriginal.Width, imageOriginal.Height) : image.Size;
             if (size.Width > image.Size.Width || size.Height > image.Size.Height)
             {
                 double dbl = (double) size.Width / size.Height;
