@@ -19,6 +19,10 @@ public class ProgressBarSmart : IDisposable
   private Action ActionCancel { get; set; }
   
   private string Title { get; set; }
+
+  private readonly object closeLock = new object();
+
+  private bool IsClosed { get; set; }
   
   public ProgressBarSmart(string strTitle, Action actionCancel)
   {
@@ -47,8 +51,16 @@ public class ProgressBarSmart : IDisposable
   private void TaskAction()
   {
     ProgressBarForm progressBarForm = new ProgressBarForm(new Action(this.CancelRequestMT));
-    // The handle is set before ShowDialog. Until then, SetPercent and Close do nothing.
-    this.FormHandle = new HandleRef?(new HandleRef((object) this, progressBarForm.Handle));
+    // The handle is set before ShowDialog. Until then, SetPercent does nothing and Close only marks the form as closed.
+    lock (this.closeLock)
+    {
+      if (this.IsClosed)
+      {
+        progressBarForm.Dispose();
+        return;
+      }
+      this.FormHandle = new HandleRef?(new HandleRef((object) this, progressBarForm.Handle));
+    }
     this.ProgressForm = progressBarForm;
     this.ProgressForm.Text = this.Title;
     this.ProgressForm.ShowDialog();
@@ -63,11 +75,15 @@ public class ProgressBarSmart : IDisposable
 
   private void Close()
   {
-    if (!this.FormHandle.HasValue)
-      return;
-    User32.PostMessageSafe(this.FormHandle.Value, 16U, new IntPtr(), new IntPtr());
-    // Clearing the handle makes any later Close or Dispose a no-op.
-    this.FormHandle = new HandleRef?();
+    lock (this.closeLock)
+    {
+      this.IsClosed = true;
+      if (!this.FormHandle.HasValue)
+        return;
+      User32.PostMessageSafe(this.FormHandle.Value, 16U, new IntPtr(), new IntPtr());
+      // Clearing the handle makes any later Close or Dispose a no-op.
+      this.FormHandle = new HandleRef?();
+    }
   }
 
   public void Dispose() => this.Close();
