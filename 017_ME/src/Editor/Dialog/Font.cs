@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using mshtml;
@@ -77,7 +78,7 @@ public class Font : IntelliForm
     if (sizePointStr == null)
       return;
     double num = Convert.ToDouble(sizePointStr);
-    string newValue = (++num).ToString() + "pt";
+    string newValue = (++num).ToString(CultureInfo.InvariantCulture) + "pt";
     elem.SetCssProperty_KeepChildrenUnchanged(ECssPropertyType.FontSize, newValue);
   }
   ));
@@ -95,7 +96,7 @@ public class Font : IntelliForm
         return;
       double num = Convert.ToDouble(sizePointStr);
       // Subtracts one point, e.g. "14" becomes "13pt". No lower bound is applied here.
-      string newValue = (--num).ToString() + "pt";
+      string newValue = (--num).ToString(CultureInfo.InvariantCulture) + "pt";
       elem.SetCssProperty_KeepChildrenUnchanged(ECssPropertyType.FontSize, newValue);
     }
     ));
@@ -244,6 +245,8 @@ public class Font : IntelliForm
   public Font.Tristate GetFontItalic(List<IHTMLElement> arrElems)
   {
     string commonCurrentCssProperty = arrElems.GetCommonCurrentCssProperty(ECssPropertyType.FontStyle);
+    if (commonCurrentCssProperty == null)
+      return Tristate.Both;
     // "all" is treated as not italic. Any other unknown value asserts in debug builds and falls
     // back to False.
     switch (commonCurrentCssProperty.ToLower())
