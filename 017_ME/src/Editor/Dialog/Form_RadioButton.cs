@@ -304,6 +304,7 @@ namespace ME.Editor.Dialog
             border.LoadDataFrom(arrElems);
             background.LoadDataFrom(arrElems);
             sizeAndPosition.LoadDataFrom(arrElems);
+            title.LoadDataFrom(arrElems);
             basicProps.LoadDataFrom(arrElems);
         }
 
@@ -319,8 +320,8 @@ namespace ME.Editor.Dialog
                 border.SaveDataTo(arrElems);
                 background.SaveDataTo(arrElems);
                 sizeAndPosition.SaveDataTo(arrElems);
-                // The caption control saves like the others but is never loaded, so its fields
-                // start from their defaults whatever the elements hold.
+                // The caption control saves like the others, from the values loaded out of the
+                // elements.
                 title.SaveDataTo(arrElems);
                 basicProps.SaveDataTo(arrElems);
             }
