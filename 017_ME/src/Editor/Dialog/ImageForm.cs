@@ -289,7 +289,7 @@ namespace ME.Editor.Dialog
 
             if (URL.IsNotEmpty() || (newImageSize.Width > 1 && newImageSize.Height > 1)) {           // obrázke¹ek ani "chybìjící" obrázek nepøesouvat
                 ImageVersion oNewImageVersion = oMasterImage.FindOrCreateVersion_FitInner_OnKlient(newImageSize);
-                bChangeImgSrc = (masterImg.src == oNewImageVersion.RelativeURL);
+                bChangeImgSrc = (masterImg.src != oNewImageVersion.RelativeURL);
                 masterImg.src = oNewImageVersion.RelativeURL;
 
                 // Doplnìní skuteèných rozmìrù øízeného obrázku - u ImageVersion není uvedeno, jaký je.
