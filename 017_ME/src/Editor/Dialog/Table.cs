@@ -234,7 +234,7 @@ namespace ME.Editor.Dialog
 				foreach (IHTMLElement elem in arrTable11)
 				{
 					IHTMLTableCell cell = (IHTMLTableCell)elem;
-					int c = cell.cellIndex + cell.colSpan;
+					int c = cell.StartColumn() + cell.colSpan;
 					if (c > nCols) nCols = c;
 				}
 
@@ -249,11 +249,11 @@ namespace ME.Editor.Dialog
 					// index where a new cell goes.
 					foreach (IHTMLTableCell datacell in row.cells)
 					{
-						lastCell = datacell;
 						if (nCols1 >= nCols)
 						{
 							break;
 						}
+						lastCell = datacell;
 						nCols1 += datacell.colSpan;
 						nColId++;
 					}
