@@ -347,7 +347,8 @@ namespace ME.Editor.Dialog
                 // numbering, clears the selection so the dialog shows no current style.
                 default:
                     SetComboStyleType(ComboStyleType.Undefined);
-                    comboBox_TypCislovani.SelectedIndex = -1;
+                    if (comboBox_TypCislovani.SelectedIndex < 0)
+                        comboBox_TypCislovani.SelectedIndex = 0;
                     break;
             }
 
@@ -746,6 +747,7 @@ namespace ME.Editor.Dialog
             // Set again even when an existing list was reused, so the neighbouring list takes the
             // chosen style as well.
             listElem.style.listStyle = GetListStyleStr(GetCurrentListType());
+            UpdateParentList(elem);
 
             // A list directly after this one is merged into it, so converting a paragraph that sat
             // between two lists joins them into one.
@@ -828,6 +830,8 @@ namespace ME.Editor.Dialog
                 case "EM":
                 case "STRONG":
                 case "CITE":
+                case "SUB":
+                case "SUP":
                     string tagName = GetTagName(type);
                     elem.ChangeElementType(tagName);
                     break;
