@@ -253,7 +253,16 @@ namespace ME.Editor.Dialogxxxx
 
 		static private void SelectPureAnchor( WebEngine engine )
 		{
-			engine.Selection.GetFirstSelectedElementOfType( "A" ).Select();
+			IHTMLElement anchorElem = engine.Selection.GetFirstSelectedElementOfType( "A" );
+			if ( anchorElem == null )
+			{
+				foreach ( IHTMLElement elem in engine.Selection.SelectedElements( false ) )
+				{
+					anchorElem = elem.AncestorOrSelfOfType( "A" );
+					if ( anchorElem != null ) break;
+				}
+			}
+			anchorElem.Select();
 		}
 
 		private IEnumerable<IHTMLElement> GetSelectedImages()
@@ -456,8 +465,8 @@ namespace ME.Editor.Dialogxxxx
 					// A disabled text box counts as satisfied. General URLs need an address, plus
 					// text when the box is editable.
 					button_OK.Enabled =
-						( textBox_Adresa.Text.Length > 0 && textBox_TextOdkazu.Text.Length > 0 )
-						|| ( !textBox_TextOdkazu.Enabled );
+						textBox_Adresa.Text.Length > 0
+						&& ( textBox_TextOdkazu.Text.Length > 0 || !textBox_TextOdkazu.Enabled );
 					break;
 				case EAnchorFormatURL.InternalPage:
 					label_Adresa.Text = "Název stránky";
