@@ -228,10 +228,10 @@ public class StyleBackground
         strPosition = "right";
         break;
       case StyleBackground.TypeHorizPosition.Percent:
-        strPosition = Convert.ToString(dPositionX) + "%";
+        strPosition = Convert.ToString(dPositionX, System.Globalization.CultureInfo.InvariantCulture) + "%";
         break;
       case StyleBackground.TypeHorizPosition.MM:
-        strPosition = Convert.ToString(dPositionX) + "mm";
+        strPosition = Convert.ToString(dPositionX, System.Globalization.CultureInfo.InvariantCulture) + "mm";
         break;
       case StyleBackground.TypeHorizPosition.Undefined:
         break;
@@ -254,10 +254,10 @@ public class StyleBackground
         strPosition = "bottom";
         break;
       case StyleBackground.TypeVertPosition.Percent:
-        strPosition = Convert.ToString(dPositionY) + "%";
+        strPosition = Convert.ToString(dPositionY, System.Globalization.CultureInfo.InvariantCulture) + "%";
         break;
       case StyleBackground.TypeVertPosition.MM:
-        strPosition = Convert.ToString(dPositionY) + "mm";
+        strPosition = Convert.ToString(dPositionY, System.Globalization.CultureInfo.InvariantCulture) + "mm";
         break;
       case StyleBackground.TypeVertPosition.Undefined:
         break;
