@@ -142,10 +142,11 @@ namespace ME.Editor.Struct
                 bool bIsSingleStyle = IsSingleStyle();
                 bool bIsSingleColor = IsSingleColor();
 
-                // The border shorthand is used only when all three parts are uniform and a color
-                // exists. Otherwise width, style and color are written separately, per side where
-                // they differ.
-                if (bIsSingleWidth && bIsSingleStyle && bIsSingleColor && BorderColor[0].HasValue)
+                // The border shorthand is used only when all three parts are uniform and a color,
+                // a style and a width are set. Otherwise width, style and color are written
+                // separately, per side where they differ.
+                if (bIsSingleWidth && bIsSingleStyle && bIsSingleColor && BorderColor[0].HasValue
+                    && BorderStyle[0] != LineStyle.Undefined && BorderWidth[0] >= 0)
                 {
                     SaveBorder(arrElems);
                 }
