@@ -159,7 +159,7 @@ namespace ME.Editor
             // new state.
             RemoveUnusableSnapshots();
 
-            if (Arrays.Equal(CurrentData, arrHTML)) return;
+            if (EqualsCurrentData(arrHTML, strBodyStyle)) return;
 
             // The snapshot is built against the current one, which after trimming is the last in
             // the list.
