@@ -50,6 +50,7 @@ namespace ME.Editor.UserControl
 		}
 
         private bool bShowScroll = false;
+        private decimal nLoadedZIndex;
 
         /// <summary>
         /// SetBase decides whether the size rows can be edited at all. UpdateControls combines this
@@ -318,8 +319,11 @@ namespace ME.Editor.UserControl
             if (strVertAlign != null && strVertAlign.IsPureNumber())
             {
                 int nValue = Convert.ToInt32(strVertAlign);
+                if (nValue > numericUpDown_ZIndex.Maximum) numericUpDown_ZIndex.Maximum = nValue;
+                if (nValue < numericUpDown_ZIndex.Minimum) numericUpDown_ZIndex.Minimum = nValue;
                 numericUpDown_ZIndex.Value = nValue;
             }
+            nLoadedZIndex = numericUpDown_ZIndex.Value;
 
             // An empty top or left box is never saved, so clearing the text does not remove an
             // existing offset.
@@ -567,6 +571,11 @@ namespace ME.Editor.UserControl
                 // valid position keywords.
                 string strPos = comboBox_Position.Text;
                 arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.Position, strPos);
+            }
+
+            if (numericUpDown_ZIndex.Enabled && numericUpDown_ZIndex.Value != nLoadedZIndex)
+            {
+                arrElems.SetCommonCssProperty(FentaNex.FileFormat.Html.ECssPropertyType.ZIndex, Convert.ToString(numericUpDown_ZIndex.Value));
             }
 
             if (this.textBox_Top.Text.Length > 0)
