@@ -531,9 +531,9 @@ namespace ME.Editor.UserControl
 
         private void LoadCells(System.Collections.Generic.List<mshtml.IHTMLElement> arrTableElems)
         {
-            // Tables are filtered by tag, yet the cells come from the unfiltered list.
+            // Tables are filtered by tag, and the cells come from the filtered list.
             this.arrTables = arrTableElems.FilterByTagName("TABLE").ToList();
-            this.arrCells = GetTableCells(arrTableElems);
+            this.arrCells = GetTableCells(this.arrTables);
         }
 
 
