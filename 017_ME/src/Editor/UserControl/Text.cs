@@ -788,7 +788,7 @@ namespace ME.Editor.UserControl
 			if (nFontSizeInt == decFontSizePoints)
 				return System.Convert.ToString(nFontSizeInt);	// show without decimals
 			else
-				return System.Convert.ToString(decFontSizePoints);
+				return System.Convert.ToString(decFontSizePoints, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
