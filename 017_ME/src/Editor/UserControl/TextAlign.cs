@@ -155,7 +155,7 @@ namespace ME.Editor.UserControl
 				case -1:
 					break;
 				case 0:
-					strAlign = Convert.ToString(numericUpDown_LineHeight.Value);
+					strAlign = Convert.ToString(numericUpDown_LineHeight.Value, System.Globalization.CultureInfo.InvariantCulture);
 					arrElems.SetCommonCssProperty(ECssPropertyType.LineHeight, strAlign);
 					break;
 				case 1:
@@ -167,7 +167,7 @@ namespace ME.Editor.UserControl
 			}
 			if (numericUpDown_Indent.ForeColor != Color.Silver)
 			{
-				strAlign = Convert.ToString(numericUpDown_Indent.Value) + "mm";
+				strAlign = Convert.ToString(numericUpDown_Indent.Value, System.Globalization.CultureInfo.InvariantCulture) + "mm";
 				arrElems.SetCommonCssProperty(ECssPropertyType.TextIndent, strAlign);
 			}
 		}
