@@ -54,7 +54,7 @@ namespace ME.Editor.UserControl
 			textBox_Title.Text = GetTitle(arrElems, out bool bDiffer);
 			textBox_Title.BackColor = GetColor(bDiffer);
 			TextBox_Class.Text = GetClass(arrElems, out bool bDifferClass);
-			TextBox_Class.BackColor = GetColor(bDiffer);
+			TextBox_Class.BackColor = GetColor(bDifferClass);
 
 			if (bAllImages)
 			{
@@ -77,6 +77,8 @@ namespace ME.Editor.UserControl
 			}
 			else
 			{
+				textBox_Alt.Text = null;
+				textBox_Alt.BackColor = GetColor(true);
 				textBox_Alt.Hide();
 				label_Alt.Hide();
 			}
@@ -238,7 +240,7 @@ namespace ME.Editor.UserControl
 					bDifferClass = false;
 					return null;
 				case 1:
-					bDifferClass = true;
+					bDifferClass = false;
 					return arrClass[0];
 				default:
 					bDifferClass = true;
