@@ -127,6 +127,27 @@ public class TokenOperator : Token
                     Store2Result(stack, nIndex, decValC);
                     break;
                 }
+            case "%":
+                {
+                    Get2ValuesAround(stack, nIndex, out decValA, out decValB);
+                    decValC = decValA % decValB;
+                    Store2Result(stack, nIndex, decValC);
+                    break;
+                }
+            case "&":
+                {
+                    Get2ValuesAround(stack, nIndex, out decValA, out decValB);
+                    decValC = (long)decValA & (long)decValB;
+                    Store2Result(stack, nIndex, decValC);
+                    break;
+                }
+            case "|":
+                {
+                    Get2ValuesAround(stack, nIndex, out decValA, out decValB);
+                    decValC = (long)decValA | (long)decValB;
+                    Store2Result(stack, nIndex, decValC);
+                    break;
+                }
             case "(":
                 {
                     ProcessLeftZavorka(stack, nIndex);
