@@ -50,10 +50,11 @@ namespace ME.DNS
             arr.Clear();
 
             foreach( ME.DNS.ResourceRecord.Answer answer1 in response1.Answers )
-               arr.Add( answer1.Record );
+               if( answer1.Record is ME.DNS.Record.AName )
+                  arr.Add( answer1.Record );
 
-            // ToArray(Type) needs every answer record to be an AName; any other record type in the
-            // answer section throws InvalidCastException out of the constructor.
+            // ToArray(Type) needs every answer record to be an AName, so other record types in the
+            // answer section are skipped above.
             this.ArrAName = arr.ToArray( typeof( ME.DNS.Record.AName ) ) as ME.DNS.Record.AName[];
          }
          else
