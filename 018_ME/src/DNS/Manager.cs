@@ -95,9 +95,8 @@ namespace ME.DNS
          if( strPrimaryNameServer == null ) return null;
 
          string[] arrIPs = Manager.GetANAME( strPrimaryNameServer );
-         // A name server with several addresses is treated like one with none, so callers get
-         // null.
-         if( arrIPs.Length != 1 ) return null;
+         // A name server with no address gives null; with several, the first one is used.
+         if( arrIPs.Length == 0 ) return null;
 
          return System.Net.IPAddress.Parse( arrIPs[0] );
       }
@@ -161,9 +160,9 @@ namespace ME.DNS
                int nPref = rec.Preference;
                string strDomain2 = rec.DomainName;
 
-               // Keying by preference orders the result from the lowest value up, and of hosts
-               // sharing a preference only the last is kept: 10 a, 10 b, 20 c gives [b, c].
-               arr[nPref] = strDomain2;
+               // Keying by preference orders the result from the lowest value up, and hosts
+               // sharing a preference keep their answer order: 10 a, 10 b, 20 c gives [a, b, c].
+               arr[( (long)nPref << 32 ) + i] = strDomain2;
             }
          }
 
