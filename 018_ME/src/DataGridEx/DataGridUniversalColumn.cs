@@ -121,9 +121,9 @@ namespace ME.DataGridEx
 						break;
 
 					case EditType.eNumeric:
-						EnsureNumericBox();
+						EnsureTextBox();
 
-						CtrlCurrent = numericBox;
+						CtrlCurrent = textBox;
 						break;
 
 					case EditType.eBitmap:
@@ -313,6 +313,9 @@ namespace ME.DataGridEx
 
 			// Read-only and bitmap cells return before bInEdit is set, which makes the next Commit
 			// a no-op.
+			if (Feedback != null)
+				typCurrent = Feedback.GetColumnType(nRowNum);
+
 			if (typCurrent == EditType.eBitmap | bReadOnly || ReadOnly)
 				return;
 
@@ -447,13 +450,13 @@ namespace ME.DataGridEx
 				// Budu se klepat s textem po Entrech.
 				int i_iNewLine     = 0;
 				int i_iNumNewLines = 0;
-				String i_strText   = GetText(objValue);
+				String i_strText   = GetText(objValue) ?? String.Empty;
 				do
 				{
 					// The search starts at index 1, so a line break at position 0 is not counted.
 					// For "a\r\nb" it finds index 1, then -1, giving 2 lines and a height of
 					// FontHeight * 2.
-					i_iNewLine = i_strText.IndexOf("\r\n", i_iNewLine + 1);
+					i_iNewLine = i_strText.IndexOf("\r\n", Math.Min(i_iNewLine + 1, i_strText.Length));
 					i_iNumNewLines++;
 				}
 				while (i_iNewLine != -1);
@@ -708,6 +711,9 @@ namespace ME.DataGridEx
 
 				case EditType.eBitmap:
 					return bitmapBox;
+
+				case EditType.eCheckBox:
+					return checkBox;
 
 				default:
 					throw new Exception("Neznámý typ: " + typ.ToString());
