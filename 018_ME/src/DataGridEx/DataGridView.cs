@@ -250,7 +250,7 @@ namespace ME.DataGridEx
       if (typeObject==null) return null;
       ArrayList arr=new ArrayList();
       foreach (int nRow in ArrChangedRows.Keys) {
-        DataRow row=GetRow(nRow);
+        DataRow row=ArrChangedRows[nRow] as DataRow;
         if (!IsChanged(row)) continue;
         object obj=row[ObjectIdent];
         MethodInfo mi=obj.GetType().GetMethod("Clone",Type.EmptyTypes);
@@ -590,7 +590,8 @@ namespace ME.DataGridEx
         if (bReadOnly) dc.ReadOnly=false;
         row[i]=objValueNew;
         if (bReadOnly) dc.ReadOnly=true;
-        ArrChangedRows.Remove(i);
+        int nChangedIdx=ArrChangedRows.IndexOfValue(row);
+        if (nChangedIdx>=0) ArrChangedRows.RemoveAt(nChangedIdx);
       }
     }
 
@@ -601,7 +602,7 @@ namespace ME.DataGridEx
 
     private void AddNewRowToList(object[] arrData, SortedList arrOrig) {
       int nID=GetIDFromData(arrData);
-      arrOrig.Add(nID,arrData);
+      arrOrig[nID]=arrData;
     }
 
     private int GetIDFromData(object[] arrData) {
