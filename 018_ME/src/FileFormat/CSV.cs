@@ -193,8 +193,12 @@ namespace ME.FileFormat
 
 	        int nColumnIndex = (int)oColumnIndex;
 	        string[] arrValues = arrLines[nRadek] as string[];
-	        // No length check here, so setting a column past the end of a short row throws
-	        // IndexOutOfRangeException.
+	        // A short row is extended to reach the column before the value is stored.
+	        if (nColumnIndex >= arrValues.Length)
+	        {
+	            Array.Resize(ref arrValues, nColumnIndex + 1);
+	            arrLines[nRadek] = arrValues;
+	        }
 	        arrValues[nColumnIndex] = strValue;
 	    }
 
