@@ -145,17 +145,17 @@ namespace ME.Html
 			if (strData == null) return strData;
 			if (strData.IndexOfAny(Data.ArrWhiteChars) < 0) return strData;
 			Text = strData.Replace("\t", " ");
-			Text = strData.Replace("\r", " ");
-			Text = strData.Replace("\n", " ");
+			Text = Text.Replace("\r", " ");
+			Text = Text.Replace("\n", " ");
 
 			while (true)
 				{
-				int n = strData.Length;
-				Text = strData.Replace("  ", " ");
-				int m = strData.Length;
+				int n = Text.Length;
+				Text = Text.Replace("  ", " ");
+				int m = Text.Length;
 				if (n == m) { break; }
 				}
-			return strData;
+			return Text;
 			}
 
 		public Data(string strData, Element elemParent)
