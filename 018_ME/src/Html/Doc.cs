@@ -877,7 +877,7 @@ namespace ME.Html
 				arrChilds2 = new List<Element>();
 				foreach (Element elem in arrChilds)
 					{
-					foreach (Element child in elem.ChildAtoms)
+					foreach (Element child in elem.ChildAtoms.OfType<Element>())
 						{
 						if (child.TagName.EqualsNoCase(strXPathSection))
 							arrChilds2.Add(child);
