@@ -168,7 +168,7 @@ namespace ME.Html {
         style = this["style"];
       if (style != null) {
         sb.Append(" style=\"");
-        sb.Append(style);
+        sb.Append(Parser.EnforceEntities(style, false));
         sb.Append("\"");
       }
     }
@@ -334,9 +334,9 @@ namespace ME.Html {
 
     /// <summary>
     /// Names with a prefix such as "mex:" keep their case; all others are lower-cased, so tag
-    /// compares elsewhere use lower case. A null name throws here.
+    /// compares elsewhere use lower case. A null name is kept as null.
     /// </summary>
-    public string TagName { get => Priv_TagName; set => Priv_TagName = value.Contains (':') ? value : value.ToLower (); }
+    public string TagName { get => Priv_TagName; set => Priv_TagName = value == null || value.Contains (':') ? value : value.ToLower (); }
     public string TagNameOriginal => TagName;
     public Doc Document => Doc;
 
@@ -438,9 +438,8 @@ namespace ME.Html {
         else
           return GetAttribute("style"); 
       }
-      // This writes a property named "style" into the rule set and does not replace the style
-      // string.
-      set { Style ["style"] = value; }
+      // This replaces the style string and drops the rule set built from the old one.
+      set { SetAttribute ("style", value); }
     }
     public bool HasStyle => Css != null;
     public RuleSetInner Style {
@@ -1158,7 +1157,7 @@ namespace ME.Html {
           {
             break;
           }
-          else if (strTag.LastChar() == '/') {
+          else if (strTag.FirstChar() == '/') {
             // Only the end tag matching this element sets HasEndTag and consumes the tag;
             // exact-mode output uses HasEndTag to decide whether to write a closing tag.
             if (strEndTag.EqualsNoCase(strTag)) {
