@@ -78,7 +78,7 @@ namespace ME.Html
         public static char GetCharFromName(string strName)
         {
             object objChar = ArrNameToChar[strName];
-            if (objChar != null)
+            if ((char)objChar != '\0')
             {
                 return (char)objChar;
             }
