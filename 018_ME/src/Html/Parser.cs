@@ -11,9 +11,10 @@ namespace ME.Html
 		#region .::. Fields .::.
 
 		/// <summary>
-		/// Shared by all threads and calls; it counts how deeply ParseAtom is nested and is raised
-		/// and lowered in pairs by the try/finally there.
+		/// Kept per thread; it counts how deeply ParseAtom is nested on the calling thread and is
+		/// raised and lowered in pairs by the try/finally there.
 		/// </summary>
+		[ThreadStatic]
 		static int nGlobalDepth = 0;
 
 		#endregion
@@ -233,9 +234,8 @@ namespace ME.Html
 							stcURL = GetAttributeValue(stcAttribs, "content");
 							if (stcURL.Length > 0)
 							{
-								// The match is case-sensitive, so "url=" in lower case adds no
-								// link.
-								int nPosURL = stcURL.IndexOf("URL=");
+								// The match ignores case, so "url=" in lower case is found too.
+								int nPosURL = stcURL.IndexOfNoCase("URL=", 0);
 								if (nPosURL >= 0)
 								{
 									Parameter paramNew = new Parameter();
@@ -466,7 +466,7 @@ namespace ME.Html
 			finally
 			{
 				// The decrement must stay in finally, so that a thrown exception does not leave
-				// the shared counter raised for later parses.
+				// the thread's counter raised for later parses.
 				nGlobalDepth--;
 			}
 		}
@@ -737,8 +737,8 @@ namespace ME.Html
 				return null;
 
 			int nStart = 0;
-			// Each "&...;" span that names a known entity is replaced everywhere at once, and the
-			// scan stays at nStart to look again. An unknown span moves on by one character, and a
+			// Each "&...;" span that names a known entity is replaced at this position only, and the
+			// scan moves past the produced character. An unknown span moves on by one character, and a
 			// '&' with no ';' after it ends the loop.
 			while (nStart < strData.Length && (nStart = strData.IndexOf('&', nStart)) >= 0)
 			{
@@ -752,7 +752,8 @@ namespace ME.Html
 				if (cRepl != 0)
 				{
 					string strRepl = cRepl.ToString();
-					strData = strData.Replace(strSurce, strRepl);
+					strData = strData.Remove(nStart, nLength).Insert(nStart, strRepl);
+					nStart += strRepl.Length;
 				}
 				else
 				{
@@ -849,7 +850,7 @@ namespace ME.Html
 				if (nEnd < 0) return arrHTML.Length;
 				// Returns the index just after the closing delimiter; an unterminated block runs
 				// to the end of the input.
-				return nEnd + 1;
+				return nEnd + 2;
 			}
 			//Tangible Block
 			//%%[ ... ]%%
@@ -857,7 +858,7 @@ namespace ME.Html
 			{
 				nEnd = Ut.Text.IndexOf(arrHTML, "]%%", nPos);
 				if (nEnd < 0) return arrHTML.Length;
-				return nEnd + 2;
+				return nEnd + 3;
 			}
 			//Tangible Block
 			//%%{ ... }%%
@@ -865,7 +866,7 @@ namespace ME.Html
 			{
 				nEnd = Ut.Text.IndexOf(arrHTML, "}%%", nPos);
 				if (nEnd < 0) return arrHTML.Length;
-				return nEnd + 2;
+				return nEnd + 3;
 			}
 			//XML & PHP komentář      
 			else if (nPos + 2 < arrHTML.Length && arrHTML[nPos] == '<' && arrHTML[nPos + 1] == '?')
