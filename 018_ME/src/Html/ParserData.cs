@@ -232,7 +232,7 @@ namespace ME.Html
 			arrList.Add(linkCurrent);
 			// Only anchors become the current link, which collects the text that follows.
 			if (bIsItAnchor)
-				this.linkCurrent = linkCurrent;
+				SetCurrentLink(linkCurrent);
 		}
 		#endregion
 		#endregion
