@@ -200,8 +200,10 @@ namespace ME.Http {
                         cookie = null;
                         break;
                     default:
-                        cookie.Name = strName;
-                        cookie.Value = strValue;
+                        if (cookie.Name == null) {
+                            cookie.Name = strName;
+                            cookie.Value = strValue;
+                        }
                         break;
                 }
             }
