@@ -48,7 +48,7 @@ namespace ME.MarketServer
 
 		public static byte[] DownloadFileRaw(ME.Misc.ISecurity security, string strWebCode, string strRemoteFilePath)
 		{
-			string strURL = strConnectorURL + "?fun=downloadfile&webcode=" + strWebCode + "&file=" + strRemoteFilePath + SecurityParams(security);
+			string strURL = strConnectorURL + "?fun=downloadfile&webcode=" + HttpUtility.UrlEncode(strWebCode) + "&file=" + HttpUtility.UrlEncode(strRemoteFilePath) + SecurityParams(security);
 			return HttpClient.DownloadBytes(strURL);
 		}
 
@@ -163,8 +163,8 @@ namespace ME.MarketServer
 		{
 			string strURL;
 			strURL = "";
-			strURL += ("&u=" + security.UserName);
-			strURL += ("&p=" + security.Password);
+			strURL += ("&u=" + HttpUtility.UrlEncode(security.UserName));
+			strURL += ("&p=" + HttpUtility.UrlEncode(security.Password));
 			return strURL;
 		}
 		//==========================================================================================
@@ -585,7 +585,7 @@ namespace ME.MarketServer
 		{
 			ServerCertificateValidation.Init(false);
 			string strURL = "https://203.0.113.53/connector/Default.aspx?fun=sendfile&webcode={0}&FilePath={1}&attrib={2}";
-			strURL = string.Format(strURL, strWebCode, strFilePath, (int)attribs);
+			strURL = string.Format(strURL, HttpUtility.UrlEncode(strWebCode), HttpUtility.UrlEncode(strFilePath), (int)attribs);
 			
 			strURL = AddSecurityParams(strURL, security );
 			string strResult = HttpClient.UploadBytes_DownloadText(strURL, arrData, (FentaNex.Web.EMimeType)42 );
