@@ -74,7 +74,7 @@ namespace ME.MarketServer {
         }
         public void CreateDomainOnSecondaryMailServer(string strDomain) {
             if (!IsDomainOnSecondaryMailServer(strDomain)) {
-                var url = new UrlBuilder("http://www.portal.example/connector/admin.aspx");
+                var url = new UrlBuilder("https://www.portal.example/connector/admin.aspx");
                 url.AddParam("fun", "xml");
                 url.AddParam("sfun", "domain-email-secondary");
                 url.AddParam("a", "create");
@@ -335,7 +335,7 @@ namespace ME.Internet {
             return GetANAMEfromPrimaryDNS(IpDnsServer, strDomain);
         }
         public static string GetPrimaryNameServer(string strDomain) {
-            Response response = Query(IpDnsServer, strDomain, EDnsType.ANAME);
+            Response response = Query(IpDnsServer, strDomain, EDnsType.SOA);
             if (response == null) {
                 return null;
             }
@@ -377,6 +377,9 @@ namespace ME.Internet {
                 return null;
             }
             IPAddress ipDns = IPAddress.Parse(arrAddresses[0]);
+            if (ipDns.Equals(ipDNS)) {
+                return null;
+            }
             return GetANAMEfromPrimaryDNS(ipDns, strDomain);
         }
         public static string[] GetANAME(string strDomain) {
@@ -408,9 +411,9 @@ namespace ME.Internet {
         }
         public static void TestDomainInDNS(string strDomain) {
             Response response = Query(IpDnsServer, strDomain, EDnsType.ANAME);
-            bool bAddressOk = response.Answers.Length == 1 && response.Answers[0].Record.ToString() == "203.0.113.51";
+            bool bAddressOk = response != null && response.Answers.Length == 1 && response.Answers[0].Record.ToString() == "203.0.113.51";
             response = Query(IpDnsServer, strDomain, EDnsType.MX);
-            bool bMailOk = response.Answers.Length == 2 && (((response.Answers[0].Record as ME.DNS.Record.MX).DomainName == "mail1.portal.example" && (response.Answers[1].Record as ME.DNS.Record.MX).DomainName == "mail2.portal.example") || ((response.Answers[1].Record as ME.DNS.Record.MX).DomainName == "mail1.portal.example" && (response.Answers[0].Record as ME.DNS.Record.MX).DomainName == "mail2.portal.example"));
+            bool bMailOk = response != null && response.Answers.Length == 2 && (((response.Answers[0].Record as ME.DNS.Record.MX).DomainName == "mail1.portal.example" && (response.Answers[1].Record as ME.DNS.Record.MX).DomainName == "mail2.portal.example") || ((response.Answers[1].Record as ME.DNS.Record.MX).DomainName == "mail1.portal.example" && (response.Answers[0].Record as ME.DNS.Record.MX).DomainName == "mail2.portal.example"));
             if (bAddressOk && bMailOk) {
                 Debug.WriteLine("Doména " + strDomain + " je OK v DNS");
             } else {
