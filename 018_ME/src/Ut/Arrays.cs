@@ -121,7 +121,7 @@ namespace ME.Ut
 			foreach (DictionaryEntry entry in a)
 			{
 				object bVal = b[entry.Key];
-				if (bVal != entry.Value) return false;
+				if (!object.Equals(bVal, entry.Value)) return false;
 			}
 
 			return true;
