@@ -86,6 +86,8 @@ public class FileTicket
         get { return dateModified; }
         set
         {
+            dateModified = value;
+
             if( eType == TicketType.LocalFile )
             {
                 FileAttributes attrOld = FentaNex.IO.File.GetAttributes( strLocalFilePath );
@@ -95,7 +97,7 @@ public class FileTicket
                 }
 
                 FentaNex.IO.File.SetLastAccessTimeUtc( strLocalFilePath, value );
-                FentaNex.IO.File.SetCreationTimeUtc( strLocalFilePath, value );
+                FentaNex.IO.File.SetCreationTimeUtc( strLocalFilePath, dateCreated );
                 FentaNex.IO.File.SetLastWriteTimeUtc( strLocalFilePath, value );
 
                 if( ( attrOld & FileAttributes.ReadOnly ) != 0 )
