@@ -249,7 +249,7 @@ namespace ME.Ut
 			nMin = nMin % (8 * 60);
 			int nHours = nMin / 60;
 			nMin = nMin % 60;
-			TimeSpan span = new TimeSpan(nDay, nHours, nMin);
+			TimeSpan span = new TimeSpan(nDay, nHours, nMin, 0);
 			return span;
 		}
 
