@@ -381,10 +381,12 @@ namespace ME.Ut
 				}
 				nBegin = nItemEnd;
 				while (nBegin < nMax && char.IsWhiteSpace(strTag[nBegin])) nBegin++;
-				// A trailing name with no '=' is reached here and returned without being added to
-				// the list.
+				// A trailing name with no '=' is reached here and added to the list with a null
+				// value.
 				if (nBegin >= nMax)
 				{
+					if (strAttri.Length > 0)
+						arrAttribs[strAttri] = null;
 					return true;
 				}
 				string strValue = null;
