@@ -36,7 +36,7 @@ public class ParserHtmlChr
 				
 				if (elem.sbInnerHTML != null)
 				{
-					AnalyzeHTMLElems(elem.sbInnerHTML, routine, objRoutineParam);
+					if (AnalyzeHTMLElemsStopped(elem.sbInnerHTML, routine, objRoutineParam)) return;
 				}
 
 				if (routine(elem, objRoutineParam, true)) return;
@@ -55,11 +55,29 @@ public class ParserHtmlChr
 
 				if (elem.sbInnerHTML != null)
 				{
-					AnalyzeHTMLElems(elem.sbInnerHTML, routine, objRoutineParam);
+					if (AnalyzeHTMLElemsStopped(elem.sbInnerHTML, routine, objRoutineParam)) return;
 				}
 
 				if (routine(elem, objRoutineParam, true)) return;
 			}
+		}
+
+		private static bool AnalyzeHTMLElemsStopped(StringBuilder sbHTMLNew, AnalysingElemsRoutine routine, object objRoutineParam)
+		{
+			ParserHtmlChr p = new ParserHtmlChr();
+			p.Init(sbHTMLNew);
+
+			ElementChr elem = null;
+			while ((elem = p.GetNextElement()) != null)
+			{
+				if (routine(elem, objRoutineParam, false)) return true;
+
+				if (elem.sbInnerHTML != null && AnalyzeHTMLElemsStopped(elem.sbInnerHTML, routine, objRoutineParam))
+					return true;
+
+				if (routine(elem, objRoutineParam, true)) return true;
+			}
+			return false;
 		}
 
 		public delegate void UpdatingElemsRoutine(ref ElementChr elem, out bool bDestroyThisElemTags, object objParam);
@@ -332,7 +350,8 @@ public class ParserHtmlChr
 					switch (sbTag[nTextPos])
 					{
 						case '"':
-							nBeginPos = Text.IndexOf(sbTag, "\"", nTextPos + 1);
+						case '\'':
+							nBeginPos = Text.IndexOf(sbTag, sbTag[nTextPos].ToString(), nTextPos + 1);
 							if (nBeginPos < 0) return true;
 							sbAttValue = Text.Substring(sbTag, nTextPos + 1, nBeginPos - nTextPos - 1);
 							nTextPos = nBeginPos + 1;
