@@ -36,7 +36,7 @@ namespace ME.Ut
 			out long lpFrequency) { lpFrequency = Stopwatch.Frequency; return true; }
 
 
-        long StartTSC { get; }
+        long StartTSC { get; set; }
         long nEndTSC = 0;
         long nMinTSC = 0;
         long nMaxTSC = 0;
@@ -56,6 +56,9 @@ namespace ME.Ut
 		public void Start()
         {
             bStarted = true;
+            long nStartTSC;
+            QueryPerformanceCounter( out nStartTSC );
+            StartTSC = nStartTSC;
             Stopwatch.Start();
         }
 		public void End()
