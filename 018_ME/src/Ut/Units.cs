@@ -68,11 +68,11 @@ namespace ME.Ut
                         case "pt":
                             return valSrc;
                         case "cm":
-                            // Divides by 96, the pixel density, not by 72: 72 pt gives 1.905 cm
-                            // here, while 1 in gives 2.54 cm in the millimetre branch.
-                            return valSrc / 96 * 2.54M;
+                            // Divides by 72 points per inch: 72 pt gives 2.54 cm
+                            // here, as 1 in gives 2.54 cm in the millimetre branch.
+                            return valSrc / 72 * 2.54M;
                         case "mm":
-                            return valSrc / 96 * 25.4M;
+                            return valSrc / 72 * 25.4M;
                         default:
                             Debug.Assert(false); return 0;
                     }
