@@ -88,8 +88,8 @@ namespace ME.Xml
                     strCasDetail = strCasDetail.Substring(1);
                 }
 
-                // The offset must be hh:mm and is applied to the clock time: "+05:30" adds 5 h 30
-                // min, "-05:30" subtracts both parts.
+                // The offset must be hh:mm and is applied to the clock time: "+05:30" subtracts 5 h
+                // 30 min, "-05:30" adds both parts.
                 string[] arrSubstr = Text.SplitToSectionsStr(strCasDetail, ':');
                 if (arrSubstr.Length != 2)
                     throw new Exception("Chybný formát xsd:dateTime " + strValue);
@@ -97,7 +97,7 @@ namespace ME.Xml
                 int nHourSubstract = int.Parse(arrSubstr[0]);
                 int nMinuteSubstract = int.Parse(arrSubstr[1]);
 
-                if (bSubstract)
+                if (!bSubstract)
                 {
                     nHourSubstract = -nHourSubstract;
                     nMinuteSubstract = -nMinuteSubstract;
