@@ -126,8 +126,8 @@ namespace ME.EShop.Forms
 			ME.EShop.DataEx.CKDestinaceStrediskoShell o = obj as ME.EShop.DataEx.CKDestinaceStrediskoShell;
 			ME.EShop.DataEx.CKDestinaceStredisko s = o.Stredisko;
 
-			// The cast yields null when nothing is selected, and that null is stored as the
-			// region.
+			// The cast yields null when nothing is selected; CheckData rejects that before a
+			// save.
 			s.DestinaceOblast = comboEx_Oblast.Value as CKDestinaceOblast;
 
 			s.Nazev = this.GetTrim(textBox_Stredisko);
@@ -148,7 +148,7 @@ namespace ME.EShop.Forms
 
 			ME.EShop.DataEx.CKDestinaceOblast[] arrOblasti = c.Kids_CKDestinaceOblasti;
 			// A country without regions leaves the region combo empty with no selection, so
-			// SaveData stores a null region.
+			// CheckData refuses to save.
 			ME.EShop.DataEx.CKDestinaceOblast firstOblast = arrOblasti.Length > 0 ? arrOblasti[0] : null;
 			this.SetCombo(comboEx_Oblast, c.Kids_CKDestinaceOblasti, firstOblast);
 		}
@@ -164,6 +164,12 @@ namespace ME.EShop.Forms
 			{
 				this.textBox_Stredisko.Focus();
 				throw new FentaNex.Sys.ExceptionMessage("Nastavte název střediska");
+			}
+
+			if (!(this.comboEx_Oblast.Value is CKDestinaceOblast))
+			{
+				this.comboEx_Oblast.Focus();
+				throw new FentaNex.Sys.ExceptionMessage("Nastavte oblast střediska");
 			}
 		}
 
