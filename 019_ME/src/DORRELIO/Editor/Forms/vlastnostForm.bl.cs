@@ -157,6 +157,8 @@ namespace ME.Editor.Forms
             if (_combo.ID == 0)
             {
                 _zmenaVlastnostiPovolena = true;
+                _vlastnostForm.button_PovolitZmenu.Enabled = false;
+                _vlastnostForm.comboBox_TypVlastnosti.Enabled = true;
                 typy = TypVlastnosti.GetAll(DataSource);
             }
             else
