@@ -40,7 +40,8 @@ namespace ME.EShop.Data
                 int nMonth = int.Parse(strs[1]);
 
                 int nYear = dt.Year;
-                // Throws for an impossible day such as "29.2." in a non-leap year.
+                // A day missing from the start year, such as "29.2.", is taken from the next year.
+                if (nDay > DateTime.DaysInMonth(nYear, nMonth)) nYear++;
                 dtRet = new DateTime(nYear, nMonth, nDay);
                 if (dtRet < dt) dtRet = new DateTime(nYear + 1, nMonth, nDay);
 
