@@ -120,7 +120,7 @@ namespace ME.EShop.Forms
 
                 DataEx.SmsZakaznik newZakaznik = new DataEx.SmsZakaznik(Master.DataManagerCached);
 
-                newZakaznik.Telefon = textBox_Telefon.Text.Trim();
+                newZakaznik.Telefon = textBox_Telefon.Text.Trim().Replace(" ", "");
 
                 // The customer row must exist before JoinOkruh can link it to the group.
                 newZakaznik.Insert();
