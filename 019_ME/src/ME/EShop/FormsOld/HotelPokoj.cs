@@ -245,15 +245,13 @@ namespace ME.EShop.FormsOld
                     throw new FentaNex.Sys.ExceptionMessage("Nastavte číslo pokoje");
                 }
 			
-                // The uniqueness check runs only for a room with ID 0, so a room that already
-                // exists keeps its number without a lookup. A new room whose number is already in
-                // the database is refused.
-                if (Shell.ID == 0)
+                // The uniqueness check runs for every room; finding the edited room itself is not
+                // a clash. A room whose number another room in the database already has is refused.
                 {
                     int nCisloPokoje = (int)numericUpDown_CisloPokoje.Value;
                     ME.EShop.DataEx.HotelPokoj hotelPokoj = ME.EShop.DataEx.HotelPokoj.FindByCisloPokoje(nCisloPokoje, master.DataManagerCached);
 
-                    if (hotelPokoj != null)
+                    if (hotelPokoj != null && (Shell.ID == 0 || hotelPokoj.ID != Shell.ID))
                         throw new FentaNex.Sys.ExceptionMessage("Pokoj čísla " + nCisloPokoje.ToString() + " už v databázi existuje");
                 }
 
