@@ -258,7 +258,7 @@ namespace ME.Editor.Forms
 			// 
 			// button_OK
 			// 
-			this.button_OK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.button_OK.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.button_OK.Location = new System.Drawing.Point(339, 87);
 			this.button_OK.Name = "button_OK";
 			this.button_OK.Size = new System.Drawing.Size(72, 23);
