@@ -97,11 +97,11 @@ namespace ME.Editor.Forms
         /// <param name="row"></param>
         private static void ComputeCenaSDPH(DataGridViewRow row, IDataManager dataSource)
         {
-            // The cell indexer throws ArgumentException when no column has that name, so these
-            // names must match the grid's columns.
-            DataGridViewCell cens = row.Cells["CenaBezDPHRound2"];
-            DataGridViewCell proc = row.Cells["ProcentoDPH"];
-            DataGridViewCell cend = row.Cells["CenaSDPHRound02"];
+            // Bridge names each column by its title given in SetGrid, and the cell indexer throws
+            // ArgumentException when no column has that name, so these names must match them.
+            DataGridViewCell cens = row.Cells["Cena bez DPH"];
+            DataGridViewCell proc = row.Cells["DPH %"];
+            DataGridViewCell cend = row.Cells["Cena s DPH"];
             // Convert.ToDecimal turns a null cell value into 0.
             decimal cenaBezDPH = Convert.ToDecimal(cens.Value);
             decimal dphProc = Convert.ToDecimal(proc.Value);
@@ -117,9 +117,9 @@ namespace ME.Editor.Forms
         /// <param name="row"></param>
         private static void ComputeCenaBezDPH(DataGridViewRow row, IDataManager dataSource)
         {
-            DataGridViewCell cens = row.Cells["CenaBezDPHRound2"];
-            DataGridViewCell proc = row.Cells["ProcentoDPH"];
-            DataGridViewCell cend = row.Cells["CenaSDPHRound02"];
+            DataGridViewCell cens = row.Cells["Cena bez DPH"];
+            DataGridViewCell proc = row.Cells["DPH %"];
+            DataGridViewCell cend = row.Cells["Cena s DPH"];
             decimal cenaSDPH = Convert.ToDecimal(cend.Value);
             decimal procDPH = Convert.ToDecimal(proc.Value);
             CiselnikDPH dph = CiselnikDPH.FindByDPHProc(procDPH, dataSource);
