@@ -82,6 +82,7 @@ namespace ME.KlientForms.EShop
         {
             _checkBoxUseMaxUsages.CheckedChanged += _checkBoxUseMaxUsages_CheckedChanged;
             _comboDiscountType.SelectionChangeCommitted += _comboDiscountType_SelectionChangeCommitted;
+            _dateTimeValidTo.ShowCheckBox = true;
             foreach (var i_item in _listDiscountTypes) _comboDiscountType.AddItem(i_item.Key, i_item.Value);    
         }
 
@@ -97,12 +98,13 @@ namespace ME.KlientForms.EShop
             this._comboDiscountType.SetActiveItem<EShopCore.DataEx.TypSlevovehoKodu>(discountType, (a, b) => a == b);
             
             this._textBoxDiscountValue.SetDecimalCZ(this._discountCode.DiscountValue);
-            // When a date is null the picker keeps its initial value, and SaveFormData then stores
-            // that value, so both dates are non-null after saving.
+            // When the start date is null its picker keeps its initial value, and SaveFormData then
+            // stores that value; a null end date leaves its picker unticked and stays null.
             if (this._discountCode.ValidFromDate.HasValue)            
                 this._dateTimeValidFrom.Value = this._discountCode.ValidFromDate.Value.GetDateOrTodayIfDefault();
             if(discountCode.ValidToDate.HasValue)
                 this._dateTimeValidTo.Value = this._discountCode.ValidToDate.Value.GetDateOrTodayIfDefault();
+            this._dateTimeValidTo.Checked = this._discountCode.ValidToDate.HasValue;
             // A ticked box means the record has a usage limit.
             this._checkBoxUseMaxUsages.Checked = this._discountCode.MaxUsages.HasValue;
             if (this._discountCode.MaxUsages.HasValue) this._textBoxMaxUsages.SetDecimalCZ(discountCode.MaxUsages.Value);
@@ -158,7 +160,7 @@ namespace ME.KlientForms.EShop
                 throw new Exception("Internal error");
 
             var validFromDate = this._dateTimeValidFrom.Value;
-            var validToDate = this._dateTimeValidTo.Value;
+            var validToDate = this._dateTimeValidTo.Checked ? this._dateTimeValidTo.Value : (DateTime?)null;
 
             int? maxUsages = null;
             // An unchecked box stores null, which LoadData reads back as "no limit".
