@@ -125,6 +125,15 @@ namespace ME.Regiony
 			{
 				case "hlavní město praha":	strOkres = "praha"; break;
 			}
+			if (this.ArrOkresyByName.Count == 0)
+			{
+				foreach(System.Data.OleDb.OleDbDataReader reader in this.DBOkresy.SelectAll())
+				{
+					Okres okres = new Okres(this);
+					okres.Load(reader);
+					this.ArrOkresyByName[reader["NazevOkresu"].ToString().ToLower()] = okres;
+				}
+			}
 			return this.ArrOkresyByName[strOkres] as Okres;
 		}
 
