@@ -59,13 +59,15 @@ namespace ME.ThirdParty.Google.Fulltext
                     throw new Exception("Nelze načíst URL: " + strUrl);
 
                 var serpContent = ParseSerp(typEngine, nFrom, strUrl, doc);
+                arrRes.AddRange(serpContent.FulltextResults);
 
                 // Stop at nMaxSearchCount rounds, or earlier once a total is known and
                 // nMinSearchCount rounds are done.
                 if (nRounds >= nMaxSearchCount || (nTotalCount > 0 && nRounds >= nMinSearchCount))
                     break;
 
-                nFrom = serpContent.FulltextResults.Count;
+                nFrom += nNum;
+                nRounds++;
             }
             arrSingleResults = arrRes.ToArray();
 
