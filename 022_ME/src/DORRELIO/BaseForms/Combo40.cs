@@ -30,6 +30,15 @@ namespace ME.BaseForms
 
             set
             {
+                // Bring back the full list of shown names if an earlier read-only pass cut it down.
+                if (Items.Count < ArrData.Count - ArrToBeAdded.Count)
+                {
+                    Items.Clear();
+                    foreach (string strKey in ArrData.Keys)
+                        if (!ArrToBeAdded.Contains(strKey))
+                            Items.Add(strKey);
+                }
+
                 if (value == null)
                 {
                     SelectedIndex = -1;
