@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using FentaNex.Sys;
 
@@ -24,9 +25,9 @@ namespace ME.BaseForms.Helpers
             if (textBox == null) throw new ArgumentNullException("textBox");
             if (label == null) throw new ArgumentNullException("label");
 
-            // This parses with the current thread culture, not an explicit cs-CZ one. A null Text
+            // This parses with an explicit cs-CZ culture, not the current thread one. A null Text
             // fails to parse. The error message quotes the untrimmed text.
-            if (!decimal.TryParse(textBox.Text?.Trim(), out decimal result))
+            if (!decimal.TryParse(textBox.Text?.Trim(), NumberStyles.Number, CultureInfo.GetCultureInfo("cs-CZ"), out decimal result))
                 return ValidatedResult<decimal>.CreateForError($"'{label.Text}' musí být desetinné číslo: {textBox.Text}");
 
             return ValidatedResult<decimal>.CreateForSuccess(result);
