@@ -54,7 +54,7 @@ namespace ME.Collections
                     {
                         // A node that so far has only been an intermediate segment can take its
                         // tag now. A second tag on the same path is a duplicate.
-                        if (kidFind1.Tag == null) kidFind1.Tag = tag;
+                        if (EqualityComparer<T>.Default.Equals(kidFind1.Tag, default(T))) kidFind1.Tag = tag;
                         else throw new Exception("Duplicitní položka stromu: " + strPath);
                         return kidFind1;
                     }
