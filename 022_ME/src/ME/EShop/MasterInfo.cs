@@ -106,11 +106,11 @@ namespace ME.EShop
         }
 
         /// <summary>
-        /// T is the declared type, so the key uses that type name, e.g. "…IModelessIdent!!42".
+        /// The key uses the runtime type name of the record and its ID, e.g. "…TypeName!!42".
         /// </summary>
         private string GetIdentString<T>(T objData)  where T:IModelessIdent
         {
-            if (objData != null) return typeof(T).FullName + "!!" + objData.ID.ToString();
+            if (objData != null) return objData.GetType().FullName + "!!" + objData.ID.ToString();
             else return typeof(T).FullName + "!!0";
         }
     }
