@@ -209,11 +209,11 @@ namespace ME.EShop.DataEx
       if (src == null)
         return null;
       // The base constructor creates empty parts first, then the initializer replaces them with
-      // the converted data, which may be null if the source parts are null.
+      // the converted data, or with empty parts if the source parts are null.
       BankovniSpojeniShell oResult = new BankovniSpojeniShell(dataSource)
       {
-        bankovniSpojeni = BankovniSpojeni.CreateFromData(src.BankovniSpojeni, dataSource),
-        adresa = Adresa.CreateFromData(src.Adresa, dataSource)
+        bankovniSpojeni = BankovniSpojeni.CreateFromData(src.BankovniSpojeni, dataSource) ?? new BankovniSpojeni(dataSource),
+        adresa = Adresa.CreateFromData(src.Adresa, dataSource) ?? new Adresa(dataSource)
       };
       return oResult;
     }
