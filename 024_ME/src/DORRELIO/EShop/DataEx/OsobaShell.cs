@@ -228,8 +228,11 @@ namespace ME.EShop.DataEx
     }
 
     public OsobaShell(Common.IDataManager dataSource, Osoba osoba)
-      : this(dataSource, osoba != null ? osoba.ID : 0)
+      : this(dataSource)
     {
+      this.osoba = osoba ?? new Osoba(dataSource);
+
+      this.subjektShell = new SubjektShell(dataSource, this.osoba.SubjektID);
     }
 
     /// <summary>
