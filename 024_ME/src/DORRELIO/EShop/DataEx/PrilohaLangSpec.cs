@@ -275,10 +275,8 @@ namespace ME.EShop.DataEx
 
         public override void Update()
         {
-            var original = this.Url;
-            DataSource.DeleteRaw(this);
-            if (original != null)
-                original.DeleteSmart();
+            DataSource.UpdateRaw(this);
+            if (Data != null) SaveData();
         }
 
         /// <summary>
