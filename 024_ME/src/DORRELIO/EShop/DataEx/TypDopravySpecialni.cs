@@ -239,9 +239,9 @@ namespace ME.EShop.DataEx
         public decimal DPH_ForWeb => this.CenaSDPH_ForWeb - this.CenaBezDPH_ForWeb;
 
         /// <summary>
-        /// This returns the price without VAT despite the name.
+        /// This returns the price with VAT.
         /// </summary>
-        public decimal CenaSDPH => this.CenaBezDPH_ForWeb;
+        public decimal CenaSDPH => this.CenaSDPH_ForWeb;
 
         public decimal ProcentoDPH { get { return this.GetProcentoDPH(); } set { this.SetProcentoDPH(value); } }
 
