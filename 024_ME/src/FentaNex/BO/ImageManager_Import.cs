@@ -48,9 +48,8 @@ namespace FentaNex.BO
 
 			if ((produktCombo.MasterImageID == 0)) bImportAllImages = true;
 
-			// The count uses ImageURLs before duplicates and missing files are removed, so a
-			// repeated URL forces a full import on every run.
-			if ((produktCombo.DalsiObrazky.Length + 1) != produktImport.ImageURLs.Length) bImportAllImages = true;
+			// The count uses the identifiers left after duplicates and missing files are removed.
+			if ((produktCombo.DalsiObrazky.Length + 1) != arrImgIdents.Length) bImportAllImages = true;
 
 			if (!bImportAllImages) return;
 
