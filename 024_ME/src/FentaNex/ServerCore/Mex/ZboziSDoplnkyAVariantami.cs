@@ -252,13 +252,13 @@ namespace FentaNex.ServerCore.Mex
 		{
 			if ( src == null ) return null;
 			// Unlike the validating constructor, this sets IDs directly and skips the version
-			// check. Doplnky or Varianty stay null when the source list is null.
+			// check. Doplnky or Varianty become empty when the source list is null.
 			return new ZboziSDoplnkyAVariantami( dataSource )
 			{
 				ProduktID = src.Produkt_ID ?? 0,
 				VerzeID = src.Verze_ID ?? 0,
-				Doplnky = DataDoplnek.CreateListFrom( src.Doplnky, dataSource )?.ToArray(),
-				Varianty = DataVarianta.CreateListFrom( src.Varianty, dataSource )?.ToArray()
+				Doplnky = DataDoplnek.CreateListFrom( src.Doplnky, dataSource )?.ToArray() ?? new DataDoplnek[0],
+				Varianty = DataVarianta.CreateListFrom( src.Varianty, dataSource )?.ToArray() ?? new DataVarianta[0]
             };
 		}
 
