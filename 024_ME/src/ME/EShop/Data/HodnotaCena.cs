@@ -208,16 +208,16 @@ namespace ME.EShop.Data
 
 		/// <summary>
 		/// Only the first two values are hashed, matching ComparerEx, which compares only those
-		/// two. The HodnotaCena hashes are reference-based, so equal-valued pairs can hash
-		/// differently and DistinctBy may keep both.
+		/// two. The values are hashed rather than the HodnotaCena instances, so equal-valued
+		/// pairs hash alike.
 		/// </summary>
 		public override int GetHashCode() // pro rychlejsi porownani v DistinctBy
 		{
 			int n = 0;
 			if( HodCena1 != null )
-				n += HodCena1.GetHashCode();
+				n += HodCena1.Value?.GetHashCode() ?? 0;
 			if( HodCena2 != null )
-				n += HodCena2.GetHashCode();
+				n += HodCena2.Value?.GetHashCode() ?? 0;
 
 			return n;
 		}
@@ -247,20 +247,20 @@ namespace ME.EShop.Data
 
 				if( UseCena )
 				{
-					int n1 = HodnotaCena.Comparer.Compare( a.HodCena1, b.HodCena1 );
+					int n1 = ( a.HodCena1 == null && b.HodCena1 == null ) ? 0 : HodnotaCena.Comparer.Compare( a.HodCena1, b.HodCena1 );
 					if( n1 != 0 )
 						return false;
-					int n2 = HodnotaCena.Comparer.Compare( a.HodCena2, b.HodCena2 );
+					int n2 = ( a.HodCena2 == null && b.HodCena2 == null ) ? 0 : HodnotaCena.Comparer.Compare( a.HodCena2, b.HodCena2 );
 					if( n2 != 0 )
 						return false;
 					return true;
 				}
 				else
 				{
-					int n1 = HodnotaCena.ComparerNoCena.Compare( a.HodCena1, b.HodCena1 );
+					int n1 = ( a.HodCena1 == null && b.HodCena1 == null ) ? 0 : HodnotaCena.ComparerNoCena.Compare( a.HodCena1, b.HodCena1 );
 					if( n1 != 0 )
 						return false;
-					int n2 = HodnotaCena.ComparerNoCena.Compare( a.HodCena2, b.HodCena2 );
+					int n2 = ( a.HodCena2 == null && b.HodCena2 == null ) ? 0 : HodnotaCena.ComparerNoCena.Compare( a.HodCena2, b.HodCena2 );
 					if( n2 != 0 )
 						return false;
 					return true;
