@@ -40,9 +40,9 @@ namespace ME.EShop.DataEx
     public override void ReadFrom(SqlDataReader rd)
     {
   
-      // Both foreign keys must be non-null in the table or this read fails.
-      AutoSenderFileID = rd.GetInt32("AutoSenderFileID");
-      AutoSenderQueueEmailID = rd.GetInt32("AutoSenderQueueEmailID");
+      // A NULL foreign key is read back as zero, matching what SaveToDict writes.
+      AutoSenderFileID = rd["AutoSenderFileID"].ToIntOrDefault();
+      AutoSenderQueueEmailID = rd["AutoSenderQueueEmailID"].ToIntOrDefault();
       ID = rd.GetInt32("ID");
       ReadFromFinish();
     }
