@@ -70,7 +70,7 @@ namespace ME.EShop.DataEx
 			get
 			{
 				ArrayList al = new ArrayList();
-				foreach (object obj in ArrData)
+				foreach (object obj in ArrData.Values)
 					al.Add(obj);
 				return al.ToArray(typeof(object)) as object[];
 			}
@@ -177,7 +177,7 @@ namespace ME.EShop.DataEx
             }
 
             foreach (var aph in AutoPage.Kids_AutomaticPageHodnota)
-                ArrHodnoty.Add(aph.Clone());
+                ArrHodnoty.Add(new AutomaticPageHodnotaShell(dataSource, aph));
         }
 
         /// <summary>
