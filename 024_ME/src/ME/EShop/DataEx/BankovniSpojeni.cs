@@ -285,6 +285,17 @@ namespace ME.EShop.DataEx
 								break;
 						}
 						break;
+					// "123457/0100" gives number "123457" and code "0100" with no prefix.
+					case 1:
+						PredcisliUctu = null;
+						if(sections[0].SplitToSectionsStr("/").Length == 2) {
+							CisloUctu = sections[0].SplitToSectionsStr("/")[0];
+							KodBanky = sections[0].SplitToSectionsStr("/")[1];
+						} else {
+							CisloUctu = value.Trim();
+							KodBanky = null;
+						}
+						break;
 					// Any other section count stores the whole trimmed text as the number and
 					// clears the prefix and bank code.
 					default:
