@@ -224,7 +224,10 @@ namespace ME.EShop.DataEx
 
 			dataGrid.FinishDesignMode();
 			foreach (CKApartman a in arrApartmany)
-				dataGrid.AddRow(a.TypApartmanu.Nazev, a.CisloApartmanu, a);
+			{
+				CKTypApartmanu typ = a.TypApartmanu;
+				dataGrid.AddRow(typ != null ? typ.Nazev : string.Empty, a.CisloApartmanu, a);
+			}
 		}
 		
 
