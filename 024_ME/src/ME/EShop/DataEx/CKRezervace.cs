@@ -1031,7 +1031,7 @@ namespace ME.EShop.DataEx
             foreach(CKRezervace r in arrRezervace) {
                 Currency currency = r.DataSource.Status.CurrentCurrency;
                 dataGrid.AddRow(new object[] {
-                        r.StavZnacka(r.DataSource.Status.CurrentCurrency), r.StavStr, r.CisloRezervace, r.ObjednavatelNazev, r.Hotel.Nazev, 
+                        r.StavZnacka(r.DataSource.Status.CurrentCurrency), r.StavStr, r.CisloRezervace, r.ObjednavatelNazev, r.Hotel?.Nazev, 
                         r.TerminOd, r.TerminDo, r.CelkovaCenaSDPH_Majitel(), r.GetZaplaceno(currency), r.ZbyvaDoplatit_Majitel(currency), r.DatumVytvoreni, r.DealerNazev, r });
                 if (r.MaStravu) System.Diagnostics.Debug.WriteLine("Strava: " + r.CisloRezervace.ToString());
             }
@@ -1050,7 +1050,7 @@ namespace ME.EShop.DataEx
             Currency currency = rez.DataSource.Status.CurrentCurrency;
             // This must stay in step with the column order in FillDataGridEx, or the refreshed
             // rows show values in the wrong columns.
-            object[] arrValues = new object[] { rez.StavZnacka(rez.DataSource.Status.CurrentCurrency), rez.StavStr, rez.CisloRezervace, rez.ObjednavatelNazev, rez.Hotel.Nazev,
+            object[] arrValues = new object[] { rez.StavZnacka(rez.DataSource.Status.CurrentCurrency), rez.StavStr, rez.CisloRezervace, rez.ObjednavatelNazev, rez.Hotel?.Nazev,
                 rez.TerminOd, rez.TerminDo, rez.CelkovaCenaSDPH_Majitel(), rez.GetZaplaceno(currency), rez.ZbyvaDoplatit_Majitel(currency), rez.DatumVytvoreni, rez.DealerNazev, rez };
             return arrValues;
         }
@@ -1068,7 +1068,7 @@ namespace ME.EShop.DataEx
                 gridFormat.AddColumnFormatter("TerminDo", "Termín do", typeof(System.Windows.Forms.DataGridTextBoxColumn), 60);
                 gridFormat.AddColumnFormatter("CelkovaCenaSDPH_CZK_Majitel", "Cena pro CK", typeof(System.Windows.Forms.DataGridTextBoxColumn), 80);
                 gridFormat.AddColumnFormatter("Zaplaceno", "Zaplaceno", typeof(System.Windows.Forms.DataGridTextBoxColumn), 80);
-                gridFormat.AddColumnFormatter("ZbyvaDoplatit_Majitel", "Zbývá doplatit", typeof(System.Windows.Forms.DataGridTextBoxColumn), 80);
+                gridFormat.AddColumnFormatter("ZbyvaDoplatit_Majitel_Default", "Zbývá doplatit", typeof(System.Windows.Forms.DataGridTextBoxColumn), 80);
                 gridFormat.AddColumnFormatter("DatumVytvoreni", "Vytvořeno", typeof(System.Windows.Forms.DataGridTextBoxColumn), 60);
                 gridFormat.AddColumnFormatter("DealerNazev", "Dealer", typeof(System.Windows.Forms.DataGridTextBoxColumn), 150);
                 return gridFormat;
