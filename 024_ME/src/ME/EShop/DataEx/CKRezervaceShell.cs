@@ -768,7 +768,7 @@ namespace ME.EShop.DataEx
 		/// </summary>
 		public void UpdateStavRezervace()
 		{
-			Currency currency = this.DataSource.Status.CurrentCurrency;
+			Currency currency = this.DataSource.Status.DefaultCurrency;
 			CenovaSkupinaZakazniku skupina = this.DataSource.Status.CurrentCenovaSkupinaZakazniku;
 
 			// Pro rezervace, ktere byly zamitnuty, se stav rezervace nemeni.
