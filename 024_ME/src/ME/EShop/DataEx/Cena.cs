@@ -631,7 +631,8 @@ namespace ME.EShop.DataEx
 
       var a = new CenaJedneMeny(DataSource)
       {
-        CurrencyID = curr.ID
+        CurrencyID = curr.ID,
+        CenovaSkupinaZakaznikuID = skupina?.ID ?? 0
       };
 
       // This is an exact match in the default currency for the same group, with no fallback to the
