@@ -256,9 +256,9 @@ namespace ME.EShop.DataEx
         public virtual decimal CenaSDPH
         {
             // The gross price is not stored. It is computed from the net price, first rounded by
-            // this row's currency and then rounded by the data source's current currency. Reading
+            // this row's currency and then rounded again by the same currency. Reading
             // it needs Dph and Currency to resolve, and it queries the data source on each read.
-            get { return this.Dph.ComputeCenaSDPH_RoundByMena(this.Currency.RoundBezDPH(this.CenaBezDPH), this.DataSource.Status.CurrentCurrency); }
+            get { return this.Dph.ComputeCenaSDPH_RoundByMena(this.Currency.RoundBezDPH(this.CenaBezDPH), this.Currency); }
             // Setting the gross price back-computes and stores CenaBezDPH, and nothing is saved to
             // the database.
             set { SetCenaSDPHWithoutSave(value); }
@@ -306,7 +306,7 @@ namespace ME.EShop.DataEx
             if (this.CenaBezDPH != 0) { return true; }
             // This check runs last among the prices because CenaSDPH is computed and needs Dph and
             // Currency. It is reached only when every stored field is zero.
-            if (this.CenaSDPH != 0) { return true; }
+            if (this.Dph != null && this.Currency != null && this.CenaSDPH != 0) { return true; }
             if (this.CenovaSkupinaZakaznikuID != 0) { return true; }
 
             return false;
