@@ -400,10 +400,9 @@ namespace ME.EShop.DataEx
 				if( cjm.HasChanged() )
 				{
 					// An unsaved default-currency row with a zero net price does not count as a
-					// change. The method returns false right here, so rows after it in the list
-					// are never checked.
+					// change. Such a row is skipped and the rows after it are still checked.
 					if( cjm.Currency.IsDefault && cjm.ID == 0 && cjm.CenaBezDPH == decimal.Zero )
-						return false;
+						continue;
 
 					return true;
 				}
@@ -457,8 +456,7 @@ namespace ME.EShop.DataEx
 			}
 
 			// With no default-currency row at the no-group key, one is added with the given net
-			// price and VAT. It is stored under the current price group, though, so a later lookup
-			// for the no-group key can still miss it.
+			// price and VAT. It is stored under the no-group key.
 			CenaJedneMeny defCJM = this.FindCenaJedneMeny_ForGet( DataSource.Status.DefaultCurrency, null );
 
 			if( defCJM == null )
@@ -467,7 +465,7 @@ namespace ME.EShop.DataEx
 				{
 					Dph = dph,
 					Currency = DataSource.Status.DefaultCurrency,
-					CenovaSkupinaZakazniku = DataSource.Status.CurrentCenovaSkupinaZakazniku
+					CenovaSkupinaZakazniku = null
 				};
 				defCJM.SetCenaBezDPHWithoutSave( decDefCenaBezDPH );
 				arrCJM.Add( defCJM );
