@@ -145,8 +145,8 @@ namespace ME.EShop.DataEx
 
         public static GridFormatter GridFormat { get {
             GridFormatter gf = new GridFormatter();
-            // The grid column binds to "Nazev", which is not one of DATA_MEMBER_NAMES.
-            gf.AddColumnFormatter("Nazev", "Název", typeof(DataGridTextBoxColumn), 150);
+            // The grid column binds to "Enum", one of DATA_MEMBER_NAMES.
+            gf.AddColumnFormatter("Enum", "Název", typeof(DataGridTextBoxColumn), 150);
 
             return gf;
             } }
