@@ -65,6 +65,12 @@ namespace ME.EShop.DataEx
 		public ME.EShop.Common.IDataManager DataSource{get;} 
 		public ClanekLangSpecShell(ClanekShell clanekShell,ClanekLangSpec spec) : this(clanekShell, spec != null ? spec.ID : 0)
 		{
+			if (spec == null) return;
+			ClanekLangSpec = spec;
+			Url=ClanekLangSpec.Url;
+			if (Url == null) Url=new Url(UrlType.EType.ClanekLangSpec, DataSource);
+			editableContent=ClanekLangSpec.EditableContent;
+			if (editableContent == null) editableContent=new EditableContent(DataSource);
 		}
 
 		public ClanekLangSpec ClanekLangSpec { get; } = null;
