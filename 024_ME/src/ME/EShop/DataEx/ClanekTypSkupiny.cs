@@ -210,9 +210,8 @@ namespace ME.EShop.DataEx
             get
             {
                 var fmt = new GridFormatter();
-                // This column name is "Nazev", but ClanekTypSkupiny has no Nazev member; its
-                // display member is Typ.
-                fmt.AddColumnFormatter("Nazev", "Název", typeof(DataGridTextBoxColumn), 150);
+                // The column is bound to Typ, the display member of ClanekTypSkupiny.
+                fmt.AddColumnFormatter("Typ", "Název", typeof(DataGridTextBoxColumn), 150);
                 return fmt;
             }
         }
