@@ -224,16 +224,14 @@ namespace ME.EShop.DataEx
 		#region auto - Equals + GetHashCode
 
 		/// <summary>
-		/// Mixes in reference hashes of the list and arrays; SlaveObjects builds a new array on
-		/// every call.
+		/// Mixes in the IDs of the current child records in order; Equals compares them too, and the
+		/// records themselves hash by reference.
 		/// </summary>
 		public override int GetHashCode()
 		{
 			int hashCode = 2127866622;
-			hashCode = hashCode * -1521134295 + EqualityComparer<COMBO_MASTER>.Default.GetHashCode(Master);
-			hashCode = hashCode * -1521134295 + EqualityComparer<List<SLAVE>>.Default.GetHashCode(ListSlaveObjects);
-			hashCode = hashCode * -1521134295 + EqualityComparer<SLAVE[]>.Default.GetHashCode(SlaveObjects);
-			hashCode = hashCode * -1521134295 + EqualityComparer<SLAVE[]>.Default.GetHashCode(OriginalSlaveObjects);
+			foreach (var slave in ListSlaveObjects)
+				hashCode = hashCode * -1521134295 + slave.ID;
 			return hashCode;
 		}
 
