@@ -48,7 +48,7 @@ namespace ME.EShop.DataEx
             if (objectNazevChecked.Checked)
             {
                 if (join == null)
-                    AddSlave(this.FunCreateJoinMN(this.Master, outerObject));
+                    AddOuterSmart(outerObject);
             }
             else
             {
