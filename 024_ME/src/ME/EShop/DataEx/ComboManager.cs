@@ -172,8 +172,8 @@ namespace ME.EShop.DataEx
                     throw new Exception();
             }
 
-            // The duplicates are built only to check master and target; the list itself is built
-            // from the originals.
+            // The duplicates are checked for master and target; the list itself is built
+            // from the duplicates.
             var arrDup = this.KeepOrDuplicateSlaves(OriginalSlaveObjects);
             foreach (var a in arrDup)
             {
@@ -185,7 +185,7 @@ namespace ME.EShop.DataEx
             }
 
             var objList = new ComboList_MN_OuterCombo<COMBO_MASTER, TSlave, TOuterClass, TOuterCombo>(
-                this.Master, OriginalSlaveObjects, FunCreateJoinMN, FunCreateOuterCombo);
+                this.Master, arrDup, FunCreateJoinMN, FunCreateOuterCombo);
 
             this.SlaveLists.Add(objList);
             return objList;
@@ -260,8 +260,8 @@ namespace ME.EShop.DataEx
             if (b != null)
                 return this.Equals(b);
 
-            // Comparing with any other type, null included, throws instead of returning false.
-            throw new Exception("Equals: Objekt není typu 'ComboManager<TMaster>'");
+            // Comparing with any other type, null included, returns false.
+            return false;
         }
 
         public bool Equals(ComboManager<COMBO_MASTER> b)
