@@ -175,11 +175,11 @@ namespace ME.EShop.DataEx
 		public virtual CKSezona[] Kids_CKSezony_NakupniCenyZaAutobusovouDopravuCurrency { get { return ID > 0 ? DataSource.SelectWhereArray<CKSezona, int>("NakupniCenyZaAutobusovouDopravuCurrencyID", ID, (a) => a.NakupniCenyZaAutobusovouDopravuCurrencyID) : new CKSezona[] { }; } }
 		public virtual CKSezona[] Kids_CKSezony_NakupniCenyZaLeteckouDopravuCurrency { get { return ID > 0 ? DataSource.SelectWhereArray<CKSezona, int>("NakupniCenyZaLeteckouDopravuCurrencyID", ID, (a) => a.NakupniCenyZaLeteckouDopravuCurrencyID) : new CKSezona[] { }; } }
 		public virtual ObjednavkaPaymentRequest[] Kids_ObjednavkaPaymentRequest { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaPaymentRequest, int>("CurrencyID", ID, (a) => a.CurrencyID) : new ObjednavkaPaymentRequest[] { }; } }
-		public virtual Country[] Kids_Countries_MenaProEshop { get { return ID > 0 ? DataSource.SelectWhereArray<Country, int>("CurrencyID", ID, (a) => a.CurrencyID) : new Country[] { }; } }
+		public virtual Country[] Kids_Countries_MenaProEshop { get { return ID > 0 ? DataSource.SelectWhereArray<Country, int>("MenaProEshopID", ID, (a) => a.MenaProEshopID) : new Country[] { }; } }
 		public virtual Faktura[] Kids_Faktury { get { return ID > 0 ? DataSource.SelectWhereArray<Faktura, int>("CurrencyID", ID, (a) => a.CurrencyID) : new Faktura[] { }; } }
 		public virtual UsedCurrency[] Kids_UsedCurrencies { get { return ID > 0 ? DataSource.SelectWhereArray<UsedCurrency, int>("CurrencyID", ID, (a) => a.CurrencyID) : new UsedCurrency[] { }; } }
 		public virtual NastaveniEshop[] Kids_NastaveniEshop { get { return ID > 0 ? DataSource.SelectWhereArray<NastaveniEshop, int>("DefaultCurrencyID", ID, (a) => a.DefaultCurrencyID) : new NastaveniEshop[] { }; } }
-		public virtual Country[] Kids_Countries_Currency { get { return ID > 0 ? DataSource.SelectWhereArray<Country, int>("MenaProEshopID", ID, (a) => a.MenaProEshopID) : new Country[] { }; } }
+		public virtual Country[] Kids_Countries_Currency { get { return ID > 0 ? DataSource.SelectWhereArray<Country, int>("CurrencyID", ID, (a) => a.CurrencyID) : new Country[] { }; } }
 		public virtual TypDopravy[] Kids_TypyDopravy { get { return ID > 0 ? DataSource.SelectWhereArray<TypDopravy, int>("CenaCurrencyID", ID, (a) => a.CenaCurrencyID) : new TypDopravy[] { }; } }
 
 		/// <summary>
