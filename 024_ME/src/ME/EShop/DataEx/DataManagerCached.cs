@@ -162,7 +162,7 @@ namespace ME.EShop.DataEx
             dict[objClone.ID] = objClone;
 
             var poolOfType = this.GetPool<T>();
-            poolOfType.OnInsert(obj);
+            poolOfType.OnInsert(objClone);
         }
 
         /// <summary>
@@ -254,8 +254,9 @@ namespace ME.EShop.DataEx
             // object.
             myDataSource.DeleteRaw(obj);
 
-            // The dictionary is null if the table was never loaded, and Remove would then throw.
+            // The dictionary is null if the table was never loaded, and then nothing is cached.
             var dict = this.GetDictObjectsOfTypeTByID<T>();
+            if (dict == null) return;
             dict.Remove(obj.ID);
 
             var poolOfType = this.GetPool<T>();
