@@ -9,17 +9,19 @@ namespace ME.EShop.DataEx {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("CodeSynthesis", "4.0.9242.33809")]
 	public class DataManagerSQLEnumerable : System.Collections.IEnumerable
 	{
-		private MyEnumerator Enumer { get; }
+		private readonly string strConnectionString;
+		private readonly string strSQL;
 
 		internal DataManagerSQLEnumerable(string strConnectionString, string strSQL) {
-			this.Enumer = new MyEnumerator(strConnectionString, strSQL);
+			this.strConnectionString = strConnectionString;
+			this.strSQL = strSQL;
 		}
 
 		public System.Collections.IEnumerator GetEnumerator() {
-			return this.Enumer;
+			return new MyEnumerator(this.strConnectionString, this.strSQL);
 		} // IEnumerable.GetEnumerator
 
-		public class MyEnumerator : System.Collections.IEnumerator
+		public class MyEnumerator : System.Collections.IEnumerator, IDisposable
 		{
 			private SqlConnection connection = null;
 			private SqlCommand command = null;
