@@ -134,9 +134,9 @@ namespace ME.EShop.DataEx
 		// KidLink
 		public virtual EmailAttachment[] Kids_EmailAttachment => ID > 0 ? DataSource.SelectWhereArray<EmailAttachment, int>("EmailPrototypeID", ID, (EmailAttachment a) => a.EmailPrototypeID) : new EmailAttachment[0];
 		// KidLink
-		public virtual DarkovyPoukazKampan[] Kids_DarkovyPoukazKampan_EmailBezKuponu => ID > 0 ? DataSource.SelectWhereArray<DarkovyPoukazKampan, int>("EmailSKuponemID", ID, (DarkovyPoukazKampan a) => a.EmailSKuponemID) : new DarkovyPoukazKampan[0];
+		public virtual DarkovyPoukazKampan[] Kids_DarkovyPoukazKampan_EmailBezKuponu => ID > 0 ? DataSource.SelectWhereArray<DarkovyPoukazKampan, int>("EmailBezKuponuID", ID, (DarkovyPoukazKampan a) => a.EmailBezKuponuID) : new DarkovyPoukazKampan[0];
 		// KidLink
-		public virtual DarkovyPoukazKampan[] Kids_DarkovyPoukazKampan_EmailSKuponem => ID > 0 ? DataSource.SelectWhereArray<DarkovyPoukazKampan, int>("EmailBezKuponuID", ID, (DarkovyPoukazKampan a) => a.EmailBezKuponuID) : new DarkovyPoukazKampan[0];
+		public virtual DarkovyPoukazKampan[] Kids_DarkovyPoukazKampan_EmailSKuponem => ID > 0 ? DataSource.SelectWhereArray<DarkovyPoukazKampan, int>("EmailSKuponemID", ID, (DarkovyPoukazKampan a) => a.EmailSKuponemID) : new DarkovyPoukazKampan[0];
 
 		protected override bool IsEmptyRaw
 		{
