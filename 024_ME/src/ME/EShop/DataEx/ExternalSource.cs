@@ -565,8 +565,8 @@ namespace ME.EShop.DataEx
 
 		private void ImportDostupnost(IProduktImport produktImport, ProduktCombo produktCombo)
 		{
-			if (produktImport.ExterniSkladKusu.HasValue) produktCombo.PocetKusuSkladem = produktImport.ExterniSkladKusu.Value;
-			if (produktImport.InterniSkladKusu.HasValue) produktCombo.PocetKusuExterniSklad = produktImport.InterniSkladKusu.Value;
+			if (produktImport.ExterniSkladKusu.HasValue) produktCombo.PocetKusuExterniSklad = produktImport.ExterniSkladKusu.Value;
+			if (produktImport.InterniSkladKusu.HasValue) produktCombo.PocetKusuSkladem = produktImport.InterniSkladKusu.Value;
 		}
 
 		/// <summary>
