@@ -226,7 +226,7 @@ namespace ME.EShop.DataEx
         public void Delete()
         {
             // The lines are deleted before the invoice itself.
-            foreach (var p in Polozky) p.DeleteSmart();
+            foreach (var p in Faktura.Polozky) p.DeleteSmart();
             DataSource.DeleteRaw(Faktura);
         }
 
