@@ -733,11 +733,6 @@ namespace ME.EShop.DataEx
 
         public static bool CanReadWrite(IDataManager dataSource)
         {
-            // An empty FakturaUni table makes this false even when read and write rights are
-            // present.
-            if(!dataSource.SelectAll<FakturaUni>().Any()) {
-                return false;
-            }
             return 
                 BaseDataObjectEx<FakturaUni>.CanRead(dataSource) &&
                 BaseDataObjectEx<FakturaUni>.CanWrite(dataSource);
