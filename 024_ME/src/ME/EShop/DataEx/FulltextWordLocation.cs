@@ -183,7 +183,7 @@ public partial class FulltextWordLocation : BaseDataObjectEx<FulltextWordLocatio
     foreach (var prod in hod.Produkty)
       {
       LocNast LocTempl = new LocNast { Hodnota = hod, Url = prod.Url,Produkt=prod };
-      UpdateStats(LocTempl, arrStats, hod.Kids_FulltextWordLocation, FulltextWordLocationTyp.ETyp.Hodnota,hod.DataSource);
+      UpdateStats(LocTempl, arrStats, hod.Kids_FulltextWordLocation.Where(a => a.ProduktID == prod.ID).ToArray(), FulltextWordLocationTyp.ETyp.Hodnota,hod.DataSource);
       }
     }
   public static void UpdatePageLangSpec(PageLangSpec spec)
@@ -417,9 +417,8 @@ public partial class FulltextWordLocation : BaseDataObjectEx<FulltextWordLocatio
         wordLoc.Weight = myWeight;
         wordLoc.Typ = Typ;
         }
-      // DebugIdent joins word, type and editable content IDs. For a Hodnota the same word stats
-      // are written once per linked product, and a second product yields the same key when the row
-      // was found again, so that pass skips the save.
+      // DebugIdent joins word, type and editable content IDs; a key already saved in this pass
+      // skips the save.
       if (arrRefreshedLoc.ContainsKey(wordLoc.DebugIdent))
         {
         FulltextWordLocation wordLoc2 = arrRefreshedLoc[wordLoc.DebugIdent];
