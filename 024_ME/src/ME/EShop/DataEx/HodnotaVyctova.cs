@@ -630,7 +630,7 @@ namespace ME.EShop.DataEx
     /// </summary>
     public static void SortNumeric(HodnotaVyctova[] arrHod)
     {
-      arrHod.GetSortAsc(a => a.PorovnavaciHodnota);
+      Array.Sort(arrHod.Select(a => a.PorovnavaciHodnota).ToArray(), arrHod);
     }
     #endregion    
     
@@ -687,7 +687,7 @@ namespace ME.EShop.DataEx
     #region Delete()
     /// <summary>
     /// Refuses deletion while any product type links this value (Vlastnost1_Hodnota,
-    /// Vlastnost2_Hodnota, VlastnostHodnotaUsed) or a product version uses it in slot 1 or 2; each
+    /// Vlastnost2_Hodnota, VlastnostHodnotaUsed) or a product version uses it in slots 1 to 5 or a version parameter; each
     /// check throws ExceptionMessage naming the first referrer found. Only when all checks pass are
     /// the translations removed and then the row itself.
     /// </summary>
@@ -712,9 +712,8 @@ namespace ME.EShop.DataEx
         throw new ExceptionMessage(msg);
       }
       
-      // Only the HodnotaVyctova1ID and HodnotaVyctova2ID version slots are checked here; versions
-      // referring through slots 3, 4 or 5, and VerzeProduktuParametr rows, do not block deletion
-      // in this method.
+      // All version slots HodnotaVyctova1ID to HodnotaVyctova5ID and VerzeProduktuParametr rows
+      // are checked here.
       if (Kids_VerzeProduktu_HodnotaVyctova1.Length > 0)
       {
         string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
@@ -726,6 +725,30 @@ namespace ME.EShop.DataEx
       {
         string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
           Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova2[0].NazevDoObjednavky);
+        throw new ExceptionMessage(msg);
+      }
+      if (Kids_VerzeProduktu_HodnotaVyctova3.Length > 0)
+      {
+        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
+          Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova3[0].NazevDoObjednavky);
+        throw new ExceptionMessage(msg);
+      }
+      if (Kids_VerzeProduktu_HodnotaVyctova4.Length > 0)
+      {
+        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
+          Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova4[0].NazevDoObjednavky);
+        throw new ExceptionMessage(msg);
+      }
+      if (Kids_VerzeProduktu_HodnotaVyctova5.Length > 0)
+      {
+        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
+          Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova5[0].NazevDoObjednavky);
+        throw new ExceptionMessage(msg);
+      }
+      if (Kids_VerzeProduktuParametr.Length > 0)
+      {
+        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u parametru verze produktu",
+          Hodnota.ToString());
         throw new ExceptionMessage(msg);
       }
 
