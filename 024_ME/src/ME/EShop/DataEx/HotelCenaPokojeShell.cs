@@ -178,12 +178,12 @@ namespace ME.EShop.DataEx
         }
 
         /// <summary>
-        /// The count is used directly as the array index, so index 0 holds the one-bed price, the
+        /// The count minus one is used as the array index, so index 0 holds the one-bed price, the
         /// same layout SuckDataRow writes.
         /// </summary>
         public CenaShell GetCenaProLuzka(int nPocetLuzek)
         {
-            var shell = ArrCenyLuzekShell[nPocetLuzek];
+            var shell = ArrCenyLuzekShell[nPocetLuzek - 1];
             return shell;
         }
         /// <summary>
