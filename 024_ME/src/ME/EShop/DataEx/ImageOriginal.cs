@@ -487,9 +487,9 @@ namespace ME.EShop.DataEx
       // Throws when strAbsoluteURL is not an absolute URI.
       Uri uri = new Uri(strAbsoluteURL);
       byte[] arrBinary;
-      // A file URI is read from disk using the string as given. Any other scheme is downloaded
+      // A file URI is read from disk using its local path. Any other scheme is downloaded
       // over HTTP.
-      if (uri.IsFile) arrBinary = File.ReadAllBytes(strAbsoluteURL);
+      if (uri.IsFile) arrBinary = File.ReadAllBytes(uri.LocalPath);
       else arrBinary = HttpClient.DownloadBytes(strAbsoluteURL);
       string strImageName = Path.GetFileName(strAbsoluteURL);
       return RegisterImageByDataOnClient(strImageName, arrBinary, dataSource);
@@ -545,6 +545,7 @@ namespace ME.EShop.DataEx
     public static void DownloadAllImages(IDataManager dataSource)
     {
       string strPath = SelectDirectory();
+      if (strPath.IsEmpty()) return;
       foreach (ImageOriginal image in dataSource.SelectAll<ImageOriginal>())
         image.SaveToLocalDir(strPath);
     }
