@@ -405,10 +405,11 @@ namespace ME.EShop.DataEx
         public static void Cisteni(IDataManager dataSource)
         {
             // The group key is lower-cased, so addresses that differ only in case count as
-            // clashes. A null RelativeURL would throw here.
+            // clashes. A version with no RelativeURL is skipped.
             FentaNex.Collections.Generic.MultiDictionary<string, ImageVersion> collect = new FentaNex.Collections.Generic.MultiDictionary<string, ImageVersion>();
             foreach (ImageVersion v in dataSource.SelectAll<ImageVersion>())
             {
+                if (v.RelativeURL == null) { continue; }
                 collect.Add(v.RelativeURL.ToLower(), v);
             }
 
@@ -551,9 +552,20 @@ namespace ME.EShop.DataEx
             //
             if (strURL.IndexOf("/img/") < 0) { return null; }
             string strFileName = FentaNex.IO.Path.GetFileName(strURL);
-            // A file name like "112" would give 112 here. When CreateNumDir built the address,
-            // that number is only the lowest byte of the ID, and the directory part is not used.
-            if (Int32.TryParse(strFileName, out int id)) { return id; }
+            // A file name like "112" is only the lowest byte of the ID, so the numeric directory
+            // parts built by CreateNumDir are combined with it to rebuild the whole ID (exact unless
+            // CreateNumDir left out a zero byte between non-zero ones).
+            if (Int32.TryParse(strFileName, out int id))
+            {
+                string[] arrParts = strURL.Substring(strURL.IndexOf("/img/") + 5).Split('/');
+                long nFull = 0;
+                foreach (string strPart in arrParts)
+                {
+                    if (!Int32.TryParse(strPart, out int nPart) || nPart < 0 || nPart > 255) { return null; }
+                    nFull = (nFull << 8) | (uint)nPart;
+                }
+                return (int)nFull;
+            }
             return null;
         } // FindImageVersionForAbsoluteURL(/img/)
 
