@@ -782,7 +782,7 @@ namespace ME.EShop.DataEx
 			// Refuses a parent that is this category or one of its descendants, which would close
 			// a loop in the tree. A parent whose own chain is already cyclic makes the check
 			// answer false, so it is accepted.
-			if (IsItMyParentOrSelf(parent))
+			if (parent != null && parent.IsItMyParentOrSelf(this))
 				throw new Exception("Pokus o zacyklení kategorií");
 			if (parent == null)
 				throw new ArgumentNullException("parent");
@@ -993,7 +993,7 @@ namespace ME.EShop.DataEx
                 // become links when they have a Url in the current language.
                 if (bStartFromParent && i == 0)
                 {
-                    sb.Append(navKat.NazevLang);
+                    sb.Append(System.Net.WebUtility.HtmlEncode(navKat.NazevLang));
                 }
                 else
                 {
@@ -1001,12 +1001,12 @@ namespace ME.EShop.DataEx
                     if (url != null)
                     {
                         sb.Append("<a ").HtmlAttrNN("href", url.URLForWeb).Append(">");
-                        sb.Append(navKat.NazevLang); 
+                        sb.Append(System.Net.WebUtility.HtmlEncode(navKat.NazevLang)); 
                         sb.Append("</a>");
                     }
                     else
                     {
-                        sb.Append(navKat.NazevLang);
+                        sb.Append(System.Net.WebUtility.HtmlEncode(navKat.NazevLang));
                     }
                 }
 
@@ -1610,7 +1610,7 @@ namespace ME.EShop.DataEx
 
             // Leaves out the child that holds the category of the current Url, either as itself or
             // as an ancestor.
-            return this.KidsByPoradi.Where(a => a.IsItMyParentOrSelf(currKat) == false).ToArray();
+            return this.KidsByPoradi.Where(a => currKat.IsItMyParentOrSelf(a) == false).ToArray();
 		}
 
         #region Delete specific
@@ -1644,7 +1644,7 @@ namespace ME.EShop.DataEx
 				kat.UpdateStrategyForDelete(strategy, nDepth + 1);
 
 			foreach (MenuItem mi in this.Kids_MenuItems)
-				strategy.AddNullifyByID(mi.DBTableName, TABLE_NAME, mi.ID);
+				strategy.AddNullifyByID(mi.DBTableName, "KategorieID", mi.ID);
 
 			strategy.AddDeleteObjectWhereID("ProduktyKategorie", "KategorieID", ID, nDepth + 1);
 			foreach (URLRedirect r in this.Kids_URLRedirect)
@@ -1657,7 +1657,7 @@ namespace ME.EShop.DataEx
 
             // The category itself is queued at its own depth, after all its dependent rows at
             // nDepth + 1.
-            strategy.AddDeleteObjectID(TABLE_NAME, nID, nDepth);
+            strategy.AddDeleteObjectID(TABLE_NAME, ID, nDepth);
 		}
 
         #endregion
