@@ -811,6 +811,7 @@ namespace ME.EShop.DataEx
                         case "HU": provider = FentaNex.Sys.Globalization.Culture.huHU; break;
                         case "EN": provider = FentaNex.Sys.Globalization.Culture.enUS; break;
                         case "RU": provider = FentaNex.Sys.Globalization.Culture.ruRU; break;
+                        case "ES": provider = FentaNex.Sys.Globalization.Culture.esES; break;
                         default: throw new Exception("Internal error: Undefined provider for " + LangCode);
                     }
                 return provider;
