@@ -739,23 +739,27 @@ namespace ME.EShop.DataEx
         /// </summary>
         public static Modules GetModule(IDataManager dataSource) 
         {
-            // Loads every row so that duplicates can be detected. A query limited to one row would
-            // silently hide a second record.
-            var modules = dataSource.SelectAll<Modules>().ToArray();
-            switch (modules.Length)
+            lock (GetModuleLock)
             {
-                // An empty table is the first-run case. The record is created with defaults and
-                // inserted before it is returned, so the next call finds it with a count of 1.
-                case 0:
-                    return CreateNewModule(dataSource);
-                case 1:
-                    return modules[0];
-                // The message is user-facing text in the site's own language. Callers get a plain
-                // Exception and cannot tell this case apart by type.
-                default:
-                    throw new Exception("Multiplikovaný singleton Modules");
+                // Loads every row so that duplicates can be detected. A query limited to one row would
+                // silently hide a second record.
+                var modules = dataSource.SelectAll<Modules>().ToArray();
+                switch (modules.Length)
+                {
+                    // An empty table is the first-run case. The record is created with defaults and
+                    // inserted before it is returned, so the next call finds it with a count of 1.
+                    case 0:
+                        return CreateNewModule(dataSource);
+                    case 1:
+                        return modules[0];
+                    // The message is user-facing text in the site's own language. Callers get a plain
+                    // Exception and cannot tell this case apart by type.
+                    default:
+                        throw new Exception("Multiplikovaný singleton Modules");
+                }
             }
         }
+        private static readonly object GetModuleLock = new object();
         /// <summary>
         /// Binds the record to its data source. Nothing is loaded or inserted here.
         /// </summary>
@@ -803,9 +807,8 @@ namespace ME.EShop.DataEx
                 , MaVyhledavani = true
                 , MaxPocetVlastnostiVerzeProduktu = MaxPocetVlastnostiVerzeProduktu_Default
             };
-            // The insert happens inside the getter path of GetModule. Two requests that both see
-            // an empty table at the same moment could each insert a row, and the next call would
-            // then hit the duplicate exception.
+            // The insert happens inside the getter path of GetModule, which holds a lock so that
+            // only one request at a time can see an empty table and insert the row.
             result.Insert();
             return result;
 
