@@ -82,8 +82,8 @@ namespace ME.EShop.DataEx
 
             // The set is keyed by ID, so items count as equal when their IDs match.
             Mnozina<ObjednavkaExpedicePolozka> mnPolozkySmazat = new Mnozina<ObjednavkaExpedicePolozka>(a => a.ID);
-            mnPolozkySmazat.AddRange(arrPolozkyNove);
-            mnPolozkySmazat.RemoveRange(ArrPolozky);
+            mnPolozkySmazat.AddRange(Expedice.Polozky);
+            mnPolozkySmazat.RemoveRange(arrPolozkyNove);
 
             foreach (ObjednavkaExpedicePolozka polozkaSmazat in mnPolozkySmazat) polozkaSmazat.Delete();
         }
