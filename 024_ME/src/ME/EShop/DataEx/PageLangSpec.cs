@@ -512,9 +512,9 @@ namespace ME.EShop.DataEx
         /// </summary>
         public void PrepareForUpdate()
         {
-            // The empty name is passed to the language to fill in, and only when the name is
+            // The page's name is passed to the language to fill in, and only when the name is
             // empty.
-            if (Nazev.IsEmpty()) Nazev = Language.GetUpdatedNazev(Nazev);
+            if (Nazev.IsEmpty()) Nazev = Language.GetUpdatedNazev(Page.Nazev);
 
             var ec = EditableContent;
             // A language version with no content of its own gets a saved copy of the page's
