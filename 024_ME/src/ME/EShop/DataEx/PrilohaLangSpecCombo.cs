@@ -94,7 +94,7 @@ namespace ME.EShop.DataEx
         }
 
 
-        public override PrilohaLangSpec Duplicate() => new PrilohaLangSpecCombo(this, true);
+        public override PrilohaLangSpec Duplicate() => Create(PrilohaCombo, this, true);
         /// <summary>
         /// The clone keeps the same parent combo.
         /// </summary>
