@@ -46,7 +46,7 @@ namespace ME.EShop.DataEx
 
         public void LoadFromFileToDir(string strURL, string strTargetDir)
         {
-            if (strURL.StartsWith("http://")) this.PrilohaLangSpec.Data = FentaNex.Net.HttpClient.DownloadBytes(strURL);
+            if (strURL.StartsWith("http://") || strURL.StartsWith("https://")) this.PrilohaLangSpec.Data = FentaNex.Net.HttpClient.DownloadBytes(strURL);
             else this.PrilohaLangSpec.Data = FentaNex.IO.File.ReadAllBytes(strURL);
             this.PrilohaLangSpec.MimeType = MimeType.FindMimeTypeForURL(DataSource, strURL);
 
