@@ -1441,8 +1441,8 @@ namespace ME.EShop.DataEx
 
 			// Shells with the same Vlastnost ID are collapsed to one before saving, so only one
 			// info value per property is written. Shells whose ValueLang is null are not saved,
-			// and the line after the loop deletes their stored record because it is matched by ID
-			// against the stored kids.
+			// and the line after the loop deletes their stored record because it leaves them out
+			// of the ID match against the stored kids.
 			this.ListInfoHodnotyShell = this.ListInfoHodnotyShell.FilterDuplicity(obj => obj.HodnotaShell.Hodnota.Vlastnost.ID).ToList();
 			foreach (InfoHodnotaProduktuShell ihpShell in this.ListInfoHodnotyShell)
 			{
@@ -1453,7 +1453,7 @@ namespace ME.EShop.DataEx
 				}
 			}
 
-			this.Produkt.Kids_InfoHodnotyProduktu.RunJustInTheFirst(this.ListInfoHodnotyShell.Select(s => s.InfoHodnotaProduktu), obj => obj.ID, obj => obj.DeleteSmart());
+			this.Produkt.Kids_InfoHodnotyProduktu.RunJustInTheFirst(this.ListInfoHodnotyShell.Where(s => s.ValueLang != null).Select(s => s.InfoHodnotaProduktu), obj => obj.ID, obj => obj.DeleteSmart());
 
 			// Every shipping type is present in ListTypDopravyInfo. A used type with no link gets
 			// a link inserted, and an unused type with a link has it deleted.
@@ -1538,6 +1538,9 @@ namespace ME.EShop.DataEx
 
 			dupli.ListDoplnky.Clear();
 			foreach(Produkt prod in this.ListDoplnky) dupli.ListDoplnky.Add(prod);
+
+			dupli.ListTypDopravyInfo.Clear();
+			foreach (var tdi in this.ListTypDopravyInfo) dupli.ListTypDopravyInfo.Add(new TypDopravyInfo(tdi.TypDopravy, tdi.Used));
 
 			return dupli;
 		}
