@@ -166,7 +166,7 @@ namespace ME.EShop.DataEx
 			var varCombo = varianta as ProduktVariantaCombo;
 			if (varCombo != null)
 			{
-				this.ProduktCombo = varCombo.ProduktCombo;
+				varCombo.ProduktCombo = this.ProduktCombo;
 			}
 		}
 
