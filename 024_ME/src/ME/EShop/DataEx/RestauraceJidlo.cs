@@ -246,9 +246,10 @@ namespace ME.EShop.DataEx
 
             foreach (RestauraceJidlo a in arrData)
             {
-                // a.TypJidla is dereferenced without a check, so every dish passed in needs an
-                // existing type.
-                dataGrid.AddRow(new object[] { a.Nazev, a.TypJidla.Nazev, a });
+                // a.TypJidla is null when the dish has no type or its type does not exist; the
+                // type cell is then left empty.
+                RestauraceTypJidla typ = a.TypJidla;
+                dataGrid.AddRow(new object[] { a.Nazev, typ != null ? typ.Nazev : null, a });
             }
         }
 
