@@ -191,7 +191,7 @@ namespace ME.EShop.DataEx {
       if (typ == null || okruh == null) return null;
       // Matches on text, send time, group name, type enum, count and price; the first match wins
       // if several rows agree on all of them.
-      return okruh.Kids_SmsMessagesSent.FirstOrDefault(a => a.MessageText == extMsgSent.MessageText && a.DatumOdeslani == extMsgSent.DatumOdeslani && a.OkruhNazev == okruh.Nazev && a.SmsTyp.Enum == typ.Enum && a.PocetSMS == extMsgSent.PocetSMS && a.CelkovaCenaBezDPH == extMsgSent.CelkovaCenaBezDPH);
+      return okruh.Kids_SmsMessagesSent.FirstOrDefault(a => a.MessageText == extMsgSent.MessageText && a.DatumOdeslani == extMsgSent.DatumOdeslani && a.OkruhNazev == extMsgSent.OkruhNazev && a.SmsTyp.Enum == typ.Enum && a.PocetSMS == extMsgSent.PocetSMS && a.CelkovaCenaBezDPH == extMsgSent.CelkovaCenaBezDPH);
     }
     public static ME.DataGridEx.GridFormatter GridFormat {
       get {
