@@ -14,7 +14,7 @@ namespace ME.EShop.DataEx
         private LoginAccount account = null;
 
         /// <summary>
-        /// The account is passed without a null check, unlike the other four parts.
+        /// Each of the five parts is passed with a null check.
         /// </summary>
         internal Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_SubjektShell_Data SaveToData()
         {
@@ -23,7 +23,7 @@ namespace ME.EShop.DataEx
                     Adresa?.SaveToData(),
                     Kontakt?.SaveToData(),
                     BankovniSpojeniShell?.SaveToData(),
-                    account.SaveToData()
+                    account?.SaveToData()
                 );
             return obj;
         }
