@@ -34,5 +34,11 @@ namespace ME.EShop.Tests
             Assert.Equal("<p>a</p>", Document.CreateFromString("<p>a</span></p>").OuterHTML());
             Assert.Throws<ExceptionMessage>(() => Document.CreateFromString("<p>a</mex:x></p>"));
         }
+
+        [Fact]
+        public void Parse_SelfClosingTagWithoutSpace_ClosesIt()
+        {
+            Assert.Equal("<p>a<br />b</p>", Document.CreateFromString("<p>a<br/>b</p>").OuterHTML());
+        }
     }
 }
