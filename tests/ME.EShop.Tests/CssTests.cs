@@ -32,6 +32,25 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void OldStyle_FractionalPixels_AreCultureIndependent()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var style = new OldStyle();
+                style.Init("width: 12.5px");
+                Assert.Equal(12.5m, style.WidthPx);
+                style.HeightPx = 7.5m;
+                Assert.Equal("7.5px", style.Height);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ParametricCss_FillsPlaceholdersFromUrl()
         {
             Assert.Equal("a { color: red; width: $$w$$ }",
