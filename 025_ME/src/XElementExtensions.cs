@@ -84,7 +84,8 @@ public static class XElementExtensions
 	}
 
 	/// <summary>
-	/// Same rule for markers that have lost their angle brackets, such as "![CDATA[x]]".
+	/// For markers that have lost their angle brackets, such as "![CDATA[x]]". Both must occur
+	/// exactly once, so a lone "]]" in ordinary text stays.
 	/// </summary>
 	public static string CDataDecodeGartario(string strData)
 	{
@@ -93,7 +94,7 @@ public static class XElementExtensions
 		string strCDATAEnd = "]]";
 		int nCDATABegin = strData.CountStrings(strCDATABegin);
 		int nCDATAEnd = strData.CountStrings(strCDATAEnd);
-		if (nCDATABegin == 1 || nCDATAEnd == 1)
+		if (nCDATABegin == 1 && nCDATAEnd == 1)
 		{
 			strData = strData.Replace(strCDATABegin, "");
 			strData = strData.Replace(strCDATAEnd, "");
