@@ -89,12 +89,13 @@ public static class XmlExtensions
 	}
 
 	/// <summary>
-	/// XmlElement.GetAttribute returns an empty string, not null, for a missing attribute.
+	/// XmlElement.GetAttribute returns an empty string, not null, for a missing attribute, so
+	/// presence is checked with HasAttribute.
 	/// </summary>
 	public static string AttrSure(this XmlElement elem, string strName)
 	{
 		string strValue = elem.GetAttribute(strName);
-		if (strValue == null) throw new Exception("Element neobsahuje povinný atribut: <" + elem.Name + " " + strName + "=\"nějaká hodnota\" ");
+		if (!elem.HasAttribute(strName)) throw new Exception("Element neobsahuje povinný atribut: <" + elem.Name + " " + strName + "=\"nějaká hodnota\" ");
 		return strValue;
 	}
 
