@@ -120,5 +120,20 @@ namespace ME.EShop.Tests
             Assert.True(dict[4].Equals(new ME.EShop.DataEx.EditableContent(null) { ID = 4, TextDataEx = "<p>the contenteditable word</p>" }));
             Assert.False(dict[4].Equals(new ME.EShop.DataEx.EditableContent(null) { ID = 4, TextDataEx = "<p>other</p>" }));
         }
+
+        [Fact]
+        public void BoldWithNoSelectionOrCaret_DoesNothing()
+        {
+            IHTMLDocument2 doc = Page("<p id=\"p\">Hello world</p>");
+            doc.SetBoldStatus_OfSelectedText(true);
+            Assert.Equal("<p id=\"p\">Hello world</p>", Elem(doc, "p").outerHTML);
+        }
+
+        [Fact]
+        public void ImageSizedByAttributesOnly_GivesTheAttributeSize()
+        {
+            IHTMLDocument2 doc = Page("<img id=\"i\" src=\"a.png\" width=\"120\" height=\"80\">");
+            Assert.Equal(new System.Drawing.Size(120, 80), ((IHTMLImgElement)Elem(doc, "i")).GetPixelSize());
+        }
     }
 }
