@@ -33,5 +33,17 @@ namespace ME.EShop.Tests
             Assert.False(Weight("div.header").IsGreaterThan(Weight("#header")));
             Assert.False(Weight("p").IsGreaterThan(Weight("td")));
         }
+
+        [Fact]
+        public void CssSelector_MatchesOneOfSeveralClasses_AndNoParentAboveTheRoot()
+        {
+            var doc = new mshtml.HTMLDocumentClass("<html><body><p id=\"p\" class=\"big note\">x</p></body></html>", "http://127.0.0.1/page");
+            var note = new CssTypeDescriptor();
+            note.Initialize(".note");
+            Assert.True(note.FitsToSelector(((mshtml.IHTMLDocument3)doc).getElementById("p")));
+            var child = new CssTypeDescriptor();
+            child.Initialize("div > *");
+            Assert.False(child.FitsToSelector(((mshtml.IHTMLDocument3)doc).documentElement));
+        }
     }
 }
