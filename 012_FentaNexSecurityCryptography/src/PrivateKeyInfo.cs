@@ -52,7 +52,7 @@ namespace FentaNex.Security.Cryptography
                 return new PrivateKeyInfo()
                 {
                     Data = dict.GetStringChecked(DATA).UnprotectForLocalMachineFromBase64String(),
-                    Password = dict.GetString(PASSWORD).UnprotectForLocalMachine()
+                    Password = dict.GetString(PASSWORD) == null ? null : dict.GetString(PASSWORD).UnprotectForLocalMachine()
                 };
             }
             else
@@ -90,7 +90,7 @@ namespace FentaNex.Security.Cryptography
             {
                 JSDict dict = new JSDict();
                 dict[DATA] = this.Data.ProtectForLocalMachineToBase64String();
-                dict[PASSWORD] = this.Password.ProtectForLocalMachine();
+                dict[PASSWORD] = this.Password == null ? null : this.Password.ProtectForLocalMachine();
 
                 return dict;
             }
