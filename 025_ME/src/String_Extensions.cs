@@ -123,9 +123,7 @@ public static class String_Extensions
 		while (true)
 		{
 			int nPosOpen = strText.IndexOf(strBeginSection, nPos);
-			// The close marker is searched from the open position itself, so when both markers are
-			// equal the same occurrence closes the section.
-			int nPosClose = nPosOpen >= 0 ? strText.IndexOf(strEndSection, nPosOpen) : -1;
+			int nPosClose = nPosOpen >= 0 ? strText.IndexOf(strEndSection, nPosOpen + strBeginSection.Length) : -1;
 			if (nPosOpen < 0 || nPosClose < 0)
 			{
 				if (nPos < strText.Length)
