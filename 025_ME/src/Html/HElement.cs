@@ -509,7 +509,7 @@ namespace ME.Html
 			switch (Document.Uri.Scheme)
 			{
 				case "file":
-					strDir = FentaNex.IO.Path.GetDirectoryName(Document.Uri.AbsolutePath);
+					strDir = FentaNex.IO.Path.GetDirectoryName(Document.Uri.LocalPath);
 					if (strRelative.StartsWith("\\") || strRelative.StartsWith("/"))
 						return new Uri(FentaNex.IO.Path.JoinPaths(strDir, strRelative));
 					break;
