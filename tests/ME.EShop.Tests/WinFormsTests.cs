@@ -49,5 +49,28 @@ namespace ME.EShop.Tests
             Assert.True(colSazba.JePovolenaHodnota(21m));
             Assert.False(colSazba.JePovolenaHodnota(10m));
         }
+
+        class SearchBridge : Bridge<Row>
+        {
+            public SearchBridge(DataGridView grid) : base(grid) { }
+            public void Search(string strText) => DataStore.SetSearchQueryAndUpdateGridAndDatastore(strText);
+        }
+
+        [Fact]
+        public void Bridge_SearchKeepsTheSelectedObjectCurrent()
+        {
+            using (var form = new Form())
+            {
+                var grid = new DataGridView();
+                form.Controls.Add(grid);
+                var bridge = new SearchBridge(grid);
+                bridge.AddColumn("Název", r => r.Nazev);
+                bridge.LoadData(new[] { "x1", "y2", "x3", "x4" }.Select((s, i) => new Row { ID = i + 1, Nazev = s }), null);
+                grid.CurrentCell = grid.Rows[2].Cells[0];
+                bridge.Search("x");
+                // x3 is now the second of x1, x3, x4: the row at its old index holds x4.
+                Assert.Equal("x3", bridge.SelectedItem_NotDirty.Nazev);
+            }
+        }
     }
 }
