@@ -51,10 +51,10 @@ namespace ME.Editor.Dialog
 				// Only editable SELECT elements are gathered. Their count sets the dialog caption.
 				arrElems = Engine.Selection.SelectedEditable("SELECT").ToList();
 				this.Text = CreateMenuText(arrElems.Count);
-				usrCtrlBorder.SaveDataTo(arrElems);
-				usrCtrlBackground.SaveDataTo(arrElems);
-				usrCtrlElementSize.SaveDataTo(arrElems);
-				usrCtrlTitle.SaveDataTo(arrElems);
+				usrCtrlBorder.LoadDataFrom(arrElems);
+				usrCtrlBackground.LoadDataFrom(arrElems);
+				usrCtrlElementSize.LoadDataFrom(arrElems);
+				usrCtrlTitle.LoadDataFrom(arrElems);
 
 				LoadThisData(arrElems);
 			}
