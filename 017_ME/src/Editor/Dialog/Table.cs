@@ -184,7 +184,7 @@ namespace ME.Editor.Dialog
 				if (arr.EditableSurroundingElementsOfType("TABLE").Count() != 1) return;
 
 				// The new column goes before the leftmost selected cell
-				int nCol = arrTable11.Min(elem => ((IHTMLTableCell)elem).cellIndex);
+				int nCol = arrTable11.Min(elem => ((IHTMLTableCell)elem).StartColumn());
 
 				IHTMLTable table = arr.EditableSurroundingElementsOfType("TABLE").FirstOrDefault() as IHTMLTable;
 				foreach (IHTMLTableRow row in table.rows)
