@@ -1228,7 +1228,7 @@ namespace ME.EShop.FormEdit
 						textBox_Adresa.Show();
 						// OK needs an address and a text. The text is not required when it is
 						// disabled because the anchor contains markup.
-						this.button_OK.Enabled = (textBox_Adresa.Text.Length > 0 && textBox_TextOdkazu.Text.Length > 0) || !textBox_TextOdkazu.Enabled;
+						this.button_OK.Enabled = textBox_Adresa.Text.Length > 0 && (textBox_TextOdkazu.Text.Length > 0 || !textBox_TextOdkazu.Enabled);
 						break;
 					case EAnchorFormat.Mail:
 						label_Adresa.Text = "E-mail  (např. jmeno@obchod.example )";
