@@ -95,5 +95,80 @@ namespace ME.EShop.Tests
                 Assert.Contains("Jsvlozenome ", Stored(ds));
             }
         }
+
+        /// <summary>
+        /// Runs the menu while a timer fills and confirms its dialog once; gives the caption of
+        /// the first error box shown, or null.
+        /// </summary>
+        static string ConfirmDialog<TForm>(System.Action menu, System.Action<TForm> fill) where TForm : Form
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                string strError = null;
+                bool bDone = false;
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { strError = strError ?? box.Text; box.Close(); return; }
+                    var dlg = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
+                    if (dlg == null || bDone) return;
+                    bDone = true;
+                    fill(dlg);
+                    dlg.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                menu();
+                return strError;
+            }
+        }
+
+        /// <summary>
+        /// Formát formuláře on a named form: a new action applied, then a hidden field and OK.
+        /// The form keeps its name and has both saves.
+        /// </summary>
+        [Fact]
+        public void FormFormat_ApplyThenOk_KeepsTheNameAndBothSaves()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenPage(frm, ds);
+                Paragraph(engine).parentElement.innerHTML = "<form name=\"objednavka\" action=\"/poslat\"><p>Vzkaz</p></form>";
+                In(engine, engine.Browser.AxDoc.Elements().First(e => e.tagName == "FORM").AsNode().firstChild as IHTMLElement, 1).MoveCaretToMe(true);
+                Assert.Null(ConfirmDialog<ME.Editor.Dialog.Form_Form>(() => ME.Editor.Dialog.Form_Form.MenuFormFormat(engine), dlg =>
+                {
+                    dlg.Controls.Find("textBox_Action", true).Single().Text = "/prijmout";
+                    dlg.Controls.Find("button_Apply", true).OfType<Button>().Single().PerformClick();
+                    dlg.Controls.Find("textBox_Name1", true).Single().Text = "Komu";
+                }));
+
+                string form = engine.Browser.AxDoc.Elements().Single(e => e.tagName == "FORM").outerHTML;
+                Assert.Contains("name=\"objednavka\"", form);
+                Assert.Contains("action=\"/prijmout\"", form);
+                Assert.Contains("name=\"Komu\"", form);
+            }
+        }
+
+        /// <summary>
+        /// Formát formuláře on a form with a z-index above 100, OK without a change: the dialog
+        /// opens without an error and the z-index stays.
+        /// </summary>
+        [Fact]
+        public void FormFormat_ZIndexAbove100_OpensAndStays()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenPage(frm, ds);
+                Paragraph(engine).parentElement.innerHTML = "<form style=\"z-index: 150\"><p>Vzkaz</p></form>";
+                In(engine, engine.Browser.AxDoc.Elements().First(e => e.tagName == "FORM").AsNode().firstChild as IHTMLElement, 1).MoveCaretToMe(true);
+                decimal nShown = 0;
+                Assert.Null(ConfirmDialog<ME.Editor.Dialog.Form_Form>(() => ME.Editor.Dialog.Form_Form.MenuFormFormat(engine),
+                    dlg => nShown = ((NumericUpDown)dlg.Controls.Find("numericUpDown_ZIndex", true).Single()).Value));
+
+                Assert.Equal(150, nShown);
+                Assert.Contains("z-index: 150", engine.Browser.AxDoc.Elements().Single(e => e.tagName == "FORM").style.cssText);
+            }
+        }
     }
 }
