@@ -170,5 +170,24 @@ namespace ME.EShop.Tests
                 Assert.Contains("z-index: 150", engine.Browser.AxDoc.Elements().Single(e => e.tagName == "FORM").style.cssText);
             }
         }
+
+        /// <summary>
+        /// Hypertextový odkaz → Vybrat with the caret in bold text inside the link: the whole link
+        /// is selected.
+        /// </summary>
+        [Fact]
+        public void SelectLink_CaretInBoldTextOfTheLink_SelectsTheLink()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenPage(frm, ds);
+                IHTMLElement p = Paragraph(engine);
+                p.innerHTML = "Jsme <a href=\"http://www.obchod.example/\"><b>malý</b> obchod</a>.";
+                In(engine, engine.Browser.AxDoc.Elements().Single(e => e.tagName == "B"), 2).MoveCaretToMe(true);
+                ME.EShop.FormEdit.Anchor.MenuSelectHypertext(engine);
+                Assert.Equal("malý obchod", engine.Selection.GetSelectedText());
+            }
+        }
     }
 }
