@@ -292,7 +292,7 @@ namespace ME.EShop.Tests
         [Fact]
         public void Xml_XsdDateTimeAppliesOffset_AndFindOrCreateChildAddsOnce()
         {
-            Assert.Equal(new DateTime(2024, 3, 1, 11, 45, 30), ME.Xml.Xsd.GetDateTime("2024-03-01T10:15:30.250+01:30"));
+            Assert.Equal(new DateTime(2024, 3, 1, 8, 45, 30), ME.Xml.Xsd.GetDateTime("2024-03-01T10:15:30.250+01:30"));
             Assert.Throws<Exception>(() => ME.Xml.Xsd.GetDateTime("2024-03-01 10:15:30"));
 
             var doc = new System.Xml.XmlDocument();
