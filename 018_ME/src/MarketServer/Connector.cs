@@ -56,7 +56,7 @@ namespace ME.MarketServer
 		{
 			if( strLocalFilePath.Length >= 260 )
 				return;
-			string strURL = strConnectorURL + "?fun=downloadfile&webcode=" + strWebCode + "&file=" + strRemoteFilePath + SecurityParams(security);
+			string strURL = strConnectorURL + "?fun=downloadfile&webcode=" + HttpUtility.UrlEncode(strWebCode) + "&file=" + HttpUtility.UrlEncode(strRemoteFilePath) + SecurityParams(security);
 			byte[] arrBytes = HttpClient.DownloadBytes(strURL);
 			FentaNex.IO.File.Delete(strLocalFilePath, 1000);
 			FentaNex.IO.File.WriteAllBytes(strLocalFilePath, arrBytes, 2000);
