@@ -65,7 +65,8 @@ namespace ME.DNS
             arr.Clear();
 
             foreach( ME.DNS.ResourceRecord.Answer answer1 in response2.Answers )
-               arr.Add( answer1.Record );
+               if( answer1.Record is ME.DNS.Record.MX )
+                  arr.Add( answer1.Record );
 
             this.ArrMX = arr.ToArray( typeof( ME.DNS.Record.MX ) ) as ME.DNS.Record.MX[];
          }
@@ -77,7 +78,8 @@ namespace ME.DNS
             arr.Clear();
 
             foreach( ME.DNS.ResourceRecord.Answer answer1 in response3.Answers )
-               arr.Add( answer1.Record );
+               if( answer1.Record is ME.DNS.Record.NS )
+                  arr.Add( answer1.Record );
 
             this.ArrNS = arr.ToArray( typeof( ME.DNS.Record.NS ) ) as ME.DNS.Record.NS[];
          }
@@ -89,7 +91,8 @@ namespace ME.DNS
             arr.Clear();
 
             foreach( ME.DNS.ResourceRecord.Answer answer1 in response4.Answers )
-               arr.Add( answer1.Record );
+               if( answer1.Record is ME.DNS.Record.SOA )
+                  arr.Add( answer1.Record );
 
             this.ArrSOA = arr.ToArray( typeof( ME.DNS.Record.SOA ) ) as ME.DNS.Record.SOA[];
          }
