@@ -351,7 +351,7 @@ namespace ME.Internet {
                 return null;
             }
             string[] arrAddresses = GetANAME(primaryNameServer);
-            if (arrAddresses.Length != 1) {
+            if (arrAddresses.Length == 0) {
                 return null;
             }
             return IPAddress.Parse(arrAddresses[0]);
@@ -373,7 +373,7 @@ namespace ME.Internet {
                 return null;
             }
             string[] arrAddresses = GetANAME(primaryNameServer);
-            if (arrAddresses.Length != 1) {
+            if (arrAddresses.Length == 0) {
                 return null;
             }
             IPAddress ipDns = IPAddress.Parse(arrAddresses[0]);
