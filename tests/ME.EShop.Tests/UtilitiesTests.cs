@@ -414,5 +414,14 @@ namespace ME.EShop.Tests
                 Assert.Null(combo.Value);
             }
         }
+
+        [Fact]
+        public void Csv_SetValue_FillsColumnOfShortRow()
+        {
+            var csv = new ME.FileFormat.CSV { SplitChar = ',' };
+            csv.LoadFromString("Nazev,Cena\r\nZidle");
+            csv.SetValue("Cena", 0, "300");
+            Assert.Equal("300", csv[0, "Cena"]);
+        }
     }
 }
