@@ -423,5 +423,13 @@ namespace ME.EShop.Tests
             csv.SetValue("Cena", 0, "300");
             Assert.Equal("300", csv[0, "Cena"]);
         }
+
+        [Fact]
+        public void CookieCollection_AttributeAfterValue_KeepsCookieNameAndValue()
+        {
+            var cookies = new ME.Http.CookieCollection();
+            cookies.Add("sid=42; Max-Age=3600; path=/", "http://shop.test/a");
+            Assert.Equal("sid=42;", cookies.GetCookieString("http://shop.test/b"));
+        }
     }
 }
