@@ -431,5 +431,12 @@ namespace ME.EShop.Tests
             cookies.Add("sid=42; Max-Age=3600; path=/", "http://shop.test/a");
             Assert.Equal("sid=42;", cookies.GetCookieString("http://shop.test/b"));
         }
+
+        [Fact]
+        public void HtmlDoc_EndTagOfAncestor_ClosesUnclosedChild()
+        {
+            ME.Html.Doc doc = ME.Html.Doc.CreateFromString("<html><body><div><span>a</div><p>b</p></body></html>");
+            Assert.Equal("body", doc.GetFirstElementOfType("p").Parent.TagName);
+        }
     }
 }
