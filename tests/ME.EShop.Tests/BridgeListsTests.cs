@@ -150,5 +150,17 @@ namespace ME.EShop.Tests
             var skupina = Shop.Login().SelectByID<CustomerGroup>(1);
             Assert.Equal((1, "/o-nas"), (skupina.CenovaSkupinaZakaznikuID, skupina.UvodniURL));
         }
+
+        /// <summary>
+        /// Slevový kód without an end date, opened and confirmed with OK: it stays without one.
+        /// </summary>
+        [Fact]
+        public void SlevovyKod_WithoutEndDate_KeepsNoEndDateAfterOK()
+        {
+            var ds = Shop.Login();
+            FormsListTests.Drive(() => ME.KlientForms.EShop.EshopDiscountCodeForm.Edit(ds.SelectByID<EshopDiscountCode>(1)),
+                f => { FormsListTests.Ctl(f, "_textBoxMinimumOrderAmout").Text = "0"; f.BeginInvoke((Action)(() => ((Button)FormsListTests.Ctl(f, "_buttonOK")).PerformClick())); });
+            Assert.Null(Shop.Login().SelectByID<EshopDiscountCode>(1).ValidToDate);
+        }
     }
 }
