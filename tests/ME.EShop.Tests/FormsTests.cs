@@ -337,5 +337,28 @@ namespace ME.EShop.Tests
             Assert.Empty(messages);
             Assert.Contains(Shop.Login().SelectAll<HotelPokoj>(), a => a.CisloPokoje == 102);
         }
+
+        /// <summary>
+        /// A stored room renumbered to the number another room has: refused, no second room 101.
+        /// </summary>
+        [Fact]
+        public void SeznamHotelPokoj_RenumberToExistingNumber_IsRefused()
+        {
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            new HotelPokoj(Shop.Login()) { CisloPokoje = 103, TypPokojeID = 1 }.Insert();
+            var messages = WhileShown<ME.EShop.FormOld.SeznamHotelPokoj, ME.EShop.FormsOld.HotelPokoj>(() => ME.EShop.FormOld.SeznamHotelPokoj.Run(master),
+                list =>
+                {
+                    var grid = list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single();
+                    grid.CurrentRowIndex = Array.FindIndex(Rows(list), r => r.Any(c => c?.ToString() == "103"));
+                    Press(list, "toolBarButton_Otevrit");
+                }, f =>
+                {
+                    ((NumericUpDown)f.Controls.Find("numericUpDown_CisloPokoje", true).Single()).Value = 101;
+                    OK(f);
+                });
+            Assert.Contains("Pokoj čísla 101 už v databázi existuje", messages);
+            Assert.Single(Shop.Login().SelectAll<HotelPokoj>(), a => a.CisloPokoje == 101);
+        }
     }
 }
