@@ -33,5 +33,14 @@ namespace ME.EShop.Tests
             Assert.Equal("Nastavte název", strRefused);
             Assert.Equal(new[] { "Apartma Lux", "Dvoulůžkový" }, Shop.Login().SelectAll<ME.EShop.DataEx.HotelTypPokoje>().Select(a => a.Nazev).OrderBy(a => a));
         }
+
+        /// <summary>
+        /// Room occupancy from 1.12.2023: the column "29.2." is 29 February 2024.
+        /// </summary>
+        [Fact]
+        public void HotelPokojObsazeni_GetDatum_LeapDayInTheNextYear()
+        {
+            Assert.Equal(new System.DateTime(2024, 2, 29), ME.EShop.Data.HotelPokojObsazeni.GetDatum("29.2.", new System.DateTime(2023, 12, 1)));
+        }
     }
 }
