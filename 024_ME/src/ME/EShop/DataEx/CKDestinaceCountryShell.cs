@@ -351,7 +351,7 @@ namespace ME.EShop.DataEx
 			dataGrid.FinishDesignMode();
 
 			foreach( CKApartmanShell a in arrApartmany )
-				dataGrid.AddRow( new object[] { a.TypApartmanu.Nazev, a.CisloApartmanu, a } );
+				dataGrid.AddRow( new object[] { a.TypApartmanu?.Nazev ?? string.Empty, a.CisloApartmanu, a } );
 		}
 
 		public CKApartmanShell( IDataManager dataSource, CKApartman apartman )

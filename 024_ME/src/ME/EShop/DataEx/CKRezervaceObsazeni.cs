@@ -74,7 +74,7 @@ namespace ME.EShop.DataEx
 				CKApartman apart = arrApartmany[i];
 				string strMappingName = RoomIdent + i.ToString();
 
-				string strHeaderText = apart.CisloApartmanu + " (" + apart.TypApartmanu.AliasSure + ")";
+				string strHeaderText = apart.CisloApartmanu + " (" + apart.TypApartmanu?.AliasSure + ")";
 
 				dataGrid.AddTextColumn( strMappingName, strHeaderText, 80, false, false );
 			}

@@ -305,7 +305,7 @@ namespace ME.EShop.DataEx
             {
                 var ckA = a.RezervacniJednotka.Apartman;
                 dataGrid.AddRow(new object[] { 
-                    ckA.TypApartmanu.Nazev, 
+                    ckA.TypApartmanu?.Nazev ?? string.Empty, 
                     ckA.CisloApartmanu, 
                     a.TerminOd.Date, 
                     a.TerminDo.Date, 
