@@ -368,8 +368,9 @@ namespace ME.EShop.DataEx {
         
         public string Title {
             get {
-                // Needs a linked Url. With UrlID 0, Url is null.
-                return Url.Title;
+                // With UrlID 0, Url is null and so is the title.
+                Url tUrl = Url;
+                return (null != tUrl) ? tUrl.Title : null;
             }
         }
 
