@@ -105,6 +105,20 @@ namespace ME.EShop.Tests
             ds.Reset<Produkt>();
             Assert.Equal("Černý čaj Assam TGFOP", ds.SelectByID<Produkt>(2).Nazev);
         }
+
+        [Fact]
+        public void PrilohaLangSpec_Update_KeepsTheRowAndSavesTheNewFile()
+        {
+            var spec = new PrilohaLangSpec(Shop.Login()) { Popis = "Ceník", Data = new byte[] { 1, 2, 3 } };
+            spec.Insert();
+            spec.Popis = "Ceník 2025";
+            spec.Data = new byte[] { 4, 5 };
+            spec.Update();
+
+            var fresh = Shop.Login().SelectByID<PrilohaLangSpec>(spec.ID);
+            Assert.Equal("Ceník 2025", fresh.Popis);
+            Assert.Equal(new byte[] { 4, 5 }, fresh.GetDataSure());
+        }
     }
 
     public class DataLayerTransferTests
