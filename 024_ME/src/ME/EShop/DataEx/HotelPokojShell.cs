@@ -256,8 +256,8 @@ namespace ME.EShop.DataEx
         }
 
         /// <summary>
-        /// The date is ignored: the price always comes from the base price, with the count used
-        /// directly as the array index.
+        /// The date is ignored: the price always comes from the base price for the given bed
+        /// count, counted from 1.
         /// </summary>
         public CenaShell GetCena(DateTime datum, int nPocetLuzek)
         {
