@@ -177,7 +177,7 @@ namespace ME.EShop.DataEx
         #region IHasClone
         public override PageLangSpec Duplicate()
         {
-            return new PageLangSpecCombo(this, true);
+            return Create(this.PageCombo, this, true);
         }
         PageLangSpecCombo IHasClone<PageLangSpecCombo>.Clone()
         {

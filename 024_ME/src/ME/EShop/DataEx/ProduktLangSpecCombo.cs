@@ -17,7 +17,7 @@ public class ProduktLangSpecCombo : ProduktLangSpec,
 
     public override ProduktLangSpec Duplicate()
     {
-        return new ProduktLangSpecCombo (this, /* bDuplicating: */ true);
+        return Create (ProduktCombo, this, /*Duplicate:*/ true);
     }
     // --
 
