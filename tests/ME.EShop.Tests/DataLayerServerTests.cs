@@ -119,6 +119,21 @@ namespace ME.EShop.Tests
             Assert.Equal("Ceník 2025", fresh.Popis);
             Assert.Equal(new byte[] { 4, 5 }, fresh.GetDataSure());
         }
+
+        /// <summary>
+        /// A table dropped from the cache (as MakeChanges does when the shop reports changes) and
+        /// not read since: deleting one of its rows removes it and does not fail.
+        /// </summary>
+        [Fact]
+        public void Delete_AfterTheTableWasDroppedFromTheCache_RemovesTheRow()
+        {
+            var ds = Shop.Login();
+            var produkt = new Produkt(ds) { Nazev = "Čaj Bancha", Code = "CAJ-010", TypProduktuID = 1 };
+            produkt.Insert();
+            ds.Reset<Produkt>();
+            produkt.Delete();
+            Assert.Null(Shop.Login().SelectByID<Produkt>(produkt.ID));
+        }
     }
 
     public class DataLayerTransferTests
