@@ -260,7 +260,7 @@ namespace ME.EShop
         private static Size GetSize(string strPath)
         {
             byte[] arr;
-            if (strPath.StartsWith("http://"))
+            if (strPath.StartsWith("http://") || strPath.StartsWith("https://"))
             {
                 using (WebClient client = new WebClient())
                 {
