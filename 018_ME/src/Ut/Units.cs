@@ -215,7 +215,7 @@ namespace ME.Ut
 
 		public static string SetNumberAndUnit ( decimal dVal, string strUnit )
 		{
-			return Convert.ToString( dVal ) + strUnit;
+			return Convert.ToString( dVal, Culture.enUS ) + strUnit;
 		}
 
         public static ( int val, string Unit )  ReadNumberAndUnitInt(string strVal)
