@@ -24,7 +24,7 @@ public class ParserHtmlChr
 		/// Analyzuje poslo HTML a vol funkci pro kadej prvek
 		/// Pokud funkce vrac true, analza se ukon.
 		/// </summary>
-		public static void AnalyzeHTMLElems(StringBuilder sbHTMLNew, AnalysingElemsRoutine routine, object objRoutineParam)
+		public static bool AnalyzeHTMLElems(StringBuilder sbHTMLNew, AnalysingElemsRoutine routine, object objRoutineParam)
 		{
 			ParserHtmlChr p = new ParserHtmlChr();
 			p.Init(sbHTMLNew);
@@ -32,15 +32,16 @@ public class ParserHtmlChr
 			ElementChr elem = null;
 			while ((elem = p.GetNextElement()) != null)
 			{
-				if (routine(elem, objRoutineParam, false)) return;
+				if (routine(elem, objRoutineParam, false)) return true;
 				
 				if (elem.sbInnerHTML != null)
 				{
-					if (AnalyzeHTMLElemsStopped(elem.sbInnerHTML, routine, objRoutineParam)) return;
+					if (AnalyzeHTMLElems(elem.sbInnerHTML, routine, objRoutineParam)) return true;
 				}
 
-				if (routine(elem, objRoutineParam, true)) return;
+				if (routine(elem, objRoutineParam, true)) return true;
 			}
+			return false;
         }
 
 		public static void AnalyzeHTMLElems(char[] chrsHTMLNew, AnalysingElemsRoutine routine, object objRoutineParam)
@@ -55,29 +56,11 @@ public class ParserHtmlChr
 
 				if (elem.sbInnerHTML != null)
 				{
-					if (AnalyzeHTMLElemsStopped(elem.sbInnerHTML, routine, objRoutineParam)) return;
+					if (AnalyzeHTMLElems(elem.sbInnerHTML, routine, objRoutineParam)) return;
 				}
 
 				if (routine(elem, objRoutineParam, true)) return;
 			}
-		}
-
-		private static bool AnalyzeHTMLElemsStopped(StringBuilder sbHTMLNew, AnalysingElemsRoutine routine, object objRoutineParam)
-		{
-			ParserHtmlChr p = new ParserHtmlChr();
-			p.Init(sbHTMLNew);
-
-			ElementChr elem = null;
-			while ((elem = p.GetNextElement()) != null)
-			{
-				if (routine(elem, objRoutineParam, false)) return true;
-
-				if (elem.sbInnerHTML != null && AnalyzeHTMLElemsStopped(elem.sbInnerHTML, routine, objRoutineParam))
-					return true;
-
-				if (routine(elem, objRoutineParam, true)) return true;
-			}
-			return false;
 		}
 
 		public delegate void UpdatingElemsRoutine(ref ElementChr elem, out bool bDestroyThisElemTags, object objParam);
