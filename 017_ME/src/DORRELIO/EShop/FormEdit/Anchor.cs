@@ -36,6 +36,15 @@ namespace ME.EShop.FormEdit
 		/// </summary>
 		private static void SelectPureAnchor(WebEngine engine)
 		{
+			SelectedAnchor(engine).Select();
+		}
+
+		/// <summary>
+		/// The selected A element, or else the first A ancestor of a selected element; null when
+		/// there is neither.
+		/// </summary>
+		private static IHTMLElement SelectedAnchor(WebEngine engine)
+		{
 			var elem = engine.Selection.GetFirstSelectedElementOfType("A");
 			if (elem == null)
 			{
@@ -45,7 +54,7 @@ namespace ME.EShop.FormEdit
 					if (elem != null) break;
 				}
 			}
-			elem.Select();
+			return elem;
 		}
 
 		/// <summary>
@@ -166,16 +175,7 @@ namespace ME.EShop.FormEdit
 		{
 			engine.UndoSelection(() =>
 			{
-				var elem = engine.Selection.GetFirstSelectedElementOfType("A");
-				if (elem == null)
-				{
-					var arrSel = engine.Selection.SelectedElements();
-					foreach (var e in arrSel)
-					{
-						elem = e.AncestorOrSelfOfType("A");
-						if (elem != null) break;
-					}
-				}
+				var elem = SelectedAnchor(engine);
 				elem.EnforceOuterHTML(elem.innerHTML);
 			});
 		}
