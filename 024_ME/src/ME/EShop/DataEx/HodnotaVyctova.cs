@@ -714,36 +714,15 @@ namespace ME.EShop.DataEx
       
       // All version slots HodnotaVyctova1ID to HodnotaVyctova5ID and VerzeProduktuParametr rows
       // are checked here.
-      if (Kids_VerzeProduktu_HodnotaVyctova1.Length > 0)
+      foreach (VerzeProduktu[] arrVerze in new[] { Kids_VerzeProduktu_HodnotaVyctova1, Kids_VerzeProduktu_HodnotaVyctova2,
+        Kids_VerzeProduktu_HodnotaVyctova3, Kids_VerzeProduktu_HodnotaVyctova4, Kids_VerzeProduktu_HodnotaVyctova5 })
       {
-        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
-          Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova1[0].NazevDoObjednavky);
-        throw new ExceptionMessage(msg);
-      }
-
-      if (Kids_VerzeProduktu_HodnotaVyctova2.Length > 0)
-      {
-        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
-          Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova2[0].NazevDoObjednavky);
-        throw new ExceptionMessage(msg);
-      }
-      if (Kids_VerzeProduktu_HodnotaVyctova3.Length > 0)
-      {
-        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
-          Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova3[0].NazevDoObjednavky);
-        throw new ExceptionMessage(msg);
-      }
-      if (Kids_VerzeProduktu_HodnotaVyctova4.Length > 0)
-      {
-        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
-          Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova4[0].NazevDoObjednavky);
-        throw new ExceptionMessage(msg);
-      }
-      if (Kids_VerzeProduktu_HodnotaVyctova5.Length > 0)
-      {
-        string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
-          Hodnota.ToString(), Kids_VerzeProduktu_HodnotaVyctova5[0].NazevDoObjednavky);
-        throw new ExceptionMessage(msg);
+        if (arrVerze.Length > 0)
+        {
+          string msg = string.Format("Hodnotu {0} nelze smazat, je použita u verze produktu {1}",
+            Hodnota.ToString(), arrVerze[0].NazevDoObjednavky);
+          throw new ExceptionMessage(msg);
+        }
       }
       if (Kids_VerzeProduktuParametr.Length > 0)
       {
