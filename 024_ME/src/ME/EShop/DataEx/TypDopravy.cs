@@ -510,9 +510,9 @@ namespace ME.EShop.DataEx
     {
       get
       {
-        // Unlike ProcentoDPH, this does not guard DphID == 0, so it relies on the VAT record
-        // existing. For example, 100 at 21 % gives 121. The result is not rounded.
-        return CenaBezDPH * (1m + Dph.ProcentoDPH / 100m);
+        // The rate comes from ProcentoDPH, so with no VAT record it reads as 0.
+        // For example, 100 at 21 % gives 121. The result is not rounded.
+        return CenaBezDPH * (1m + ProcentoDPH / 100m);
       }
     }
     /// <summary>
