@@ -526,9 +526,9 @@ namespace ME.EShop.DataEx
         public bool JePlneVyctovy { get { return GetJePlneVyctovy(); } }
         public bool GetJePlneVyctovy()
         {
-            // Returns true as soon as at least one assigned version property is not an enumerated
-            // one, and false for a type with no version properties at all.
-            if (PocetVlastnostiVerze > 0) return EVlastnostiNoAll.Select(no => GetVlastnostVerze(no)).Any(v => v != null && !v.JeVyctova);
+            // Returns true when every assigned version property is an enumerated one, and false
+            // for a type with no version properties at all.
+            if (PocetVlastnostiVerze > 0) return EVlastnostiNoAll.Select(no => GetVlastnostVerze(no)).All(v => v == null || v.JeVyctova);
             return false;
         }
         #endregion Vlastnosti versions
