@@ -289,11 +289,16 @@ namespace ME.EShop.DataEx
             // (kopie)". A null name gives " (kopie)", because string concatenation treats null as
             // empty.
             os.TypProduktu.Nazev += " (kopie)";
-            // Each source list is copied item by item into the matching list of the new shell
-            // through AddIfNotExists. The same item objects are passed, and no copies are made
-            // here.
+            // Each source list is copied item by item into the matching list of the new shell.
+            // Info properties are copied into new objects and added with Add, as all copies share
+            // ID 0; the other lists pass the same item objects through AddIfNotExists.
             foreach (var x in this.InfoVlastnosti.Objects)
-                os.InfoVlastnosti.AddIfNotExists(x);
+            {
+                var kopie = DataSource.CreateDataExObject<InfoVlastnostTypuProduktu>();
+                x.CopyTo(kopie);
+                kopie.ID = 0;
+                os.InfoVlastnosti.Add(kopie);
+            }
             foreach (var x in this.ParametryVerzi.Objects)
                 os.ParametryVerzi.AddIfNotExists(x);
             foreach (var x in this.VyctoveHodnotyVerze1.Objects)
