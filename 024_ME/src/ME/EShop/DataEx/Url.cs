@@ -508,6 +508,7 @@ namespace ME.EShop.DataEx {
 			foreach (var a in Kids_NamedEditableContent) a.DeleteRaw(transactionRequest);
 			Kids_UrlAccessGroup.ForEach(a => a.DeleteRaw(transactionRequest));
 			Kids_URLRedirect.ForEach(a => a.DeleteRaw(transactionRequest));
+			Kids_FulltextWordLocation.ForEach(a => a.DeleteRaw(transactionRequest));
 			DeleteRaw(transactionRequest);
 		}
 
@@ -1479,7 +1480,7 @@ namespace ME.EShop.DataEx {
 				case UrlType.EType.ProduktLangSpec: return ProduktLangSpec.TitleSure;
 				case UrlType.EType.RSSChannel: return RSSChannel.NazevDoComba;
 				case UrlType.EType.Vyrobce: return Vyrobce.TitleSure;
-				case UrlType.EType.VyrobceLangSpec: return Vyrobce.TitleSure;
+				case UrlType.EType.VyrobceLangSpec: return VyrobceLangSpec.TitleSure;
 				default: throw new Exception("Unimplemented: " + Typ.ToString());
 			}
 		}
