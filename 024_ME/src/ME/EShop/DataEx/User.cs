@@ -269,7 +269,7 @@ namespace ME.EShop.DataEx
       if(!Email.EqualsNotNull(b.Email)) return false;
       if(ID != b.ID) return false;
       if(!Popis.EqualsNotNull(b.Popis)) return false;
-      if(PwdHash != b.PwdHash) return false;
+      if(PwdHash != b.PwdHash && (PwdHash == null || b.PwdHash == null || !PwdHash.SequenceEqual(b.PwdHash))) return false;
       if(UserGroupID != b.UserGroupID) return false;
       return true;
     }
