@@ -2123,14 +2123,13 @@ namespace ME.EShop.DataEx
         }
 
         /// <summary>
-        /// With DPH in the default currency the price is always derived from CenaBezDPHSure and the
-        /// product's Dph, even when a customer price group is active, unlike the net branch, which
-        /// needs skupina == null as well. If Dph is null this throws; the net path never touches
-        /// Dph.
+        /// With DPH in the default currency and no customer price group the price is derived from
+        /// CenaBezDPHSure and the product's Dph, as in the net branch. If Dph is null this throws;
+        /// the net path never touches Dph.
         /// </summary>
         private decimal GetCena_ForWeb_SDPH(Currency currency, CenovaSkupinaZakazniku skupina)
         {
-            if (currency.IsDefault)
+            if (currency.IsDefault && skupina == null)
             {
                 decimal decCenaBezDPH = this.CenaBezDPHSure;
                 decimal decCenaSDPH = OwnerProdukt.Dph.ComputeCenaSDPH_RoundByMena(decCenaBezDPH, currency);
