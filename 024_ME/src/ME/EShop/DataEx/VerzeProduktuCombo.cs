@@ -271,7 +271,7 @@ public class VerzeProduktuCombo : VerzeProduktu,
 
     public VerzeProduktuCombo StoredValueCombo()
     {
-        return new VerzeProduktuCombo(this, false, this.ProduktCombo);
+        return (VerzeProduktuCombo)StoredValue();
     }
     VerzeProduktuCombo IHasDuplicate<VerzeProduktuCombo>.Duplicate()
     {
