@@ -450,8 +450,8 @@ namespace ME.EShop.DataEx
 
 		public VerzeProduktuShell StoredValue()
 		{
-			// Passes the unique ID as the version ID to the loading constructor.
-			return new VerzeProduktuShell(DataSource, ID, ProduktShell); 
+			// Passes the stored version's ID to the loading constructor.
+			return new VerzeProduktuShell(DataSource, Verze.ID, ProduktShell); 
 		}
 
 		#endregion
