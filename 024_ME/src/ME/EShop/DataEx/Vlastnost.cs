@@ -333,7 +333,10 @@ namespace ME.EShop.DataEx
                 if (hod == null || hod as string == "")
                 {
                     if (a.Produkty.Length == 0)
+                    {
                         a.DeleteSmart();
+                        continue;
+                    }
                 }
 
                 if (a.HodnotaText != null)
