@@ -62,12 +62,12 @@ namespace ME.EShop.DataEx
         }
 
         /// <summary>
-        /// Builds a fresh combo from this object's data, used as the comparison baseline for
+        /// Builds a fresh combo from the stored source data, used as the comparison baseline for
         /// EqualsCombo.
         /// </summary>
         public VlastnostCombo StoredValueCombo()
         {
-            return new VlastnostCombo(this, false);
+            return new VlastnostCombo(VlastnostSrc, false);
         }
 
         /// <summary>
