@@ -50,7 +50,7 @@ namespace ME.EShop.DataEx
 				{
 				}
 
-				if (wr != null)
+				if (disposing && wr != null)
 				{
 					// Closes the root opened in the constructor; must precede EndDocument.
 					wr.EndElement(); // root
