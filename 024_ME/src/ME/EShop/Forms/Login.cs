@@ -119,8 +119,8 @@ namespace ME.EShop.Forms
         this.ShowDialog();
       }
 
-      // The out values stay null and the result stays false unless StorePersistent ran, either
-      // after a successful check or just before a client update.
+      // The out values stay null unless StorePersistent ran, either after a successful check or
+      // just before a client update; the result stays false unless the check succeeded.
       strWeb = this.strAuthenticatedWeb;
       strAccountName = this.strAuthenticatedName;
       strPassword = this.strAuthenticatedPassword;
@@ -147,7 +147,8 @@ namespace ME.EShop.Forms
     private void LoadData()
     {
       // Nastaven selection v comboboxu
-      this.comboBox_Web.SelectedIndex = 0;
+      if (this.comboBox_Web.Items.Count > 0)
+        this.comboBox_Web.SelectedIndex = 0;
       // Naten arra vech web
       string strWebsAll = Persistence.WebsAll;
       // Naten itemu pro combo s weby
@@ -218,9 +219,10 @@ namespace ME.EShop.Forms
       // Aktualizace klienta, pokud se to mus udlat (1) PED LoginMessage
       if (Shopconnect.NeedsKlientVersionUpdate40(strWeb))
       {
-        // This also sets bAuthenticated to true before the password is checked, so a failure after
-        // this point still leaves the form reporting success.
+        // This also sets bAuthenticated to true before the password is checked, so it is reset
+        // until the check below succeeds.
         this.StorePersistent(strWeb); // Pokud je update, uloit web do which dale pracuje, jinak selhou dal metody
+        this.bAuthenticated = false;
         Shopconnect.ProcessKlientVersionUpdate40(strWeb);
       }
 
