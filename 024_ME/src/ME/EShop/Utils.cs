@@ -112,7 +112,7 @@ namespace ME.EShop.DataEx
 		public static void AddByteArray(object objByteArray, TextBuilder sb)
 		{
 			byte[] arr = objByteArray as byte[];
-			string str = Convert.ToBase64String(arr);
+			string str = arr != null ? Convert.ToBase64String(arr) : null;
 			sb.Append(str).Append(';');
 		}
 
