@@ -169,7 +169,7 @@ union select URL, t.TextIdent
 	from 
 		URLs as u
 		join VyrobciLangSpecs as vls on vls.UrlID = u.ID
-		join Vyrobci as v on v.ID = vls.UrlID
+		join Vyrobci as v on v.ID = vls.VyrobceID
 		join URLTypes as t on t.ID = u.UrlTypID
 	where
 		UrlNeedLoginID is null and UrlUnauthorizedAccessID is null and (u.AccessProtected = 0 or u.AccessProtected is null) and (u.RobotsNoFollow = 0 or u.RobotsNoFollow is null) and (u.RobotsNoIndex = 0 or u.RobotsNoIndex is null) and (u.Nepublikovat = 0 or u.Nepublikovat is null) and
