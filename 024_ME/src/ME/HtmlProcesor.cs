@@ -50,14 +50,21 @@ namespace ME
                         break;
                 }
 
-                // A span that is both bold and italic ends up as em, since the second rename
-                // overwrites strong.
+                // A span that is both bold and italic keeps strong, and its content is wrapped
+                // in a new em element.
                 switch (elem.Style["font-style"])
                 {
                     case "italic": break;
                     default: continue;
                 }
-                elem.TagName = "em";
+                if (elem.TagName == "strong")
+                {
+                    ME.Html.Element elemEm = new ME.Html.Element("em", elem.Document);
+                    elem.MoveKidsTo(elemEm);
+                    elem.InsertChild(elemEm);
+                }
+                else
+                    elem.TagName = "em";
                 elem.Style["font-style"] = null;
             }
 
