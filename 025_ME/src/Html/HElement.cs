@@ -534,8 +534,8 @@ namespace ME.Html
 		public void SetInnerHTML(string strHTML)
 		{
 			HDocument doc = HDocument.CreateFromString(strHTML, this.Document.Uri, this.Document.DocumentType, this.Document.FunCreateMex);
-			// Enumerates the temporary root while Append takes nodes out of it.
-			foreach (HNode node in doc.Root.Nodes)
+			// Enumerates a copy, since Append takes each node out of the temporary root.
+			foreach (HNode node in doc.Root.Nodes.ToArray())
 				this.Nodes.Append(node);
 		}
 		public override void GenerateOuterHTML(HNodeStatus status, TextBuilder sb)
