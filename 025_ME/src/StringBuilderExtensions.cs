@@ -54,11 +54,11 @@ namespace ME
 		}
 
 		/// <summary>
-		/// Wraps the value with AddQuotes. A null value must go through JSDictObjectNN instead.
+		/// Writes the value as an escaped JavaScript string literal. A null value must go through JSDictObjectNN instead.
 		/// </summary>
 		public static StringBuilder JSDictObject( this StringBuilder sb, string strName, string strValue )
 		{
-			return JSDictObjectRaw( sb, strName, strValue.AddQuotes() );
+			return sb.Append( strName ).Append( ": " ).JSString( strValue ).Append( "," );
 		}
 
 		/// <summary>
