@@ -94,9 +94,9 @@ namespace ME
 		/// </summary>
 		public static void MoveTo( this Uri uriSource, Uri uriTarget, bool bRewiteExisting = false )
 		{
-			if( bRewiteExisting ) File.Delete( uriTarget.AbsolutePath, 1000 );
-			Directory.CreateDirForFile( uriTarget.AbsolutePath );
-			File.Move( uriSource.AbsolutePath, uriTarget.AbsolutePath );
+			if( bRewiteExisting ) File.Delete( uriTarget.LocalPath, 1000 );
+			Directory.CreateDirForFile( uriTarget.LocalPath );
+			File.Move( uriSource.LocalPath, uriTarget.LocalPath );
 		}
 	}
 }
