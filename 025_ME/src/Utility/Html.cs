@@ -13,14 +13,16 @@ public static class Html
 	public static string AddAnchorsToText(string strText)
 	{
 		if (strText.ContainsNoCase("<a ")) return strText;
-		string strNewText = strText;
+		string strNewText = "";
+		int nPos = 0;
 		foreach (string strWord in strText.Split(Text.WhiteCharacters))
 		{
 			string strAnchor = CreateHtmlAnchors(strWord);
-			// Replace substitutes every occurrence, including text inside words and inside anchors
-			// already inserted, so repeated or nested words can be wrapped more than once.
-			if (strAnchor != null)
-				strNewText = strNewText.Replace(strWord, strAnchor);
+			// Each word is written once at its own position, followed by its separator.
+			strNewText += strAnchor ?? strWord;
+			nPos += strWord.Length;
+			if (nPos < strText.Length)
+				strNewText += strText[nPos++];
 		}
 		return strNewText;
 	}
@@ -39,7 +41,7 @@ public static class Html
 		else if (strWord.Contains("@") || strWord.StartsWith("mailto:"))
 		{
 			int nAt = strWord.IndexOf("@");
-			int nDot = strWord.IndexOf(".");
+			int nDot = strWord.LastIndexOf(".");
 			if (0 < nAt && nAt < nDot)
 				return MakeAnchor(strWord, "mailto:");
 		}
