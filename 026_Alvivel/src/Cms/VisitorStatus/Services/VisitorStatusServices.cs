@@ -153,7 +153,7 @@ namespace Alvivel.Cms.VisitorStatus.Services
         public I_Subjekt_Data NewSubjekt(int? TypSubjektuID, int? LoginAccountID, int? AdresaID, int? KontaktID, int? BankovniSpojeniID, string Poznamka)
                  => new Subjekt_Data() { TypSubjektuID = TypSubjektuID, LoginAccountID = LoginAccountID, AdresaID = AdresaID, KontaktID = KontaktID, BankovniSpojeniID = BankovniSpojeniID, Poznamka = Poznamka };
         public I_Kontakt_Data NewKontakt(string Email1, string Email2, string Telefon1, string Telefon2, string Telefon3, string Mobil1, string Mobil2, string Mobil3, string Fax, string Web, string Email3, string Email4, string Email5)
-                 => new Kontakt_Data() { Email1 = Email1, Email2 = Email2, Telefon1 = Telefon1, Telefon2 = Telefon2, Telefon3 = Telefon3, Mobil1 = Mobil1, Mobil2 = Mobil2, Mobil3 = Mobil3, Fax = Fax, Web = Web, Email3 = Email3 };
+                 => new Kontakt_Data() { Email1 = Email1, Email2 = Email2, Telefon1 = Telefon1, Telefon2 = Telefon2, Telefon3 = Telefon3, Mobil1 = Mobil1, Mobil2 = Mobil2, Mobil3 = Mobil3, Fax = Fax, Web = Web, Email3 = Email3, Email4 = Email4, Email5 = Email5 };
         public I_BankovniSpojeni_Data NewBankovniSpojeni(string NazevUctu, string PredcisliUctu, string CisloUctu, string KodBanky, string NazevBanky, int? AdresaID, string IBAN, string SWIFT)
                  => new BankovniSpojeni_Data() { NazevUctu = NazevUctu, PredcisliUctu = PredcisliUctu, CisloUctu = CisloUctu, KodBanky = KodBanky, NazevBanky = NazevBanky, AdresaID = AdresaID, IBAN = IBAN, SWIFT = SWIFT };
         public I_BankovniSpojeniShell_Data NewBankovniSpojeniShell(I_BankovniSpojeni_Data BankovniSpojeni, I_Adresa_Data Adresa)
@@ -264,7 +264,8 @@ namespace Alvivel.Cms.VisitorStatus.Services
                NakupujiProFirmu = NakupujiProFirmu,
                Firma = Firma,
                IC = IC,
-               DIC = DIC
+               DIC = DIC,
+               Poznamka = Poznamka
            };
 
         /// <summary>
