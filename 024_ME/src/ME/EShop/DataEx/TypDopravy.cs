@@ -709,10 +709,9 @@ namespace ME.EShop.DataEx
           throw new Exception("Nelze získat cenu pro měnu " + Currency.Code);
 
         // VAT is added before rounding, so rounding happens once on the final gross or net amount.
-        // This step needs a valid DphID, because Dph is looked up by ID and is not checked for
-        // null here.
+        // The rate comes from ProcentoDPH, so with no VAT record it reads as 0.
         if (bSDPH)
-          decCena = this.Dph.ComputeCenaSDPH_Presna(decCena);
+          decCena = CiselnikDPH.ComputeCenaSDPH_Presna(decCena, ProcentoDPH);
 
         return Currency.RoundCena(decCena, bSDPH);
       }
