@@ -114,9 +114,8 @@ public class TarWriter : IDisposable
         {
             if (disposing)
             {
+                Close();
             }
-
-            Close();
 
             disposedValue = true;
         }
