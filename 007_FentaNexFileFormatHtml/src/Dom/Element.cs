@@ -513,7 +513,7 @@ namespace FentaNex.FileFormat.Html.Dom
 				// custom tags are resolved as they would be here. The new nodes are appended after
 				// the existing children, not in their place.
 				Document doc = Document.CreateFromString(value, this.Document.Uri, this.Document.DocumentType, this.Document.FunCreateOutside);
-				foreach (Node node in doc.Root.Nodes) this.Nodes.Append(node);
+				foreach (Node node in doc.Root.Nodes.ToArray()) this.Nodes.Append(node);
 			}
 		}
 
