@@ -207,8 +207,8 @@ namespace FentaNex.FileFormat.Html
         /// </summary>
         public static TextBuilder JSDictObject (this TextBuilder sb, string strName, string strValue)
         {
-            // The value is quoted first, so the raw overload receives a string literal.
-            return sb.JSDictObjectRaw (strName, strValue.AddQuotes ());
+            // The value is written as an escaped string literal.
+            return sb.Append (strName).Append (": ").JSString (strValue).Append (",");
         }
 
 
