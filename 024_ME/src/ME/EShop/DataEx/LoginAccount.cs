@@ -120,7 +120,7 @@ namespace ME.EShop.DataEx
 			if (!Name.EqualsNotNull(b.Name)) return false;
 			if (!Pass1.EqualsNotNull(b.Pass1)) return false;
 			if (!Pass2.EqualsNotNull(b.Pass2)) return false;
-			if (PasswordHash != b.PasswordHash && (PasswordHash == null || b.PasswordHash == null || !PasswordHash.SequenceEqual(b.PasswordHash))) return false;
+			if (!PasswordHash.EqualsByElements(b.PasswordHash)) return false;
 			return true;
 		}
 

@@ -106,7 +106,7 @@ namespace ME.EShop.DataEx
 			if (!base.EqualsEx(b)) return false;
 			if (ID != b.ID) return false;
 			if (!Nazev.EqualsNotNull(b.Nazev)) return false;
-			if (PwdHash != b.PwdHash && (PwdHash == null || b.PwdHash == null || !PwdHash.SequenceEqual(b.PwdHash))) return false;
+			if (!PwdHash.EqualsByElements(b.PwdHash)) return false;
 			if (ZakladniSlevaProc != b.ZakladniSlevaProc) return false;
 			return true;
 		}

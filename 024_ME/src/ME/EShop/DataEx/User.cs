@@ -4,6 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using FentaNex.Data.Sql;
+using FentaNex.Collections.Generic;
 using FentaNex.Sys;
 using FentaNex.Sys.Globalization;
 using FentaNex.Text;
@@ -269,7 +270,7 @@ namespace ME.EShop.DataEx
       if(!Email.EqualsNotNull(b.Email)) return false;
       if(ID != b.ID) return false;
       if(!Popis.EqualsNotNull(b.Popis)) return false;
-      if(PwdHash != b.PwdHash && (PwdHash == null || b.PwdHash == null || !PwdHash.SequenceEqual(b.PwdHash))) return false;
+      if(!PwdHash.EqualsByElements(b.PwdHash)) return false;
       if(UserGroupID != b.UserGroupID) return false;
       return true;
     }
