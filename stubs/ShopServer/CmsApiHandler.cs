@@ -1,5 +1,5 @@
 // Stands in for the shop web server's cms-api.aspx: the RemoteCallServer side of
-// FentaNex.Cms.Api.CmsApiClient (024_ME/src/FentaNex/Cms/Api). The client posts UTF-8 JSON
+// FentaNex.Cms.Api.CmsApiClient (src/FentaNex/Cms/Api). The client posts UTF-8 JSON
 //   {"FunctionName": ..., "FunctionParams": {...}, "Credentials": {"AccountName": ..., "Password": ...}}
 // (over https: the client fixes the scheme; the stand-in answers TLS on its port, see Program) and
 // reads back

@@ -1,5 +1,5 @@
 // Stands in for the shop web server's remote-SQL page, the server side of
-// FentaNex.Data.RemoteSql.RemoteConnectorClient (003_FentaNexDataRemoteSql): the client posts a
+// FentaNex.Data.RemoteSql.RemoteConnectorClient (src/FentaNex/Data/RemoteSql): the client posts a
 // TransactionRequest as JSON
 //   {"UserName", "Password", "RollbackTestMode", "RemoteLoggerClassName",
 //    "List_Request": [{"RequestType": "Select"|"Insert"|"Update"|"Delete", "RequestID", "TableName",

@@ -8,7 +8,7 @@
 import os, re, glob
 
 ROOT = os.path.abspath(os.path.join(os.path.dirname(__file__), '..', '..', '..'))
-SRC = os.path.join(ROOT, '024_ME', 'src')
+SRC = os.path.join(ROOT, 'src')
 OUT = os.path.join(ROOT, 'stubs', 'ShopServer', 'Schema.txt')
 
 factory = open(os.path.join(SRC, 'ME/EShop/DataEx/ClassFactoryAutogen.cs'), encoding='utf-8-sig').read()
@@ -24,7 +24,7 @@ PROP_TYPES = {'int': 'int', 'Int32': 'int', 'int?': 'intx', 'Int32?': 'intx', 'l
               'string': 'string', 'String': 'string', 'byte[]': 'bytes', 'Byte[]': 'bytes'}
 
 classes = {}
-for path in glob.glob(os.path.join(ROOT, '0*', 'src', '**', '*.cs'), recursive=True):
+for path in glob.glob(os.path.join(SRC, '**', '*.cs'), recursive=True):
     text = open(path, encoding='utf-8-sig', errors='replace').read()
     for m in re.finditer(r'\bclass\s+(\w+)\s*:\s*BaseDataObjectEx<', text):
         classes.setdefault(m.group(1), []).append(text)
@@ -65,7 +65,7 @@ for cls, table in pairs:
 
 with open(OUT, 'w', encoding='utf-8') as f:
     f.write('# Stand-in for the shop web server\'s database schema: one table a line, Table/Class;Column:type;... (no columns: the class is not in the sources)\n')
-    f.write('# Generated from the data classes in 024_ME by tools/make-schema.py; do not edit by hand.\n')
+    f.write('# Generated from the data classes in src/ by tools/make-schema.py; do not edit by hand.\n')
     for l in sorted(lines):
         f.write(l + '\n')
 print(len(lines), 'tables of', len(pairs), 'mapped classes')
