@@ -1,6 +1,0 @@
-namespace ME.EShop.DataEx
-{
-    partial class ClanekSkupina
-    {
-    }
-}
