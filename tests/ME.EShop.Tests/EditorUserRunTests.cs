@@ -14,7 +14,7 @@ using static ME.EShop.Tests.EditorInputTests;
 
 namespace ME.EShop.Tests
 {
-    /// <summary>Jobs of the page editor as a user does them in the main window (issue 15's run as a user).</summary>
+    /// <summary>Jobs of the page editor as a user does them in the main window.</summary>
     public class EditorUserRunTests : IClassFixture<ShopServerFixture>
     {
         readonly ShopServerFixture Shop;
