@@ -152,7 +152,7 @@ namespace ME.Editor
             byte[] arrImageDataL = HttpClient.GetByteData(href);
             string strImgFileNameL = Path.GetFileName(href);
             //regi image
-            ImageOriginal imgOriginalL = ImageOriginal.RegisterImageByDataOnClient(strImgFileNameL, arrImageDataL, (IDataManager)engine.DataManagerCached);
+            ImageOriginal imgOriginalL = ImageOriginal.RegisterImageByDataOnClient(strImgFileNameL, arrImageDataL, engine.DataManagerCached);
             //create image version
             ImageVersion imgVersionL = imgOriginalL.FindOrCreateVersion_FitInner_OnKlient(atag.ImageSize);
             // The original is saved before versions are derived from it, so the versions refer to
@@ -194,7 +194,7 @@ namespace ME.Editor
         {
           byte[] arrImageData = HttpClient.GetByteData(src);
           string strImgFileName = Path.GetFileName(src);
-          ImageOriginal imgOriginal = ImageOriginal.RegisterImageByDataOnClient(strImgFileName, arrImageData, (IDataManager)engine.DataManagerCached);
+          ImageOriginal imgOriginal = ImageOriginal.RegisterImageByDataOnClient(strImgFileName, arrImageData, engine.DataManagerCached);
           imgOriginal.UpdateSmart();
           ImageVersion imgVersion = imgOriginal.FindOrCreateVersion_FitInner_OnKlient(elemIMG.ImageSize);
           elemIMG.SRC = imgVersion.AbsoluteURLWithoutDomain;

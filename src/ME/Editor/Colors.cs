@@ -103,7 +103,7 @@ namespace ME.Editor
     public static string GetColorName(System.Drawing.Color color)
     {
       // The packing matches the 0xRRGGBB layout of the table, and the alpha channel is dropped.
-      int nColor = (int)(color.R << 16) + (color.G << 8) + color.B;
+      int nColor = (color.R << 16) + (color.G << 8) + color.B;
 
       return Colors.GetColorName(nColor);
     }//GetColorName

@@ -94,21 +94,17 @@ namespace ME.Editor
         where TMaster : class, IHasChanged
     {
         public override bool IsBridge { get => true; }
-        /// <summary>
-        /// The cast assumes BridgeSpec derives from Bridge&lt;BridgeSpecRow&gt;; if it did not, it
-        /// would throw InvalidCastException at run time.
-        /// </summary>
-        public override bool BridgeChanged { get => ((Bridge<BridgeSpecRow>)Bridge).ChangedRowsCount > 0; }
+        public override bool BridgeChanged { get => Bridge.ChangedRowsCount > 0; }
         public FormProcesorItemBridgeSpec(FormProcesor<TMaster> procesor, BridgeSpec bridge) : base(procesor)
         {
             Bridge = bridge;
-            ((Bridge<BridgeSpecRow>)bridge).SetSelectionChanged(Grid_SelectionChanged);
+            bridge.SetSelectionChanged(Grid_SelectionChanged);
         }
         public override void CheckNull()
         {
-            if (((Bridge<BridgeSpecRow>)Bridge).IsEmptyAndShouldNotBe())
+            if (Bridge.IsEmptyAndShouldNotBe())
             {
-                ((Bridge<BridgeSpecRow>)Bridge).SelectOwningTabPage();
+                Bridge.SelectOwningTabPage();
                 throw new ExceptionMessage("Tabulka " + Name + " nemá vyplněné některé povinné položky (označené žlutě)");
             }
         }
@@ -118,7 +114,7 @@ namespace ME.Editor
         }
         public override void Save()
         {
-            ((Bridge<BridgeSpecRow>)Bridge).SaveGridValueChangesToDB();
+            Bridge.SaveGridValueChangesToDB();
         }
         protected BridgeSpec Bridge { get; }
         void Grid_SelectionChanged(object sender, EventArgs e)

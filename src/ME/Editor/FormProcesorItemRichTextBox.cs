@@ -56,7 +56,7 @@ namespace ME.Editor
             {
                 // Empty or whitespace-only text becomes null before conversion, so ConvertBack
                 // gets null for an empty box.
-                TItem item = (TItem)TypeConverter.ConvertBack(GetTextFromTextBox());
+                TItem item = TypeConverter.ConvertBack(GetTextFromTextBox());
                 FceSave(Procesor.DataObject, item);
             }
         }

@@ -72,7 +72,7 @@ namespace ME.Editor
             {
                 // Empty text reaches ConvertBack as null, so an empty box saves the converter's
                 // null value.
-                TItem item = (TItem)TypeConverter.ConvertBack(GetTextFromTextBox());
+                TItem item = TypeConverter.ConvertBack(GetTextFromTextBox());
                 FceSave(Procesor.DataObject, item);
             }
         }

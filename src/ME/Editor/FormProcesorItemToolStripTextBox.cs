@@ -67,7 +67,7 @@ namespace ME.Editor
             {
                 // Whitespace-only text becomes null before conversion, both with and without
                 // DoNotTrimTextOnSave.
-                TItem item = (TItem)TypeConverter.ConvertBack(GetTextFromTextBox());
+                TItem item = TypeConverter.ConvertBack(GetTextFromTextBox());
                 FceSave(Procesor.DataObject, item);
             }
         }

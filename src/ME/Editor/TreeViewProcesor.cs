@@ -62,7 +62,7 @@ namespace ME.Editor
         {
             Mnozina<int>        arrExpandedNodes    = new Mnozina<int>();
             GetExpandedNodes(this.TreeView.Nodes, arrExpandedNodes);
-            int?                iOldSelectedNodeID  = this.SelectedNode == null ? (int?) null : GetUniqueValue(this.SelectedNode);
+            int?                iOldSelectedNodeID  = this.SelectedNode == null ? null : GetUniqueValue(this.SelectedNode);
             
             this.TreeView.Nodes.Clear();
             TItem               data                = FceGetRoot(this.Main);

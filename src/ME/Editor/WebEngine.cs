@@ -196,30 +196,30 @@ namespace ME.Editor
                 {
                     case UrlType.EType.Page:
                     case UrlType.EType.PageLangSpec:
-                        AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.stranka;
+                        AppForm.toolbox_CurrentURL.Image = ME.EShop.Properties.Resources.stranka;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální stránka";
                         break;
                     case UrlType.EType.Clanek:
                     case UrlType.EType.ClanekLangSpec:
-                        AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.clanek;
+                        AppForm.toolbox_CurrentURL.Image = ME.EShop.Properties.Resources.clanek;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální článek";
                         break;
                     case UrlType.EType.Akce:
-                        AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.akce;
+                        AppForm.toolbox_CurrentURL.Image = ME.EShop.Properties.Resources.akce;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální akce";
                         break;
                     case UrlType.EType.Kategorie:
                     case UrlType.EType.KategorieLangSpec:
-                        AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.category1;
+                        AppForm.toolbox_CurrentURL.Image = ME.EShop.Properties.Resources.category1;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální kategorie";
                         break;
                     case UrlType.EType.Produkt:
                     case UrlType.EType.ProduktLangSpec:
-                        AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.produkt;
+                        AppForm.toolbox_CurrentURL.Image = ME.EShop.Properties.Resources.produkt;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální produkt";
                         break;
                     case UrlType.EType.Vyrobce:
-                        AppForm.toolbox_CurrentURL.Image = (Image)ME.EShop.Properties.Resources.vyrobce;
+                        AppForm.toolbox_CurrentURL.Image = ME.EShop.Properties.Resources.vyrobce;
                         AppForm.toolbox_CurrentURL.Text = "Aktuální výrobce";
                         break;
                     default:
@@ -804,8 +804,8 @@ namespace ME.Editor
 
             if (strUri.StartsWith("http://") || strUri.StartsWith("https://"))
             {
-                HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(strUri) as HttpWebRequest;
-                HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse() as HttpWebResponse;
+                HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(strUri);
+                HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse();
                 byte[] arrData = httpResponse.GetResponseData();
 
                 string strFileNameCzesky = System.IO.Path.GetFileName(strUri);  //jmeno nemusi byt cesky, je to tempfile

@@ -72,7 +72,7 @@ public class Font : IntelliForm
   /// Elements with no readable font size are skipped. Each call adds one point, e.g. "12" becomes
   /// "13pt" and "10.5" becomes "11.5pt".
   /// </summary>
-  public static void IncFontSize(IEnumerable<IHTMLElement> arrElemsIn) => GetArrElems(arrElemsIn).ForEach<IHTMLElement>((Action<IHTMLElement>) (elem =>
+  public static void IncFontSize(IEnumerable<IHTMLElement> arrElemsIn) => GetArrElems(arrElemsIn).ForEach<IHTMLElement>(elem =>
   {
     string sizePointStr = GetFontSizePointStr(elem);
     if (sizePointStr == null)
@@ -81,7 +81,7 @@ public class Font : IntelliForm
     string newValue = (++num).ToString(CultureInfo.InvariantCulture) + "pt";
     elem.SetCssProperty_KeepChildrenUnchanged(ECssPropertyType.FontSize, newValue);
   }
-  ));
+  );
 
   public static void DecFontSize(IEnumerable<IHTMLElement> arrElemsIn)
   {
@@ -89,7 +89,7 @@ public class Font : IntelliForm
     // An empty selection returns without touching the document.
     if (arrElems.Count<IHTMLElement>() <= 0)
       return;
-    arrElems.ForEach<IHTMLElement>((Action<IHTMLElement>) (elem =>
+    arrElems.ForEach<IHTMLElement>(elem =>
     {
       string sizePointStr = GetFontSizePointStr(elem);
       if (sizePointStr == null)
@@ -99,7 +99,7 @@ public class Font : IntelliForm
       string newValue = (--num).ToString(CultureInfo.InvariantCulture) + "pt";
       elem.SetCssProperty_KeepChildrenUnchanged(ECssPropertyType.FontSize, newValue);
     }
-    ));
+    );
   }
   
   /// <summary>
@@ -220,7 +220,7 @@ public class Font : IntelliForm
       if (!Ut.Text.EqualNoCase(arrElem.tagName, "TR"))
         ihtmlElementList.Add(arrElem);
     }
-    return (IEnumerable<IHTMLElement>) ihtmlElementList;
+    return ihtmlElementList;
   }
 
   private static IEnumerable<IHTMLElement> GetArrElems(IEnumerable<IHTMLElement> arrElemsIn)
@@ -308,7 +308,7 @@ public class Font : IntelliForm
         Decimal points = ME.Ut.DataConversion.ConvertToPoints(commonCurrentCssProperty, 12M);
         int num = (int) points;
         // Whole values are written without decimals, e.g. 12.0 gives "12" and 10.5 gives "10.5".
-        return (Decimal) num != points ? Convert.ToString(points) : Convert.ToString(num);
+        return num != points ? Convert.ToString(points) : Convert.ToString(num);
     }
   }
   

@@ -389,14 +389,14 @@ namespace ME.Editor.Dialog
 		{
 			// Example: width 400 with master 800 x 600 gives 400 * 600 / 800 = 300. Math.Round on
 			// decimal rounds midpoints to even, so 2.5 becomes 2.
-			return Math.Round( numericUpDown_Sirka.Value * (decimal)currImageInfo.MasterImageSize.Height /
-				(decimal)currImageInfo.MasterImageSize.Width ).ToInt();
+			return Math.Round( numericUpDown_Sirka.Value * currImageInfo.MasterImageSize.Height /
+				currImageInfo.MasterImageSize.Width ).ToInt();
 		}
 
 		private int GetProportionalWidth( ImageInfo currImageInfo )
 		{
-			return Math.Round( numericUpDown_Vyska.Value * (decimal)currImageInfo.MasterImageSize.Width /
-				(decimal)currImageInfo.MasterImageSize.Height ).ToInt();
+			return Math.Round( numericUpDown_Vyska.Value * currImageInfo.MasterImageSize.Width /
+				currImageInfo.MasterImageSize.Height ).ToInt();
 		}
 
         private void ShowUpdatedImageInfo(ImageInfo currImageInfo, bool bForceNewImageSize) 
@@ -494,7 +494,7 @@ namespace ME.Editor.Dialog
 			// SirkaZmenena. Example: master 800 x 600 at 500 x 300 becomes 400 x 300.
 			if (Initializing || JustSettingZachovatPomerStran) return;
 			int dW = GetProportionalWidth(CurrentImageInfo);
-			if ((decimal)dW != numericUpDown_Sirka.Value)
+			if (dW != numericUpDown_Sirka.Value)
 			{
 				int dSirka = (int)numericUpDown_Vyska.Value;
 				numericUpDown_Sirka.Value = dW;

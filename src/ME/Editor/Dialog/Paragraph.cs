@@ -54,14 +54,14 @@ public class Paragraph : IntelliForm
   /// Loading, showing and saving all run inside UndoSelection, so the dialog's changes form one
   /// undoable step.
   /// </summary>
-  private void MenuFormatInternal() => this.Engine.UndoSelection((Action) (() =>
+  private void MenuFormatInternal() => this.Engine.UndoSelection(() =>
   {
     this.LoadAll();
     if (!Ut.WinForm.Succeeded(this.ShowDialog()))
       return;
     this.SaveAll();
   }
-  ));
+  );
 
   public static bool CanShowMenuParagraph(WebEngine engine) => engine.Selection.GetSelectedParagraphTypeElems().Count() > 0;
 
@@ -69,18 +69,18 @@ public class Paragraph : IntelliForm
   /// Tables get the align and text-align attributes in addition to the CSS property. The selection
   /// is rechecked after the change.
   /// </summary>
-  public static void SetAlignment(WebEngine engine, string strAlignment) => engine.UndoSelection((Action) (() =>
+  public static void SetAlignment(WebEngine engine, string strAlignment) => engine.UndoSelection(() =>
   {
     IEnumerable<IHTMLElement> paragraphTypeElems = engine.Selection.GetSelectedParagraphTypeElems();
     paragraphTypeElems.SetCommonCssProperty(ECssPropertyType.TextAlign, strAlignment);
-    foreach (IHTMLElement ihtmlElement in paragraphTypeElems.Where<IHTMLElement>((Func<IHTMLElement, bool>) (elem => elem.IsTagName("TABLE"))))
+    foreach (IHTMLElement ihtmlElement in paragraphTypeElems.Where<IHTMLElement>(elem => elem.IsTagName("TABLE")))
     {
-      ihtmlElement.setAttribute("align", (object) strAlignment, 0);
-      ihtmlElement.setAttribute("text-align", (object) strAlignment, 0);
+      ihtmlElement.setAttribute("align", strAlignment, 0);
+      ihtmlElement.setAttribute("text-align", strAlignment, 0);
     }
     engine.Selection.CheckNewSelection();
   }
-  ));
+  );
 
   protected override void Dispose(bool disposing)
   {
@@ -238,7 +238,7 @@ public class Paragraph : IntelliForm
     this.usrCtrlBorder.SaveDataTo(this.arrElems);
     this.usrCtrlBackground.SaveDataTo(this.arrElems);
     this.elementSize1.SaveDataTo(this.arrElems);
-    this.usrCtrlTitle.SaveDataTo((IEnumerable<IHTMLElement>) this.arrElems);
+    this.usrCtrlTitle.SaveDataTo(this.arrElems);
     this.usrCtrlTextAlign.SaveDataTo(this.arrElems);
   }
   

@@ -147,9 +147,9 @@ namespace ME.Editor.Forms
                 get: (a) => a.TypPokoje, set: (a, val) => a.TypPokoje = val);
             #endregion
             #region Grid Bridge
-            ((FormProcessorDataSource<HotelPokojShell>)procesor).AddItemBridge(bridge: bridgeZakladniCena, label: "Základní cena");
-            ((FormProcessorDataSource<HotelPokojShell>)procesor).AddItemBridge(bridge: bridgeSezonniCeny, label: "Sezónní cena");
-            ((FormProcessorDataSource<HotelPokojShell>)procesor).AddItemBridge(bridge: bridgeVlastnosti, label: "Vlastnsoti");
+            procesor.AddItemBridge(bridge: bridgeZakladniCena, label: "Základní cena");
+            procesor.AddItemBridge(bridge: bridgeSezonniCeny, label: "Sezónní cena");
+            procesor.AddItemBridge(bridge: bridgeVlastnosti, label: "Vlastnsoti");
             #endregion
 
             procesor.JoinXY(button_OK);

@@ -68,7 +68,7 @@ namespace ME.Editor.Forms
 			InitializeComponent();
 
 			// vyčištění
-			var dm = (DataManagerCached) master.DataManagerCached;
+			var dm = master.DataManagerCached;
 			// The cast throws if DataManagerCached is some other type; the null check only skips
 			// clearing when there is no manager. Cached orders and order items are reset before
 			// the grid first loads.

@@ -1102,7 +1102,7 @@ namespace ME.Editor.UserControl
                             if (nNewValue < 1)
                             {
                                 comboBox.SelectedIndex = 1;
-                                nValue = (decimal)nSumValue;
+                                nValue = nSumValue;
                             }
                         }
                     }

@@ -257,10 +257,10 @@ namespace ME.Editor.UserControl
 			bDiffer = false;
 			var iter = arrList.GetEnumerator();
 			if (!iter.MoveNext()) return null;
-			string strTitle = (iter.Current as mshtml.IHTMLElement).title;
+			string strTitle = iter.Current.title;
 			while (iter.MoveNext())
 			{
-				if (strTitle != (iter.Current as mshtml.IHTMLElement).title)
+				if (strTitle != iter.Current.title)
 				{
 					bDiffer = true;
 					return null;
