@@ -75,8 +75,7 @@ namespace ME.Editor
             // snapshots.
             char[] x = PrevSnapshot.GetData();
 
-            char[] r = Arrays.Join(x, BytesAbove, ArrMiddle, BytesBelow);
-            return r;
+            return Arrays.Join(x, BytesAbove, ArrMiddle, BytesBelow);
         }
     }
 

@@ -225,8 +225,7 @@ public class Font : IntelliForm
 
   private static IEnumerable<IHTMLElement> GetArrElems(IEnumerable<IHTMLElement> arrElemsIn)
   {
-    IEnumerable<IHTMLElement> ihtmlElements = RemoveUnnecessaryElements(arrElemsIn.TextNodeContainers());
-    return ihtmlElements;
+    return RemoveUnnecessaryElements(arrElemsIn.TextNodeContainers());
   }
 
   private void LoadData(List<IHTMLElement> arrElems) => this.usrCtrlText.LoadData(arrElems);

@@ -69,8 +69,7 @@ namespace ME.Editor.Forms
 			comboBox_Target.SelectedIndex = 0;
 
 			UpdateControls();
-			var dr = this.ShowDialog();
-			return dr;
+			return this.ShowDialog();
 		}
 
 		#endregion
