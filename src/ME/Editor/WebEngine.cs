@@ -266,7 +266,7 @@ namespace ME.Editor
             {
                 Ut.Message.Error(ex);
                 ppDispatch = null;
-                return unchecked((int)0x80004005);
+                return ME.COM.HRESULT.E_FAIL;
             }
         }
 
@@ -320,7 +320,7 @@ namespace ME.Editor
             catch (Exception ex)
             {
                 Ut.Message.Error(ex);
-                return unchecked((int)0x80004005);
+                return ME.COM.HRESULT.E_FAIL;
             }
         }      
 
@@ -337,7 +337,7 @@ namespace ME.Editor
             catch (Exception ex)
             {
                 Ut.Message.Error(ex);
-                return unchecked((int)0x80004005);
+                return ME.COM.HRESULT.E_FAIL;
             }
         }
 
@@ -384,7 +384,7 @@ namespace ME.Editor
 
                 System.Diagnostics.Debug.WriteLine(" => ERROR: " + ex.Message);
 
-                return unchecked((int)0x80004005);
+                return ME.COM.HRESULT.E_FAIL;
             }
         }
 
@@ -406,7 +406,7 @@ namespace ME.Editor
             catch (Exception ex)
             {
                 Ut.Message.Error(ex);
-                return unchecked((int)0x80004005);
+                return ME.COM.HRESULT.E_FAIL;
             }
         }
 
