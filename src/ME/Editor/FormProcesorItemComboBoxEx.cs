@@ -46,25 +46,25 @@ namespace ME.Editor
         {
             if (FceLoad != null)
             {
-                object obj = FceLoad(Procesor.DataObject);
+                object value = FceLoad(Procesor.DataObject);
 
                 // With bFirstIsNull the first item stands for null, so an empty field selects
                 // index 0 and the list must have at least one item.
-                if (obj == null && bFirstIsNull)
+                if (value == null && bFirstIsNull)
                     comboBox.SelectedIndex = 0;
                 else
-                    comboBox.Value = obj;
+                    comboBox.Value = value;
             }
         }
         public override void Save()
         {
             if (FceSave != null)
             {
-                object obj = comboBox.Value;
+                object value = comboBox.Value;
 
                 // The cast is done only for a non-null value, so a null selection saves
                 // default(TItemObject) instead of failing the unboxing.
-                if (obj != null)
+                if (value != null)
                     FceSave(Procesor.DataObject, (TItemObject)comboBox.Value);
                 else
                     FceSave(Procesor.DataObject, default(TItemObject));

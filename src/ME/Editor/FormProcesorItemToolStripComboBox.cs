@@ -35,16 +35,16 @@ namespace ME.Editor
         {
             if (FceLoad == null)
                 return;
-            string obj = FceLoad(Procesor.DataObject);
+            string strValue = FceLoad(Procesor.DataObject);
             // A value that is not empty, or is empty without bFirstIsNull, must match an item
             // exactly, otherwise Load throws.
-            if (!(obj.IsEmpty() && bFirstIsNull))
+            if (!(strValue.IsEmpty() && bFirstIsNull))
             {
                 int j = comboBox.Items.Count;
                 for (int i = 0; i < j; i++)
                 {
                     object item = comboBox.Items[i];
-                    if ((item as string) == obj)
+                    if ((item as string) == strValue)
                     {
                         comboBox.SelectedIndex = i;
                         return;
@@ -52,7 +52,7 @@ namespace ME.Editor
                 }
                 // Matching is exact and case-sensitive, so a stored value missing from the items
                 // stops loading instead of being shown.
-                throw new Exception("Nedefinovaná položka: " + obj);
+                throw new Exception("Nedefinovaná položka: " + strValue);
             }
 
             // Reached only for an empty value with bFirstIsNull, so the first item stands for

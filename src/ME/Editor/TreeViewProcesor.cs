@@ -103,8 +103,8 @@ namespace ME.Editor
             if (pointNode == null) return;
             TreeNode        treeActiveNode  = TreeView.SelectedNode;
             TreeView.SelectedNode           = pointNode;
-            TItem           obj             = GetItem(pointNode);
-            ContextMenuStrip contextMenu     = FceGetContextMenu(obj);
+            TItem           item            = GetItem(pointNode);
+            ContextMenuStrip contextMenu     = FceGetContextMenu(item);
             if (contextMenu == null) return;
             contextMenu.Show(this.TreeView, pointClient);
         }

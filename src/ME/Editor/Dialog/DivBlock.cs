@@ -102,8 +102,8 @@ namespace ME.Editor.Dialog {
       // The whole insertion is a single undo step.
       using (Engine.IUndo.NewBox()) {
         Engine.Selection.EnsureEditability();
-        string text = "<object classid=\"clsid:02BF25D5-8C17-4B23-BC80-D3488ABDDC6B\"codebase=\"http://www.apple.com/qtactivex/qtplugin.cab\"width=\"320\" height=\"260\" ID=\"/object1\" VIEWASTEXT><param name=\"src\" value=\"video.mov\" /> <param name=\"controller\" value=\"true\" /><object type=\"video/quicktime\" data=\"video.mov\" width=\"320\" height=\"260\" class=\"mov\" ID=\"Object1\"><param name=\"controller\" value=\"true\" />Error text.</object></object>";
-        Engine.Browser.AxDoc.PasteHTMLAtCaretPosition(text);
+        string strHTML = "<object classid=\"clsid:02BF25D5-8C17-4B23-BC80-D3488ABDDC6B\"codebase=\"http://www.apple.com/qtactivex/qtplugin.cab\"width=\"320\" height=\"260\" ID=\"/object1\" VIEWASTEXT><param name=\"src\" value=\"video.mov\" /> <param name=\"controller\" value=\"true\" /><object type=\"video/quicktime\" data=\"video.mov\" width=\"320\" height=\"260\" class=\"mov\" ID=\"Object1\"><param name=\"controller\" value=\"true\" />Error text.</object></object>";
+        Engine.Browser.AxDoc.PasteHTMLAtCaretPosition(strHTML);
         Engine.Browser.AxDoc.AsDisplayServices().GetCaret().Show(1);
       }
     }

@@ -77,8 +77,8 @@ public class Font : IntelliForm
     string sizePointStr = GetFontSizePointStr(elem);
     if (sizePointStr == null)
       return;
-    double num = Convert.ToDouble(sizePointStr);
-    string newValue = (++num).ToString(CultureInfo.InvariantCulture) + "pt";
+    double sizePoints = Convert.ToDouble(sizePointStr);
+    string newValue = (++sizePoints).ToString(CultureInfo.InvariantCulture) + "pt";
     elem.SetCssProperty_KeepChildrenUnchanged(ECssPropertyType.FontSize, newValue);
   }
   );
@@ -94,9 +94,9 @@ public class Font : IntelliForm
       string sizePointStr = GetFontSizePointStr(elem);
       if (sizePointStr == null)
         return;
-      double num = Convert.ToDouble(sizePointStr);
+      double sizePoints = Convert.ToDouble(sizePointStr);
       // Subtracts one point, e.g. "14" becomes "13pt". No lower bound is applied here.
-      string newValue = (--num).ToString(CultureInfo.InvariantCulture) + "pt";
+      string newValue = (--sizePoints).ToString(CultureInfo.InvariantCulture) + "pt";
       elem.SetCssProperty_KeepChildrenUnchanged(ECssPropertyType.FontSize, newValue);
     }
     );
@@ -107,13 +107,13 @@ public class Font : IntelliForm
   /// </summary>
   public static void MenuGetForeColor(ref Color color, IEnumerable<IHTMLElement> arrElemsIn)
   {
-    IHTMLElement[] array = arrElemsIn.ToArray<IHTMLElement>();
-    if (array.Length == 0)
+    IHTMLElement[] arrElems = arrElemsIn.ToArray<IHTMLElement>();
+    if (arrElems.Length == 0)
       return;
-    Color color1 = ME.Editor.Colors.ColorHTMLToNET(array.GetCommonCurrentCssProperty(ECssPropertyType.Color), out bool bFailed);
+    Color colorCommon = ME.Editor.Colors.ColorHTMLToNET(arrElems.GetCommonCurrentCssProperty(ECssPropertyType.Color), out bool bFailed);
     if (bFailed)
       return;
-    color = color1;
+    color = colorCommon;
   }
   
   public static void MenuSetForeColor(Color color, WebEngine engine) => engine.Browser.AxDoc.PrepareForEdit().ToArray<IHTMLElement>().SetCommonCssPropertyChildrenAlso(ECssPropertyType.Color, ME.Editor.Colors.ColorNETToHTML(new Color?(color)));
@@ -198,21 +198,21 @@ public class Font : IntelliForm
   private static IEnumerable<IHTMLElement> RemoveUnnecessaryElements(
     IEnumerable<IHTMLElement> arrElems)
   {
-    int num1 = 0;
-    int num2 = 0;
+    int nRows = 0;
+    int nCells = 0;
     foreach (IHTMLElement arrElem in arrElems)
     {
       switch (arrElem.tagName.ToUpper())
       {
         case "TR":
-          ++num1;
+          ++nRows;
           break;
         case "TD":
-          ++num2;
+          ++nCells;
           break;
       }
     }
-    if (num1 <= 0 || num2 <= 0)
+    if (nRows <= 0 || nCells <= 0)
       return arrElems;
     List<IHTMLElement> ihtmlElementList = new List<IHTMLElement>();
     foreach (IHTMLElement arrElem in arrElems)
@@ -305,9 +305,9 @@ public class Font : IntelliForm
       default:
         // Other units are converted to points, with 12 as the fallback base.
         Decimal points = ME.Ut.DataConversion.ConvertToPoints(commonCurrentCssProperty, 12M);
-        int num = (int) points;
+        int wholePoints = (int) points;
         // Whole values are written without decimals, e.g. 12.0 gives "12" and 10.5 gives "10.5".
-        return num != points ? Convert.ToString(points) : Convert.ToString(num);
+        return wholePoints != points ? Convert.ToString(points) : Convert.ToString(wholePoints);
     }
   }
   

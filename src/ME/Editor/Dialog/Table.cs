@@ -179,34 +179,34 @@ namespace ME.Editor.Dialog
 			using (engine.IUndo.NewBox())
 			{
 				IEnumerable<IHTMLElement> arr = engine.Selection.SelectedEditable("TD");
-				List<IHTMLElement> arrTable11 = arr.EditableSurroundingElementsOfType("TD").ToList();
-				if (arrTable11.Count == 0) return;
+				List<IHTMLElement> arrCells = arr.EditableSurroundingElementsOfType("TD").ToList();
+				if (arrCells.Count == 0) return;
 				if (arr.EditableSurroundingElementsOfType("TABLE").Count() != 1) return;
 
 				// The new column goes before the leftmost selected cell
-				int nCol = arrTable11.Min(elem => ((IHTMLTableCell)elem).StartColumn());
+				int nCol = arrCells.Min(elem => ((IHTMLTableCell)elem).StartColumn());
 
 				IHTMLTable table = arr.EditableSurroundingElementsOfType("TABLE").FirstOrDefault() as IHTMLTable;
 				foreach (IHTMLTableRow row in table.rows)
 				{
 					int nColId = 0;
-					int nCols1 = 0;
+					int nRowCols = 0;
 					IHTMLTableCell lastCell = null;
 					IHTMLTableCell nextCell = null;
 					foreach (IHTMLTableCell datacell in row.cells)
 					{
-						if (nCols1 >= nCol)
+						if (nRowCols >= nCol)
 						{
 							nextCell = datacell;
 							break;
 						}
 						lastCell = datacell;
-						nCols1 += datacell.colSpan;
+						nRowCols += datacell.colSpan;
 						nColId++;
 					}
 
 					// A spanning cell that crosses the column is widened instead, as on the right.
-					if (nCols1 > nCol && lastCell != null)
+					if (nRowCols > nCol && lastCell != null)
 					{
 						lastCell.colSpan++;
 					}
@@ -225,13 +225,13 @@ namespace ME.Editor.Dialog
 			using (engine.IUndo.NewBox())
 			{
 				IEnumerable<IHTMLElement> arr = engine.Selection.SelectedEditable("TD");
-				List<IHTMLElement> arrTable11 = arr.EditableSurroundingElementsOfType("TD").ToList();
-				if (arrTable11.Count == 0) return;
+				List<IHTMLElement> arrCells = arr.EditableSurroundingElementsOfType("TD").ToList();
+				if (arrCells.Count == 0) return;
 				if (arr.EditableSurroundingElementsOfType("TABLE").Count() != 1) return;
 
 				// Determine number of columns in whole table
 				int nCols = 0;
-				foreach (IHTMLElement elem in arrTable11)
+				foreach (IHTMLElement elem in arrCells)
 				{
 					IHTMLTableCell cell = (IHTMLTableCell)elem;
 					int c = cell.StartColumn() + cell.colSpan;
@@ -243,25 +243,25 @@ namespace ME.Editor.Dialog
 				{
 					// Get number of columns in row
 					int nColId = 0;
-					int nCols1 = 0;
+					int nRowCols = 0;
 					IHTMLTableCell lastCell = null;
 					// Walk the cells until their spans reach the target width. nColId ends as the
 					// index where a new cell goes.
 					foreach (IHTMLTableCell datacell in row.cells)
 					{
-						if (nCols1 >= nCols)
+						if (nRowCols >= nCols)
 						{
 							break;
 						}
 						lastCell = datacell;
-						nCols1 += datacell.colSpan;
+						nRowCols += datacell.colSpan;
 						nColId++;
 					}
 
 					// A spanning cell that crosses the target width is widened instead, so the row
 					// keeps its grid shape. With a target of 3 and spans 2+2, the second cell
 					// grows to colSpan 3.
-					if (nCols1 > nCols && lastCell != null)
+					if (nRowCols > nCols && lastCell != null)
 					{
 						lastCell.colSpan++;
 

@@ -277,17 +277,17 @@ namespace ME.Editor.Forms
 					return;
 				}
 
-				var obj = Bridge.SelectedItem_NotDirty;
-				if (obj != null && obj.JeCoExpedovat)
+				var objednavka = Bridge.SelectedItem_NotDirty;
+				if (objednavka != null && objednavka.JeCoExpedovat)
 				{
 					if (ME.Ut.Message.QuestionYNC_B(
 						    "Chcete vyexpedovat všechno zboží z této objednávky a vystavit na něj fakturu?"))
 					{
-						var expedice = obj.Expedice.Where(a => a.FakturaUni == null).FirstOrDefault();
+						var expedice = objednavka.Expedice.Where(a => a.FakturaUni == null).FirstOrDefault();
 						var uplne_nove_expedice = false;
 						if (expedice == null)
 						{
-							expedice = obj.ExpedujZbytekFaktury();
+							expedice = objednavka.ExpedujZbytekFaktury();
 							uplne_nove_expedice = true;
 						}
 
