@@ -240,19 +240,19 @@ namespace ME.Editor
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.EnableModeless(bool fEnable)
         {
-            return 0;
+            return ME.COM.HRESULT.S_OK;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.FilterDataObject(System.Runtime.InteropServices.ComTypes.IDataObject pDO, out System.Runtime.InteropServices.ComTypes.IDataObject ppDORet)
         {
             ppDORet = null;
-            return 0;
+            return ME.COM.HRESULT.S_OK;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.GetDropTarget(ME.UnsafeNativeMethods.IOleDropTarget pDropTarget, out ME.UnsafeNativeMethods.IOleDropTarget ppDropTarget)
         {
             ppDropTarget = null;
-            return 1;
+            return ME.COM.HRESULT.S_FALSE;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.GetExternal(out object ppDispatch)
@@ -260,7 +260,7 @@ namespace ME.Editor
             try
             {
                 ppDispatch = this.ScriptManager;
-                return 0;
+                return ME.COM.HRESULT.S_OK;
             }
             catch (Exception ex)
             {
@@ -272,34 +272,34 @@ namespace ME.Editor
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.GetHostInfo(ME.NativeMethods.DOCHOSTUIINFO info)
         {
-            return 0;
+            return ME.COM.HRESULT.S_OK;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.GetOptionKeyPath(string[] pbstrKey, int dw)
         {
-            return 1;
+            return ME.COM.HRESULT.S_FALSE;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.HideUI()
         {
-            return 0;
+            return ME.COM.HRESULT.S_OK;
         }
 
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.OnDocWindowActivate(bool fActivate)
         {
-            return 0;
+            return ME.COM.HRESULT.S_OK;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.OnFrameWindowActivate(bool fActivate)
         {
 
-            return 0;
+            return ME.COM.HRESULT.S_OK;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.ResizeBorder(ME.NativeMethods.COMRECT rect, ME.UnsafeNativeMethods.IOleInPlaceUIWindow doc, bool fFrameWindow)
         {
-            return 1;
+            return ME.COM.HRESULT.S_FALSE;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.ShowContextMenu(int dwID, ME.NativeMethods.POINT pt, object pcmdtReserved, object pdispReserved)
@@ -315,7 +315,7 @@ namespace ME.Editor
                     this.ContextMenuManager.ShowContextMenu(p, curElement);
                 }
 
-                return 0;
+                return ME.COM.HRESULT.S_OK;
             }
             catch (Exception ex)
             {
@@ -332,7 +332,7 @@ namespace ME.Editor
 
                 this.Selection?.CheckNewSelection();  //Muzem se zeptat, jestli je nejaky selection, SetCurrentSelection to tak nebude vypouštět null                
 
-                return 0;
+                return ME.COM.HRESULT.S_OK;
             }
             catch (Exception ex)
             {
@@ -345,7 +345,7 @@ namespace ME.Editor
         {
             // TranslateAccelerator returns S_OK to indicate that the host processes the keystroke and does not dispatch it further,
             // or returns S_FALSE to specify further processing of the keystroke by the container application.
-            return 1;
+            return ME.COM.HRESULT.S_FALSE;
         }
 
         int ME.UnsafeNativeMethods.IDocHostUIHandler.TranslateUrl(int dwTranslate, string strURLIn, out string strURLOut)
@@ -362,7 +362,7 @@ namespace ME.Editor
                 {
                     strURLOut = "about:blank";
                     System.Diagnostics.Debug.WriteLine(" => " + strURLOut);
-                    return 0;
+                    return ME.COM.HRESULT.S_OK;
                 }
 
                 if (strURLIn.ContainsNoCase("javascript:") || this.IsExternal(strURLIn))
@@ -370,12 +370,12 @@ namespace ME.Editor
                     //Nastav o cizi URL
                     strURLOut = strURLIn;
                     System.Diagnostics.Debug.WriteLine(" => " + strURLOut);
-                    return 0;
+                    return ME.COM.HRESULT.S_OK;
                 }
 
                 TranslateUrlInternal(strURLIn, out strURLOut);
                 System.Diagnostics.Debug.WriteLine(" => " + strURLOut);
-                return 0;
+                return ME.COM.HRESULT.S_OK;
             }
             catch (Exception ex)
             {
@@ -401,7 +401,7 @@ namespace ME.Editor
                     this.SaveUndoOnNextUpdateUI = false;
                 }
 
-                return 0;
+                return ME.COM.HRESULT.S_OK;
             }
             catch (Exception ex)
             {
