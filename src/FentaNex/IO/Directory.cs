@@ -53,7 +53,7 @@ namespace FentaNex.IO
 		public static IEnumerable<string> EnumerateFiles(string strPath, string strSearchPattern, SearchOption searchOption)
 		{
 			double dfStart = GlobalStopwatch.ElapsedMS;
-			var o = System.IO.Directory.EnumerateFiles(strPath, strSearchPattern, (System.IO.SearchOption)searchOption);
+			var o = System.IO.Directory.EnumerateFiles(strPath, strSearchPattern, searchOption);
 			DebugTime("DIRECTORY: ENUMERATE FILES  " + strPath, dfStart);
 			return o;
 		}

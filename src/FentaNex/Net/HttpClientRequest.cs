@@ -47,7 +47,7 @@ namespace FentaNex.Net
         {
             FentaNex.Net.ServerCertificateValidation.Init( false );
 
-            System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.CreateHttp( this.Url );
+            System.Net.HttpWebRequest request = System.Net.WebRequest.CreateHttp( this.Url );
 
             request.UserAgent = this.UserAgent;
             request.Accept = this.Accept;

@@ -23,25 +23,25 @@ namespace FentaNex.Sys
 		/// collide.
 		/// </summary>
 		public static int GetHashCodeSafe(this object a) => a != null ? a.GetHashCode() : 237846;
-		public static int? ToIntX(this object obj, IFormatProvider provider) => obj.IsNull() ? (int?)null : Convert.ToInt32(obj, provider);
-		public static long? ToLongX(this object obj, IFormatProvider provider) => obj.IsNull() ? (long?)null : Convert.ToInt64(obj, provider);
-		public static int? ToNullWhenDefault(this int nValue, int nDefaultValue = 0) => nValue == nDefaultValue ? (int?)null : nValue;
+		public static int? ToIntX(this object obj, IFormatProvider provider) => obj.IsNull() ? null : Convert.ToInt32(obj, provider);
+		public static long? ToLongX(this object obj, IFormatProvider provider) => obj.IsNull() ? null : Convert.ToInt64(obj, provider);
+		public static int? ToNullWhenDefault(this int nValue, int nDefaultValue = 0) => nValue == nDefaultValue ? null : nValue;
 		/// <summary>
 		/// The default is an int and is compared as a decimal, so 0 and 0.00m both give null, as
 		/// does a null input.
 		/// </summary>
-		public static decimal? ToNullWhenDefault(this decimal? decValue, int decDefaultValue = 0) => decValue != null && decValue != decDefaultValue ? decValue : (decimal?)null;
-		public static long? ToNullWhenDefault(this long lValue, long lDefaultValue = 0) => lValue == lDefaultValue ? (long?)null : lValue;
-		public static decimal? ToNullWhenDefault(this decimal decValue, decimal decDefaultValue = 0) => decValue == decDefaultValue ? (decimal?)null : decValue;
-		public static bool? ToNullWhenDefault(this bool bValue, bool bDefaultValue = false) => bValue == bDefaultValue ? (bool?)null : bValue;
-		public static int? ToIntX(this object obj) => obj.IsNull() ? (int?)null : Convert.ToInt32(obj);
+		public static decimal? ToNullWhenDefault(this decimal? decValue, int decDefaultValue = 0) => decValue != null && decValue != decDefaultValue ? decValue : null;
+		public static long? ToNullWhenDefault(this long lValue, long lDefaultValue = 0) => lValue == lDefaultValue ? null : lValue;
+		public static decimal? ToNullWhenDefault(this decimal decValue, decimal decDefaultValue = 0) => decValue == decDefaultValue ? null : decValue;
+		public static bool? ToNullWhenDefault(this bool bValue, bool bDefaultValue = false) => bValue == bDefaultValue ? null : bValue;
+		public static int? ToIntX(this object obj) => obj.IsNull() ? null : Convert.ToInt32(obj);
 		/// <summary>
 		/// Only null and DBNull.Value are rejected here; other values can still throw from Convert,
 		/// for example a non-numeric string or an out-of-range number.
 		/// </summary>
 		public static int ToInt(this object obj) => obj == DBNull.Value || obj == null ? throw new Exception("Nepovolená hodnota NULL") : Convert.ToInt32(obj);
 		public static int ToIntOrDefault(this object obj, int nDefault = 0) => obj == DBNull.Value || obj == null ? nDefault : Convert.ToInt32(obj);
-		public static bool? ToBoolX(this object obj) => obj.IsNull() ? (bool?)null : Convert.ToBoolean(obj);
+		public static bool? ToBoolX(this object obj) => obj.IsNull() ? null : Convert.ToBoolean(obj);
 		public static bool ToBoolOrDefault(this object obj, bool bDefault = false) => obj == DBNull.Value || obj == null ? bDefault : Convert.ToBoolean(obj);
 		/// <summary>
 		/// A null input gives false, the same as GetValueOrDefault().
@@ -52,7 +52,7 @@ namespace FentaNex.Sys
 		public static float ToFloat(this object obj, IFormatProvider provider) => obj.IsNull() ? throw new Exception("Nepovolená hodnota NULL") : Convert.ToSingle(obj, provider);
 		public static decimal ToDecimal(this object obj, IFormatProvider provider) => obj.ToDecimalX(provider) ?? throw new Exception("Nepovolená hodnota NULL");
 		public static decimal ToDecimalOrDefault(this object obj, IFormatProvider provider, decimal decDefault = 0) => obj.ToDecimalX(provider) ?? decDefault;
-		public static decimal? ToDecimalX(this object obj, IFormatProvider provider) => obj.IsNull() ? (decimal?)null : Convert.ToDecimal(obj, provider);
+		public static decimal? ToDecimalX(this object obj, IFormatProvider provider) => obj.IsNull() ? null : Convert.ToDecimal(obj, provider);
 		public static double ToDouble(this object obj, IFormatProvider provider) => obj.IsNull() ? throw new Exception("Nepovolená hodnota NULL") : Convert.ToDouble(obj, provider);
 		public static DateTime ToDateTime(this object obj) => obj.IsNull() ? throw new Exception("Nepovolená hodnota NULL") : Convert.ToDateTime(obj);
 		public static DateTime ToDateTime(this object obj, IFormatProvider provider) => obj.IsNull() ? throw new Exception("Nepovolená hodnota NULL") : Convert.ToDateTime(obj, provider);

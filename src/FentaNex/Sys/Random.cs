@@ -49,9 +49,9 @@ namespace FentaNex.Sys
 				nPos = RandomInt(0, 36);
 
 				if(nPos < 10)
-					chr = (char)((int)'0' + nPos);
+					chr = (char)('0' + nPos);
 				else
-					chr = (char)((int)'A' + (nPos - 10));
+					chr = (char)('A' + (nPos - 10));
 
 				switch(chr)
 				{
@@ -103,7 +103,7 @@ namespace FentaNex.Sys
             }
             while(value >= limit);
 
-            return (int)((long)nMin + (long)(value % range));
+            return (int)(nMin + (long)(value % range));
         }
 		private static readonly RandomNumberGenerator Rand = RandomNumberGenerator.Create();
     }

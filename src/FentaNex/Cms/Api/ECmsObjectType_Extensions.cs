@@ -22,7 +22,7 @@ namespace FentaNex.Cms.Api
 		public static ECmsObjectType[] ToECmsObjectTypes(this JSArray arrJS)
 		{
 			return arrJS
-				.Select<object,ECmsObjectType>(a=>EnumExt.GetEnum<ECmsObjectType>((string)a.ToString()))
+				.Select<object,ECmsObjectType>(a=>EnumExt.GetEnum<ECmsObjectType>(a.ToString()))
 				.ToArray();
 		}
 	}

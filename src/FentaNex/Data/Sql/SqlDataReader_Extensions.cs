@@ -50,7 +50,7 @@ namespace FentaNex.Data.Sql
 		private static T? GetValueX<T>(this SqlDataReader rd, string strColumn) where T : struct
 		{
 			object value = rd[strColumn];
-			return value == DBNull.Value ? (T?)null : (T)value;
+			return value == DBNull.Value ? null : (T)value;
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace FentaNex.FileFormat.Html
 
             // A missing value reaches the default branch through ToLowerSafe, so no font style
             // means "make italic".
-            String strCurval4 = elem.GetCurrentCssProperty(ECssPropertyType.FontStyle) as String;
+            String strCurval4 = elem.GetCurrentCssProperty(ECssPropertyType.FontStyle);
             switch (strCurval4.ToLowerSafe())
             {
                 case "italic":

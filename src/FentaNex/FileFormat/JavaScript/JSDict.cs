@@ -94,13 +94,13 @@ namespace FentaNex.FileFormat.JavaScript
         public int? GetIntX(object key)
         {
             object value = this[key];
-            return value == null ? (int?)null : Convert.ToInt32(value, CultureInfo.InvariantCulture);
+            return value == null ? null : Convert.ToInt32(value, CultureInfo.InvariantCulture);
         }
 
         public decimal? GetDecimalX(object key)
         {
             object value = this[key];
-            return value == null ? (decimal?)null : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            return value == null ? null : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
         }
 
         public decimal GetDecimalChecked(object key, string strErrorMessage = null) => Convert.ToDecimal(this[GetChecked(key, strErrorMessage)], CultureInfo.InvariantCulture);
@@ -108,7 +108,7 @@ namespace FentaNex.FileFormat.JavaScript
         public bool? GetBoolX(object key)
         {
             object value = this[key];
-            return value == null ? (bool?)null : Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+            return value == null ? null : Convert.ToBoolean(value, CultureInfo.InvariantCulture);
         }
 
         public bool GetBoolOrDefault(object key, bool bDefault = false) => GetBoolX(key) ?? bDefault;

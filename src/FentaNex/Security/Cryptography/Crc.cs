@@ -82,7 +82,7 @@ namespace FentaNex.Security.Cryptography
                 s1 %= 65521;
             }
 
-            return ((UInt32)(s1 << 16) | a);
+            return ((s1 << 16) | a);
         }
 
         /// <summary>
@@ -100,12 +100,12 @@ namespace FentaNex.Security.Cryptography
             foreach (byte bData in arrData)
             {
                 datalen++;
-                retval = (UInt32)((retval << 8) ^ (Posixtab[(((Int32)retval >> 24) ^ bData) & 0xFF]));
+                retval = (retval << 8) ^ (Posixtab[(((Int32)retval >> 24) ^ bData) & 0xFF]);
             }
 
             while (datalen > 0)
             {
-                retval = (UInt32)((retval << 8) ^ (Posixtab[(((UInt32)(retval >> 24)) ^ datalen) & 0xFF]));
+                retval = (retval << 8) ^ (Posixtab[((retval >> 24) ^ datalen) & 0xFF]);
                 datalen >>= 8;
             }
 
@@ -126,7 +126,7 @@ namespace FentaNex.Security.Cryptography
 
             foreach (byte bData in arrData)
             {
-                crc32Val = (UInt32)(Crc32tab[(UInt32)(crc32Val ^ bData) & 0xFF] ^ ((crc32Val >> 8) & 0x00FFFFFF));
+                crc32Val = Crc32tab[(crc32Val ^ bData) & 0xFF] ^ ((crc32Val >> 8) & 0x00FFFFFF);
             }
 
             return (crc32Val ^ 0xFFFFFFFF);
@@ -149,8 +149,8 @@ namespace FentaNex.Security.Cryptography
                     sum = (UInt16)((sum >> 1) + 0x8000);
                 else sum = (UInt16)(sum >> 1);
 
-                sum += (UInt16)bData;
-                sum &= (UInt16)0xFFFF;
+                sum += bData;
+                sum &= 0xFFFF;
             }
 
             return sum;
@@ -169,7 +169,7 @@ namespace FentaNex.Security.Cryptography
 
             foreach (byte bData in arrData)
             {
-                nSum += (UInt32)bData;
+                nSum += bData;
 
             }
 
@@ -231,18 +231,18 @@ namespace FentaNex.Security.Cryptography
 
             for (i = 0; i < 256; i++)
             {
-                crcnew = (UInt16)i;
+                crcnew = i;
                 for (j = 1; j <= 8; j++) 
                     if ((crcnew & 0x0001) == 1)
                         crcnew = (UInt16)((crcnew >> 1) ^ 0xA001);
                     else crcnew = (UInt16)(crcnew >> 1);
 
-                Crc16tab[i] = (ushort)crcnew;
+                Crc16tab[i] = crcnew;
             }
 
             for (i = 0; i < 256; i++)
             {
-                crcnew = (UInt16)i;
+                crcnew = i;
                 for (j = 1; j <= 8; j++) 
                     if ((crcnew & 0x0001) == 1)
                         crcnew = (UInt16)((crcnew >> 1) ^ 0x8408);
@@ -256,8 +256,8 @@ namespace FentaNex.Security.Cryptography
 
                 for (UInt64 xx = 0; xx < 8; xx++)
                 {
-                    if ((v & (UInt64)1) == (UInt64)1)
-                        v = (UInt64)((v >> 1) ^ 0xD800000000000000);
+                    if ((v & 1) == 1)
+                        v = (v >> 1) ^ 0xD800000000000000;
                     else v >>= 1;
                 }
 

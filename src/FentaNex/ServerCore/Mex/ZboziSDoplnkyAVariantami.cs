@@ -286,7 +286,7 @@ namespace FentaNex.ServerCore.Mex
         {
             if (zboziCached == null)
             {
-                zboziCached = Verze as IZbozi;
+                zboziCached = Verze;
                 if (zboziCached == null)
                     zboziCached = Produkt;
             }

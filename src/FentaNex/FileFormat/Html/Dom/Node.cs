@@ -146,12 +146,12 @@ namespace FentaNex.FileFormat.Html.Dom
 
         public IEnumerator<Node> GetEnumerator()
         {
-            return (IEnumerator<Node>)this.ArrList.GetEnumerator();
+            return this.ArrList.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return (IEnumerator)this.ArrList.GetEnumerator();
+            return this.ArrList.GetEnumerator();
         }
 
         public int IndexOf(Element element)

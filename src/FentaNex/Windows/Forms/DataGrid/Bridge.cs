@@ -751,7 +751,7 @@ namespace FentaNex.Windows.Forms.DataGrid {
 			if (nColumnIndex >= 0) {
 				var col = Grid.Columns[nColumnIndex];
 				return ColumnInfo.FirstOrDefault(
-					a => (object)col == (object)a.Column
+					a => col == a.Column
 				);
 			}
 			return null;

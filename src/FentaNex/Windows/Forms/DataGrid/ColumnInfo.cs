@@ -76,10 +76,10 @@ namespace FentaNex.Windows.Forms.DataGrid
         /// <summary>
         /// Null is kept as null and never handed to the converter.
         /// </summary>
-        public override object GetValueFromString(object obj) => obj != null ? (object)TypeConverter.ConvertBack(obj) : null;
+        public override object GetValueFromString(object obj) => obj != null ? TypeConverter.ConvertBack(obj) : null;
 
         public override object GetValueFromObject(TDataObject obj)
-            => FunGetValueFromObject != null ? (object)FunGetValueFromObject(obj) : Bridge.GetValueFromObject(obj, this);
+            => FunGetValueFromObject != null ? FunGetValueFromObject(obj) : Bridge.GetValueFromObject(obj, this);
 
         public override void SetValueToObject(TDataObject obj, object objValue)
         {
