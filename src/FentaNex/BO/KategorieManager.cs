@@ -60,8 +60,7 @@ namespace FentaNex.BO
         public Kategorie FindByPathAnywhere(string strPath)
         {
             var arrCategoryPath = ME.Ut.Text.SplitToSectionsStr(strPath, '/');
-            var katParent = arrCategoryPath.Length > 0 ? GetRoot().FindByPath(arrCategoryPath, 0) : null;
-            return katParent;
+            return arrCategoryPath.Length > 0 ? GetRoot().FindByPath(arrCategoryPath, 0) : null;
         }
 
         public Kategorie FindByFullPath(string strPath) { return GetRoot().FindByPathRelativeToMe(strPath); }
@@ -103,14 +102,12 @@ namespace FentaNex.BO
 
         public Kategorie FindByExternalSourceIdent_One(string strExternalSourceIdent)
         {
-            var kategorie = FindByExternalSourceIdent(strExternalSourceIdent).FirstOrDefault();
-            return kategorie;
+            return FindByExternalSourceIdent(strExternalSourceIdent).FirstOrDefault();
         }
 
         public Kategorie[] FindByExternalSourceIdent(string strExternalSourceIdent)
         {
-            var kategories = _dataSource.SelectWhereArray<Kategorie, string>("ExternalSourceIdent", strExternalSourceIdent, a => a.ExternalSourceIdent);
-            return kategories;
+            return _dataSource.SelectWhereArray<Kategorie, string>("ExternalSourceIdent", strExternalSourceIdent, a => a.ExternalSourceIdent);
         }
     }
 }

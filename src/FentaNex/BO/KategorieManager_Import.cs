@@ -39,14 +39,12 @@ namespace FentaNex.BO
         /// </summary>
         public Kategorie GetKategorieFromSourceID(int srcCategoryID)
         {
-            var kategorie = _dictKategorieByIKategorieID[srcCategoryID];
-            return kategorie;
+            return _dictKategorieByIKategorieID[srcCategoryID];
         }
 
         public IKategorie GetIKategorieFromSourceID(int srcCategoryID)
         {
-            var iKategorie = _dictIKategorieByIKategorieID[srcCategoryID];
-            return iKategorie;
+            return _dictIKategorieByIKategorieID[srcCategoryID];
         }
 
         public string GetFullPathFromSourceID(int srcCategoryID) 

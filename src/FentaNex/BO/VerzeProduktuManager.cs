@@ -80,8 +80,7 @@ namespace FentaNex.BO
             {
                 var hodnotaNormalniID = verzeProduktu.GetHodnotaNormalniID(no);
                 if (hodnotaNormalniID == 0) return null;
-                var hodnota = hodnotaCollection.GetByID(hodnotaNormalniID);
-                return hodnota;
+                return hodnotaCollection.GetByID(hodnotaNormalniID);
             }
         }
 
@@ -104,8 +103,7 @@ namespace FentaNex.BO
             var produkt = produktCollection.GetByID(verzeProduktu.ProduktID);
             // A variant whose product cannot be found is reported as out of range, not as null.
             if (produkt == null) throw new ArgumentOutOfRangeException(nameof(verzeProduktu.ProduktID));
-            var typProduktu = typProduktuCollection.GetByID(produkt.TypProduktuID);
-            return typProduktu;
+            return typProduktuCollection.GetByID(produkt.TypProduktuID);
         }
     }
 }

@@ -45,8 +45,7 @@ namespace FentaNex.Drawing
             // the width and height are therefore swapped relative to the stored pixels.
             using (BitmapShell bs = CreateFromFile(strURL))
             {
-                Size size = bs.Size;
-                return size;
+                return bs.Size;
             }
         }
 
@@ -57,8 +56,7 @@ namespace FentaNex.Drawing
         {
             using (BitmapShell bs = CreateFromBytes(arrImageData))
             {
-                Size size = bs.Size;
-                return size;
+                return bs.Size;
             }
         }
 
@@ -118,8 +116,7 @@ namespace FentaNex.Drawing
             dictMap.Add(ImageFormat.Tiff, BitmapShellImageFormat.TIFF);
             // ImageFormat equality compares the format Guid, so the RawFormat of a loaded bitmap
             // matches these static instances.
-            BitmapShellImageFormat bitmapFormat = dictMap[bitmap.RawFormat];
-            return bitmapFormat;
+            return dictMap[bitmap.RawFormat];
         }
 
         public static BitmapShell CreateFromBytes(byte[] arrData, string strOriginalURL = null)
@@ -607,8 +604,7 @@ namespace FentaNex.Drawing
             if (_width > 1) _width = 1;
             if (_height > 1) _height = 1;
             double _max = Math.Max(_width, _height);
-            Size result = new Size((int)(image.Width * _max), (int)(image.Height * _max));
-            return result;
+            return new Size((int)(image.Width * _max), (int)(image.Height * _max));
         }
 
         public static Size ComputeFitInner(Size image, Size sizeOuterBox)
@@ -621,8 +617,7 @@ namespace FentaNex.Drawing
             // factor is 0.2. Math.Round(200.5) and Math.Round(100.5) give 200x100 with banker's
             // rounding.
             double _min = Math.Min(_width, _height);
-            Size result = new Size((int)Math.Round(image.Width * _min + 0.5), (int)Math.Round(image.Height * _min + 0.5));
-            return result;
+            return new Size((int)Math.Round(image.Width * _min + 0.5), (int)Math.Round(image.Height * _min + 0.5));
         }
         #endregion Protected Metody
     }

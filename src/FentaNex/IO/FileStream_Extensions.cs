@@ -20,8 +20,7 @@ namespace FentaNex.IO
 		{
 			// Decodes as UTF-8 from the start of the stream, regardless of the current position.
 			byte[] arr = file.ReadAllBytes();
-			string str = System.Text.Encoding.UTF8.GetString(arr);
-			return str;
+			return System.Text.Encoding.UTF8.GetString(arr);
 		}
 
 		public static byte[] ReadAllBytes(this FileStream file)

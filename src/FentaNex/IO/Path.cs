@@ -851,9 +851,7 @@ namespace FentaNex.IO
             // Add goes through SafeDictionary and the existing parameters come back decoded.
             arrParams.Add(strParamName, strParamValue);
 
-            string strHrefReturn = MergePathAndParams(srlClean, arrParams);
-
-            return strHrefReturn;
+            return MergePathAndParams(srlClean, arrParams);
         }
 
         public static string RemoveURLParam(string strURL, string strParam)
@@ -863,9 +861,7 @@ namespace FentaNex.IO
 
             arrParams.Remove(strParam);
 
-            string strHrefReturn = MergePathAndParams(srlClean, arrParams);
-
-            return strHrefReturn;
+            return MergePathAndParams(srlClean, arrParams);
         }
 
         public static string MergePathAndParams(string strURL, SafeDictionary<string, string> arrParams)
@@ -1066,8 +1062,7 @@ namespace FentaNex.IO
         {
             SafeDictionary<string,string> arrParams ;
             GetURLParams( strURL, out arrParams ) ;
-            string strValue = arrParams[ strParamName ] ;
-            return strValue ;
+            return arrParams[ strParamName ] ;
         }
 
         public static SafeDictionary<string,string> GetURLParams( string strURL )
@@ -1215,8 +1210,7 @@ namespace FentaNex.IO
                 if (strURL.Contains(srlLocalAdr)) srlDomain = srlLocalAdr;
             }
             iIndex = strURL.IndexOf(srlDomain) + srlDomain.Length;
-            string srlReturn = strURL.Substring(0, iIndex);
-            return srlReturn;
+            return strURL.Substring(0, iIndex);
         }
 
 
@@ -1287,8 +1281,7 @@ namespace FentaNex.IO
 			// Paths of 247 characters or more get the Windows extended-length prefix. Shorter,
 			// empty and already prefixed paths stay as they are.
 			if ( strPath.IsEmpty() || strPath.Length < 247 || strPath.StartsWith( spec ) ) return strPath ;
-			string srl = spec + strPath ;
-			return srl ;
+			return spec + strPath ;
 		}
 		#endregion
 

@@ -78,8 +78,7 @@ namespace FentaNex.Net
             request.Headers.AddRange( this.Headers );
             request.TimeoutSecond = this.TimeoutSeconds;
 
-            HttpClientResponse response = request.GetResponse();
-            return response;
+            return request.GetResponse();
         }
 
         public string GetText( string strUrl )
@@ -101,9 +100,7 @@ namespace FentaNex.Net
             request.Headers.AddRange( this.Headers );
             request.TimeoutSecond = this.TimeoutSeconds;
 
-            HttpClientResponse response = request.GetResponse();
-
-            return response;
+            return request.GetResponse();
         }
 
         public byte[] PostBytes( string strUrl, byte[] arrBytes, FentaNex.Web.EMimeType mimeType )

@@ -34,8 +34,7 @@ namespace FentaNex.Net
             {
                 System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
 
-                var httpLoaderResponse = new HttpClientResponse( response );
-                return httpLoaderResponse;
+                return new HttpClientResponse( response );
             }
             catch( System.Exception )
             {

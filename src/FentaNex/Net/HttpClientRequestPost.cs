@@ -48,8 +48,7 @@ namespace FentaNex.Net
 
             System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
 
-            var httpLoaderResponse = new HttpClientResponse( response );
-            return httpLoaderResponse;
+            return new HttpClientResponse( response );
         }
 
     }

@@ -60,8 +60,7 @@ namespace FentaNex.Net
 		public string GetResponseStream_Text()
 		{
 			byte[] bytes = GetResponseStream_Bytes();
-			string responseText = Encoding.GetString(bytes);
-			return responseText;
+			return Encoding.GetString(bytes);
 		}
 		
 		public Encoding Encoding => _Encoding.GetValue(GetEncoding);
@@ -78,8 +77,7 @@ namespace FentaNex.Net
 			if (characterSet.IsEmptyTrim()) characterSet = "utf-8"; //The default is UTF-8 (https://en.wikipedia.org/wiki/JSON)
 			// Encoding.GetEncoding throws ArgumentException when the server announces a character
 			// set name the platform does not know.
-			var encoding = Encoding.GetEncoding(characterSet);
-			return encoding;
+			return Encoding.GetEncoding(characterSet);
 		}
 		
 		#region IDisposable Support

@@ -27,8 +27,7 @@ namespace FentaNex.Net
         public string GetResponseDataString()
         {
             System.Text.Encoding enc = this.Response.GetEncoding();
-            string strResponseData = enc.GetString( this.GetResponseDataBytes() );
-            return strResponseData;
+            return enc.GetString( this.GetResponseDataBytes() );
         }
 
     }
@@ -42,16 +41,13 @@ namespace FentaNex.Net
             System.Net.HttpWebRequest hwRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create( strURL );
             System.Net.HttpWebResponse hwResponse = (System.Net.HttpWebResponse)hwRequest.GetResponse();
 
-            var oResponse = new HttpLoaderResponse( hwResponse );
-
-            return oResponse;
+            return new HttpLoaderResponse( hwResponse );
         }
 
         public static string DownloadString( string strURL )
         {
             HttpLoaderResponse oResponse = HttpLoader.Download( strURL );
-            string strResponseData = oResponse.GetResponseDataString();
-            return strResponseData;
+            return oResponse.GetResponseDataString();
         }
 
     }

@@ -38,8 +38,7 @@ namespace FentaNex.Sys {
       }
 
       // výsledek
-      String strResult = new string(arrOutput);
-      return strResult;
+      return new string(arrOutput);
     } //-------------------------------------------------------
   }
 }

@@ -258,8 +258,7 @@ namespace FentaNex.Sys
 
             // Example: "2015-01-24 13:55:07.413". The milliseconds are padded to three digits, so
             // 7 ms gives ".007".
-            String dt = y + "-" + m + "-" + d + " " + h + ":" + mi + ":" + s + "." + ms;
-            return dt;
+            return y + "-" + m + "-" + d + " " + h + ":" + mi + ":" + s + "." + ms;
         }
 
         /// <summary>
@@ -284,8 +283,7 @@ namespace FentaNex.Sys
             String h = dtDate.Hour.ToStringFillZeroLeft(2);
             String mi = dtDate.Minute.ToStringFillZeroLeft(2);
 
-            String dt = y + "-" + m + "-" + d + " " + h + ":" + mi;
-            return dt;
+            return y + "-" + m + "-" + d + " " + h + ":" + mi;
         }
 
         /// <summary>

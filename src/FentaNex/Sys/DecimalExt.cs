@@ -32,8 +32,7 @@ namespace FentaNex.Sys
             // minutes.
             decimal dfxSekund = Math.Round(dfxAngle, nRoundDigits);
 
-            String s = String.Format("{0}°{1}'{2}", nStupnu, nMinut, dfxSekund);
-            return s;
+            return String.Format("{0}°{1}'{2}", nStupnu, nMinut, dfxSekund);
         }
 
         public static decimal Fraction(this decimal decVal)
@@ -132,8 +131,7 @@ namespace FentaNex.Sys
             // Math.Round. en-US is used on both sides so that the group separators written are
             // also read back.
             String strNumber = decValue.ToString("N0", Culture.enUS);
-            decimal decRes = decimal.Parse(strNumber, Culture.enUS);
-            return decRes;
+            return decimal.Parse(strNumber, Culture.enUS);
         }
 
         /// <summary>

@@ -11,8 +11,7 @@ namespace FentaNex.Sys {
       // Rounds to the value's own number of decimal places as computed by DecimalPlaces. Null
       // stays null.
       int nDecimalDigits = decValue != null ? DecimalExt.DecimalPlaces(decValue.Value) : 0;
-      Decimal? decRes = decValue == null ? null : Math.Round(decValue.Value, nDecimalDigits);
-      return decRes;
+      return decValue == null ? null : Math.Round(decValue.Value, nDecimalDigits);
     }
 
 

@@ -51,8 +51,7 @@ namespace FentaNex.Sys {
     /// reflected.
     /// </summary>
     public static DifferenceResultsIHasID<T> AnalyzeDifferences<T>(this IEnumerable<T> arrA, IEnumerable<T> arrB) where T : IHasID {
-      var objDR = new DifferenceResultsIHasID<T>(arrA, arrB);
-      return objDR;
+      return new DifferenceResultsIHasID<T>(arrA, arrB);
     }
   } //------------------------------------------------------------------
 

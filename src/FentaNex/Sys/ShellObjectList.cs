@@ -99,8 +99,7 @@ namespace FentaNex.Sys {
       T[] arrListActual = ListData.Where((a) => a.ID != 0).ToArray();
       // Storage is read again on each call, so the comparison sees its current state.
       T[] arrFromDatabase = FunGetStoredObjects().ToArray();
-      var objDR = arrListActual.AnalyzeDifferences(arrFromDatabase);
-      return objDR;
+      return arrListActual.AnalyzeDifferences(arrFromDatabase);
     } //---------------------------------
 
     void InsertToDB(T obj) {

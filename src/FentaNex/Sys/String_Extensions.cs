@@ -845,8 +845,7 @@ namespace FentaNex.Sys
          int nMaxWithoutMark = nMaxLength - strEndMark.Length;
          if (nMaxWithoutMark < 0) throw new ArgumentOutOfRangeException("nMaxLength");
          // - ořez
-         string strRes = strText.TruncateLength(nMaxWithoutMark) + strEndMark;
-         return strRes;
+         return strText.TruncateLength(nMaxWithoutMark) + strEndMark;
          }
       /// <summary>Zkrátí text na maximální délku 'nMaxLength'</summary>
       public static string TruncateLength(this string strText, int nMaxLength)

@@ -54,9 +54,7 @@ public static class UriExtension
 		if(String_Extensions.IsNotEmpty(strQuery))
 			sb.Append(strQuery);
 
-        System.Uri uriResult = new System.Uri(sb.ToString());
-
-		return uriResult;
+		return new System.Uri(sb.ToString());
 	}
 
 

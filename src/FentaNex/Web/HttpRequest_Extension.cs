@@ -38,8 +38,7 @@ namespace FentaNex.Web
 				tb.AppendLine(strHeader);
 			}
 
-			string strResult = tb.ToString();
-			return strResult;
+			return tb.ToString();
 		}
 
 		private static bool IsSensitiveHeader(string strKey)
@@ -64,8 +63,7 @@ namespace FentaNex.Web
 		public static string ReadAllInputString(this HttpRequest request)
 		{
 			byte[] arData = request.InputStream.ToArray();
-			string strInput = System.Text.Encoding.UTF8.GetString(arData);
-			return strInput;
+			return System.Text.Encoding.UTF8.GetString(arData);
 		}
 
 		public static bool DoesRequestedETagMatchFromFilex(this HttpRequest request, string strLocalPath, KešPolicy kešPolicy)
@@ -78,8 +76,7 @@ namespace FentaNex.Web
 			string strProvidedETag = HttpResponse_Extension.GetETagFromFile(strLocalPath);
 			// Plain string equality against the whole If-None-Match header, so only a header
 			// holding exactly this one tag matches; a missing header never matches.
-			bool bResult = (strProvidedETag == request.IfNoneMatch());
-			return bResult;
+			return (strProvidedETag == request.IfNoneMatch());
 		}
 
 		public static bool DoesRequestedETagMatchx(this HttpRequest request, byte[] arrData, KešPolicy cachePolicy)
@@ -88,14 +85,12 @@ namespace FentaNex.Web
 				return false;
 
 			string strProvidedETag = HttpResponse_Extension.GetETagFromData(arrData);
-			bool result = (strProvidedETag == request.IfNoneMatch());
-			return result;
+			return (strProvidedETag == request.IfNoneMatch());
 		}
 
 		public static bool IsHttps(this HttpRequest request)
 		{
-			bool bHttps = request.Url.Scheme == "https";
-			return bHttps;
+			return request.Url.Scheme == "https";
 		}
 
 		public static string Referrer(this HttpRequest request)
@@ -151,16 +146,14 @@ namespace FentaNex.Web
 			string strAccept = request.AcceptEncoding();
 			// Only the literal "gzip;q=0" disables gzip. A header listing gzip in any other form
 			// counts as accepted, and a missing header counts as not accepted.
-			bool b = strAccept.ContainsSafe("gzip") && (false == strAccept.ContainsSafe("gzip;q=0"));
-			return b;
+			return strAccept.ContainsSafe("gzip") && (false == strAccept.ContainsSafe("gzip;q=0"));
 		}
 
 		public static bool AcceptDeflate(this HttpRequest request) { return request.AcceptEncoding().ContainsSafe("deflate"); }
 
 		public static string HostDomain(this HttpRequest request)
 		{
-			string DomainName = request.Url.Host;
-			return DomainName;
+			return request.Url.Host;
 		}
 
 		public static string WebTitlePageURL(this HttpRequest request, bool bIsHttpsRequired)
@@ -168,8 +161,7 @@ namespace FentaNex.Web
 			Uri uri = request.Url;
 
 			string strScheme = bIsHttpsRequired ? "https" : uri.Scheme;
-			string str = strScheme + "://" + uri.Host;
-			return str;
+			return strScheme + "://" + uri.Host;
 		}
 
 		public static bool IsKlientEditMode(this HttpRequest request) => null != request.QueryString["debug"];
@@ -179,8 +171,7 @@ namespace FentaNex.Web
 		{
 			// Decoding runs after the "~" prefix is added, so "/my%20page.htm" becomes "~/my
 			// page.htm".
-			string strActualResult = HttpUtility.UrlDecode(request.VirtualPath());
-			return strActualResult;
+			return HttpUtility.UrlDecode(request.VirtualPath());
 		}
 		public static string VirtualPath(this HttpRequest request)
 		{
@@ -249,8 +240,7 @@ namespace FentaNex.Web
 			if(strValue.IsEmptyTrim())
 				return new string[] { };
 
-			string[] arz = strValue.SplitAndTrim(',');
-			return arz;
+			return strValue.SplitAndTrim(',');
 		}
 
 		public static void AddFilterGZip(this HttpRequest request)

@@ -54,8 +54,7 @@ namespace FentaNex.Cms.Api
 			// UploadData posts the body to the URL and throws WebException on a non-success
 			// status.
 			byte[] response = webClient.UploadData(this.ApiURL, bytes);
-			var responseJSON = System.Text.Encoding.UTF8.GetString(response);
-			return responseJSON;
+			return System.Text.Encoding.UTF8.GetString(response);
 		}
 	}
 

@@ -44,8 +44,7 @@ namespace FentaNex.Collections.Generic
 
 		  public static List<T> SingleToList<T>(this T val)
 			 {
-				var list = new List<T>() { val };
-				return list;
+				return new List<T>() { val };
 			 }
 
 

@@ -177,8 +177,7 @@ namespace FentaNex.Collections.Generic
         {
             // Count() forces the lazy Select so that every key is removed. A key given twice
             // counts once.
-            int nCount = arrKeys.Select<TKey, bool>(a => this.Remove(a)).Where(a => a == true).Count();
-            return nCount;
+            return arrKeys.Select<TKey, bool>(a => this.Remove(a)).Where(a => a == true).Count();
         }
         public virtual bool Remove(TKey key)
         {

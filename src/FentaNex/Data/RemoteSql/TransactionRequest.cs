@@ -208,15 +208,13 @@ namespace FentaNex.Data.RemoteSql// nävrh strany klienta
     public RequestDelete DeleteAll(string strTableName)
     {
       ConditionAll condition = new ConditionAll();
-      RequestDelete delReq = new RequestDelete(this, strTableName, condition);
-      return delReq;
+      return new RequestDelete(this, strTableName, condition);
     }
     //------------------------
     public RequestDelete DeleteByID(string strTableName, int nID)
     {
       ConditionColnameEQValue condition = new ConditionColnameEQValue("ID", nID);
-      RequestDelete delReq = new RequestDelete(this, strTableName, condition);
-      return delReq;
+      return new RequestDelete(this, strTableName, condition);
     }
     //------------------------
     public RequestDelete DeleteWhere(string strTableName,

@@ -52,8 +52,7 @@ namespace FentaNex.Data.Sql
         static string PrepareSQLForDelete(string strTableName)
         {
             SQLUtils.CheckTableName(strTableName);
-            var strSQL = "DELETE FROM " + strTableName + " WHERE ID = @ID";
-            return strSQL;
+            return "DELETE FROM " + strTableName + " WHERE ID = @ID";
         }
 
         public static int Update(SQLConnectionParams ConnParams, string TableName, int ID, string IdentityColumnName, IDictionary<string, object> Params)
@@ -120,9 +119,7 @@ namespace FentaNex.Data.Sql
             var strSets = arrColumnNames.Where(a => a != strIdentityColumn).Select(a => a + " = @" + a).JoinStrings(",\n");
 
 
-            var strSQL = "UPDATE " + strTableName + "\nSET\n" + strSets + "\nWHERE " + strIdentityColumn + " = @" + strIdentityColumn;
-
-            return strSQL;
+            return "UPDATE " + strTableName + "\nSET\n" + strSets + "\nWHERE " + strIdentityColumn + " = @" + strIdentityColumn;
         }
 
         
@@ -239,9 +236,7 @@ namespace FentaNex.Data.Sql
 
             var names = arrColumnNames.JoinStrings(", ");
             var vars = arrColumnNames.Select(a => "@" + a).JoinStrings(", ");
-            string strSQL = $"INSERT INTO {strTableName} ({names}) VALUES ({vars})";
-
-            return strSQL;
+            return $"INSERT INTO {strTableName} ({names}) VALUES ({vars})";
         }
 
         public IEnumerable<T> LoadTable<T>(string strTableName, Func<SqlDataReader, T> funCreate)

@@ -59,8 +59,7 @@ namespace FentaNex.FileFormat.Css
 
                 string[] arrValues = strValues.SplitToSectionsTrim(",");
 
-                FunctionCall res = new FunctionCall(strFcName, arrValues);
-                return res;
+                return new FunctionCall(strFcName, arrValues);
             }
         }
 
@@ -149,8 +148,7 @@ namespace FentaNex.FileFormat.Css
             byte b = strB.HexToBytes()[0];
 
             // Hash codes carry no alpha, so the result is always fully opaque.
-            Color res = Color.FromArgb(r, g, b);
-            return res;
+            return Color.FromArgb(r, g, b);
         }
     }
 

@@ -24,8 +24,7 @@ namespace FentaNex.FileFormat.Css
 
             foreach (string s in arrB.Where(a => !arrA.Contains(a)))  sb.Append(s).Append( " ");
 
-            string strRes = sb.ToString().Trim();
-            return strRes;
+            return sb.ToString().Trim();
         }
     }
 }

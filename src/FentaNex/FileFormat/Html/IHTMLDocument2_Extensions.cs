@@ -506,8 +506,7 @@ namespace FentaNex.FileFormat.Html
             }
             // Recursion and whole-parent adds can yield the same element twice. The list is
             // deduplicated and ordered by sourceIndex.
-            IHTMLElement[] elems = resultsElems.GetSortAscUnique(a => a.sourceIndex).ToArray();
-            return elems;
+            return resultsElems.GetSortAscUnique(a => a.sourceIndex).ToArray();
 
 
         }

@@ -34,8 +34,7 @@ namespace FentaNex.FileFormat.Html
         public static IHTMLControlRange CreateControlRange(this IHTMLSelectionObject sel)
         {
             object objRange = sel.createRange();
-            IHTMLControlRange range = objRange as IHTMLControlRange;
-            return range;
+            return objRange as IHTMLControlRange;
         }
 
 
@@ -52,8 +51,7 @@ namespace FentaNex.FileFormat.Html
                 return null;
 
             object objRange = sel.createRange();
-            IHTMLTxtRange range = objRange as IHTMLTxtRange;
-            return range;
+            return objRange as IHTMLTxtRange;
         }
     }
 }

@@ -283,9 +283,7 @@ namespace FentaNex.FileFormat.Html
             }
             sb.Append ("]");
 
-            string strResult = sb.ToString ();
-
-            return strResult;
+            return sb.ToString ();
         }
 
 

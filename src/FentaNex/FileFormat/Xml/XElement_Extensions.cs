@@ -20,8 +20,7 @@ namespace FentaNex.FileFormat.Xml
         {
             // ReadNode creates the node in ownerDocument but does not insert it. The caller must
             // append it where it belongs.
-            XmlElement ret = (XmlElement)ownerDocument.ReadNode(el.CreateReader());
-            return ret;
+            return (XmlElement)ownerDocument.ReadNode(el.CreateReader());
         }
     }
 }

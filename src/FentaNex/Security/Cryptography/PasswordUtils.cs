@@ -22,9 +22,7 @@ namespace FentaNex.Security.Cryptography
         {
             SHA512 sha = new SHA512Managed();
 
-            var hash = sha.ComputeHash(arrData);
-
-            return hash;
+            return sha.ComputeHash(arrData);
         }
 
         /// <summary>

@@ -127,8 +127,7 @@ namespace FentaNex.Security.Cryptography
                 scope
             );
 
-            string base64 = Convert.ToBase64String(encryptedBytes);
-            return base64;
+            return Convert.ToBase64String(encryptedBytes);
         }
 
         /// <summary>
@@ -155,8 +154,7 @@ namespace FentaNex.Security.Cryptography
                 scope
             );
 
-            string clearText = Encoding.UTF8.GetString(clearBytes);
-            return clearText;
+            return Encoding.UTF8.GetString(clearBytes);
         }
     }
 }

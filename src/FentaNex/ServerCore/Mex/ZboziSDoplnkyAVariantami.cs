@@ -131,8 +131,7 @@ namespace FentaNex.ServerCore.Mex
 		public decimal CenaVerzi( bool bSDPH )
 		{
 			// Variant prices are summed without rounding here; GetCenaBaleni rounds the total.
-			var decSum = Varianty.Sum( a => a.GetCena_ForWeb( bSDPH ) );
-			return decSum;
+			return Varianty.Sum( a => a.GetCena_ForWeb( bSDPH ) );
 		}
 
 		public decimal GetCenaBaleni( bool bSDPH )

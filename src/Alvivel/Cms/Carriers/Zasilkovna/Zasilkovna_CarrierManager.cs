@@ -59,9 +59,7 @@ namespace Alvivel.Cms.Carriers.Zasilkovna
             string scriptFile_GlobalFilePath = _funGetGlmPath(scriptFilePath);
             // The script is read from disk on every call, so a missing or unreadable file throws
             // here rather than at construction.
-            string fileContents = System.IO.File.ReadAllText(scriptFile_GlobalFilePath);
-
-            return fileContents;
+            return System.IO.File.ReadAllText(scriptFile_GlobalFilePath);
         }
 
         // Get additional sources (stylesheets) which need to be loaded when

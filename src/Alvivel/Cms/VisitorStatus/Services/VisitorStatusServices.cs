@@ -31,9 +31,7 @@ namespace Alvivel.Cms.VisitorStatus.Services
 			jsonSettings.Converters.Add(new MyInterfaceConverter());
 
 
-			string result = Newtonsoft.Json.JsonConvert.SerializeObject(visitorStatus, jsonSettings);
-
-			return result;
+			return Newtonsoft.Json.JsonConvert.SerializeObject(visitorStatus, jsonSettings);
 		}
 
 		/// <summary>
@@ -58,9 +56,7 @@ namespace Alvivel.Cms.VisitorStatus.Services
 
 				// The concrete VisitorStatus_Data is named here because the target type must be a
 				// class that can be created, not the I_VisitorStatus_Data interface.
-				Alvivel.Cms.Main.VisitorStatus_Data		result	= Newtonsoft.Json.JsonConvert.DeserializeObject<Alvivel.Cms.Main.VisitorStatus_Data>(json, jsonSettings);
-
-				return result;
+				return Newtonsoft.Json.JsonConvert.DeserializeObject<Alvivel.Cms.Main.VisitorStatus_Data>(json, jsonSettings);
 			}
 			catch
 			{

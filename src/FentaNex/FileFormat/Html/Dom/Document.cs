@@ -189,8 +189,7 @@ namespace FentaNex.FileFormat.Html.Dom
                 }
             }
 
-            string strCom2 = arrNew.JoinStrings();
-            return strCom2;
+            return arrNew.JoinStrings();
         }
 
         // ------------------------------------------------------------------------------------------
@@ -238,8 +237,7 @@ namespace FentaNex.FileFormat.Html.Dom
 
                 // Encoding.GetEncoding throws ArgumentException for an unknown charset name; it
                 // does not return null.
-                var enc = Encoding.GetEncoding(strEnc);
-                return enc;
+                return Encoding.GetEncoding(strEnc);
             }
         }
 
@@ -346,8 +344,7 @@ namespace FentaNex.FileFormat.Html.Dom
 
         public string HtmlEncodeNormal(string strText)
         {
-            string s = Syntax.HtmlEncodeNormal(strText, DocumentType);
-            return s;
+            return Syntax.HtmlEncodeNormal(strText, DocumentType);
         }
 
         // ----------------------------------------------------------------------------

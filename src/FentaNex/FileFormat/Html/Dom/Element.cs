@@ -93,8 +93,7 @@ namespace FentaNex.FileFormat.Html.Dom
 
 		public string[] Classes {
 			get {
-				string[] arr = ClassStatic.SplitByWhiteSpaces().Select(a => a.Trim()).Where(a => a.IsNotEmptyTrim()).ToArray();
-				return arr;
+				return ClassStatic.SplitByWhiteSpaces().Select(a => a.Trim()).Where(a => a.IsNotEmptyTrim()).ToArray();
 			}
 		}
 
@@ -137,8 +136,7 @@ namespace FentaNex.FileFormat.Html.Dom
 			if (attr == null) return false;
 			else
 			{
-				bool bln = attr.Value.EqualsNoCase(strValue);
-				return bln;
+				return attr.Value.EqualsNoCase(strValue);
 			}
 		}
 
@@ -374,8 +372,7 @@ namespace FentaNex.FileFormat.Html.Dom
 		{
 			get
 			{
-				Uri uri = this.CreateAbsoluteUri(this.Attribute("href"));
-				return uri;
+				return this.CreateAbsoluteUri(this.Attribute("href"));
 			}
 			set
 			{
@@ -441,8 +438,7 @@ namespace FentaNex.FileFormat.Html.Dom
 
 			string strDoc = Path.GetDirectoryName(this.Document.Uri.AbsolutePath);
 			Uri test = new Uri(strDoc);
-			Uri absolute = new Uri(test, strRelative);
-			return absolute;
+			return new Uri(test, strRelative);
 		}
 		/// <summary>
 		/// Same resolution rules as CreateAbsoluteUri, but the http(s) case always resolves through
@@ -478,15 +474,13 @@ namespace FentaNex.FileFormat.Html.Dom
 			}
 
 			Uri test = new Uri(strBase);
-			Uri absolute = new Uri(test, strRelative);
-			return absolute;
+			return new Uri(test, strRelative);
 		}
 
 
 		public override string OuterHTML(NodeStatus status = null)
 		{
-			string str = base.OuterHTML(status);
-			return str;
+			return base.OuterHTML(status);
 		}
 
 		public override string InnerText(NodeStatus status = null)

@@ -43,8 +43,7 @@ namespace FentaNex.FileFormat.Html.Dom
             get
             {
                 NodeStatus status = new NodeStatus();
-                var s = this.OuterHTML(status);
-                return s;
+                return this.OuterHTML(status);
             }
         }
 
@@ -54,8 +53,7 @@ namespace FentaNex.FileFormat.Html.Dom
             StringBuilder sb = new StringBuilder();
             this.GetOuterHTML(status, sb);
 
-            string strHtml = sb.ToString();
-            return strHtml;
+            return sb.ToString();
         }
 
         public virtual string InnerHTML

@@ -53,8 +53,7 @@ namespace FentaNex.Windows.Forms.DataGrid
             var listSortedInfo = bDesc ? sortInfo.GetSortDesc(a => a.Value)
                                        : sortInfo.GetSortAsc(a => a.Value);
 
-            List<int> listObjectIndex = listSortedInfo.Select(a => a.Index).ToList();
-            return listObjectIndex;
+            return listSortedInfo.Select(a => a.Index).ToList();
         }
 
         public override bool IsSetValueToObjectDefined => FunSetValueToObject != null;

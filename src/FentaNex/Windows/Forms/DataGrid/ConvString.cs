@@ -14,8 +14,7 @@ namespace FentaNex.Windows.Forms.DataGrid
       if (obj == null)
         return null;
 
-      string str = obj.ToString();
-      return str;
+      return obj.ToString();
     }
 
     public override bool ValidateType(object obj)

@@ -36,9 +36,7 @@ namespace FentaNex.Windows.Forms.DataGrid
 				return null;
 
 			DataGridViewRow dataGridViewRow = dataGridView.Rows[cellPos.Row];
-			var cell = dataGridViewRow.Cells[cellPos.Column];
-
-			return cell;
+			return dataGridViewRow.Cells[cellPos.Column];
 		}
 
 		public static Object CellValue(this DataGridView dataGridView, CellPosition cellPos) =>

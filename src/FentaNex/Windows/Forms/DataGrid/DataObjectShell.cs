@@ -62,12 +62,10 @@ namespace FentaNex.Windows.Forms.DataGrid
     {
       if (DictChangedValues != null && DictChangedValues.ContainsKey(nColumn))
       {
-        object n = DictChangedValues[nColumn];
-        return n;
+        return DictChangedValues[nColumn];
       }
 
-      object nOrgValue = Get_OriginalValue_ForColumn(nColumn);
-      return nOrgValue;
+      return Get_OriginalValue_ForColumn(nColumn);
     }
 
     public void SaveCurrentValuesToObject(TDataObject obj)

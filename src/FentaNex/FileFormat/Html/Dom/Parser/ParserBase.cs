@@ -34,8 +34,7 @@ namespace FentaNex.FileFormat.Html.Dom.Parser {
         }
 
         public static ParserBase<T> LoadFromString(string strData, Func<T> fceNextToken) {
-            var parser = new ParserBase<T>(strData, fceNextToken);
-            return parser;
+            return new ParserBase<T>(strData, fceNextToken);
         }
 
         public static ParserBase<T> LoadFromUri(Uri uri, Func<T> fceNextToken) {
