@@ -298,8 +298,8 @@ namespace FentaNex.IO
             foreach (string srlPart in arrParts)
             {
                 if (!srlPart.IsPureNumber()) return false;
-                int num = int.Parse(srlPart);
-                if (num < 0 || num > 255) return false;
+                int nPart = int.Parse(srlPart);
+                if (nPart < 0 || nPart > 255) return false;
             }
             return true;
         }
@@ -532,21 +532,21 @@ namespace FentaNex.IO
             n++;
             while (n < strURL.Length)
             {
-                int pom = strURL.IndexOf('=', n);
-                if (pom < 0) return;
-                int pomAmp = strURL.IndexOf('&', n);
-                if (pomAmp >= 0 && pomAmp < pom) { n = pomAmp + 1; continue; }
-                int pom2 = strURL.IndexOf('&', pom);
-                if (pom2 < 0) pom2 = strURL.Length;
-                string strName = strURL.Substring(n, pom - n);
-                string strValue = strURL.Substring(pom + 1, pom2 - pom - 1);
+                int nEqual = strURL.IndexOf('=', n);
+                if (nEqual < 0) return;
+                int nAmp = strURL.IndexOf('&', n);
+                if (nAmp >= 0 && nAmp < nEqual) { n = nAmp + 1; continue; }
+                int nValueEnd = strURL.IndexOf('&', nEqual);
+                if (nValueEnd < 0) nValueEnd = strURL.Length;
+                string strName = strURL.Substring(n, nEqual - n);
+                string strValue = strURL.Substring(nEqual + 1, nValueEnd - nEqual - 1);
 
                 strName = HttpUtility.UrlDecode( strName );
                 strValue = HttpUtility.UrlDecode( strValue );
 
                 if (!arrParams.ContainsKey(strName)) arrParams[strName] = strValue;
                 // Past the end of the string ends the loop, so a trailing '&' is harmless.
-                n = pom2 + 1;
+                n = nValueEnd + 1;
             }
         }
 
@@ -897,9 +897,9 @@ namespace FentaNex.IO
         public static string RemoveQueryParams(string strURL)
         {
             if (strURL.IsEmpty()) return strURL;
-            int pom = strURL.IndexOf('?');
-            // A '?' at index 0 is not removed, because only pom > 0 cuts.
-            if (pom > 0) strURL = strURL.Substring(0, pom);
+            int nQuestionMark = strURL.IndexOf('?');
+            // A '?' at index 0 is not removed, because only nQuestionMark > 0 cuts.
+            if (nQuestionMark > 0) strURL = strURL.Substring(0, nQuestionMark);
             return strURL;
         }
 
@@ -1047,14 +1047,14 @@ namespace FentaNex.IO
 		public static string GetSharpEnd(string strURL)
         {
             // Everything from the first '#', including it; "" when there is none.
-            int pom = strURL.IndexOf('#');
-            return (pom >= 0) ? strURL.Substring(pom) : "";
+            int nSharp = strURL.IndexOf('#');
+            return (nSharp >= 0) ? strURL.Substring(nSharp) : "";
         }
 
         public static string GetPathWithoutSharpEnd(string strURL)
         {
-            int pom = strURL.IndexOf('#');
-            return (pom >= 0) ? strURL.Substring(0, pom) : strURL;
+            int nSharp = strURL.IndexOf('#');
+            return (nSharp >= 0) ? strURL.Substring(0, nSharp) : strURL;
         }
 
 
@@ -1078,20 +1078,20 @@ namespace FentaNex.IO
             pos++;
             while (pos < strURL.Length)
             {
-                int pos2 = strURL.IndexOf('=', pos);
-                if (pos2 < 0) return arrParams;
+                int posEqual = strURL.IndexOf('=', pos);
+                if (posEqual < 0) return arrParams;
                 int posAmp = strURL.IndexOf('&', pos);
-                if (posAmp >= 0 && posAmp < pos2) { pos = posAmp + 1; continue; }
-                int pos3 = strURL.IndexOf('&', pos2);
-                if (pos3 < 0) pos3 = strURL.Length;
-                string strName = strURL.Substring(pos, pos2 - pos);
-                string strValue = strURL.Substring(pos2 + 1, pos3 - pos2 - 1);
+                if (posAmp >= 0 && posAmp < posEqual) { pos = posAmp + 1; continue; }
+                int posValueEnd = strURL.IndexOf('&', posEqual);
+                if (posValueEnd < 0) posValueEnd = strURL.Length;
+                string strName = strURL.Substring(pos, posEqual - pos);
+                string strValue = strURL.Substring(posEqual + 1, posValueEnd - posEqual - 1);
 
                 strName = HttpUtility.UrlDecode( strName );
                 strValue = HttpUtility.UrlDecode( strValue );
 
                 if (!arrParams.ContainsKey(strName)) arrParams[strName] = strValue;
-                pos = pos3 + 1;
+                pos = posValueEnd + 1;
             }
             return arrParams;
         }

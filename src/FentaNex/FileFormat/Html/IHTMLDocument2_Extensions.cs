@@ -51,8 +51,8 @@ namespace FentaNex.FileFormat.Html
 
             // A missing value reaches the default branch through ToLowerSafe, so no font style
             // means "make italic".
-            String strCurval4 = elem.GetCurrentCssProperty(ECssPropertyType.FontStyle);
-            switch (strCurval4.ToLowerSafe())
+            String strFontStyle = elem.GetCurrentCssProperty(ECssPropertyType.FontStyle);
+            switch (strFontStyle.ToLowerSafe())
             {
                 case "italic":
                 case "oblique":

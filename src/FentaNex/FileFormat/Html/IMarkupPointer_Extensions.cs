@@ -39,7 +39,7 @@ namespace FentaNex.FileFormat.Html
         public static bool RemoveWhiteSpacesToRight(this IMarkupPointer2 markup)
         {
             // This look-ahead is computed but not used by the loop below.
-            MovingData pkNecoJeNapravoTooooooo10000 =  markup.RightNotMove(10000);
+            MovingData pkNecoJeNapravo =  markup.RightNotMove(10000);
 
             bool bDone = false;
             while (markup.CharOnRight().IsWhiteSpaceHtml())
@@ -142,15 +142,15 @@ namespace FentaNex.FileFormat.Html
         /// <returns></returns>
         public static IHTMLDOMNode GetNode(this IMarkupPointer2 markup)
         {
-            MovingData pKdeJsemTooooooo10000 = markup.LeftNotMove(10000);
+            MovingData pKdeJsem = markup.LeftNotMove(10000);
 
 
-            switch (pKdeJsemTooooooo10000.ContextType)
+            switch (pKdeJsem.ContextType)
             {
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_EnterScope:
-                    return (pKdeJsemTooooooo10000.Element as IHTMLDOMNode).NextSyblink();
+                    return (pKdeJsem.Element as IHTMLDOMNode).NextSyblink();
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_ExitScope:
-                    return (pKdeJsemTooooooo10000.Element as IHTMLDOMNode).ChildNodes().FirstOrDefault();
+                    return (pKdeJsem.Element as IHTMLDOMNode).ChildNodes().FirstOrDefault();
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_Text:
                     return markup.GetNodeText() as IHTMLDOMNode;
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_None:
@@ -210,10 +210,10 @@ namespace FentaNex.FileFormat.Html
 
             // Fallback: if the text left of the pointer loosely matches the start of the parent's
             // innerText, take the parent's first child when it is a text node.
-            MovingData pKdeJsemTooooooo10000 = markup.LeftNotMove(10000);
-            if (pKdeJsemTooooooo10000.ContextType == _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_Text)
+            MovingData pKdeJsem = markup.LeftNotMove(10000);
+            if (pKdeJsem.ContextType == _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_Text)
             {
-                string s = pKdeJsemTooooooo10000.Text;
+                string s = pKdeJsem.Text;
                 string partial = elemParent.innerText;
                 if (s.IsNotEmpty() && partial.IsNotEmpty())
                 {
@@ -351,19 +351,19 @@ namespace FentaNex.FileFormat.Html
         /// </summary>
         public static MarkupPosition GetMarkupPosition(this IMarkupPointer2 markup)
         {
-            MovingData pKdeJsemTooooooo10000 = LeftNotMove(markup,10000);
-            switch (pKdeJsemTooooooo10000.ContextType)
+            MovingData pKdeJsem = LeftNotMove(markup,10000);
+            switch (pKdeJsem.ContextType)
             {
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_Text: return GetPositionText(markup);
-                case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_EnterScope: return new MarkupPositionElement(pKdeJsemTooooooo10000.Element, MarkupPositionElement.ETypVlozeni.NextSiblink);
-                case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_ExitScope: return GetPositionElement(pKdeJsemTooooooo10000.Element,MarkupPositionElement.ETypVlozeni.FirstChild);
+                case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_EnterScope: return new MarkupPositionElement(pKdeJsem.Element, MarkupPositionElement.ETypVlozeni.NextSiblink);
+                case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_ExitScope: return GetPositionElement(pKdeJsem.Element,MarkupPositionElement.ETypVlozeni.FirstChild);
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_None:
                     Debug.Assert(false);
                     // MOže to způsobit pád
                     throw new NotImplementedException();
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_NoScope:
-                    if (pKdeJsemTooooooo10000.Element != null)
-                        return GetPositionElement(pKdeJsemTooooooo10000.Element, MarkupPositionElement.ETypVlozeni.NextSiblink);
+                    if (pKdeJsem.Element != null)
+                        return GetPositionElement(pKdeJsem.Element, MarkupPositionElement.ETypVlozeni.NextSiblink);
                     Debug.Assert(false);
                     throw new NotImplementedException();
                 default:
@@ -381,7 +381,7 @@ namespace FentaNex.FileFormat.Html
         /// </summary>
         static MarkupPosition GetPositionText(IMarkupPointer2 markup)
         {
-            MovingData pKdeJsemTooooooo10000 = markup.LeftNotMove(10000);
+            MovingData pKdeJsem = markup.LeftNotMove(10000);
 
             IHTMLDOMNode node = markup.GetNode();
             if (node == null)
@@ -392,7 +392,7 @@ namespace FentaNex.FileFormat.Html
                 case DomNodeType.Element:
                     return new MarkupPositionElement(node as IHTMLElement, MarkupPositionElement.ETypVlozeni.NextSiblink);
                 case DomNodeType.Text:
-                    return new MarkupPositionTextNode(node, pKdeJsemTooooooo10000.Text, markup);
+                    return new MarkupPositionTextNode(node, pKdeJsem.Text, markup);
                 default:
                     throw new NotImplementedException("Neimplementováno pro comment");
             }
@@ -1120,20 +1120,20 @@ namespace FentaNex.FileFormat.Html
             if (nod == null)
                 Debug.WriteLine("DUMP Markup \"" + strIdent + "\": Nemá node");
 
-            MovingData pKdeJsemTooooooo10000 = markup.LeftNotMove(10000);
+            MovingData pKdeJsem = markup.LeftNotMove(10000);
             MovingData pKdeJsemVpravo = markup.RightNotMove(10000);
             string strVlevo;
-            switch (pKdeJsemTooooooo10000.ContextType)
+            switch (pKdeJsem.ContextType)
             {
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_Text:
-                    strVlevo = pKdeJsemTooooooo10000.Text;
+                    strVlevo = pKdeJsem.Text;
                     break;
                 // Entering a scope leftward means a closing tag lies to the left, hence "</".
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_EnterScope:
-                    strVlevo = "</" + pKdeJsemTooooooo10000.Element.tagName + ">";
+                    strVlevo = "</" + pKdeJsem.Element.tagName + ">";
                     break;
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_ExitScope:
-                    strVlevo = "<" + pKdeJsemTooooooo10000.Element.tagName + ">";
+                    strVlevo = "<" + pKdeJsem.Element.tagName + ">";
                     break;
                 case _MARKUP_CONTEXT_TYPE.CONTEXT_TYPE_NoScope:
                     strVlevo = "(NO SCOPE)";

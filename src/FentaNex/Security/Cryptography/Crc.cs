@@ -254,7 +254,7 @@ namespace FentaNex.Security.Cryptography
             {
                 UInt64 v = (UInt64)nCounter;
 
-                for (UInt64 xx = 0; xx < 8; xx++)
+                for (UInt64 nBit = 0; nBit < 8; nBit++)
                 {
                     if ((v & 1) == 1)
                         v = (v >> 1) ^ 0xD800000000000000;

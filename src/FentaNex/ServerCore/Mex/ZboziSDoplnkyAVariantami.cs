@@ -140,10 +140,10 @@ namespace FentaNex.ServerCore.Mex
 
 			// Package price = item + add-ons + variants, then the customer's pricing is applied
 			// and the result rounded. Example: 100 + 20 + 5 = 125 before customer adjustment.
-			var d1 = Zbozi.GetCenaBaleni( bSDPH );
-			d1 += CenaDoplnku( bSDPH );
-			d1 += CenaVerzi( bSDPH );
-			var decCenaUs = DataSource.Status.GetZakaznickaCena( d1 );
+			var decCenaBaleni = Zbozi.GetCenaBaleni( bSDPH );
+			decCenaBaleni += CenaDoplnku( bSDPH );
+			decCenaBaleni += CenaVerzi( bSDPH );
+			var decCenaUs = DataSource.Status.GetZakaznickaCena( decCenaBaleni );
 
 			return DataSource.Status.CurrentCurrency.RoundCena( decCenaUs, bSDPH );
 		}

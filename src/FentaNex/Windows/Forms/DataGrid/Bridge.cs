@@ -1851,9 +1851,9 @@ namespace FentaNex.Windows.Forms.DataGrid {
 		public void DebugCheckDataConsistency() {
 			var n = Grid.RowCount;
 			if (Grid.AllowUserToAddRows) n--;
-			var n2 = this.DataStore.CountActiveRows;
+			var nActiveRows = this.DataStore.CountActiveRows;
 			// The grid rows, less the inline add row, must equal the active rows in the store.
-			if (n2 != n) {
+			if (nActiveRows != n) {
 				Debug.Assert(false, "Zjištěna nekonzistence");
 			}
 		}
