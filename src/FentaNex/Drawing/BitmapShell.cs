@@ -557,7 +557,7 @@ namespace FentaNex.Drawing
                     return System.Drawing.RotateFlipType.Rotate270FlipNone;
 
                 default:
-                    return default(global::System.Drawing.RotateFlipType);
+                    return System.Drawing.RotateFlipType.RotateNoneFlipNone;
             }
         }
 
