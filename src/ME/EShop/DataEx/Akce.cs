@@ -236,17 +236,17 @@ namespace ME.EShop.DataEx
 		public virtual ImageOriginal ImageMaster
 		{
 			get { return DataSource.SelectByID<ImageOriginal>(ImageMasterID); } 
-			set { ImageMasterID = value == null ? (int?)null : value.ID; }
+			set { ImageMasterID = value == null ? null : value.ID; }
 		}
 		public virtual Sablona SablonaContent
 		{
 			get { return DataSource.SelectByID<Sablona>(SablonaContentID); } 
-			set { SablonaContentID = value == null ? (int?)null : value.ID; }
+			set { SablonaContentID = value == null ? null : value.ID; }
 		}
 		public virtual Sablona Sablona
 		{
 			get { return DataSource.SelectByID<Sablona>(SablonaID); } 
-			set { SablonaID = value == null ? (int?)null : value.ID; }
+			set { SablonaID = value == null ? null : value.ID; }
 		}
 		public virtual Url Url
 		{

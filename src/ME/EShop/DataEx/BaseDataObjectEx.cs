@@ -306,7 +306,7 @@ namespace ME.EShop.DataEx
             return DataSource.SelectByID< T >( ID );
         }
 
-        public IDataObjectBase CloneX() => (IDataObjectBase)Clone( );
+        public IDataObjectBase CloneX() => Clone( );
 
         public virtual bool CanRead() => true;
 

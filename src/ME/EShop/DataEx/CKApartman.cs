@@ -293,7 +293,7 @@ namespace ME.EShop.DataEx
 
 		public static CKApartman CreateFromData(I_CKApartman_Data src, IDataManager dataSource)
 		{
-			if ((object)src == null) return null;
+			if (src == null) return null;
 			// Missing IDs become zero, the same as "no link" elsewhere in this class. The ID
 			// itself is not taken over, so the result acts as a new, unsaved record.
 			CKApartman ret = new CKApartman(dataSource)

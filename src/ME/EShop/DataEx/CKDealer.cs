@@ -255,7 +255,7 @@ namespace ME.EShop.DataEx
 				if (d.Nazev == strNazev) a.Add(d);
 			if (a.Count > 1) throw new Exception("Chyba: více dopravců má stejný název: " + strNazev);
 			else if (a.Count == 1) return a[0] as CKDealer;
-			return null as CKDealer;
+			return null;
 		}
 
 		public static ME.DataGridEx.GridFormatter GridFormat

@@ -84,9 +84,9 @@ namespace ME.EShop.DataEx
     {
       switch (strName)
       {
-        case "CenaZaSvozID": CenaZaSvozID = ((object)strValue).ToIntOrDefault(0); break;
-        case "FirmaID": FirmaID = ((object)strValue).ToIntOrDefault(0); break;
-        case "ID": ID = ((object)strValue).ToIntOrDefault(0); break;
+        case "CenaZaSvozID": CenaZaSvozID = strValue.ToIntOrDefault(0); break;
+        case "FirmaID": FirmaID = strValue.ToIntOrDefault(0); break;
+        case "ID": ID = strValue.ToIntOrDefault(0); break;
         // Text comes back through the export decoder, matching Utils.AddString on the way out.
         case "PoznamkaVoucher": PoznamkaVoucher = Utils.ToStringFromExport(strValue); break;
       }

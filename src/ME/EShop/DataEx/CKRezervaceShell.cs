@@ -1099,7 +1099,7 @@ namespace ME.EShop.DataEx
 		{
 			// Starts from an empty wrapper, then replaces its parts with copies whose IDs are 0,
 			// so that the next save inserts new rows rather than overwriting the source.
-			CKSezonaCenovaPolozkaShell newShell = new CKSezonaCenovaPolozkaShell(this.DataSource, (CKSezonaCenovaPolozka)null);
+			CKSezonaCenovaPolozkaShell newShell = new CKSezonaCenovaPolozkaShell(this.DataSource, null);
 			newShell.ckPolozka = this.ckPolozka.Duplicate();
 			newShell.ckPolozka.ID = 0;
 			newShell.ckPolozka.CenovaPolozkaID = 0;

@@ -698,12 +698,12 @@ namespace ME.EShop.DataEx
 
     public decimal GetCenaBezDPH_Default()
     {
-      return GetCenaBezDPH(DataSource.Status.DefaultCurrency, (CenovaSkupinaZakazniku)null);
+      return GetCenaBezDPH(DataSource.Status.DefaultCurrency, null);
     }
 
     public decimal GetCenaSDPH_Default()
     {
-      return GetCenaSDPH(DataSource.Status.DefaultCurrency, (CenovaSkupinaZakazniku)null);
+      return GetCenaSDPH(DataSource.Status.DefaultCurrency, null);
     }
 
     /// <summary>

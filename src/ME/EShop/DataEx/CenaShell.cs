@@ -307,7 +307,7 @@ namespace ME.EShop.DataEx
 		{
 			// Passing a null Cena gives ID 0, so the constructor starts from a new Cena, and the
 			// pre-created rows are cleared just below before the copies are added.
-			CenaShell ret = new CenaShell( DataSource, (Cena)null )
+			CenaShell ret = new CenaShell( DataSource, null )
 			{
 				Cena = this.Cena.Duplicate()
 			};
@@ -331,7 +331,7 @@ namespace ME.EShop.DataEx
 		/// </summary>
 		public CenaShell Clone()
 		{
-			CenaShell ret = new CenaShell( DataSource, (Cena)null )
+			CenaShell ret = new CenaShell( DataSource, null )
 			{
 				Cena = this.Cena.Duplicate()
 			};

@@ -261,7 +261,7 @@ namespace ME.EShop.DataEx
 			// through the primary items, so a cycle among them would never end. When not
 			// calculated, the price comes from CenaProdej for the given currency and price group.
 			if (JeKalkulovana)
-				return(CenaProcent * CenovaPolozkaPrimarni.CenaProdejSDPH(currency, skupina) / (decimal)(100));
+				return(CenaProcent * CenovaPolozkaPrimarni.CenaProdejSDPH(currency, skupina) / 100);
 			else
 				return(CenaProdej.GetCenaSDPH(currency, skupina));
 		}

@@ -57,7 +57,7 @@ namespace ME.EShop.DataEx
 		{
 			// The null argument builds an empty shell; its fields are then replaced with copies
 			// whose IDs are zeroed, so saving inserts new records.
-			CenovaPolozkaShell ret = new CenovaPolozkaShell( DataSource, (CenovaPolozka)null )
+			CenovaPolozkaShell ret = new CenovaPolozkaShell( DataSource, null )
 			{
 				cenovaPolozka = this.cenovaPolozka.Clone()
 			};

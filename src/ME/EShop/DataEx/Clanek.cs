@@ -106,32 +106,32 @@ IDrobeckovaNavigace
     {
         // The X properties map DateTime.MinValue to null and back, so a nullable editor can show
         // an empty date. Setting null stores MinValue, which the date filters treat as "unset".
-        get { return this.DatumClanku != DateTime.MinValue ? (DateTime?)this.DatumClanku : null; }
+        get { return this.DatumClanku != DateTime.MinValue ? this.DatumClanku : null; }
         set { this.DatumClanku = value.HasValue ? value.Value : DateTime.MinValue; }
     }
     public DateTime? DatumVytvoreniX
     {
-        get { return this.DatumVytvoreni != DateTime.MinValue ? (DateTime?)this.DatumVytvoreni : null; }
+        get { return this.DatumVytvoreni != DateTime.MinValue ? this.DatumVytvoreni : null; }
         set { this.DatumVytvoreni = value.HasValue ? value.Value : DateTime.MinValue; }
     }
     public DateTime? DatumZobrazovatOdX
     {
-        get { return this.DatumZobrazovatOd != DateTime.MinValue ? (DateTime?)this.DatumZobrazovatOd : null; }
+        get { return this.DatumZobrazovatOd != DateTime.MinValue ? this.DatumZobrazovatOd : null; }
         set { this.DatumZobrazovatOd = value.HasValue ? value.Value : DateTime.MinValue; }
     }
     public DateTime? DatumZobrazovatDoX
     {
-        get { return this.DatumZobrazovatDo != DateTime.MinValue ? (DateTime?)this.DatumZobrazovatDo : null; }
+        get { return this.DatumZobrazovatDo != DateTime.MinValue ? this.DatumZobrazovatDo : null; }
         set { this.DatumZobrazovatDo = value.HasValue ? value.Value : DateTime.MinValue; }
     }
     public DateTime? ZacatekAkceX
     {
-        get { return this.ZacatekAkce != DateTime.MinValue ? (DateTime?)this.ZacatekAkce : null; }
+        get { return this.ZacatekAkce != DateTime.MinValue ? this.ZacatekAkce : null; }
         set { this.ZacatekAkce = value.HasValue ? value.Value : DateTime.MinValue; }
     }
     public DateTime? KonecAkceX
     {
-        get { return this.KonecAkce != DateTime.MinValue ? (DateTime?)this.KonecAkce : null; }
+        get { return this.KonecAkce != DateTime.MinValue ? this.KonecAkce : null; }
         set { this.KonecAkce = value.HasValue ? value.Value : DateTime.MinValue; }
     }
     /// <summary>

@@ -20,7 +20,7 @@ namespace ME.EShop.DataEx
             WebURL = FentaNex.IO.Path.AddHTTPtoURL( WebURL );
 
             CurrentStatusFeederData source = new CurrentStatusFeederData();
-            var feeder = source.CreateFeeder( () => (Customer)null );
+            var feeder = source.CreateFeeder( () => null );
 
             var notifier = new Notifier();
 

@@ -35,7 +35,7 @@ namespace ME.EShop.DataEx
         public static DataManagerCached CreateAndCheckPassword( string WebURL, string strUserName, string strPassword )
         {
             CurrentStatusFeederData source = new CurrentStatusFeederData();
-            var feeder = source.CreateFeeder( ()=>(Customer) null );
+            var feeder = source.CreateFeeder( ()=>null );
             DataManagerCached x = Create( WebURL, strUserName, strPassword, feeder );
             source.DataSource = x;
 

@@ -138,9 +138,9 @@ namespace ME.EShop.DataEx
     /// is returned without querying.
     /// </summary>
     public virtual ObjednavkaExPolozka[] Kids_ObjednavkyExPolozky
-    { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaExPolozka, int>("TypPolozkyID", ID, a => a.TypPolozkyID) : (ObjednavkaExPolozka[])new ObjednavkaExPolozka[0]; } }
+    { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaExPolozka, int>("TypPolozkyID", ID, a => a.TypPolozkyID) : new ObjednavkaExPolozka[0]; } }
     public virtual CKSezonaCenovaPolozka[] Kids_CKSezonyCenovePolozky
-    { get { return ID > 0 ? DataSource.SelectWhereArray<CKSezonaCenovaPolozka, int>("TypID", ID, a => a.TypID) : (CKSezonaCenovaPolozka[])new CKSezonaCenovaPolozka[0]; } }
+    { get { return ID > 0 ? DataSource.SelectWhereArray<CKSezonaCenovaPolozka, int>("TypID", ID, a => a.TypID) : new CKSezonaCenovaPolozka[0]; } }
     protected override bool IsEmptyRaw => Enum.IsEmpty();
 
     /// <summary>
@@ -156,7 +156,7 @@ namespace ME.EShop.DataEx
     public override bool EqualsDataEx(ObjednavkaExTypPolozky b)
     {
       // Comparison includes ID as well as Enum, so a copy with a different ID is not equal.
-      if (b == (ObjednavkaExTypPolozky)null) return false;
+      if (b == null) return false;
       else if (!EqualsEx(b)) return false;
       else if (!Enum.EqualsNotNull(b.Enum)) return false;
       else if (!(ID == b.ID)) return false;
@@ -423,7 +423,7 @@ namespace ME.EShop.DataEx
     /// Unsaved records (ID &lt;= 0) return an empty array instead of querying for orders.
     /// </summary>
     public virtual ObjednavkaEx[] Kids_ObjednavkyEx
-    { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaEx, int>("ZpusobDodaniID", ID, a => a.ZpusobDodaniID) : (ObjednavkaEx[])new ObjednavkaEx[0]; } }
+    { get { return ID > 0 ? DataSource.SelectWhereArray<ObjednavkaEx, int>("ZpusobDodaniID", ID, a => a.ZpusobDodaniID) : new ObjednavkaEx[0]; } }
     /// <summary>
     /// A record counts as empty only when module, name and order are all empty.
     /// </summary>
@@ -444,7 +444,7 @@ namespace ME.EShop.DataEx
     /// </summary>
     public override bool EqualsDataEx(ObjednavkaExZpusobDodani b)
     {
-      if (b == (ObjednavkaExZpusobDodani)null) return false;
+      if (b == null) return false;
       else if (!EqualsEx(b)) return false;
       else if (!(ID == b.ID)) return false;
       else if (!(ModuleNamedID == b.ModuleNamedID)) return false;

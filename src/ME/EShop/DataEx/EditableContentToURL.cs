@@ -72,9 +72,9 @@ namespace ME.EShop.DataEx
         {
             switch (strName)
             {
-                case "EditableContentID": EditableContentID = ((object)strValue).ToIntOrDefault(); break;
-                case "ID": ID = ((object)strValue).ToIntOrDefault(); break;
-                case "UrlID": UrlID = ((object)strValue).ToIntOrDefault(); break;
+                case "EditableContentID": EditableContentID = strValue.ToIntOrDefault(); break;
+                case "ID": ID = strValue.ToIntOrDefault(); break;
+                case "UrlID": UrlID = strValue.ToIntOrDefault(); break;
             }
         }
 
@@ -121,7 +121,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return ((int)EditableContentID).IsEmpty() && ((int)UrlID).IsEmpty();
+                return EditableContentID.IsEmpty() && UrlID.IsEmpty();
             }
         }
 

@@ -60,8 +60,8 @@ namespace ME.EShop.DataEx
         {
             switch (strName)
             {
-                case "EditableContentID": EditableContentID = ((object)strValue).ToIntOrDefault(); break;
-                case "ID": ID = ((object)strValue).ToIntOrDefault(); break;
+                case "EditableContentID": EditableContentID = strValue.ToIntOrDefault(); break;
+                case "ID": ID = strValue.ToIntOrDefault(); break;
                 // Names are stored in export form in text files and are converted back here.
                 case "Nazev": Nazev = Utils.ToStringFromExport(strValue); break;
             }
@@ -118,7 +118,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return ((int)EditableContentID).IsEmpty() && ((string)Nazev).IsEmpty();
+                return EditableContentID.IsEmpty() && Nazev.IsEmpty();
             }
         }
 

@@ -51,7 +51,7 @@ namespace ME.EShop.DataEx
         {
             switch (strName)
             {
-                case "ID": ID = ((object)strValue).ToIntOrDefault(); break;
+                case "ID": ID = strValue.ToIntOrDefault(); break;
                 case "Name": Name = Utils.ToStringFromExport(strValue); break;
             }
         }
@@ -107,7 +107,7 @@ namespace ME.EShop.DataEx
             {
                 // Only the name decides emptiness, so a section without a name counts as empty
                 // whatever its ID.
-                return ((string)Name).IsEmpty();
+                return Name.IsEmpty();
             }
         }
 

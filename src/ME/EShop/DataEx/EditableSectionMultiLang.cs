@@ -60,10 +60,10 @@ namespace ME.EShop.DataEx
         {
             switch (strName)
             {
-                case "EditableContentID": EditableContentID = ((object)strValue).ToIntOrDefault(); break;
-                case "EditableSectionMultiID": EditableSectionMultiID = ((object)strValue).ToIntOrDefault(); break;
-                case "ID": ID = ((object)strValue).ToIntOrDefault(); break;
-                case "LanguageID": LanguageID = ((object)strValue).ToIntOrDefault(); break;
+                case "EditableContentID": EditableContentID = strValue.ToIntOrDefault(); break;
+                case "EditableSectionMultiID": EditableSectionMultiID = strValue.ToIntOrDefault(); break;
+                case "ID": ID = strValue.ToIntOrDefault(); break;
+                case "LanguageID": LanguageID = strValue.ToIntOrDefault(); break;
             }
         }
 
@@ -116,7 +116,7 @@ namespace ME.EShop.DataEx
             get
             {
                 // The row counts as empty only when all three references are zero.
-                return ((int)EditableContentID).IsEmpty() && ((int)EditableSectionMultiID).IsEmpty() && ((int)LanguageID).IsEmpty();
+                return EditableContentID.IsEmpty() && EditableSectionMultiID.IsEmpty() && LanguageID.IsEmpty();
             }
         }
 

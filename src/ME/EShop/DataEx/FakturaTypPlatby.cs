@@ -42,8 +42,8 @@ namespace ME.EShop.DataEx
     public override void ReadFrom(SqlDataReader rd)
     {
       // ReadFromFinish must stay last so it runs after every column has been assigned.
-      ID = (int)rd.GetInt32("ID");
-      Nazev = (string)rd.GetString("Nazev");
+      ID = rd.GetInt32("ID");
+      Nazev = rd.GetString("Nazev");
       ReadFromFinish();
     }
 

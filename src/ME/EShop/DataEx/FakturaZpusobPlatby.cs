@@ -37,8 +37,8 @@ namespace ME.EShop.DataEx
 
     public override void ReadFrom(SqlDataReader rd)
     {
-      ID = (int)rd.GetInt32("ID");
-      Nazev = (string)rd.GetString("Nazev");
+      ID = rd.GetInt32("ID");
+      Nazev = rd.GetString("Nazev");
       // ReadFromFinish must stay after all column assignments.
       ReadFromFinish();
     }

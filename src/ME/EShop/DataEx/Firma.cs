@@ -52,14 +52,14 @@ namespace ME.EShop.DataEx
 
     public override void ReadFrom(SqlDataReader rd)
     {
-      DIC = (string)rd.GetString("DIC");
-      IC = (string)rd.GetString("IC");
-      ID = (int)rd.GetInt32("ID");
-      Jmeno = (string)rd.GetString("Jmeno");
-      Nazev = (string)rd.GetString("Nazev");
-      ObchodniRejstrik = (string)rd.GetString("ObchodniRejstrik");
-      Prijmeni = (string)rd.GetString("Prijmeni");
-      SubjektID = (int)rd.GetInt32("SubjektID");
+      DIC = rd.GetString("DIC");
+      IC = rd.GetString("IC");
+      ID = rd.GetInt32("ID");
+      Jmeno = rd.GetString("Jmeno");
+      Nazev = rd.GetString("Nazev");
+      ObchodniRejstrik = rd.GetString("ObchodniRejstrik");
+      Prijmeni = rd.GetString("Prijmeni");
+      SubjektID = rd.GetInt32("SubjektID");
       // Must run after every field is assigned.
       ReadFromFinish();
     }

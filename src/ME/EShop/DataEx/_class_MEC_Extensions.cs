@@ -132,16 +132,16 @@ namespace ME.EShop.DataEx
 			switch (strName)
 			{
                 case "EditableContentID":
-                    EditableContentID = ((object)strValue).ToIntOrDefault(0);
+                    EditableContentID = strValue.ToIntOrDefault(0);
                     break;
                 case "ID":
-                    ID = ((object)strValue).ToIntOrDefault(0);
+                    ID = strValue.ToIntOrDefault(0);
                     break;
                 case "KategorieID":
-                    KategorieID = ((object)strValue).ToIntOrDefault(0);
+                    KategorieID = strValue.ToIntOrDefault(0);
                     break;
                 case "LanguageID":
-                    LanguageID = ((object)strValue).ToIntOrDefault(0);
+                    LanguageID = strValue.ToIntOrDefault(0);
                     break;
                 case "MetaDescription":
                     MetaDescription = Utils.ToStringFromExport(strValue);
@@ -156,7 +156,7 @@ namespace ME.EShop.DataEx
                     Title = Utils.ToStringFromExport(strValue);
                     break;
                 case "UrlID":
-                    UrlID = ((object)strValue).ToIntOrDefault(0);
+                    UrlID = strValue.ToIntOrDefault(0);
                     break;
             }
 		}
@@ -607,7 +607,7 @@ namespace ME.EShop.DataEx
                     Fax = Utils.ToStringFromExport(strValue);
                     break;
                 case "ID":
-                    ID = ((object)strValue).ToIntOrDefault(0);
+                    ID = strValue.ToIntOrDefault(0);
                     break;
                 case "Mobil1":
                     Mobil1 = Utils.ToStringFromExport(strValue);
