@@ -20,15 +20,13 @@ namespace ME.EShop.DataEx
 
         public static AkceCombo Create(Akce akce)
         {
-            var akceCombo = new AkceCombo(akce, false);
-            return akceCombo;
+            return new AkceCombo(akce, false);
         }
 
         public static AkceCombo CreateNew(Common.IDataManager dataSource)
         {
             var akceNew = new Akce(dataSource);
-            var akceNewCombo = Create(akceNew);
-            return akceNewCombo;
+            return Create(akceNew);
         }
 
 

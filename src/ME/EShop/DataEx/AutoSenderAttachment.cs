@@ -239,8 +239,7 @@ namespace ME.EShop.DataEx
      // Returns a new formatter with no columns on each call.
      get
      {
-      ME.DataGridEx.GridFormatter gf = new ME.DataGridEx.GridFormatter();
-	  return gf;
+	  return new ME.DataGridEx.GridFormatter();
      }
     }
 

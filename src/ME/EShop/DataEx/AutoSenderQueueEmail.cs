@@ -318,9 +318,7 @@ public static GridFormatter GridFormat
 {
 	get
 	{
-		GridFormatter gf = new GridFormatter();
-		 
-		return gf;
+		return new GridFormatter();
 	}
 }
 

@@ -134,8 +134,7 @@ namespace ME.EShop.DataEx
 		public static GridFormatter GridFormat
 		{
 			get {
-				GridFormatter a = new GridFormatter();
-				return a;
+				return new GridFormatter();
 			}
 		}
 

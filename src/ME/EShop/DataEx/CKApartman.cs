@@ -240,8 +240,7 @@ namespace ME.EShop.DataEx
 		{
 			get
 			{
-				ME.DataGridEx.GridFormatter ret = new ME.DataGridEx.GridFormatter();
-				return ret;
+				return new ME.DataGridEx.GridFormatter();
 			}
 		}
 

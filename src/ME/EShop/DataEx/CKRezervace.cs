@@ -770,8 +770,7 @@ namespace ME.EShop.DataEx
                 // The season is taken from the hotel stored on this row at the stay start date.
                 // This may differ from HotelComputed, which reads the hotel from the linked
                 // reservation.
-                CKSezona s = this.Hotel.GetSezonaProDatum(this.TerminOd);
-                return s;
+                return this.Hotel.GetSezonaProDatum(this.TerminOd);
             }
         }
         

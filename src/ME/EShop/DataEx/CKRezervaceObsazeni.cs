@@ -26,8 +26,7 @@ namespace ME.EShop.DataEx
 				return -1;
 
 			string cislo = strMappingName.Substring( RoomIdent.Length );
-			int    cislo1 = System.Int32.Parse( cislo );
-			return cislo1;
+			return System.Int32.Parse( cislo );
 		}
 
 		public	CKApartman[]	Apartmany

@@ -344,8 +344,7 @@ namespace ME.EShop.DataEx
 			{
 				// The season is chosen by the start of the earliest term. This needs Hotel to be
 				// set.
-				CKSezona sezona = this.Hotel.GetSezonaProDatum(this.TerminOd);
-				return sezona;
+				return this.Hotel.GetSezonaProDatum(this.TerminOd);
 			}
 		}
 		
@@ -672,8 +671,7 @@ namespace ME.EShop.DataEx
 		/// </summary>
 		public RezervaceTermin AddTermin(RezervacniJednotka jednotka, DateTime dtOd, DateTime dtDo)
 		{
-			RezervaceTermin term = this.RezervaceShell.AddTermin(jednotka, jednotka.CasovaJednotka.Accomodate(dtOd), jednotka.CasovaJednotka.Accomodate(dtDo));
-			return term;
+			return this.RezervaceShell.AddTermin(jednotka, jednotka.CasovaJednotka.Accomodate(dtOd), jednotka.CasovaJednotka.Accomodate(dtDo));
 		}
 
 		public void AddTerminACenovePolozky(RezervacniJednotka jednotka, DateTime dtOd, DateTime dtDo, int nPocet)

@@ -271,8 +271,7 @@ namespace ME.EShop.DataEx
             // No columns are configured, so the grid falls back to its own default layout.
             get
             {
-                GridFormatter aa = new GridFormatter();
-                return aa;
+                return new GridFormatter();
             }
         }
 

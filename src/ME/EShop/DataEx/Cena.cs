@@ -795,9 +795,7 @@ namespace ME.EShop.DataEx
       {
         var ccBase = GetCenaBezDPH(DataSource.Status.DefaultCurrency, skupina);
         if (currency.KurzKHlavniMene <= 0) throw new Exception(String.Format("Je nastaven nesmyslný kurs {0} k CZK: {1}", currency.Code, currency.KurzKHlavniMene));
-        var a = currency.ConvertDefaultCurrencyToThis(ccBase);
-
-        return a;
+        return currency.ConvertDefaultCurrencyToThis(ccBase);
       }
 
       return decimal.Zero;
@@ -855,9 +853,7 @@ namespace ME.EShop.DataEx
       {
         var ccSDPH = GetCenaSDPH(DataSource.Status.DefaultCurrency, skupina);
         if (currency.KurzKHlavniMene <= 0) throw new Exception(String.Format("Je nastaven nesmyslný kurs {0} k CZK: {1}", currency.Code, currency.KurzKHlavniMene));
-        var a = currency.ConvertDefaultCurrencyToThis(ccSDPH, true);
-
-        return a;
+        return currency.ConvertDefaultCurrencyToThis(ccSDPH, true);
       }
 
       return decimal.Zero;

@@ -31,9 +31,7 @@ namespace ME.EShop.DataEx
 		{
 			get
 			{
-				GridFormatter ret = new GridFormatter();
-
-				return ret;
+				return new GridFormatter();
 			}
 		}
 		

@@ -110,8 +110,7 @@ namespace ME.EShop.DataEx
     {
       get
       {
-        ME.DataGridEx.GridFormatter f = new ME.DataGridEx.GridFormatter();
-        return f;
+        return new ME.DataGridEx.GridFormatter();
       }
     }
     #endregion

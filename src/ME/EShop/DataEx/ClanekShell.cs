@@ -333,8 +333,7 @@ namespace ME.EShop.DataEx
         private ClanekLangSpecShell GetLangSpecShell(Language lang)
         {
             if (lang.IsDefaultLanguage) throw new Exception("Chyba v datech: GetLangSpecShell()");
-            var specShell = arrLangSpec[lang.ID];
-            return specShell;
+            return arrLangSpec[lang.ID];
         }
         #endregion
 

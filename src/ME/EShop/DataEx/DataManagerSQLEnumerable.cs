@@ -50,9 +50,7 @@ namespace ME.EShop.DataEx {
 			public bool MoveNext() {
 				if (this.sqlReader == null) return false;
 
-				var ret = this.sqlReader.Read();
-
-				return ret;
+				return this.sqlReader.Read();
 			} // IEnumerator.MoveNext
 
 			public void Dispose() {

@@ -142,8 +142,7 @@ namespace ME.EShop.DataEx
 		{
 			get
 			{
-				DiskusniPrispevek[] arrPrisp = DiskusniPrispevek.PrispevkyPodleData(this, DataSource);
-				return arrPrisp;
+				return DiskusniPrispevek.PrispevkyPodleData(this, DataSource);
 			}
 		}
 
@@ -168,8 +167,7 @@ namespace ME.EShop.DataEx
 		{
 			get
 			{
-				DiskusniPrispevek a = DiskusniPrispevek.PosledniPrispevek(this, DataSource);
-				return a;
+				return DiskusniPrispevek.PosledniPrispevek(this, DataSource);
 			}
 		}
 		

@@ -156,8 +156,7 @@ namespace ME.EShop.DataEx
     {
       get
       {
-        var f = new GridFormatter();
-        return f;
+        return new GridFormatter();
       }
     }
 

@@ -859,8 +859,7 @@ namespace ME.EShop.DataEx
             // Builds the complete invoice number as series + "CH" + sequence padded to at least
             // three digits + "E". In 2024 with sequence 7 this gives "24CH007E". Sequence 1234 is
             // not cut and gives "24CH1234E".
-            string strCelkove = (nRada)+"CH"+strCislo+"E";
-            return strCelkove; 
+            return (nRada)+"CH"+strCislo+"E"; 
         }
 
         public long ComputeVariabil(long nCislo)
@@ -874,8 +873,7 @@ namespace ME.EShop.DataEx
             // "24" + "007" = 24007. It has to agree with ComputeKompletniCislo, so change both
             // together.
             string strCelkove = nRada+strCislo;
-            long nCelkove = long.Parse(strCelkove);
-            return nCelkove;
+            return long.Parse(strCelkove);
         }
 
         public int AktualniRadaFaktury()
@@ -895,8 +893,7 @@ namespace ME.EShop.DataEx
             // Takes the highest sequence within the current year's series and adds one, so
             // numbering starts again in each new year. When the series has no invoices yet, the
             // start value comes from MaxOrDefault's default plus one.
-            long nVolne = aFaktury.Where(a=>a.CisloRady == nRada).MaxOrDefault(a=>a.CisloFakturyInt) + 1;
-            return nVolne;
+            return aFaktury.Where(a=>a.CisloRady == nRada).MaxOrDefault(a=>a.CisloFakturyInt) + 1;
         }
     }
 }

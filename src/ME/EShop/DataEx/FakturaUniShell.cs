@@ -338,8 +338,7 @@ namespace ME.EShop.DataEx
          if (strCisloFa.Length < 3)
             strCisloFa = strCisloFa.FillLeft('0', 3);
 
-         string ret = nRada + "CH" + strCisloFa + "E";
-         return ret;
+         return nRada + "CH" + strCisloFa + "E";
       }
 
       /// <summary>
@@ -353,9 +352,7 @@ namespace ME.EShop.DataEx
             strCisloFa = strCisloFa.FillLeft('0', 3);
 
          string s = nRada + strCisloFa;
-         long ret = long.Parse(s);
-
-         return ret;
+         return long.Parse(s);
       }
 
       private int AktualniRadaFaktury()
@@ -371,9 +368,7 @@ namespace ME.EShop.DataEx
          // znovu prepocitat od hardisku - neco jineho mohlo mezitim zapsat na HDD
          var arr = dataSource.SelectAll<FakturaUni>().ToArray();
          // Gives 1 when the year has no invoices yet.
-         long nCislo = arr.Where(a => a.CisloRady == nRada).MaxOrDefault(a => a.CisloFakturyInt) + 1;
-
-         return nCislo;
+         return arr.Where(a => a.CisloRady == nRada).MaxOrDefault(a => a.CisloFakturyInt) + 1;
       }
 
    }

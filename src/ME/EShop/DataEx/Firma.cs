@@ -477,8 +477,7 @@ namespace ME.EShop.DataEx
     {
       get
       {
-        var f = new GridFormatter();
-        return f;
+        return new GridFormatter();
       }
     }
 
@@ -560,8 +559,7 @@ namespace ME.EShop.DataEx
     /// </summary>
     internal I_Firma_Data SaveToData()
     {
-      var data = DataSource.CF.Cms.VisitorStatusServices.NewFirma(SubjektID.NullifyZero(true), Nazev.NullifyEmpty(true), IC.NullifyEmpty(true), DIC.NullifyEmpty(true), ObchodniRejstrik.NullifyEmpty(true), Jmeno.NullifyEmpty(true), Prijmeni.NullifyEmpty(true));
-      return data;
+      return DataSource.CF.Cms.VisitorStatusServices.NewFirma(SubjektID.NullifyZero(true), Nazev.NullifyEmpty(true), IC.NullifyEmpty(true), DIC.NullifyEmpty(true), ObchodniRejstrik.NullifyEmpty(true), Jmeno.NullifyEmpty(true), Prijmeni.NullifyEmpty(true));
     }
 
 

@@ -65,8 +65,7 @@ namespace ME.EShop.DataEx
     {
       get
       {
-        ME.DataGridEx.GridFormatter formatter = new ME.DataGridEx.GridFormatter();
-        return formatter;
+        return new ME.DataGridEx.GridFormatter();
       }
     }
 

@@ -166,8 +166,7 @@ public class FormularMessageData : BaseDataObjectEx<FormularMessageData> {
 
 		public static ME.DataGridEx.GridFormatter GridFormat {
 			get {
-				var gf=new ME.DataGridEx.GridFormatter();
-				return gf;
+				return new ME.DataGridEx.GridFormatter();
 			}
 		}
 

@@ -326,8 +326,7 @@ public class Fotogalerie : BaseDataObjectEx<Fotogalerie>, IHasChanged, IHasStore
 		public Fotogalerie[] CanUseAsParent { get {
 			var all=DataSource.SelectAll<Fotogalerie>().ToArray();
 			var kidsAndSelf=AllKidsAndSelf.ToArray();
-			var strategies=all.JustInTheFirst(kidsAndSelf, a=>a.ID).ToArray();
-			return strategies;
+			return all.JustInTheFirst(kidsAndSelf, a=>a.ID).ToArray();
 		} }
 
 #endregion

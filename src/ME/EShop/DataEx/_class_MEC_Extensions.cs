@@ -881,8 +881,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                ME.DataGridEx.GridFormatter format = new ME.DataGridEx.GridFormatter();
-                return format;
+                return new ME.DataGridEx.GridFormatter();
             }
         }
         /// <summary>

@@ -149,8 +149,7 @@ namespace ME.EShop.DataEx
 
         HodnotaCombo IHasDuplicate<HodnotaCombo>.Duplicate()
         {
-            HodnotaCombo clone = new HodnotaCombo(this, true);
-            return clone;
+            return new HodnotaCombo(this, true);
         }
         #endregion
 
@@ -162,8 +161,7 @@ namespace ME.EShop.DataEx
 
             // StoredValue() is resolved on the base Hodnota, not this interface method, so this
             // wraps the stored state in a fresh non-duplicating combo rather than recursing.
-            HodnotaCombo item = new HodnotaCombo(this.StoredValue(), false);
-            return item;
+            return new HodnotaCombo(this.StoredValue(), false);
         }
 
         #endregion
@@ -291,8 +289,7 @@ namespace ME.EShop.DataEx
         }
         HodnotaVyctovaCombo IHasDuplicate<HodnotaVyctovaCombo>.Duplicate()
         {
-            HodnotaVyctovaCombo clone = new HodnotaVyctovaCombo(this, true);
-            return clone;
+            return new HodnotaVyctovaCombo(this, true);
         }
     }
 
@@ -454,8 +451,7 @@ namespace ME.EShop.DataEx
 
         override public InfoHodnotaProduktu Duplicate()
         {
-            InfoHodnotaProduktu clone = new InfoHodnotaProduktuCombo(this, true);
-            return clone;
+            return new InfoHodnotaProduktuCombo(this, true);
         }
 
 
@@ -597,8 +593,7 @@ namespace ME.EShop.DataEx
             IHasDuplicate<InfoHodnotaProduktuCombo>.Duplicate()
         {
 
-            InfoHodnotaProduktuCombo clone = new InfoHodnotaProduktuCombo(this, true);
-            return clone;
+            return new InfoHodnotaProduktuCombo(this, true);
         }
     }
     }
