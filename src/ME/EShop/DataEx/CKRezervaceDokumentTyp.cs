@@ -130,7 +130,7 @@ namespace ME.EShop.DataEx
 		};
 		public override string[] DataMemberNames => DATA_MEMBER_NAMES;
 		protected string _strEnum;
-		[MaxLength( 150 )]
+		[MaxLength( Enum_MaxLength )]
 		public virtual string Enum
 		{
 			get { return _strEnum; }

@@ -120,7 +120,7 @@ namespace ME.EShop.DataEx
 		public virtual int CKRezervaceID { get; set; }
 		public virtual System.DateTime DatumVystaveni { get; set; }
 		protected string _strEmail;
-		[MaxLength( 250 )]
+		[MaxLength( Email_MaxLength )]
 		public virtual string Email
 		{
 			get { return _strEmail; }

@@ -187,9 +187,8 @@ namespace ME.EShop.DataEx
             get { return _strAlias; }
             set
             {
-                // Values longer than 250 characters are rejected before they are stored, matching
-                // Alias_MaxLength.
-                Utils__.CheckLength(value, "Alias", 250);
+                // Values longer than Alias_MaxLength characters are rejected before they are stored.
+                Utils__.CheckLength(value, "Alias", Alias_MaxLength);
                 _strAlias = value;
             }
         }
@@ -199,7 +198,7 @@ namespace ME.EShop.DataEx
             get { return _strNazev; }
             set
             {
-                Utils__.CheckLength(value, "Nazev", 250);
+                Utils__.CheckLength(value, "Nazev", Nazev_MaxLength);
                 _strNazev = value;
             }
         }

@@ -801,8 +801,7 @@ IDrobeckovaNavigace
         get { return _strNazev; }
         set
         {
-            // The limit is written as a literal here; it must stay in step with Nazev_MaxLength.
-            Utils__.CheckLength(value, "Nazev", 250);
+            Utils__.CheckLength(value, "Nazev", Nazev_MaxLength);
             _strNazev = value;
         }
     }
@@ -826,8 +825,7 @@ IDrobeckovaNavigace
         get { return _strTitle; }
         set
         {
-            // The limit is written as a literal here; it must stay in step with Title_MaxLength.
-            Utils__.CheckLength(value, "Title", 250);
+            Utils__.CheckLength(value, "Title", Title_MaxLength);
             _strTitle = value;
         }
     }

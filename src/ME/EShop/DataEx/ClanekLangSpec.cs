@@ -117,9 +117,7 @@ namespace ME.EShop.DataEx
 			    get { return _strNazev; }
 			    set
 			    { 
-			    // Uses the literal 250, which equals Nazev_MaxLength; keep both in step if the
-			    // limit changes.
-			    Utils__.CheckLength(value, "Nazev", 250);
+			    Utils__.CheckLength(value, "Nazev", Nazev_MaxLength);
 			    _strNazev= value;  }
 			  }
 //! Podtitul
@@ -143,9 +141,7 @@ namespace ME.EShop.DataEx
 			    get { return _strTitle; }
 			    set
 			    { 
-			    // Uses the literal 250, which equals Title_MaxLength; keep both in step if the
-			    // limit changes.
-			    Utils__.CheckLength(value, "Title", 250);
+			    Utils__.CheckLength(value, "Title", Title_MaxLength);
 			    _strTitle= value;  }
 			  }
 

@@ -101,8 +101,8 @@ namespace ME.EShop.DataEx
 
         public override string[] DataMemberNames { get { return DATA_MEMBER_NAMES; } }
         public virtual int LanguageID { get; set; }
-        public virtual string Slovo { get { return _strSlovo; } set { Utils__.CheckLength(value, "Slovo", 150); _strSlovo = value; } }
-        public virtual string SlovoBezDiakritiky { get { return _strSlovoBezDiakritiky; } set { Utils__.CheckLength(value, "SlovoBezDiakritiky", 150); _strSlovoBezDiakritiky = value; } }
+        public virtual string Slovo { get { return _strSlovo; } set { Utils__.CheckLength(value, "Slovo", Slovo_MaxLength); _strSlovo = value; } }
+        public virtual string SlovoBezDiakritiky { get { return _strSlovoBezDiakritiky; } set { Utils__.CheckLength(value, "SlovoBezDiakritiky", SlovoBezDiakritiky_MaxLength); _strSlovoBezDiakritiky = value; } }
 
         public virtual Language Language { get { return DataSource.SelectByID<Language>(LanguageID); } set { LanguageID = value == null ? 0 : value.ID; } }
 
