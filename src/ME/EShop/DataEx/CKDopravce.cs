@@ -32,12 +32,12 @@ namespace ME.EShop.DataEx
     /// </summary>
     public static CKDopravce FindOneByNazev(string strNazev, IDataManager dataSource)
     {
-      ArrayList tmp = new ArrayList();        
+      ArrayList arrFound = new ArrayList();        
       foreach(CKDopravce dopravce in dataSource.SelectAll<CKDopravce>())      
-        if (dopravce.Nazev == strNazev) tmp.Add(dopravce);      
+        if (dopravce.Nazev == strNazev) arrFound.Add(dopravce);      
       
-      if (tmp.Count > 1) throw new Exception("Chyba: více dopravců má stejný název: " + strNazev);
-      if (tmp.Count == 1) return tmp[0] as CKDopravce;
+      if (arrFound.Count > 1) throw new Exception("Chyba: více dopravců má stejný název: " + strNazev);
+      if (arrFound.Count == 1) return arrFound[0] as CKDopravce;
       return null;
     }
     public static GridFormatter GridFormat

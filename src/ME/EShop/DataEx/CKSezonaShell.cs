@@ -28,11 +28,11 @@ namespace ME.EShop.DataEx
 			ret.arrCenovePolozky.Clear();
 			ret.arrTerminy.Clear();
 			foreach(CKSezonaCenovaPolozkaShell o in this.CenovePolozkyCK) {
-				CKSezonaCenovaPolozkaShell o2=o.Duplicate();
+				CKSezonaCenovaPolozkaShell copy=o.Duplicate();
 				// The copy is detached from the source season. UpdateSmart sets the owning season
 				// again when the copy is saved.
-				o2.Sezona=null;
-				ret.arrCenovePolozky.Add(o2);
+				copy.Sezona=null;
+				ret.arrCenovePolozky.Add(copy);
 			}
 			return ret;
 		}
@@ -47,24 +47,24 @@ namespace ME.EShop.DataEx
 			ret.sezona.ID=0;
 			ret.arrTerminy.Clear();
 			foreach(CKTerminVSezone o in this.Terminy) {
-				CKTerminVSezone o2=o.Clone();
+				CKTerminVSezone copy=o.Clone();
 				// Each term copy gets ID 0, so saving inserts it instead of updating the source
 				// term.
-				o2.ID=0;
+				copy.ID=0;
 				// 364 days is 52 weeks, so weekdays are kept. A Saturday-to-Saturday term stays
 				// Saturday to Saturday and lands one calendar day earlier, or two days earlier
 				// when 29 February falls in between.
-				o2.TerminOd=o2.TerminOd.AddDays(364);
-				o2.TerminDo=o2.TerminDo.AddDays(364);
+				copy.TerminOd=copy.TerminOd.AddDays(364);
+				copy.TerminDo=copy.TerminDo.AddDays(364);
 				// The season copy still has ID 0 here, so SezonaID stays 0 until UpdateSmart links
 				// the term to the saved season.
-				ret.AddTermin(o2);
+				ret.AddTermin(copy);
 			}
 			ret.arrCenovePolozky.Clear();
 			foreach(CKSezonaCenovaPolozkaShell o in this.CenovePolozkyCK) {			
-				CKSezonaCenovaPolozkaShell o2=o.Duplicate();
-				o2.Sezona=null;
-				ret.arrCenovePolozky.Add(o2);
+				CKSezonaCenovaPolozkaShell copy=o.Duplicate();
+				copy.Sezona=null;
+				ret.arrCenovePolozky.Add(copy);
 			}		
 			return ret;
 		}

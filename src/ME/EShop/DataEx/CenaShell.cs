@@ -318,9 +318,9 @@ namespace ME.EShop.DataEx
 			ret.arrCJM.Clear();
 			foreach( CenaJedneMeny cjm in this.arrCJM )
 			{
-				CenaJedneMeny cjm1 = cjm.Duplicate();
-				cjm1.ID = 0;
-				ret.arrCJM.Add( cjm1 );
+				CenaJedneMeny cjmCopy = cjm.Duplicate();
+				cjmCopy.ID = 0;
+				ret.arrCJM.Add( cjmCopy );
 			}
 
 			return ret;
@@ -340,9 +340,9 @@ namespace ME.EShop.DataEx
 			ret.arrCJM.Clear();
 			foreach( CenaJedneMeny cjm in this.arrCJM )
 			{
-				CenaJedneMeny cjm1 = cjm.Duplicate();
-				cjm1.ID = 0;
-				ret.arrCJM.Add( cjm1 );
+				CenaJedneMeny cjmCopy = cjm.Duplicate();
+				cjmCopy.ID = 0;
+				ret.arrCJM.Add( cjmCopy );
 			}
 
 			return ret;

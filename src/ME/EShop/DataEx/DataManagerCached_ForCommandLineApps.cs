@@ -34,22 +34,22 @@ namespace ME.EShop.DataEx
             DataManager_Shopconnect_Client dataManagerClient = new DataManager_Shopconnect_Client( shopconnect, dataExClassFactory );
             dataManagerClient.Status = new Status( dataManagerClient, WebURL, feeder );
 
-            DataManagerCached source2 = new DataManagerCached( dataManagerClient, dataExClassFactory, RemoteConnectorClient );
-            source2.Status = new Status( source2, WebURL, feeder );
-            source.DataSource = source2;
+            DataManagerCached dataManagerCached = new DataManagerCached( dataManagerClient, dataExClassFactory, RemoteConnectorClient );
+            dataManagerCached.Status = new Status( dataManagerCached, WebURL, feeder );
+            source.DataSource = dataManagerCached;
 
 
-            dataExClassFactory.DataSource = source2;
-            shopconnect.SetDataSourceCached( source2 );
+            dataExClassFactory.DataSource = dataManagerCached;
+            shopconnect.SetDataSourceCached( dataManagerCached );
 
             // The check runs after the factory and the connection point at the cached manager, but
             // before the notifier is wired.
-            UserGroup userGroup = Shopconnect.ProcessCheckPassword( WebURL, UserName, Password, source2 );
-            source2.Status.Init( UserName, userGroup, source2 );
+            UserGroup userGroup = Shopconnect.ProcessCheckPassword( WebURL, UserName, Password, dataManagerCached );
+            dataManagerCached.Status.Init( UserName, userGroup, dataManagerCached );
 
-            notifier.DataManagerCached = source2;
+            notifier.DataManagerCached = dataManagerCached;
 
-            return source2;
+            return dataManagerCached;
         }
 
         class Notifier

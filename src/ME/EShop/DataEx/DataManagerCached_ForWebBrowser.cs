@@ -36,13 +36,13 @@ namespace ME.EShop.DataEx
         {
             CurrentStatusFeederData source = new CurrentStatusFeederData();
             var feeder = source.CreateFeeder( ()=>null );
-            DataManagerCached x = Create( WebURL, strUserName, strPassword, feeder );
-            source.DataSource = x;
+            DataManagerCached dataManagerCached = Create( WebURL, strUserName, strPassword, feeder );
+            source.DataSource = dataManagerCached;
 
-            UserGroup userGroup = Shopconnect.ProcessCheckPassword( WebURL, strUserName, strPassword, x );
-            x.Status.Init( strUserName, userGroup, x );
+            UserGroup userGroup = Shopconnect.ProcessCheckPassword( WebURL, strUserName, strPassword, dataManagerCached );
+            dataManagerCached.Status.Init( strUserName, userGroup, dataManagerCached );
 
-            return x;
+            return dataManagerCached;
         }
 
 
@@ -71,17 +71,17 @@ namespace ME.EShop.DataEx
             DataManager_Shopconnect_Client dataManagerClient = new DataManager_Shopconnect_Client( shopconnect, dataExClassFactory );
             dataManagerClient.Status = new Status( dataManagerClient, WebURL, StatusFeeder );
 
-            DataManagerCached x = new DataManagerCached( dataManagerClient, dataExClassFactory, rc );
-            x.Status = new Status( x, WebURL, StatusFeeder );
+            DataManagerCached dataManagerCached = new DataManagerCached( dataManagerClient, dataExClassFactory, rc );
+            dataManagerCached.Status = new Status( dataManagerCached, WebURL, StatusFeeder );
 
             // The factory and the connection are pointed at the cached manager, not the client, so
             // objects they create read through the cache.
-            dataExClassFactory.DataSource = x;
-            shopconnect.SetDataSourceCached( x );
+            dataExClassFactory.DataSource = dataManagerCached;
+            shopconnect.SetDataSourceCached( dataManagerCached );
 
-            notifier.DataManagerCached = x;
+            notifier.DataManagerCached = dataManagerCached;
 
-            return x;
+            return dataManagerCached;
         }
 
         class Notifier

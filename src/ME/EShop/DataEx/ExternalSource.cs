@@ -142,9 +142,9 @@ namespace ME.EShop.DataEx
 		/// </summary>
 		public Vlastnost GetVlastnostText(string strName)
 		{
-			var vlastnost0 = DictVlastnosti[strName];
+			var vlastnostCached = DictVlastnosti[strName];
 
-			if (vlastnost0 != null) return vlastnost0;
+			if (vlastnostCached != null) return vlastnostCached;
 
 			var vlastnost = Vlastnost.FindOneByNazev(strName, DataSource);
 			if (vlastnost == null) vlastnost = Vlastnost.FindOrCreateByNazev(strName, TypVlastnosti_ETyp.typText, DataSource);
@@ -438,10 +438,10 @@ namespace ME.EShop.DataEx
 
 				if (strLineParts.Length != 2) throw new Exception("Syntax error in file " + strFile + ", line:\n" + strLine);
 
-				var k1 = strLineParts[0].Trim();
-				var k2 = strLineParts[1].Trim();
+				var strSource = strLineParts[0].Trim();
+				var strTarget = strLineParts[1].Trim();
 
-				DictMappingTable[k1] = k2;
+				DictMappingTable[strSource] = strTarget;
 			}
 		}
 

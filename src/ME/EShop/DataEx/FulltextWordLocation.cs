@@ -421,8 +421,8 @@ public partial class FulltextWordLocation : BaseDataObjectEx<FulltextWordLocatio
       // skips the save.
       if (arrRefreshedLoc.ContainsKey(wordLoc.DebugIdent))
         {
-        FulltextWordLocation wordLoc2 = arrRefreshedLoc[wordLoc.DebugIdent];
-        Boolean bIsEq = wordLoc.Equals(wordLoc2);
+        FulltextWordLocation wordLocRefreshed = arrRefreshedLoc[wordLoc.DebugIdent];
+        Boolean bIsEq = wordLoc.Equals(wordLocRefreshed);
         }
       else
         {
