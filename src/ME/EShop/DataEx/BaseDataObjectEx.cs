@@ -289,8 +289,7 @@ namespace ME.EShop.DataEx
         {
             if ( ID <= 0 ) return true;
             T x = StoredValue();
-            bool r = Equals( x );
-            return !r;
+            return !Equals( x );
         }
 
         protected virtual void CopyToEx( T obj )

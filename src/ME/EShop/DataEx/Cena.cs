@@ -564,8 +564,7 @@ namespace ME.EShop.DataEx
 
     public bool HasCenaJedneMeny(Currency currency, CenovaSkupinaZakazniku skupina)
     {
-      var a = FindCenaJedneMeny(currency, skupina);
-      return a != null;
+      return FindCenaJedneMeny(currency, skupina) != null;
     }
 
     /// <summary>
