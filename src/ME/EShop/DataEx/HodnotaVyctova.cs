@@ -606,7 +606,7 @@ namespace ME.EShop.DataEx
       if (hodnotaVyctova == null)
         return null;
       else if (hodnotaVyctova is HodnotaVyctova)
-        return hodnotaVyctova as HodnotaVyctova;
+        return hodnotaVyctova;
       else
         throw new NotImplementedException();
     }
@@ -860,8 +860,8 @@ namespace ME.EShop.DataEx
       // value, so it falls through to the throw after the switch just like an unknown type name.
       switch (Vlastnost.TypVlastnosti.Nazev)
       {
-        case "Enum": return (decimal) HodnotaText.GetJoinedIntValue();
-        case "Int": return (decimal) HodnotaInt;
+        case "Enum": return HodnotaText.GetJoinedIntValue();
+        case "Int": return HodnotaInt;
         case "Decimal": return HodnotaDec;
         case "DateTime": break;// nehodnotitelný
         default: throw new ExceptionMessage("Neznámý typ vlastnosti: " + Vlastnost.TypVlastnosti.Nazev);

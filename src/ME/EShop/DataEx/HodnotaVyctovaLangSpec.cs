@@ -105,9 +105,9 @@ using FentaNex.Text;
             {
                 #region Import property
                 case "HodnotaText": this.HodnotaText = Utils.ToStringFromExport(strValue); break;
-                case "HodnotaVyctovaID": this.HodnotaVyctovaID = ((object)strValue).ToIntOrDefault(0); break;
-                case "ID": this.ID = ((object)strValue).ToIntOrDefault(0); break;
-                case "LanguageID": this.LanguageID = ((object)strValue).ToIntOrDefault(0); break;
+                case "HodnotaVyctovaID": this.HodnotaVyctovaID = strValue.ToIntOrDefault(0); break;
+                case "ID": this.ID = strValue.ToIntOrDefault(0); break;
+                case "LanguageID": this.LanguageID = strValue.ToIntOrDefault(0); break;
                 default:
                 #endregion
                 break;
@@ -186,9 +186,9 @@ using FentaNex.Text;
         /// empty.
         /// </summary>
         protected override bool IsEmptyRaw { get {
-            if(! ((string)HodnotaText).IsEmpty()) return false;
-            if(! ((int)HodnotaVyctovaID).IsEmpty()) return false;
-            if(! ((int)LanguageID).IsEmpty()) return false;
+            if(! HodnotaText.IsEmpty()) return false;
+            if(! HodnotaVyctovaID.IsEmpty()) return false;
+            if(! LanguageID.IsEmpty()) return false;
             return true;
         } }
 
@@ -209,7 +209,7 @@ using FentaNex.Text;
         public override bool Equals(HodnotaVyctovaLangSpec b) => this.EqualsDataEx(b);
 
         public override bool EqualsDataEx(HodnotaVyctovaLangSpec b) {
-            if((object)b == null) return false;
+            if(b == null) return false;
             if(! base.EqualsEx(b)) return false;
             if(! this.HodnotaText.EqualsNotNull(b.HodnotaText)) return false; 
             if(!(this.HodnotaVyctovaID == b.HodnotaVyctovaID)) return false; 

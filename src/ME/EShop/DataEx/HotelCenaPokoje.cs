@@ -119,17 +119,17 @@ using FentaNex.Sys.Globalization;
             switch (strName)
             {
                 #region Import property
-                case "ID": this.ID = ((object)strValue).ToIntOrDefault(0); break;
-                case "Luzko1CenaID": this.Luzko1CenaID = ((object)strValue).ToIntOrDefault(0); break;
-                case "Luzko2CenaID": this.Luzko2CenaID = ((object)strValue).ToIntOrDefault(0); break;
-                case "Luzko3CenaID": this.Luzko3CenaID = ((object)strValue).ToIntOrDefault(0); break;
-                case "Luzko4CenaID": this.Luzko4CenaID = ((object)strValue).ToIntOrDefault(0); break;
+                case "ID": this.ID = strValue.ToIntOrDefault(0); break;
+                case "Luzko1CenaID": this.Luzko1CenaID = strValue.ToIntOrDefault(0); break;
+                case "Luzko2CenaID": this.Luzko2CenaID = strValue.ToIntOrDefault(0); break;
+                case "Luzko3CenaID": this.Luzko3CenaID = strValue.ToIntOrDefault(0); break;
+                case "Luzko4CenaID": this.Luzko4CenaID = strValue.ToIntOrDefault(0); break;
                 // Uses cs-CZ culture; see the note on the method.
-                case "PlatiDo": this.PlatiDo = ((object)strValue).ToDateTimeOrDefault(Culture.csCZ); break;
-                case "PlatiOd": this.PlatiOd = ((object)strValue).ToDateTimeOrDefault(Culture.csCZ); break;
-                case "PokojID": this.PokojID = ((object)strValue).ToIntOrDefault(0); break;
-                case "Pristylka1CenaID": this.Pristylka1CenaID = ((object)strValue).ToIntOrDefault(0); break;
-                case "Pristylka2CenaID": this.Pristylka2CenaID = ((object)strValue).ToIntOrDefault(0); break;
+                case "PlatiDo": this.PlatiDo = strValue.ToDateTimeOrDefault(Culture.csCZ); break;
+                case "PlatiOd": this.PlatiOd = strValue.ToDateTimeOrDefault(Culture.csCZ); break;
+                case "PokojID": this.PokojID = strValue.ToIntOrDefault(0); break;
+                case "Pristylka1CenaID": this.Pristylka1CenaID = strValue.ToIntOrDefault(0); break;
+                case "Pristylka2CenaID": this.Pristylka2CenaID = strValue.ToIntOrDefault(0); break;
                 default:
                 #endregion
                 break;
@@ -303,15 +303,15 @@ using FentaNex.Sys.Globalization;
         /// Two default DateTime values and all-zero links make the record count as empty.
         /// </summary>
         protected override bool IsEmptyRaw { get {
-            if(! ((int)Luzko1CenaID).IsEmpty()) return false;
-            if(! ((int)Luzko2CenaID).IsEmpty()) return false;
-            if(! ((int)Luzko3CenaID).IsEmpty()) return false;
-            if(! ((int)Luzko4CenaID).IsEmpty()) return false;
-            if(! ((DateTime)PlatiDo).IsEmpty()) return false;
-            if(! ((DateTime)PlatiOd).IsEmpty()) return false;
-            if(! ((int)PokojID).IsEmpty()) return false;
-            if(! ((int)Pristylka1CenaID).IsEmpty()) return false;
-            if(! ((int)Pristylka2CenaID).IsEmpty()) return false;
+            if(! Luzko1CenaID.IsEmpty()) return false;
+            if(! Luzko2CenaID.IsEmpty()) return false;
+            if(! Luzko3CenaID.IsEmpty()) return false;
+            if(! Luzko4CenaID.IsEmpty()) return false;
+            if(! PlatiDo.IsEmpty()) return false;
+            if(! PlatiOd.IsEmpty()) return false;
+            if(! PokojID.IsEmpty()) return false;
+            if(! Pristylka1CenaID.IsEmpty()) return false;
+            if(! Pristylka2CenaID.IsEmpty()) return false;
             return true;
         } }
 
@@ -332,7 +332,7 @@ using FentaNex.Sys.Globalization;
         public override bool Equals(HotelCenaPokoje b) => this.EqualsDataEx(b);
 
         public override bool EqualsDataEx(HotelCenaPokoje b) {
-            if((object)b == null) return false;
+            if(b == null) return false;
             if(! base.EqualsEx(b)) return false;
             if(!(this.ID == b.ID)) return false; 
             if(!(this.Luzko1CenaID == b.Luzko1CenaID)) return false; 

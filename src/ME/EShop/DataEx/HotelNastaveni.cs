@@ -97,12 +97,12 @@ using FentaNex.Text;
             switch (strName)
             {
                 #region Import property
-                case "ID": this.ID = ((object)strValue).ToIntOrDefault(0); break;
-                case "MailRecepceID": this.MailRecepceID = ((object)strValue).ToIntOrDefault(0); break;
-                case "MailZakaznikBlokaceID": this.MailZakaznikBlokaceID = ((object)strValue).ToIntOrDefault(0); break;
-                case "MailZakaznikProformaID": this.MailZakaznikProformaID = ((object)strValue).ToIntOrDefault(0); break;
-                case "MailZakaznikWebPayResultID": this.MailZakaznikWebPayResultID = ((object)strValue).ToIntOrDefault(0); break;
-                case "PosledniCisloRezervace": this.PosledniCisloRezervace = ((object)strValue).ToIntOrDefault(0); break;
+                case "ID": this.ID = strValue.ToIntOrDefault(0); break;
+                case "MailRecepceID": this.MailRecepceID = strValue.ToIntOrDefault(0); break;
+                case "MailZakaznikBlokaceID": this.MailZakaznikBlokaceID = strValue.ToIntOrDefault(0); break;
+                case "MailZakaznikProformaID": this.MailZakaznikProformaID = strValue.ToIntOrDefault(0); break;
+                case "MailZakaznikWebPayResultID": this.MailZakaznikWebPayResultID = strValue.ToIntOrDefault(0); break;
+                case "PosledniCisloRezervace": this.PosledniCisloRezervace = strValue.ToIntOrDefault(0); break;
                 default:
                 #endregion
                 break;
@@ -203,11 +203,11 @@ using FentaNex.Text;
         /// A fresh record with a zero counter and no mail links counts as empty, whatever its ID.
         /// </summary>
         protected override bool IsEmptyRaw { get {
-            if(! ((int)MailRecepceID).IsEmpty()) return false;
-            if(! ((int)MailZakaznikBlokaceID).IsEmpty()) return false;
-            if(! ((int)MailZakaznikProformaID).IsEmpty()) return false;
-            if(! ((int)MailZakaznikWebPayResultID).IsEmpty()) return false;
-            if(! ((int)PosledniCisloRezervace).IsEmpty()) return false;
+            if(! MailRecepceID.IsEmpty()) return false;
+            if(! MailZakaznikBlokaceID.IsEmpty()) return false;
+            if(! MailZakaznikProformaID.IsEmpty()) return false;
+            if(! MailZakaznikWebPayResultID.IsEmpty()) return false;
+            if(! PosledniCisloRezervace.IsEmpty()) return false;
             return true;
         } }
 
@@ -228,7 +228,7 @@ using FentaNex.Text;
         /// issued are not equal.
         /// </summary>
         public override bool EqualsDataEx(HotelNastaveni b) {
-            if((object)b == null) return false;
+            if(b == null) return false;
             if(! base.EqualsEx(b)) return false;
             if(!(this.ID == b.ID)) return false; 
             if(!(this.MailRecepceID == b.MailRecepceID)) return false; 

@@ -124,28 +124,28 @@ namespace ME.EShop.DataEx
 			switch (strName)
 			{
 				case "CisloPokoje":
-					CisloPokoje = ((object)strValue).ToIntOrDefault();
+					CisloPokoje = strValue.ToIntOrDefault();
 					break;
 				case "FotografieID":
-					FotografieID = ((object)strValue).ToIntOrDefault();
+					FotografieID = strValue.ToIntOrDefault();
 					break;
 				case "ID":
-					ID = ((object)strValue).ToIntOrDefault();
+					ID = strValue.ToIntOrDefault();
 					break;
 				case "PocetLuzek":
-					PocetLuzek = ((object)strValue).ToIntOrDefault();
+					PocetLuzek = strValue.ToIntOrDefault();
 					break;
 				case "PocetPristylek":
-					PocetPristylek = ((object)strValue).ToIntOrDefault();
+					PocetPristylek = strValue.ToIntOrDefault();
 					break;
 				case "Popis":
 					Popis = Utils.ToStringFromExport(strValue);
 					break;
 				case "TypPokojeID":
-					TypPokojeID = ((object)strValue).ToIntOrDefault();
+					TypPokojeID = strValue.ToIntOrDefault();
 					break;
 				case "ZakladniCenaID":
-					ZakladniCenaID = ((object)strValue).ToIntOrDefault();
+					ZakladniCenaID = strValue.ToIntOrDefault();
 					break;
 				default:
 					break;

@@ -92,13 +92,13 @@ namespace ME.EShop.DataEx
 			switch (strName)
 			{
 				case "HotelPokojID":
-					HotelPokojID = ((object)strValue).ToIntOrDefault();
+					HotelPokojID = strValue.ToIntOrDefault();
 					break;
 				case "ID":
-					ID = ((object)strValue).ToIntOrDefault();
+					ID = strValue.ToIntOrDefault();
 					break;
 				case "LanguageID":
-					LanguageID = ((object)strValue).ToIntOrDefault();
+					LanguageID = strValue.ToIntOrDefault();
 					break;
 				case "Popis":
 					Popis = Utils.ToStringFromExport(strValue);

@@ -81,13 +81,13 @@ namespace ME.EShop.DataEx
 			switch (strName)
 			{
 				case "HotelPokojID":
-					HotelPokojID = ((object)strValue).ToIntOrDefault();
+					HotelPokojID = strValue.ToIntOrDefault();
 					break;
 				case "HotelVlastnostPokojeID":
-					HotelVlastnostPokojeID = ((object)strValue).ToIntOrDefault();
+					HotelVlastnostPokojeID = strValue.ToIntOrDefault();
 					break;
 				case "ID":
-					ID = ((object)strValue).ToIntOrDefault();
+					ID = strValue.ToIntOrDefault();
 					break;
 				default:
 					break;

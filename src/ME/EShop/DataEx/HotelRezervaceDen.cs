@@ -59,14 +59,14 @@ namespace ME.EShop.DataEx
 
         public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
         {
-            dict["CisloDne"] = (object)this.CisloDne;
-            dict["PocetPosteli"] = (object)this.PocetPosteli;
+            dict["CisloDne"] = this.CisloDne;
+            dict["PocetPosteli"] = this.PocetPosteli;
             // A zero reference is stored as NULL rather than as a foreign key of zero.
-            dict["PokojID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.PokojID, true);
-            dict["RezervaceID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.RezervaceID, true);
+            dict["PokojID"] = FentaNex.Sys.IntExt.NullifyZero(this.PokojID, true);
+            dict["RezervaceID"] = FentaNex.Sys.IntExt.NullifyZero(this.RezervaceID, true);
             // ID is written only when asked, so an insert can leave it to the database.
             if (bSaveID)
-                dict["ID"] = (object)this.ID;
+                dict["ID"] = this.ID;
         }
 
         public static void SqlToTextBuilder(SqlDataReader rd, TextBuilder sb)
@@ -83,19 +83,19 @@ namespace ME.EShop.DataEx
             switch (strName)
             {
                 case "CisloDne":
-                    this.CisloDne = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.CisloDne = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "ID":
-                    this.ID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.ID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "PocetPosteli":
-                    this.PocetPosteli = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.PocetPosteli = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "PokojID":
-                    this.PokojID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.PokojID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "RezervaceID":
-                    this.RezervaceID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.RezervaceID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
             }
         }
@@ -180,7 +180,7 @@ namespace ME.EShop.DataEx
         {
             DateTime dateTime = new DateTime(2000, 1, 1);
             // Inverse of GetCisloDne; the result is at midnight.
-            return dateTime.AddDays((double) nCisloDne);
+            return dateTime.AddDays(nCisloDne);
         }
 
         public static DateTime GetDatumNastupu(HotelRezervaceDen[] arrRezDen)
@@ -234,7 +234,7 @@ namespace ME.EShop.DataEx
             int pokojId = pokoj.ID;
             // Loads every day row of the room and returns the first on that date, or null; if
             // several rows share the date, which one comes back depends on the data source order.
-            return pokoj.DataSource.SelectWhere<HotelRezervaceDen, int>(nameof (PokojID), pokojId, (Func<HotelRezervaceDen, int>)(a => a.PokojID)).FirstOrDefault<HotelRezervaceDen>((Func<HotelRezervaceDen, bool>)(a => a.CisloDne == cisloDne));
+            return pokoj.DataSource.SelectWhere<HotelRezervaceDen, int>(nameof (PokojID), pokojId, a => a.PokojID).FirstOrDefault<HotelRezervaceDen>(a => a.CisloDne == cisloDne);
         }
 
         public HotelRezervaceDen(IDataManager dataSource)

@@ -209,7 +209,7 @@ namespace ME.EShop.DataEx
 		{
 			get
 			{
-				return ((decimal)this.PocetDospelych * this.CenaDospely + (decimal)this.PocetDeti * this.CenaDite) * (decimal)this.PocetNoci;
+				return (this.PocetDospelych * this.CenaDospely + this.PocetDeti * this.CenaDite) * this.PocetNoci;
 			}
 		}
 		public DateTime DatumNastupu

@@ -43,9 +43,9 @@ namespace ME.EShop.DataEx
         {
             // CenaID is stored as is, so a zero price reference is written as 0, unlike the
             // NullifyZero columns elsewhere.
-            dict["CenaID"] = (object)this.CenaID;
+            dict["CenaID"] = this.CenaID;
             if (bSaveID)
-                dict["ID"] = (object)this.ID;
+                dict["ID"] = this.ID;
         }
 
         public static void SqlToTextBuilder(SqlDataReader rd, TextBuilder sb)
@@ -59,10 +59,10 @@ namespace ME.EShop.DataEx
             switch (strName)
             {
                 case "CenaID":
-                    this.CenaID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.CenaID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "ID":
-                    this.ID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.ID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
             }
         }
@@ -76,7 +76,7 @@ namespace ME.EShop.DataEx
             get
             {
                 // An unsaved service (ID of zero or less) has no child rows, so no query is run.
-                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelSluzbaLangSpec, int>("HotelSluzbaID", this.ID, (Func<HotelSluzbaLangSpec, int>)(a => a.HotelSluzbaID)) : new HotelSluzbaLangSpec[0];
+                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelSluzbaLangSpec, int>("HotelSluzbaID", this.ID, a => a.HotelSluzbaID) : new HotelSluzbaLangSpec[0];
             }
         }
 
@@ -84,7 +84,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelTypPokojeSluzba, int>("HotelSluzbaID", this.ID, (Func<HotelTypPokojeSluzba, int>)(a => a.HotelSluzbaID)) : new HotelTypPokojeSluzba[0];
+                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelTypPokojeSluzba, int>("HotelSluzbaID", this.ID, a => a.HotelSluzbaID) : new HotelTypPokojeSluzba[0];
             }
         }
 

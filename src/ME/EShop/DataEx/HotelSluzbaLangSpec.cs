@@ -55,11 +55,11 @@ namespace ME.EShop.DataEx
         public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
         {
             // Zero references are stored as NULL.
-            dict["HotelSluzbaID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.HotelSluzbaID, true);
-            dict["LanguageID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.LanguageID, true);
-            dict["Nazev"] = (object)this.Nazev;
+            dict["HotelSluzbaID"] = FentaNex.Sys.IntExt.NullifyZero(this.HotelSluzbaID, true);
+            dict["LanguageID"] = FentaNex.Sys.IntExt.NullifyZero(this.LanguageID, true);
+            dict["Nazev"] = this.Nazev;
             if (bSaveID)
-                dict["ID"] = (object)this.ID;
+                dict["ID"] = this.ID;
         }
 
         public static void SqlToTextBuilder(SqlDataReader rd, TextBuilder sb)
@@ -75,13 +75,13 @@ namespace ME.EShop.DataEx
             switch (strName)
             {
                 case "HotelSluzbaID":
-                    this.HotelSluzbaID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.HotelSluzbaID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "ID":
-                    this.ID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.ID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "LanguageID":
-                    this.LanguageID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.LanguageID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "Nazev":
                     // Import text goes through the export decoding so that it round-trips what

@@ -55,11 +55,11 @@ namespace ME.EShop.DataEx
         public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID)
         {
             // Missing price references are stored as NULL.
-            dict["CenaZaNocBezSnidaneID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.CenaZaNocBezSnidaneID, true);
-            dict["CenaZaNocSeSnidaniID"] = (object)FentaNex.Sys.IntExt.NullifyZero(this.CenaZaNocSeSnidaniID, true);
-            dict["Nazev"] = (object)this.Nazev;
+            dict["CenaZaNocBezSnidaneID"] = FentaNex.Sys.IntExt.NullifyZero(this.CenaZaNocBezSnidaneID, true);
+            dict["CenaZaNocSeSnidaniID"] = FentaNex.Sys.IntExt.NullifyZero(this.CenaZaNocSeSnidaniID, true);
+            dict["Nazev"] = this.Nazev;
             if (bSaveID)
-                dict["ID"] = (object)this.ID;
+                dict["ID"] = this.ID;
         }
 
         public static void SqlToTextBuilder(SqlDataReader rd, TextBuilder sb)
@@ -75,13 +75,13 @@ namespace ME.EShop.DataEx
             switch (strName)
             {
                 case "CenaZaNocBezSnidaneID":
-                    this.CenaZaNocBezSnidaneID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.CenaZaNocBezSnidaneID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "CenaZaNocSeSnidaniID":
-                    this.CenaZaNocSeSnidaniID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.CenaZaNocSeSnidaniID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "ID":
-                    this.ID = ObjectExtension.ToIntOrDefault((object)strValue, 0);
+                    this.ID = ObjectExtension.ToIntOrDefault(strValue, 0);
                     break;
                 case "Nazev":
                     this.Nazev = Utils.ToStringFromExport(strValue);
@@ -123,7 +123,7 @@ namespace ME.EShop.DataEx
             {
                 // Child collections are queried only for a saved type; an unsaved one gets an
                 // empty array.
-                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelTypPokojeVariantaObsazeni, int>("HotelTypPokojeID", this.ID, (Func<HotelTypPokojeVariantaObsazeni, int>)(a => a.HotelTypPokojeID)) : new HotelTypPokojeVariantaObsazeni[0];
+                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelTypPokojeVariantaObsazeni, int>("HotelTypPokojeID", this.ID, a => a.HotelTypPokojeID) : new HotelTypPokojeVariantaObsazeni[0];
             }
         }
 
@@ -131,7 +131,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelTypPokojeLangSpec, int>("HotelTypPokojeID", this.ID, (Func<HotelTypPokojeLangSpec, int>)(a => a.HotelTypPokojeID)) : new HotelTypPokojeLangSpec[0];
+                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelTypPokojeLangSpec, int>("HotelTypPokojeID", this.ID, a => a.HotelTypPokojeID) : new HotelTypPokojeLangSpec[0];
             }
         }
 
@@ -139,7 +139,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelPokoj, int>("TypPokojeID", this.ID, (Func<HotelPokoj, int>)(a => a.TypPokojeID)) : new HotelPokoj[0];
+                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelPokoj, int>("TypPokojeID", this.ID, a => a.TypPokojeID) : new HotelPokoj[0];
             }
         }
 
@@ -147,7 +147,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelTypPokojeSluzba, int>("HotelTypPokojeID", this.ID, (Func<HotelTypPokojeSluzba, int>)(a => a.HotelTypPokojeID)) : new HotelTypPokojeSluzba[0];
+                return this.ID > 0 ? this.DataSource.SelectWhereArray<HotelTypPokojeSluzba, int>("HotelTypPokojeID", this.ID, a => a.HotelTypPokojeID) : new HotelTypPokojeSluzba[0];
             }
         }
 
@@ -207,7 +207,7 @@ namespace ME.EShop.DataEx
             // For the default language the base name is searched; otherwise only translations are,
             // so a type with no translation in the current language is not found. Returns null
             // when nothing matches.
-            return !currentLanguage.IsDefaultLanguage ? dataSource.SelectAll<HotelTypPokojeLangSpec>().Where<HotelTypPokojeLangSpec>((Func<HotelTypPokojeLangSpec, bool>)(a => a.Nazev == strNazev && a.LanguageID == currentLanguage.ID)).Select<HotelTypPokojeLangSpec, HotelTypPokoje>((Func<HotelTypPokojeLangSpec, HotelTypPokoje>)(a => a.HotelTypPokoje)).FirstOrDefault<HotelTypPokoje>() : dataSource.SelectAll<HotelTypPokoje>().FirstOrDefault<HotelTypPokoje>((Func<HotelTypPokoje, bool>)(a => a.Nazev == strNazev));
+            return !currentLanguage.IsDefaultLanguage ? dataSource.SelectAll<HotelTypPokojeLangSpec>().Where<HotelTypPokojeLangSpec>(a => a.Nazev == strNazev && a.LanguageID == currentLanguage.ID).Select<HotelTypPokojeLangSpec, HotelTypPokoje>(a => a.HotelTypPokoje).FirstOrDefault<HotelTypPokoje>() : dataSource.SelectAll<HotelTypPokoje>().FirstOrDefault<HotelTypPokoje>(a => a.Nazev == strNazev);
         }
 
         public HotelTypPokoje(IDataManager dataSource)

@@ -88,7 +88,7 @@ namespace ME.EShop.DataEx
     {
       get
       {
-        foreach (ETyp eTyp in (object[])Obj.GetEnumFields(typeof(ETyp)))
+        foreach (ETyp eTyp in Obj.GetEnumFields(typeof(ETyp)))
           if (eTyp.ToString() == Nazev)
             return eTyp;
         return (ETyp) (-1);
@@ -111,7 +111,7 @@ namespace ME.EShop.DataEx
     /// </summary>
     private static void GenerateAll(IDataManager dataSource)
     {
-      foreach (ETyp eTyp in (object[])Obj.GetEnumFields(typeof(ETyp)))
+      foreach (ETyp eTyp in Obj.GetEnumFields(typeof(ETyp)))
       {
         HotelZpusobPlatby platba = GetZpusobPlatbyInternal(eTyp, dataSource);
         if (platba == null)

@@ -55,7 +55,7 @@ namespace ME.EShop.DataEx
 		/// <summary>
 		/// DateTime.MinValue stands for "no value".
 		/// </summary>
-		public static DateTime? GetHodnotaDateTimeX(this IHodnotaBase hodnota) => (hodnota.HodnotaDateTime == DateTime.MinValue) ? null : (DateTime?) hodnota.HodnotaDateTime;
+		public static DateTime? GetHodnotaDateTimeX(this IHodnotaBase hodnota) => (hodnota.HodnotaDateTime == DateTime.MinValue) ? null : hodnota.HodnotaDateTime;
 
 		public static TYP GetValueTyped<TYP>(this IHodnotaBase hodnota)
 		{

@@ -25,7 +25,7 @@ namespace ME.EShop.DataEx
         public static DateTime? GetDateTimeXValue(this IHodnotaCommon hodnota)
         {
             // DateTime.MinValue is treated as "no date" and becomes null.
-            return hodnota.HodnotaDateTime == DateTime.MinValue ? null : (DateTime?)Convert.ToDateTime(hodnota.HodnotaDateTime);
+            return hodnota.HodnotaDateTime == DateTime.MinValue ? null : Convert.ToDateTime(hodnota.HodnotaDateTime);
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace ME.EShop.DataEx
                 decHorniLimit = 0;
             if (zbozi.MaxPocetKusuDoKosikuSure > 0)
                 decHorniLimit = zbozi.MaxPocetKusuDoKosikuSure;
-            if (zbozi.MohuProdavatJenSklad && (decHorniLimit == -1 || (decimal)zbozi.PocetKusuVsechnySkladySure < decHorniLimit))
+            if (zbozi.MohuProdavatJenSklad && (decHorniLimit == -1 || zbozi.PocetKusuVsechnySkladySure < decHorniLimit))
                 decHorniLimit = zbozi.PocetKusuVsechnySkladySure;
 
             if (decHorniLimit == -1)

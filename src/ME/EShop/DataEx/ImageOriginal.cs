@@ -571,7 +571,7 @@ namespace ME.EShop.DataEx
       byte[] arrImageData = HttpClient.GetBytesUniversal(strPath);
       // The path serves as the picture name here. ExternalSourceIdent is set after creation, so an
       // extra UpdateSmart is needed to store it.
-      image = dataSource.AddImage(strPath, arrImageData) as ImageOriginal;
+      image = dataSource.AddImage(strPath, arrImageData);
       image.ExternalSourceIdent = strPath;
       image.UpdateSmart();
       return image;

@@ -129,16 +129,16 @@ namespace ME.EShop.DataEx
             switch (strName)
             {
                 case "CRC":
-                    this.CRC = strValue.ToLongOrDefault((long)0);
+                    this.CRC = strValue.ToLongOrDefault(0);
                     break;
                 case "FileSize":
-                    this.FileSize = strValue.ToLongOrDefault((long)0);
+                    this.FileSize = strValue.ToLongOrDefault(0);
                     break;
                 case "Height":
-                    this.Height = strValue.ToIntOrDefault((int)0);
+                    this.Height = strValue.ToIntOrDefault(0);
                     break;
                 case "ID":
-                    this.ID = strValue.ToIntOrDefault((int)0);
+                    this.ID = strValue.ToIntOrDefault(0);
                     break;
                 case "LastConsistencyCheck":
                     // Imported dates are parsed with cs-CZ culture, so the export format must use
@@ -146,7 +146,7 @@ namespace ME.EShop.DataEx
                     this.LastConsistencyCheck = strValue.ToDateTimeOrDefault(FentaNex.Sys.Globalization.Culture.csCZ);
                     break;
                 case "MasterID":
-                    this.MasterID = strValue.ToIntOrDefault((int)0);
+                    this.MasterID = strValue.ToIntOrDefault(0);
                     break;
                 case "Nazev":
                     Nazev = Utils.ToStringFromExport(strValue);
@@ -158,13 +158,13 @@ namespace ME.EShop.DataEx
                     RelativeURL = Utils.ToStringFromExport(strValue);
                     break;
                 case "TrueHeight":
-                    this.TrueHeight = strValue.ToIntOrDefault((int)0);
+                    this.TrueHeight = strValue.ToIntOrDefault(0);
                     break;
                 case "TrueWidth":
-                    this.TrueWidth = strValue.ToIntOrDefault((int)0);
+                    this.TrueWidth = strValue.ToIntOrDefault(0);
                     break;
                 case "Width":
-                    this.Width = strValue.ToIntOrDefault((int)0);
+                    this.Width = strValue.ToIntOrDefault(0);
                     break;
             }
         }

@@ -146,7 +146,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return (TypProduktu) this.DataSource.SelectByID<TypProduktu>(this.TypProduktuID);
+                return this.DataSource.SelectByID<TypProduktu>(this.TypProduktuID);
             }
             set
             {
@@ -158,7 +158,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return (Vlastnost) this.DataSource.SelectByID<Vlastnost>(this.VlastnostID);
+                return this.DataSource.SelectByID<Vlastnost>(this.VlastnostID);
             }
             set
             {

@@ -230,7 +230,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return (Jednotka) this.DataSource.SelectByID<Jednotka>(this.MasterJednotkaID);
+                return this.DataSource.SelectByID<Jednotka>(this.MasterJednotkaID);
             }
             set
             {
@@ -242,7 +242,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return (Velicina) this.DataSource.SelectByID<Velicina>(this.VelicinaID);
+                return this.DataSource.SelectByID<Velicina>(this.VelicinaID);
             }
             set
             {
@@ -256,7 +256,7 @@ namespace ME.EShop.DataEx
             {
                 // A record that has not been saved yet (ID 0 or less) returns an empty array
                 // without querying.
-                return (Jednotka[]) ((this.ID > 0) ? this.DataSource.SelectWhereArray<Jednotka, int>("MasterJednotkaID", this.ID, a => a.MasterJednotkaID) : new Jednotka[0]);
+                return (this.ID > 0) ? this.DataSource.SelectWhereArray<Jednotka, int>("MasterJednotkaID", this.ID, a => a.MasterJednotkaID) : new Jednotka[0];
             }
         }
 
@@ -265,7 +265,7 @@ namespace ME.EShop.DataEx
             get
             {
                 // Quantities that use this unit as their base unit.
-                return (Velicina[]) ((this.ID > 0) ? this.DataSource.SelectWhereArray<Velicina, int>("ZakladniJednotkaID", this.ID, a => a.ZakladniJednotkaID) : new Velicina[0]);
+                return (this.ID > 0) ? this.DataSource.SelectWhereArray<Velicina, int>("ZakladniJednotkaID", this.ID, a => a.ZakladniJednotkaID) : new Velicina[0];
             }
         }
 
@@ -273,7 +273,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return (Vlastnost[]) ((this.ID > 0) ? this.DataSource.SelectWhereArray<Vlastnost, int>("JednotkaID", this.ID, a => a.JednotkaID) : new Vlastnost[0]);
+                return (this.ID > 0) ? this.DataSource.SelectWhereArray<Vlastnost, int>("JednotkaID", this.ID, a => a.JednotkaID) : new Vlastnost[0];
             }
         }
 
@@ -281,7 +281,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return (JednotkaLangSpec[]) ((this.ID > 0) ? this.DataSource.SelectWhereArray<JednotkaLangSpec, int>("JednotkaID", this.ID, a => a.JednotkaID) : new JednotkaLangSpec[0]);
+                return (this.ID > 0) ? this.DataSource.SelectWhereArray<JednotkaLangSpec, int>("JednotkaID", this.ID, a => a.JednotkaID) : new JednotkaLangSpec[0];
             }
         }
 

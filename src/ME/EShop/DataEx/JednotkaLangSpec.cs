@@ -150,7 +150,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return (Jednotka) this.DataSource.SelectByID<Jednotka>(this.JednotkaID);
+                return this.DataSource.SelectByID<Jednotka>(this.JednotkaID);
             }
             set
             {
@@ -162,7 +162,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                return (Language) this.DataSource.SelectByID<Language>(this.LanguageID);
+                return this.DataSource.SelectByID<Language>(this.LanguageID);
             }
             set
             {

@@ -509,7 +509,7 @@ namespace ME.EShop.DataEx
 			get
 			{
                 IKategorieLangSpecData a = this.CurrentLangSpecData;
-                if (a != null) return ((IHasNazev)a).Nazev; else return null;
+                if (a != null) return a.Nazev; else return null;
 			}
 			set { SetNazevLang(value); }
 		}
@@ -529,7 +529,7 @@ namespace ME.EShop.DataEx
 			get
 			{
                 IKategorieLangSpecData a = this.CurrentLangSpecData;
-                if (a != null) return ((IHasMetaDescription)a).MetaDescription; else return null;
+                if (a != null) return a.MetaDescription; else return null;
 			}
 			set { SetMetaDescriptionLang(value); }
 		}
@@ -691,7 +691,7 @@ namespace ME.EShop.DataEx
 		{
             if (this.UrlID == 0)
             {
-				Url url = new Url(UrlType.EType.Kategorie, DataSource, Nazev, (Language)null);
+				Url url = new Url(UrlType.EType.Kategorie, DataSource, Nazev, null);
 				url.UpdateSmart();
 				Url = url;
 			}
@@ -1269,7 +1269,7 @@ namespace ME.EShop.DataEx
 		{
 			IKategorieLangSpecData d = CurrentLangSpecData;
 			if (d != null) 
-				((IHasNazev)d).Nazev = value;
+				d.Nazev = value;
 		}
 
 		private void SetNadpisLang(string value)
@@ -1283,7 +1283,7 @@ namespace ME.EShop.DataEx
 		{
 			IKategorieLangSpecData d = CurrentLangSpecData;
 			if (d != null) 
-				((IHasMetaDescription)d).MetaDescription = value;
+				d.MetaDescription = value;
 		}
 
 		private void SetTitleLang(string value)

@@ -1098,7 +1098,7 @@ namespace ME.EShop.DataEx
             {
                 // Nullable result so markup can leave out the target attribute altogether when the
                 // item opens in the same window.
-                return OtevritVNovemOkne ? EAnchorTargetType._blank : (EAnchorTargetType?)null;
+                return OtevritVNovemOkne ? EAnchorTargetType._blank : null;
             }
         }
         /// <summary>

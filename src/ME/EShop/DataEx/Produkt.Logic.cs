@@ -149,7 +149,7 @@ namespace ME.EShop.DataEx
 		/// <summary>
 		/// The price with VAT in the default currency without a customer group.
 		/// </summary>
-		public decimal CenaSDPH_Default => this.GetCenaSDPH(DataSource.Status.DefaultCurrency, (CenovaSkupinaZakazniku)null);
+		public decimal CenaSDPH_Default => this.GetCenaSDPH(DataSource.Status.DefaultCurrency, null);
 		public decimal ProcentoDPH => Dph?.ProcentoDPH ?? decimal.Zero;
 		/// <summary>
 		/// Sets the price with VAT in the currency: the default currency is kept on the product

@@ -656,7 +656,7 @@ namespace ME.EShop.DataEx
 			// With no second values, a single null enumerated value is used, so each first value
 			// still yields one version. An empty first list yields no versions at all, and every
 			// existing one is then removed.
-			if (arrHodnoty2 == null || arrHodnoty2.Length == 0) arrHodnoty2 = new HodnotaCena[] {new HodnotaCena((HodnotaVyctova)null, true)};
+			if (arrHodnoty2 == null || arrHodnoty2.Length == 0) arrHodnoty2 = new HodnotaCena[] {new HodnotaCena(null, true)};
 
 			var setHH = new Mnozina<HodnotaHodnota>(new HodnotaHodnota.ComparerEx(bUseCena));
 

@@ -73,10 +73,10 @@ namespace ME.EShop.DataEx
 		{
 			switch (strName)
 			{
-				case "ID": this.ID = ((object)strValue).ToIntOrDefault(0); break;
-				case "Poradi": this.Poradi = ((object)strValue).ToIntOrDefault(0); break;
-				case "SkupinaDoplnkuID": this.SkupinaDoplnkuID = ((object)strValue).ToIntOrDefault(0); break;
-				case "TypProduktuID": this.TypProduktuID = ((object)strValue).ToIntOrDefault(0); break;
+				case "ID": this.ID = strValue.ToIntOrDefault(0); break;
+				case "Poradi": this.Poradi = strValue.ToIntOrDefault(0); break;
+				case "SkupinaDoplnkuID": this.SkupinaDoplnkuID = strValue.ToIntOrDefault(0); break;
+				case "TypProduktuID": this.TypProduktuID = strValue.ToIntOrDefault(0); break;
 			}
 		}
 		public static string[] DATA_MEMBER_NAMES = new string[] { "ID", "Poradi", "SkupinaDoplnkuID", "TypProduktuID" };

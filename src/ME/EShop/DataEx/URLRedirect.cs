@@ -95,14 +95,14 @@ namespace ME.EShop.DataEx
       switch (strName) {
         // Text that cannot be read as a number becomes the default value, which is read elsewhere
         // as no link.
-        case "ID": ID = ((object)strValue).ToIntOrDefault(); break;
-        case "ImageOriginalID": ImageOriginalID = ((object)strValue).ToIntOrDefault(); break;
-        case "KategorieID": KategorieID = ((object)strValue).ToIntOrDefault(); break;
-        case "PageID": PageID = ((object)strValue).ToIntOrDefault(); break;
-        case "ProduktID": ProduktID = ((object)strValue).ToIntOrDefault(); break;
-        case "TargetUrlID": TargetUrlID = ((object)strValue).ToIntOrDefault(); break;
+        case "ID": ID = strValue.ToIntOrDefault(); break;
+        case "ImageOriginalID": ImageOriginalID = strValue.ToIntOrDefault(); break;
+        case "KategorieID": KategorieID = strValue.ToIntOrDefault(); break;
+        case "PageID": PageID = strValue.ToIntOrDefault(); break;
+        case "ProduktID": ProduktID = strValue.ToIntOrDefault(); break;
+        case "TargetUrlID": TargetUrlID = strValue.ToIntOrDefault(); break;
         case "URL": URL = Utils.ToStringFromExport(strValue); break;
-        case "VyrobceID": VyrobceID = ((object)strValue).ToIntOrDefault(); break;
+        case "VyrobceID": VyrobceID = strValue.ToIntOrDefault(); break;
       }
     }
 

@@ -1430,7 +1430,7 @@ namespace ME.EShop.DataEx
         /// </summary>
         public Cena DoporucenaCena
         {
-            get { return ((IZbozi_Cena)this).GetDoporucenaCena(); }
+            get { return this.GetDoporucenaCena(); }
         }
 
         /// <summary>
@@ -1885,7 +1885,7 @@ namespace ME.EShop.DataEx
 
             if (mnozinaImages.Count == 1)
             {
-                return arrVerze[0].DataSource.Status.Get_ImageOriginal_ByID((int)mnozinaImages.FirstOrDefault());
+                return arrVerze[0].DataSource.Status.Get_ImageOriginal_ByID(mnozinaImages.FirstOrDefault());
             }
             return null;
         }

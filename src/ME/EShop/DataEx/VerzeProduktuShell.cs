@@ -104,7 +104,7 @@ namespace ME.EShop.DataEx
 		public DateTime? GetParametrVerzeDateTimeX(Vlastnost vlast)
 		{
 			var dt = GetParametrVerzeDateTime(vlast);
-			return dt == DateTime.MinValue ? (DateTime?)null : dt;
+			return dt == DateTime.MinValue ? null : dt;
 		}
 		public string GetParametrVerzeText(Vlastnost vlast)
 		{

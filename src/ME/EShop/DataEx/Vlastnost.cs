@@ -565,7 +565,7 @@ namespace ME.EShop.DataEx
 
         public HodnotaVyctova FindHodnotaVyctovaByValue<TYP>(TYP value)
         {
-            return GetHodnotyVyctove().FirstOrDefault(a => a.GetValueTyped<TYP>().Equals((object)value));
+            return GetHodnotyVyctove().FirstOrDefault(a => a.GetValueTyped<TYP>().Equals(value));
         }
 
         public HodnotaVyctova[] GetHodnotyVyctove() => DataSource.Status.Find_HodnotaVyctova_ByVlastnost(this).ToArray();
