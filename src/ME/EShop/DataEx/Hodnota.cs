@@ -470,8 +470,7 @@ namespace ME.EShop.DataEx
 				int vp5 = Kids_VerzeProduktu_HodnotaNormalni5.Count();
 				int hp = Kids_InfoHodnotyProduktu.Count();
 				int ap = Kids_AutomaticPageHodnota.Count();
-				var ret = vp1 + vp2 + vp3 + vp4 + vp5 + hp + ap;
-				return ret;
+				return vp1 + vp2 + vp3 + vp4 + vp5 + hp + ap;
 			}
 		}
 

@@ -143,8 +143,7 @@ namespace ME.EShop.DataEx
 
         public HodnotaShell Clone()
         {
-            HodnotaShell hShell = new HodnotaShell(DataSource, this);
-            return hShell;
+            return new HodnotaShell(DataSource, this);
         }
 
         public static HodnotaShell CreateNew(Vlastnost vlast, IDataManager dataSource)

@@ -922,8 +922,7 @@ namespace ME.EShop.DataEx
         m.Add(tp);
       foreach (TypProduktu tp in VlastnostiHodnotaUsed.Select(v => v.TypProduktu))
         m.Add(tp);
-      TypProduktu[] arr = m.ToArray();
-      return arr;
+      return m.ToArray();
     }
     #endregion
 
@@ -940,8 +939,7 @@ namespace ME.EShop.DataEx
     #region GetVerzeProduktuSingle() : VerzeProduktu
     public VerzeProduktu GetVerzeProduktuSingle()
     {
-      VerzeProduktu vyp = GetVerzeProduktu().FirstOrDefault();
-      return vyp;
+      return GetVerzeProduktu().FirstOrDefault();
     }
     #endregion
 

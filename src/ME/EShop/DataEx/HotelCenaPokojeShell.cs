@@ -183,8 +183,7 @@ namespace ME.EShop.DataEx
         /// </summary>
         public CenaShell GetCenaProLuzka(int nPocetLuzek)
         {
-            var shell = ArrCenyLuzekShell[nPocetLuzek - 1];
-            return shell;
+            return ArrCenyLuzekShell[nPocetLuzek - 1];
         }
         /// <summary>
         /// The room is loaded by PokojID, so the room must already be saved and its ID set before

@@ -27,8 +27,7 @@ namespace ME.EShop.DataEx
         public static Url GetUrlLang(this ILangObjectUrl langBase, Language lang)
         {
             var iObjectLang = langBase.FindLang(lang);
-            var url = iObjectLang?.Url;
-            return url;
+            return iObjectLang?.Url;
         }
     }
 }

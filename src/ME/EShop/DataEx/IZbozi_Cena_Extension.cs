@@ -67,8 +67,7 @@ namespace ME.EShop.DataEx
         {
             decimal jednaBeze = zbozi.GetCena(bSDPH);
             decimal roztaTotal = jednaBeze * zbozi.PocetKusuVBaleni;
-            decimal roztaTotalRound = zbozi.DataSource.Status.CurrentCurrency.RoundCena(roztaTotal, bSDPH);
-            return roztaTotalRound;
+            return zbozi.DataSource.Status.CurrentCurrency.RoundCena(roztaTotal, bSDPH);
         }
 
         public static decimal GetCena(this IZbozi_Cena zbozi, bool bSDPH) => bSDPH ? zbozi.GetCenaSDPH() : zbozi.GetCenaBezDPH();

@@ -20,8 +20,7 @@ namespace ME.EShop.DataEx
                 return zbozi.BasicUnitName_ForWeb;
             else
             {
-                string str = string.Format("{0} {1} {2}", strNazev, zbozi.SellingUnitCountInBasicUnit.RoundOptimal(), zbozi.BasicUnitName_ForWeb);
-                return str;
+                return string.Format("{0} {1} {2}", strNazev, zbozi.SellingUnitCountInBasicUnit.RoundOptimal(), zbozi.BasicUnitName_ForWeb);
             }
         }
 

@@ -426,8 +426,7 @@ namespace ME.EShop.DataEx
             if (lang.IsDefaultLanguage) throw new Exception("Chyba v datech: GetLangSpecShell()");
             // Relies on the SafeDictionary indexer for a missing key; callers test the result for
             // null.
-            var ret = ArrLangSpec[lang.ID];
-            return ret;
+            return ArrLangSpec[lang.ID];
         }
         public bool HasChanged()
         {

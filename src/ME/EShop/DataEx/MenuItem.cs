@@ -1046,8 +1046,7 @@ namespace ME.EShop.DataEx
                 var queryq = query.Where((a) =>
                     a.MenuItemID == this.ID
                     );
-                ILangObject[] arr = queryq.ToArray();
-                return arr;
+                return queryq.ToArray();
             }
         }
 

@@ -148,8 +148,7 @@ namespace ME.EShop.DataEx
         private MenuItemLangSpec GetLangSpec(Language lang)
         {
             if (lang.IsDefaultLanguage) throw new Exception("Chyba v datech: GetLangSpec()");
-            var temp = ArrLangSpec[lang.ID];
-            return temp;
+            return ArrLangSpec[lang.ID];
         }
 
         public string GetNazev(Language lang)

@@ -285,8 +285,7 @@ namespace ME.EShop.DataEx
 			var cenaZbozi = this.objednavka.CelkovaCenaZboziSDPH();
 
 
-			var ret = new Data.SpecialniHodnotyObjednavky(cenaZbozi, strName => this.GetDecimalValue(currency, skupina, strName));
-			return ret;
+			return new Data.SpecialniHodnotyObjednavky(cenaZbozi, strName => this.GetDecimalValue(currency, skupina, strName));
 		}
 
 		/// <summary>
@@ -320,8 +319,7 @@ namespace ME.EShop.DataEx
 		public decimal CenaKUhrade(Currency currency, CenovaSkupinaZakazniku skupina, Country country)
 		{
 			var cena = Ut.Obj.Round0(this.CenaCelkemSDopravou(currency, skupina, true, country));
-			var a = Math.Round(cena, 2);
-			return a;
+			return Math.Round(cena, 2);
 		}
 
 		/// <summary>

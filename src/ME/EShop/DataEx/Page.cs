@@ -495,8 +495,7 @@ namespace ME.EShop.DataEx {
       get {
         var langSpec=LangSpecData;
         if (langSpec==null) return null;
-        var a=langSpec.Url;
-        return a;
+        return langSpec.Url;
       }
     }
     public virtual EditableContent EditableContentLang => LangSpecData?.EditableContent;

@@ -24,8 +24,7 @@ namespace ME.EShop.DataEx
         public static PrilohaCombo CreateNew(Common.IDataManager dataSource)
         {
             var page = new Priloha(dataSource);
-            var pageCombo = Create(page);
-            return pageCombo;
+            return Create(page);
         }
 
         private void CreateComboManager(Priloha prilohaSrc, bool bDuplicating) =>

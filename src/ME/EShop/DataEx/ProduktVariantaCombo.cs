@@ -174,8 +174,7 @@ namespace ME.EShop.DataEx
 		public static ProduktVariantaCombo CreateNewWithoutAddToParent(ProduktCombo produktCombo)
 		{
 			var varSrc = new ProduktVarianta(produktCombo.DataSource);
-			var varComb = new ProduktVariantaCombo(varSrc, produktCombo, false);
-			return varComb;
+			return new ProduktVariantaCombo(varSrc, produktCombo, false);
 		}
 
 		public static void SetGrid(Bridge<ProduktVariantaCombo> bridge)
@@ -227,8 +226,7 @@ namespace ME.EShop.DataEx
 		public ProduktVariantaPolozkaCombo CreatePolozkaComboWithoutAddToParent()
 		{
 			var PolozkaSrc = new ProduktVariantaPolozka(DataSource);
-			var polozkaComb = new ProduktVariantaPolozkaCombo(PolozkaSrc, this, false);
-			return polozkaComb;
+			return new ProduktVariantaPolozkaCombo(PolozkaSrc, this, false);
 		}
 
 		public void AddPolozka(ProduktVariantaPolozkaCombo polozkaCombo)

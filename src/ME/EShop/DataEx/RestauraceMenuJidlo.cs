@@ -165,8 +165,7 @@ namespace ME.EShop.DataEx
         {
             get
             {
-                GridFormatter formatter = new GridFormatter();
-                return formatter;
+                return new GridFormatter();
             }
         }
         #region Constructors

@@ -154,8 +154,7 @@ return true;
 		/// </summary>
 		internal I_RezervaceObjednavka_Data SaveToData()
 		{
-			var target = DataSource.CF.Cms.VisitorStatusServices.NewRezervaceObjednavka(RezervaceID, ObjednavkaID);
-			return target;
+			return DataSource.CF.Cms.VisitorStatusServices.NewRezervaceObjednavka(RezervaceID, ObjednavkaID);
 		}
 
 		/// <summary>

@@ -334,8 +334,7 @@ namespace ME.EShop.DataEx
 			arrParams["ClassName"] = strClassName;
 			arrParams["ObjectID"] = nObjectID.ToString();
 			arrParams["Sablona"] = strSablona;
-			String strHTMLPage = PostGetResponse(arrParams, new CallInfo("Make HTML page")).ToUTF8();
-			return strHTMLPage;
+			return PostGetResponse(arrParams, new CallInfo("Make HTML page")).ToUTF8();
 		}
 		#endregion // MakeHTMLPage ... string MakeHTMLPage(string strClassName, int nObjectID, string strSablona, SafeDictionary<String, string> arrExtParams)
 		#endregion // MakeHTMLPage ... string MakeHTMLPage(string strClassName, int nObjectID, string strSablona)
@@ -366,8 +365,7 @@ namespace ME.EShop.DataEx
 		#region GetURLEx
 		public string GetURLEx(string strMail)
 		{
-			String strURLEx = PostGetResponse("GetURLEx", "Page", strMail, new CallInfo("GetURLEx")).ToUTF8();
-			return strURLEx;
+			return PostGetResponse("GetURLEx", "Page", strMail, new CallInfo("GetURLEx")).ToUTF8();
 		}
 		#endregion
 		#region ProcessRequest
@@ -376,8 +374,7 @@ namespace ME.EShop.DataEx
 		{
 			IncRequestCount(strFun, strTab);
 			Byte[] arrResponse = PostGetResponse(strFun, "tab", strTab, "where", strWhere, "ver", strVersion, info);
-			T[] retVal = BinaryToArray<T>(arrResponse, dataSource);
-			return retVal;
+			return BinaryToArray<T>(arrResponse, dataSource);
 		}
 		#endregion
 		#region updating
@@ -475,8 +472,7 @@ namespace ME.EShop.DataEx
 			T[] arrObj = BinaryToArray<T>(arrResponse, dataSource);
 			if (arrObj.Length != 1 || arrObj[0] == null)
 				return null;
-			T obj = arrObj[0].Clone(dataSource);
-			return obj;
+			return arrObj[0].Clone(dataSource);
 		}
 		#endregion
 		#region PostGetResponse
@@ -568,8 +564,7 @@ namespace ME.EShop.DataEx
 				dictParams["comp"] = "gzip";
 			dictParams["stack"] = "Not supported";
 
-			Byte[] retVal = HttpClient.UploadBytes_DownloadBytes(strShopConnectURL, arrData, EMimeType.FormUrlEncoded, dictParams);
-			return retVal;
+			return HttpClient.UploadBytes_DownloadBytes(strShopConnectURL, arrData, EMimeType.FormUrlEncoded, dictParams);
 		}
 		#endregion
 		#endregion
@@ -596,23 +591,20 @@ namespace ME.EShop.DataEx
 												, "URL", strURL
 												, new CallInfo("Get image version for URL")
 				);
-			ImageVersion retVal = this.CreateObject<ImageVersion>(arrResponse);
-			return retVal;
+			return this.CreateObject<ImageVersion>(arrResponse);
 		}
 		#endregion // ImageVersion ProcessGetImageVersionObjectForURL(string strURL)
 		#region byte[] ProcessGetImageData(ImageOriginal image)
 		public byte[] ProcessGetImageData(ImageOriginal image)
 		{
-			Byte[] retVal = PostGetResponse("GetImageData", "ImgOrigID", image.ID.ToString(), new CallInfo("Get image data"));
-			return retVal;
+			return PostGetResponse("GetImageData", "ImgOrigID", image.ID.ToString(), new CallInfo("Get image data"));
 		}
 		#endregion // byte[] ProcessGetImageData(ImageOriginal image)
 
 		#region string ProcessGetURLForImageVersionID(int nImageVersionID)
 		public string ProcessGetURLForImageVersionID(Int32 nImageVersionID)
 		{
-			String strURL = PostGetResponse("GetURLForImageVersionID", "ImageVersionID", nImageVersionID.ToString(), new CallInfo("Get URL for image")).ToUTF8();
-			return strURL;
+			return PostGetResponse("GetURLForImageVersionID", "ImageVersionID", nImageVersionID.ToString(), new CallInfo("Get URL for image")).ToUTF8();
 		}
 		#endregion // string ProcessGetURLForImageVersionID(int nImageVersionID)
 		#region ImageOriginal ProcessAddImage

@@ -128,8 +128,7 @@ namespace ME.EShop.DataEx {
     #pragma warning restore 612, 618
     public static ME.DataGridEx.GridFormatter GridFormat {
       get {
-         var gridFormat = new ME.DataGridEx.GridFormatter();
-         return gridFormat;
+         return new ME.DataGridEx.GridFormatter();
       }
      }
     public Sleva(ME.EShop.Common.IDataManager dataSource) : base(dataSource) {}

@@ -195,8 +195,7 @@ namespace ME.EShop.DataEx {
     }
     public static ME.DataGridEx.GridFormatter GridFormat {
       get {
-         var gridFormat = new ME.DataGridEx.GridFormatter();
-         return gridFormat;
+         return new ME.DataGridEx.GridFormatter();
       }
      }
     public SmsMessageSent(ME.EShop.Common.IDataManager dataSource) : base(dataSource) {}

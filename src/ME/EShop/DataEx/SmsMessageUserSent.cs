@@ -125,8 +125,7 @@ namespace ME.EShop.DataEx {
     }
     public static ME.DataGridEx.GridFormatter GridFormat {
       get {
-         var gridFormat = new ME.DataGridEx.GridFormatter();
-         return gridFormat;
+         return new ME.DataGridEx.GridFormatter();
       }
      }
     public SmsMessageUserSent(ME.EShop.Common.IDataManager dataSource) : base(dataSource) {}

@@ -439,8 +439,7 @@ namespace ME.EShop.DataEx
 
 
 		public static ME.DataGridEx.GridFormatter GridFormat { get {
-				ME.DataGridEx.GridFormatter format = new ME.DataGridEx.GridFormatter();
-				return format;
+				return new ME.DataGridEx.GridFormatter();
 		} }
 		
 		/// <summary>

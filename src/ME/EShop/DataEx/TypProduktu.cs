@@ -541,8 +541,7 @@ namespace ME.EShop.DataEx
         {
             Mnozina<Vlastnost> mnoz1 = new Mnozina<Vlastnost>(VlastnostiVerzi, v => v.ID);
             Mnozina<Vlastnost> mnoz2 = new Mnozina<Vlastnost>(arrVlastnosti, v => v.ID);
-            bool bQ = mnoz1.EqualsTo(mnoz2);
-            return bQ;
+            return mnoz1.EqualsTo(mnoz2);
         }
 
         /// <summary>

@@ -166,8 +166,7 @@ namespace ME.EShop.DataEx
         {
             // Matches on the stored enum name, not on the user name; it returns whatever
             // SelectWhereFirst gives when nothing matches.
-            var typ = dataSource.SelectWhereFirst<TypSablony, string>("Nazev", strEnumName, a => a.Nazev);
-            return typ;
+            return dataSource.SelectWhereFirst<TypSablony, string>("Nazev", strEnumName, a => a.Nazev);
         }
 
         #endregion object
@@ -285,8 +284,7 @@ namespace ME.EShop.DataEx
         {
             var a = GetTyp(dataSource, eTyp);
             // Sorted by Nazev so that lists of templates come out in a stable order.
-            var sablonyTypu = a.Kids_Sablony.GetSortAsc(typ => typ.Nazev).ToArray();
-            return sablonyTypu;
+            return a.Kids_Sablony.GetSortAsc(typ => typ.Nazev).ToArray();
         }
 
         public static IEnumerable<Sablona> GetDetailyProduktu(IDataManager dataSource)

@@ -328,8 +328,7 @@ namespace ME.EShop.DataEx
       // Only stored redirects are searched, not the lines earlier in the same clipboard batch.
       if (GetURLRedirectFor(strURL, dataSource) != null) throw new ExceptionMessage("Přesměrování pro tuto URL už existuje: " + strURL);
 
-      var redirect = new ME.EShop.DataEx.URLRedirect(dataSource) { URL = strURL, TargetURL = strTargetURL };
-      return redirect;
+      return new ME.EShop.DataEx.URLRedirect(dataSource) { URL = strURL, TargetURL = strTargetURL };
     }
 
     private static string[] GetDvojice(string strLine) {

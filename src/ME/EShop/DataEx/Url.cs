@@ -1069,8 +1069,7 @@ namespace ME.EShop.DataEx {
 					// Example: "/default.aspx?lang=cz" becomes "/". The cut leaves one character,
 					// so the slash survives. Other language codes keep the parameter.
 					if (strURLResult.EndsWith(strMustRemove)) strURLResult = strURLResult.Substring(0, strURLResult.Length - strMustRemove.Length + 1);
-					var strRightPath2 = Path.GetURLRightPart(strURLResult);
-					return strRightPath2;
+					return Path.GetURLRightPart(strURLResult);
 				}
 			}
 			// Falls back to the default language variant as an absolute address. Null means no

@@ -2111,13 +2111,11 @@ namespace ME.EShop.DataEx
         {
             if (currency.IsDefault && skupina == null)
             {
-                decimal dec = currency.RoundBezDPH(CenaBezDPHSure);
-                return dec;
+                return currency.RoundBezDPH(CenaBezDPHSure);
             }
             else if (CenaExID != 0)
             {
-                decimal dec = CenaEx.GetCenaBezDPH(currency, skupina);
-                return dec;
+                return CenaEx.GetCenaBezDPH(currency, skupina);
             }
             return Decimal.Zero;
         }
@@ -2132,13 +2130,11 @@ namespace ME.EShop.DataEx
             if (currency.IsDefault && skupina == null)
             {
                 decimal decCenaBezDPH = this.CenaBezDPHSure;
-                decimal decCenaSDPH = OwnerProdukt.Dph.ComputeCenaSDPH_RoundByMena(decCenaBezDPH, currency);
-                return decCenaSDPH;
+                return OwnerProdukt.Dph.ComputeCenaSDPH_RoundByMena(decCenaBezDPH, currency);
             }
             else if (CenaExID != 0)
             {
-                decimal dec = CenaEx.GetCenaSDPH(currency, skupina);
-                return dec;
+                return CenaEx.GetCenaSDPH(currency, skupina);
             }
             return Decimal.Zero;
         }

@@ -227,8 +227,7 @@ public class VerzeProduktuCombo : VerzeProduktu,
         if (vpdx == null)
             return null;
 
-        var vp = new VerzeProduktuCombo(vpdx, false, this.ProduktCombo);
-        return vp;
+        return new VerzeProduktuCombo(vpdx, false, this.ProduktCombo);
     }
 
     #endregion
