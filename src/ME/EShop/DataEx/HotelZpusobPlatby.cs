@@ -82,7 +82,7 @@ namespace ME.EShop.DataEx
     public enum ETyp { NN = -1, Blokace, KartouGPWebpay, Proforma }
     /// <summary>
     /// Matches Nazev to a member name with exact, case-sensitive comparison. With no match it
-    /// returns -1, which is not a defined member, so callers must handle that value.
+    /// returns NN (-1), so callers must handle that value.
     /// </summary>
     public ETyp Typ
     {
@@ -91,7 +91,7 @@ namespace ME.EShop.DataEx
         foreach (ETyp eTyp in Obj.GetEnumFields(typeof(ETyp)))
           if (eTyp.ToString() == Nazev)
             return eTyp;
-        return (ETyp) (-1);
+        return ETyp.NN;
       }
     }
     /// <summary>
