@@ -196,36 +196,36 @@ namespace ME.EShop.DataEx
         {
             if (arrRezDen.Length == 0)
                 return 0;
-            int num1 = HotelRezervaceDen.PrvniCisloDne(arrRezDen);
-            int num2 = HotelRezervaceDen.PosledniCisloDne(arrRezDen);
+            int prvniCisloDne = HotelRezervaceDen.PrvniCisloDne(arrRezDen);
+            int posledniCisloDne = HotelRezervaceDen.PosledniCisloDne(arrRezDen);
             // Counts the span from first to last booked day inclusive, not the number of rows.
             // Days 10, 11 and 12 give 3 nights; days 10 and 12 alone also give 3.
-            return num2 - num1 + 1;
+            return posledniCisloDne - prvniCisloDne + 1;
         }
 
         private static int PrvniCisloDne(HotelRezervaceDen[] arrRezDen)
         {
             // Starts at int.MaxValue so the first row always replaces it; callers guard against an
             // empty array.
-            int num = int.MaxValue;
+            int minCisloDne = int.MaxValue;
             foreach (HotelRezervaceDen hotelRezervaceDen in arrRezDen)
             {
-                if (hotelRezervaceDen.CisloDne < num)
-                    num = hotelRezervaceDen.CisloDne;
+                if (hotelRezervaceDen.CisloDne < minCisloDne)
+                    minCisloDne = hotelRezervaceDen.CisloDne;
             }
-            return num;
+            return minCisloDne;
         }
 
         private static int PosledniCisloDne(HotelRezervaceDen[] arrRezDen)
         {
             // Starts at int.MinValue so the first row always replaces it.
-            int num = int.MinValue;
+            int maxCisloDne = int.MinValue;
             foreach (HotelRezervaceDen hotelRezervaceDen in arrRezDen)
             {
-                if (hotelRezervaceDen.CisloDne > num)
-                    num = hotelRezervaceDen.CisloDne;
+                if (hotelRezervaceDen.CisloDne > maxCisloDne)
+                    maxCisloDne = hotelRezervaceDen.CisloDne;
             }
-            return num;
+            return maxCisloDne;
         }
 
         public static HotelRezervaceDen FindForPokojADen(HotelPokoj pokoj, DateTime dtDate)
@@ -251,10 +251,10 @@ namespace ME.EShop.DataEx
             int cisloDne = HotelRezervaceDen.GetCisloDne(dtPrijezd);
             // Last occupied day of the requested stay. Arrival on day 100 for 3 days covers 100 to
             // 102.
-            int num = cisloDne + nPocetDni - 1;
+            int posledniCisloDne = cisloDne + nPocetDni - 1;
             // True when this booked day falls outside the requested stay; a stay of zero or fewer
             // days makes the end fall before the start.
-            return this.CisloDne < cisloDne || num < this.CisloDne;
+            return this.CisloDne < cisloDne || posledniCisloDne < this.CisloDne;
         }
 
         public bool JeVolnoVeDni(int nCisloDne) => this.CisloDne != nCisloDne;

@@ -868,9 +868,9 @@ namespace ME.EShop.DataEx
                 yield return this;
                 foreach (MenuItem item in this.KidsByPoradiAll)
                 {
-                    foreach (MenuItem item2 in item.SelfAndAllChildren)
+                    foreach (MenuItem descendant in item.SelfAndAllChildren)
                     {
-                        yield return item2;
+                        yield return descendant;
                     }
                 }
             }

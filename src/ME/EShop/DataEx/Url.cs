@@ -1075,9 +1075,9 @@ namespace ME.EShop.DataEx {
 			// Falls back to the default language variant as an absolute address. Null means no
 			// such variant exists, and an empty string means the address is not known at all.
 			if (urlBase != null) {
-				var t3 = urlBase.GetUrlForLang(dataSource.Nastaveni.DefaultLanguage);
-				if (t3 == null) return null;
-				var strOut = t3.URL;
+				var urlDefaultLang = urlBase.GetUrlForLang(dataSource.Nastaveni.DefaultLanguage);
+				if (urlDefaultLang == null) return null;
+				var strOut = urlDefaultLang.URL;
 				strOut = Path.JoinPaths(strWebURL_WithProtocol, strOut);
 				return strOut;
 			} else return "";
