@@ -205,9 +205,8 @@ namespace ME.EShop.DataEx
 			            // child rows, so an empty array is returned without a query. The same
 			            // guard applies to every Kids_ property below.
 			            if (ID <= 0) return new JednotkaLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<JednotkaLangSpec, int>(
+					    return DataSource.SelectWhereArray<JednotkaLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -218,9 +217,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new HodnotaLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<HodnotaLangSpec, int>(
+					    return DataSource.SelectWhereArray<HodnotaLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -231,9 +229,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new HodnotaVyctovaLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<HodnotaVyctovaLangSpec, int>(
+					    return DataSource.SelectWhereArray<HodnotaVyctovaLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -244,9 +241,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new ProduktImageLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<ProduktImageLangSpec, int>(
+					    return DataSource.SelectWhereArray<ProduktImageLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -257,9 +253,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new VelicinaLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<VelicinaLangSpec, int>(
+					    return DataSource.SelectWhereArray<VelicinaLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -270,9 +265,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new VyrobceLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<VyrobceLangSpec, int>(
+					    return DataSource.SelectWhereArray<VyrobceLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -283,9 +277,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new Country[0];
-					    var ret = DataSource.SelectWhereArray<Country, int>(
+					    return DataSource.SelectWhereArray<Country, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -296,9 +289,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new RSSChannel[0];
-					    var ret = DataSource.SelectWhereArray<RSSChannel, int>(
+					    return DataSource.SelectWhereArray<RSSChannel, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -309,9 +301,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new UsedLanguage[0];
-					    var ret = DataSource.SelectWhereArray<UsedLanguage, int>(
+					    return DataSource.SelectWhereArray<UsedLanguage, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -322,9 +313,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new FotogalerieLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<FotogalerieLangSpec, int>(
+					    return DataSource.SelectWhereArray<FotogalerieLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -335,9 +325,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new PrilohaLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<PrilohaLangSpec, int>(
+					    return DataSource.SelectWhereArray<PrilohaLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -348,9 +337,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new HotelSluzbaLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<HotelSluzbaLangSpec, int>(
+					    return DataSource.SelectWhereArray<HotelSluzbaLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -361,9 +349,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new EditableSectionMultiLang[0];
-					    var ret = DataSource.SelectWhereArray<EditableSectionMultiLang, int>(
+					    return DataSource.SelectWhereArray<EditableSectionMultiLang, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -374,9 +361,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new FotogalerieObrazekLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<FotogalerieObrazekLangSpec, int>(
+					    return DataSource.SelectWhereArray<FotogalerieObrazekLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -387,9 +373,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new HotelTypPokojeLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<HotelTypPokojeLangSpec, int>(
+					    return DataSource.SelectWhereArray<HotelTypPokojeLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -400,9 +385,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new ClanekLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<ClanekLangSpec, int>(
+					    return DataSource.SelectWhereArray<ClanekLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -413,9 +397,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new HotelPokojLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<HotelPokojLangSpec, int>(
+					    return DataSource.SelectWhereArray<HotelPokojLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -426,9 +409,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new VlastnostLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<VlastnostLangSpec, int>(
+					    return DataSource.SelectWhereArray<VlastnostLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -439,9 +421,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new PageLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<PageLangSpec, int>(
+					    return DataSource.SelectWhereArray<PageLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -455,9 +436,8 @@ namespace ME.EShop.DataEx
 					    // Unlike the other child lists this one filters NastaveniEshop by
 					    // DefaultLanguageID, so it lists the shop settings that use this language
 					    // as their default.
-					    var ret = DataSource.SelectWhereArray<NastaveniEshop, int>(
+					    return DataSource.SelectWhereArray<NastaveniEshop, int>(
 			                "DefaultLanguageID", ID, a => a.DefaultLanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -468,9 +448,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new HotelVlastnostPokojeLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<HotelVlastnostPokojeLangSpec, int>(
+					    return DataSource.SelectWhereArray<HotelVlastnostPokojeLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -481,9 +460,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new MenuItemLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<MenuItemLangSpec, int>(
+					    return DataSource.SelectWhereArray<MenuItemLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -494,9 +472,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new ProduktLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<ProduktLangSpec, int>(
+					    return DataSource.SelectWhereArray<ProduktLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -507,9 +484,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new FulltextWord[0];
-					    var ret = DataSource.SelectWhereArray<FulltextWord, int>(
+					    return DataSource.SelectWhereArray<FulltextWord, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
                 /// <summary>
@@ -520,9 +496,8 @@ namespace ME.EShop.DataEx
 			        get
 			        {
 			            if (ID <= 0) return new KategorieLangSpec[0];
-					    var ret = DataSource.SelectWhereArray<KategorieLangSpec, int>(
+					    return DataSource.SelectWhereArray<KategorieLangSpec, int>(
 			                "LanguageID", ID, a => a.LanguageID);
-			            return ret;
 			        }
 			    }
 

@@ -387,18 +387,17 @@ namespace ME.EShop.DataEx
 		{
             // Zeros and an empty name are passed as null, so CreateFromData turns them back into 0
             // and null. An empty Nazev comes back as null.
-            var data = DataSource.CF.Cms.VisitorStatusServices.
+            return DataSource.CF.Cms.VisitorStatusServices.
                 NewObjednavkaExPolozka(ObjednavkaID.NullifyZero(), TypPolozkyID.NullifyZero(), Nazev.NullifyEmpty(), 
                 JednotkovaCenaProdejID.NullifyZero(), JednotkovaCenaNakupID.NullifyZero(),
                 Pocet.NullifyZero(), DatovySouborID.NullifyZero(), CopyCentrumProjektID.NullifyZero());
-			return data;
 		}
 
 		public static ObjednavkaExPolozka CreateFromData(I_ObjednavkaExPolozka_Data src, IDataManager dataSource)
 		{
 			// A null source gives a null result, not an empty item.
 			if (src == null) return null;
-			var dst = new ObjednavkaExPolozka(dataSource) 
+			return new ObjednavkaExPolozka(dataSource) 
 				{ 
 					ObjednavkaID = src.ObjednavkaID.GetValueOrDefault(),
 					TypPolozkyID = src.TypPolozkyID.GetValueOrDefault(),
@@ -409,7 +408,6 @@ namespace ME.EShop.DataEx
 					DatovySouborID = src.DatovySouborID.GetValueOrDefault(),
 					CopyCentrumProjektID = src.CopyCentrumProjektID.GetValueOrDefault()
 				};
-			return dst;
 		}
 
 	}

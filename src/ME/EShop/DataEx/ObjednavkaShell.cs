@@ -466,13 +466,12 @@ namespace ME.EShop.DataEx
 
 		internal I_ObjednavkaShell_Data SaveToData()
 		{
-			var ret = DataSource.CF.Cms.VisitorStatusServices.NewObjednavkaShell(
+			return DataSource.CF.Cms.VisitorStatusServices.NewObjednavkaShell(
 				this.Objednavka?.SaveToData(),
 				ObjednavkaPolozkaShell.SaveToList(this.arrPolozky),
 				Platba.SaveToList(this.arrPlatby),
 				this.DodaciAdresaFirmaShell?.SaveToData()
 			);
-			return ret;
 		}
 		/// <summary>
 		/// Rebuilds the shell from transfer data without reading the database; returns null for
@@ -482,13 +481,12 @@ namespace ME.EShop.DataEx
 		{
 			if (src == null)
 				return null;
-			var ret = new ObjednavkaShell(dataSource) {
+			return new ObjednavkaShell(dataSource) {
 				objednavka = ObjednavkaEx.CreateFromData(src.Objednavka, dataSource),
 				arrPolozky = ObjednavkaPolozkaShell.CreateListFrom(src.ArrPolozky, dataSource),
 				arrPlatby = Platba.CreateListFrom(src.ArrPlatby, dataSource),
 				dodaciAdresaFirmaShell = FirmaShell.CreateFromData(src.DodaciAdresaFirmaShell, dataSource)
 			};
-			return ret;
 		}
 		#endregion
 	}

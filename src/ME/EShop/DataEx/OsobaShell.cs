@@ -294,12 +294,11 @@ namespace ME.EShop.DataEx
 
       // Either part can be null when the matching part of the source is null, and the properties
       // that pass through it will then throw.
-      OsobaShell oResult = new OsobaShell(dataSource)
+      return new OsobaShell(dataSource)
       {
         osoba = Osoba.CreateFromData(src.Osoba, dataSource),
         subjektShell = SubjektShell.CreateFromData(src.SubjektShell, dataSource)
       };
-      return oResult;
     }
 
   }

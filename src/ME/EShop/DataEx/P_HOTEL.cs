@@ -662,12 +662,11 @@ namespace ME.EShop.DataEx
 		internal Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_ObjednavkaPolozkaShell_Data SaveToData( )
 		{
 			// Missing parts are passed as null rather than skipped.
-			var ret = this.DataSource.CF.Cms.VisitorStatusServices.NewObjednavkaPolozkaShell(
+			return this.DataSource.CF.Cms.VisitorStatusServices.NewObjednavkaPolozkaShell(
 				Polozka?.SaveToData(),
 				CenaJednotkovaNakup?.SaveToData(),
 				CenaJednotkovaProdej?.SaveToData()
 				);
-			return ret;
 		}
 
 		/// <summary>
@@ -696,13 +695,12 @@ namespace ME.EShop.DataEx
 			// Fields are set straight from the transfer data, bypassing the id constructor, so
 			// nothing is read from the data source and the three parts may each be null if their
 			// source part is null.
-			var shell = new ObjednavkaPolozkaShell(dataSource)
+			return new ObjednavkaPolozkaShell(dataSource)
 			{
 				polozka = ObjednavkaExPolozka.CreateFromData(src.Polozka, dataSource),
 				cenaJednotkovaNakup = CenaShell.CreateFromData(src.CenaJednotkovaNakup, dataSource),
 				cenaJednotkovaProdej = CenaShell.CreateFromData(src.CenaJednotkovaProdej, dataSource)
 			};
-			return shell;
 		}
 	}
 	#endregion

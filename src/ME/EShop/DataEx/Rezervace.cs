@@ -544,7 +544,7 @@ namespace ME.EShop.DataEx
 		{
 			if (src == null)
 				return null;
-			Rezervace a = new Rezervace(dataSource)
+			return new Rezervace(dataSource)
 			{
 				StavRezervaceID = src.StavRezervaceID??0,
 				DatumVytvoreni = src.DatumVytvoreni??DateTime.MinValue,
@@ -555,7 +555,6 @@ namespace ME.EShop.DataEx
 				TerminDo = src.TerminDo??DateTime.MinValue,
 				DatumSchvaleni = src.DatumSchvaleni??DateTime.MinValue
 			};
-			return a;
 		}
 	} //end of class Rezervace.generated
 } //end of namespace ME.EShop.DataEx

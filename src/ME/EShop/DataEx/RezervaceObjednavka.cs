@@ -164,11 +164,10 @@ return true;
 		public static RezervaceObjednavka CreateFromData(I_RezervaceObjednavka_Data src, IDataManager dataSource)
 		{
 			if (src == null) return null;
-			var target = new RezervaceObjednavka(dataSource) {
+			return new RezervaceObjednavka(dataSource) {
 				RezervaceID = src.RezervaceID ?? default,
 				ObjednavkaID = src.ObjednavkaID ?? default,
 			};
-			return target;
 		}
 		#endregion Integration with Data Interface
 

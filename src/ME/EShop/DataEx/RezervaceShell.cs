@@ -279,14 +279,13 @@ namespace ME.EShop.DataEx
 
 		public I_RezervaceShell_Data SaveToData()
 		{
-			var ret = DataSource.CF.Cms.VisitorStatusServices.NewRezervaceShell(
+			return DataSource.CF.Cms.VisitorStatusServices.NewRezervaceShell(
 				_rezervace.SaveToData(),
 				_rezervaceObjednavka.SaveToData(),
 				_objednavkaShell.SaveToData(),
 				RezervaceTermin.SaveToList(this._arrTerminy),
 				_objednavatelOsobaShell.SaveToData()
 			);
-			return ret;
 		}
 		/// <summary>
 		/// Rebuilds the shell from transfer data without reading the database; returns null for
@@ -296,14 +295,13 @@ namespace ME.EShop.DataEx
 		{
 			if (src == null)
 				return null;
-			var ret = new RezervaceShell(dataSource) {
+			return new RezervaceShell(dataSource) {
 				_rezervace = ME.EShop.DataEx.Rezervace.CreateFromData(src.Rezervace, dataSource),
 				_rezervaceObjednavka = RezervaceObjednavka.CreateFromData(src.RezervaceObjednavka, dataSource),
 				_objednavkaShell = ME.EShop.DataEx.ObjednavkaShell.CreateFromData(src.ObjednavkaShell, dataSource),
 				_arrTerminy = RezervaceTermin.CreateListFrom(src.ArrTerminy, dataSource),
 				_objednavatelOsobaShell = OsobaShell.CreateFromData(src.ObjednavatelShell, dataSource)
 			};
-			return ret;
 		}
 	}
 }

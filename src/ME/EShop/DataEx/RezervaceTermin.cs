@@ -416,11 +416,10 @@ namespace ME.EShop.DataEx
             // Zero IDs and dates are passed through NullifyZero, so an unset field is sent as
             // empty; CreateFromData maps those back to 0 or MinValue. ID is not passed, so the
             // result carries no record identity.
-            var type = DataSource.CF.Cms.VisitorStatusServices.NewRezervaceTermin(
+            return DataSource.CF.Cms.VisitorStatusServices.NewRezervaceTermin(
                 RezevaceID.NullifyZero(), RezervacniJednotkaID.NullifyZero(), TerminOd.NullifyZero(), TerminDo.NullifyZero(),
                 TerminOdSpecial.NullifyZero(), TerminDoSpecial.NullifyZero()
                 );
-            return type;
         }
 
         /// <summary>
@@ -458,7 +457,7 @@ namespace ME.EShop.DataEx
             // IsEmptyRaw and SerializationNeeded test for.
             if (src is null)
                 return null;
-            var dest = new RezervaceTermin(dataSource)
+            return new RezervaceTermin(dataSource)
             {
                 RezevaceID = src.RezevaceID.GetValueOrDefault(),
                 RezervacniJednotkaID = src.RezervacniJednotkaID.GetValueOrDefault(),
@@ -467,7 +466,6 @@ namespace ME.EShop.DataEx
                 TerminOdSpecial = src.TerminOdSpecial ?? DateTime.MinValue,
                 TerminDoSpecial = src.TerminDoSpecial ?? DateTime.MinValue
             };
-            return dest;
         }
 
 

@@ -959,10 +959,9 @@ namespace ME.EShop.DataEx
 		#region ExtraLoadStart
 		String ExtraLoadStart(Byte[] arrBinary, CallInfo info)
 		{
-			var strTransPid = PostGetResponse("ExtraLoadStart"
+			return PostGetResponse("ExtraLoadStart"
 											, "FileLength", arrBinary.Length.ToString()
 											, info).ToUTF8();
-			return strTransPid;
 		}
 		#endregion
 		#region ExtraLoadUploadChunk

@@ -490,14 +490,13 @@ namespace ME.EShop.DataEx
 	    /// </summary>
 	    internal Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_Subjekt_Data SaveToData()
 	    {
-	        var cfObjSubject = DataSource.CF.Cms.VisitorStatusServices.NewSubjekt(
+	        return DataSource.CF.Cms.VisitorStatusServices.NewSubjekt(
 	            TypSubjektuID.NullifyZero(),
 	            LoginAccountID.NullifyZero(),
 	            AdresaID.NullifyZero(),
 	            KontaktID.NullifyZero(),
 	            BankovniSpojeniID.NullifyZero(),
 	            Poznamka);
-	        return cfObjSubject;
 	    }
 
 	    /// <summary>
@@ -508,7 +507,7 @@ namespace ME.EShop.DataEx
 	    {
 	        if (src == null)
 	            return null;
-	        var subjekt = new Subjekt(dataSource)
+	        return new Subjekt(dataSource)
 	        {
                 TypSubjektuID = src.TypSubjektuID.GetValueOrDefault(),
                 LoginAccountID = src.LoginAccountID.GetValueOrDefault(),
@@ -517,7 +516,6 @@ namespace ME.EShop.DataEx
                 BankovniSpojeniID = src.BankovniSpojeniID.GetValueOrDefault(),
 	            Poznamka = src.Poznamka
 	        };
-	        return subjekt;
 	    }
 	}
 }

@@ -18,14 +18,13 @@ namespace ME.EShop.DataEx
         /// </summary>
         internal Alvivel.Interfaces.Cms.VisitorStatus.TravelAgency.Types.I_SubjektShell_Data SaveToData()
         {
-            var obj = DataSource.CF.Cms.VisitorStatusServices.NewSubjectShell(
+            return DataSource.CF.Cms.VisitorStatusServices.NewSubjectShell(
                     Subjekt?.SaveToData(),
                     Adresa?.SaveToData(),
                     Kontakt?.SaveToData(),
                     BankovniSpojeniShell?.SaveToData(),
                     account?.SaveToData()
                 );
-            return obj;
         }
 
         public static SubjektShell CreateFromData(
