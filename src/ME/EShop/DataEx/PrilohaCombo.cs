@@ -19,12 +19,12 @@ namespace ME.EShop.DataEx
         private readonly bool DuplicatingRequest;
 
 
-        public static PrilohaCombo Create(Priloha page) => new PrilohaCombo(page, false);
+        public static PrilohaCombo Create(Priloha priloha) => new PrilohaCombo(priloha, false);
 
         public static PrilohaCombo CreateNew(Common.IDataManager dataSource)
         {
-            var page = new Priloha(dataSource);
-            return Create(page);
+            var priloha = new Priloha(dataSource);
+            return Create(priloha);
         }
 
         private void CreateComboManager(Priloha prilohaSrc, bool bDuplicating) =>
