@@ -35,7 +35,7 @@ namespace ME.BaseForms
         {
             if (arrData != null)
             {               
-                using (BitmapShell b = BitmapShell.CreateFromBytes(arrData, (string)null))
+                using (BitmapShell b = BitmapShell.CreateFromBytes(arrData, null))
                 {
                     using (Bitmap BNM = b.CreateBitmapCopy())
                     {

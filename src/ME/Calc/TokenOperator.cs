@@ -116,14 +116,14 @@ public class TokenOperator : Token
                 {
                     Get2ValuesAround(stack, nIndex, out decValA, out decValB);
                     // Both operands have already been evaluated, so there is no short-circuit.
-                    decValC = decValA != 0M && decValB != 0M ? 1 : (decimal)0;
+                    decValC = decValA != 0M && decValB != 0M ? 1 : 0;
                     Store2Result(stack, nIndex, decValC);
                     break;
                 }
             case "||":
                 {
                     Get2ValuesAround(stack, nIndex, out decValA, out decValB);
-                    decValC = decValA != 0M || decValB != 0M ? 1 : (decimal)0;
+                    decValC = decValA != 0M || decValB != 0M ? 1 : 0;
                     Store2Result(stack, nIndex, decValC);
                     break;
                 }

@@ -138,8 +138,8 @@ namespace ME.DNS
             // reported as conflicts.
             for( int i = 0; i < ArrAName.Length; i++ )
             {
-               ME.DNS.Record.AName rec1 = ArrAName[i] as ME.DNS.Record.AName;
-               ME.DNS.Record.AName rec2 = all2.ArrAName[i] as ME.DNS.Record.AName;
+               ME.DNS.Record.AName rec1 = ArrAName[i];
+               ME.DNS.Record.AName rec2 = all2.ArrAName[i];
 
                if( !rec1.IPAddress.Equals( rec2.IPAddress ) )
                   arrProblems.Add( strIPprefix + " ANAME record: " + rec1.IPAddress.ToString() + " versus " + rec2.IPAddress.ToString() );
@@ -163,8 +163,8 @@ namespace ME.DNS
             System.Collections.SortedList arr2 = new System.Collections.SortedList();
             for( int i = 0; i < this.ArrMX.Length; i++ )
             {
-               ME.DNS.Record.MX rec1 = this.ArrMX[i] as ME.DNS.Record.MX;
-               ME.DNS.Record.MX rec2 = all2.ArrMX[i] as ME.DNS.Record.MX;
+               ME.DNS.Record.MX rec1 = this.ArrMX[i];
+               ME.DNS.Record.MX rec2 = all2.ArrMX[i];
 
                arr1[rec1.DomainName] = rec1;
                arr2[rec2.DomainName] = rec2;
@@ -216,8 +216,8 @@ namespace ME.DNS
          {
             for( int i = 0; i < ArrSOA.Length; i++ )
             {
-               ME.DNS.Record.SOA rec1 = ArrSOA[i] as ME.DNS.Record.SOA;
-               ME.DNS.Record.SOA rec2 = all2.ArrSOA[i] as ME.DNS.Record.SOA;
+               ME.DNS.Record.SOA rec1 = ArrSOA[i];
+               ME.DNS.Record.SOA rec2 = all2.ArrSOA[i];
 
                // SOA records are matched by position, and only the primary name server is
                // compared.

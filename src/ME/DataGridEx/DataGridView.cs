@@ -113,7 +113,7 @@ namespace ME.DataGridEx
       int nCount=DataTable.Rows.Count;
       for (int i=0;i<nCount;i++) {
         DataRow rw=DataView[i].Row;
-        if ((object)rw==(object)row) return i;
+        if (rw==row) return i;
       }
       return -1;
     }

@@ -214,7 +214,7 @@ namespace ME.FileFormat
 
 			for(int i=0; i<arrColumns.Length; i++)
 			{
-				string strColumn = (string)arrColumns[i];
+				string strColumn = arrColumns[i];
 				// A repeated header name keeps the index of its last occurrence.
 				arrColumnIndex[strColumn] = i;
 			}

@@ -81,7 +81,7 @@ public class ScriptAnalyzer
                 if (nIdx < 0)
                     continue;
 
-                var strExt = (string)isStr.Substring(nIdx).Value.ToLower();
+                var strExt = isStr.Substring(nIdx).Value.ToLower();
                 switch (strExt)
                 {
                     case ".html":

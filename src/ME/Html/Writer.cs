@@ -234,12 +234,12 @@ public class Writer
 
     public void TableAddRow(object[] arrColumns)
     {
-        TableAddRow(arrColumns, (string?)null);
+        TableAddRow(arrColumns, null);
     }
 
     public void TableAddRowEx(params object[] arrColumns)
     {
-        TableAddRow(arrColumns, (string?)null);
+        TableAddRow(arrColumns, null);
     }
 
     public void TableAddHeadRowEx(params object[] arrColumns)
@@ -313,12 +313,12 @@ public class Writer
 
     public void TableAddCell(object obj)
     {
-        TableAddCell(obj, (string?)null);
+        TableAddCell(obj, null);
     }
 
     public void TableAddTH(object obj)
     {
-        TableAddTH(obj, (string?)null);
+        TableAddTH(obj, null);
     }
 
     public void TableAddCell(object? obj, string? strStyle)

@@ -213,7 +213,7 @@ namespace ME.MarketServer.Data {
                 nLimitKB = value;
             }
         }
-        public string DebugggerText => ((string)FullName).IsNotEmptyTrim() ? FullName : ToString();
+        public string DebugggerText => FullName.IsNotEmptyTrim() ? FullName : ToString();
         public string strName = null;
         public string strFullName = null;
         public string strPassword = null;

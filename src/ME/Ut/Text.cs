@@ -781,7 +781,7 @@ namespace ME.Ut
       	// prazdny text neni APURE NUMBER
       	if(strText==null || strText=="") return false;
 
-      	string str=(string) strText;
+      	string str=strText;
       	for(int nIdx=0;nIdx<str.Length;++nIdx)
       	{
       		char c=str[nIdx];
@@ -1036,9 +1036,9 @@ namespace ME.Ut
       	int nOld=-1;
       	while(nOld<strSrc.Length)
       	{
-      		int nStart=(int) (nOld+1);
-      		nOld=(int) strSrc.IndexOf(cDelim,nStart);
-      		if(nOld<0) nOld=(int) strSrc.Length;
+      		int nStart=nOld+1;
+      		nOld=strSrc.IndexOf(cDelim,nStart);
+      		if(nOld<0) nOld=strSrc.Length;
       		string strSection=strSrc.Substring(nStart,nOld-nStart);
       		arrResult.Add(strSection.Trim());
       	}
@@ -1059,9 +1059,9 @@ namespace ME.Ut
       	// remains, nOld is set to Length, which ends the loop.
       	while(nOld<strSrc.Length)
       	{
-      		int nStart=(int) (nOld+1);
-      		nOld=(int) strSrc.IndexOf(cDelim,nStart);
-      		if(nOld<0) nOld=(int) strSrc.Length;
+      		int nStart=nOld+1;
+      		nOld=strSrc.IndexOf(cDelim,nStart);
+      		if(nOld<0) nOld=strSrc.Length;
       		
       		string strSection=strSrc.Substring(nStart,nOld-nStart).Trim();
       		// A trailing empty section is skipped only at the end of the text. Empty inner
@@ -1086,9 +1086,9 @@ namespace ME.Ut
 
       	while(nOld<strSrc.Length)
       	{
-      		int nStart=(int) (nOld+strDelim.Length);
-      		nOld=(int) strSrc.IndexOf(strDelim,nStart);
-      		if(nOld<0) nOld=(int) strSrc.Length;
+      		int nStart=nOld+strDelim.Length;
+      		nOld=strSrc.IndexOf(strDelim,nStart);
+      		if(nOld<0) nOld=strSrc.Length;
       		
       		string strSection=strSrc.Substring(nStart,nOld-nStart).Trim();
       		if(nOld==strSrc.Length && strSection=="") continue;
@@ -1430,7 +1430,7 @@ namespace ME.Ut
       	int nMinLength=Math.Min(a.Length,b.Length);
       	for(int nIdx=0;nIdx<nMinLength;nIdx++)
       	{
-      		int nResult=(int) b[nIdx]-(int) a[nIdx];
+      		int nResult=b[nIdx]-a[nIdx];
       		if(nResult!=0) return nResult;
       	}
       	return b.Length-a.Length;

@@ -36,7 +36,7 @@ namespace ME.Ut
                     goto case "pt";
                 // Centimetres become millimetres first: 2.54 cm -> 25.4 mm -> 72 pt or 1 in.
                 case "cm":
-                    valSrc *= (decimal)10;
+                    valSrc *= 10;
                     goto case "mm";
                 case "mm":
                     switch (Text.ToLower(strTgtUnit))

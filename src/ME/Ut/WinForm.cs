@@ -131,7 +131,7 @@ namespace ME.Ut
             // Minimum..Maximum.
             val = Math.Max(val, ctrl.Minimum);
             val = Math.Min(val, ctrl.Maximum);
-            ctrl.Value = (decimal)val;
+            ctrl.Value = val;
         }
         // Metoda zajistí, že v comboboxu bude vždy nejaký index nějaké hodnoty
         static public void ValidateSelection(ComboBox combo)
