@@ -83,8 +83,7 @@ namespace ME
 			char[] chs = new char[nCount];
 			for( int n = 0; n < nCount; n++ )
 				chs[n] = ( char )arr[n];
-			string str = new string( chs );
-			return str;
+			return new string( chs );
 		}
 
 		/// <summary>

@@ -69,8 +69,7 @@ namespace ME
 
 		public static List<T> SingleToList<T>( this T val )
 		{
-			List<T> list = new List<T> { val };
-			return list;
+			return new List<T> { val };
 		}
 
 		public static void Push<T>( this List<T> arrList, T val )

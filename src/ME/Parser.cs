@@ -122,8 +122,7 @@ namespace ME
 			else
 			{
 				string strNum = strData.Substring(nPos, nEnd - nPos);
-				int nNum = int.Parse(strNum);
-				return nNum;
+				return int.Parse(strNum);
 			}
 		}
 		#endregion

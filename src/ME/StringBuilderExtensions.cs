@@ -110,8 +110,7 @@ namespace ME
 			foreach( string strText in arrValues )
 				sb.Append( strText ).Append( "," ).Line( bEachItemToSeparateLine );
 			sb.Append( "]" );
-			string val = sb.ToString();
-			return val;
+			return sb.ToString();
 		}
 
 		public static StringBuilder JSDictObjectNN( this StringBuilder sb, string strName, string strValue )

@@ -49,8 +49,7 @@ namespace ME
 			if( strLocalPath.IsNotEmpty() ) sb.Append( strLocalPath );
 			if( strQuery.IsNotEmpty() ) sb.Append( strQuery );
 
-			Uri result = new Uri( sb.ToString() );
-			return result;
+			return new Uri( sb.ToString() );
 		}
 
 		/// <summary>

@@ -202,8 +202,7 @@ public class Parser
             nPos++;
         string strNo = strText.Substring(nStart, nPos - nStart);
         decimal decNo = ME.Ut.Obj.GetDecimal(strNo);
-        TokenDecimal token = new TokenDecimal(decNo);
-        return token;
+        return new TokenDecimal(decNo);
     }
 
     /// <summary>
@@ -217,8 +216,7 @@ public class Parser
             nPos++;
         string strIdent = strText.Substring(nStart, nPos - nStart);
         decimal decNo = funGetDecimalValue(strIdent);
-        TokenDecimal token = new TokenDecimal(decNo);
-        return token;
+        return new TokenDecimal(decNo);
     }
 
     private void ThrowSyntax ()

@@ -72,8 +72,7 @@ namespace ME.DataGridEx
           if (DataTable.Rows.Count==0) return null;
           throw new ArgumentException();
         }
-        object obj=this[CurrentRowIndex];
-        return obj;
+        return this[CurrentRowIndex];
       }
     }
 
@@ -88,8 +87,7 @@ namespace ME.DataGridEx
     public DataRow GetRow(int nRow)
     {
       if (nRow<0) return null;
-      DataRow row=DataView[nRow].Row;
-      return row;
+      return DataView[nRow].Row;
     }
 
     public void ResetRowChanged()
@@ -611,8 +609,7 @@ namespace ME.DataGridEx
     }
 
     private int GetIDFromObject(object obj) {
-      int nID=(int) ME.Ut.Obj.GetProperty(obj,"ID");
-      return nID;
+      return (int) ME.Ut.Obj.GetProperty(obj,"ID");
     }
 
     private int GetObjectID(DataRow row)
@@ -1040,8 +1037,7 @@ namespace ME.DataGridEx
     public Point GetMousePoint(MouseEventArgs e)
     {
       Point point=new Point(e.X,e.Y);
-      Point ret=this.PointToClient(point);
-      return ret;
+      return this.PointToClient(point);
     }
 
     private void DataGridView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

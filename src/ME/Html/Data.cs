@@ -47,8 +47,7 @@ namespace ME.Html
 				string sHeadWhites = Text[0].IsWhiteSpace() ? " " : "";
 				string sTailWhites = Text[Text.Length - 1].IsWhiteSpace() ? " " : "";
 
-				string sRet = sHeadWhites + Text.SplitToLinesTrim().Where( a => !(a.Trim()).IsEmpty() ).JoinStrings("\r\n") + sTailWhites;
-				return sRet;
+				return sHeadWhites + Text.SplitToLinesTrim().Where( a => !(a.Trim()).IsEmpty() ).JoinStrings("\r\n") + sTailWhites;
 				}
 			}
 
@@ -83,8 +82,7 @@ namespace ME.Html
 				sStartingFill = "\r\n" + Element.GetStartingFill(nLevel);
 			else 
 				sStartingFill = Element.GetStartingFill(nLevel);
-			string sRet = lst.JoinStrings(sStartingFill);
-			return sRet;
+			return lst.JoinStrings(sStartingFill);
 			}
 
 		public bool IsInSpecElement
@@ -207,14 +205,12 @@ namespace ME.Html
 
 		public IAtom CloneAtom()
 			{
-			Data ret = new Data() { Text = Text, Parent = this.Parent };
-			return ret;
+			return new Data() { Text = Text, Parent = this.Parent };
 			}
 
 		public Data Clone()
 			{
-			Data ret = CloneAtom() as Data;
-			return ret;
+			return CloneAtom() as Data;
 			}
 
 		public void GetOuterHTML(int nNestedLevel, ref IAtom atomPrev, bool bGenerateDoctype, bool bModeExact, StringBuilder sb)

@@ -466,8 +466,7 @@ namespace ME.Html
 				if (m < str.Length)
 					{
 					// na stejném stringu, je text za matchem..
-					string str2 = str.Substring(m).Trim();
-					return str2;
+					return str.Substring(m).Trim();
 					}
 
 				// Pokud na aktuální proměnné, nic není, naskenuji prostě další texty
@@ -545,8 +544,7 @@ namespace ME.Html
 			string domainThis = Path.GetDomain2Rad(strURL);
 			string domainRoot = Path.GetDomain2Rad(URL);
 
-			bool bAreIndentical = Path.PathsAreIdentical(domainThis, domainRoot);
-			return bAreIndentical;
+			return Path.PathsAreIdentical(domainThis, domainRoot);
 			}
 
 		/// <summary>

@@ -380,8 +380,7 @@ namespace ME.Html {
       get {
         List<Data> arrElems = new List<Data> ();
         GetAllData (arrElems);
-        Data [] arrData = arrElems.ToArray ();
-        return arrData;
+        return arrElems.ToArray ();
       }
     }
 
@@ -389,8 +388,7 @@ namespace ME.Html {
       get {
         List<Data> arrElems = new List<Data> ();
         GetAllHtmlData (arrElems);
-        Data [] arrData = arrElems.ToArray ();
-        return arrData;
+        return arrElems.ToArray ();
       }
     }
 
@@ -1423,8 +1421,7 @@ namespace ME.Html {
     }
 
     public static string GetStartingFill (int nLevel) {
-      string strLinePrefix = new string ('\t', nLevel);
-      return strLinePrefix;
+      return new string ('\t', nLevel);
     }
 
     /// <summary>

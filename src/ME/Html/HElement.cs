@@ -495,8 +495,7 @@ namespace ME.Html
 				default: throw new NotImplementedException("Not implemented: " + Document.Uri.Scheme);
 			}
 			Uri uriSource = new Uri(strDir);
-			Uri ret = new Uri(uriSource, strRelative);
-			return ret;
+			return new Uri(uriSource, strRelative);
 		}
 		/// <summary>
 		/// Same as CreateAbsoluteUri, except that for http(s) only the path of the base directory
@@ -524,8 +523,7 @@ namespace ME.Html
 				default: throw new NotImplementedException("Not implemented: " + Document.Uri.Scheme);
 			}
 			Uri uriSource = new Uri(strDir);
-			Uri ret = new Uri(uriSource, strRelative);
-			return ret;
+			return new Uri(uriSource, strRelative);
 		}
 		/// <summary>
 		/// Parsed with this document's Uri, type and mex factory; nodes are appended after the

@@ -242,8 +242,7 @@ namespace ME.Html
                 if (nEnd <= i)
                     //not valid
                     return null;
-                string strEncoding = strContent.Substring(i, nEnd - i);
-                return strEncoding;
+                return strContent.Substring(i, nEnd - i);
             }
             else
                 return null;

@@ -196,8 +196,7 @@ namespace ME.Html
 				return stcPath.Value;
 			else
 			{
-				string strRet = FentaNex.IO.Path.CompleteURL(stcPath.Value, BaseURL, FentaNex.IO.Path.ProtocolType.HTTP);
-				return strRet;
+				return FentaNex.IO.Path.CompleteURL(stcPath.Value, BaseURL, FentaNex.IO.Path.ProtocolType.HTTP);
 			}
 		}
 

@@ -77,8 +77,7 @@ namespace ME.Html
 
 		public IAtom CloneAtom()
 		{
-			var remark = new Remark(strContent, elemParent);
-			return remark;
+			return new Remark(strContent, elemParent);
 		}
 		#endregion
 

@@ -44,8 +44,7 @@ public class Writer
     public static string Anchor(string strHRef, string strText)
     {
         strHRef = Path.GetURLWithHttpAndWww(strHRef);
-        var strS = "<a href=\"" + strHRef + "\" target=\"_blank\">" + strText + "</a>";
-        return strS;
+        return "<a href=\"" + strHRef + "\" target=\"_blank\">" + strText + "</a>";
     }
 
     private bool bStarted = false;

@@ -467,8 +467,7 @@ namespace ME.Settings
             int i = strPath.LastIndexOfAny( new char[] { '\\', '/' } );
             if ( i < 0 )
                 return null;
-            string strDirName = strPath.Substring( 0, i );
-            return strDirName;
+            return strPath.Substring( 0, i );
         }
 
         /// <summary>

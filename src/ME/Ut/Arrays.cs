@@ -242,8 +242,7 @@ namespace ME.Ut
 					colRow.Add(null);
 			}
 
-			string[] arrRow = colRow.ToArray(typeof(string)) as string[];
-			return arrRow;
+			return colRow.ToArray(typeof(string)) as string[];
 		}
 
 		public static object[] GetRowData(System.Array arr, int nRadek)
@@ -259,8 +258,7 @@ namespace ME.Ut
 				object obj = arr.GetValue(nRadek, j);
 				colRow.Add(obj);
 			}
-			object[] arrRow = colRow.ToArray(typeof(object)) as object[];
-			return arrRow;
+			return colRow.ToArray(typeof(object)) as object[];
 		}
 
 		/// <summary>

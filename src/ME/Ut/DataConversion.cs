@@ -54,8 +54,7 @@ public class DataConversion
         byte[] AsciiBytes = System.Text.Encoding.Convert( unicode, ascii, UnicodeBytes );
         char[] AsciiChars = new char[ascii.GetCharCount( AsciiBytes, 0, AsciiBytes.Length )];
         ascii.GetChars( AsciiBytes, 0, AsciiBytes.Length, AsciiChars, 0 );
-        string AsciiString = new string( AsciiChars );
-        return AsciiString;
+        return new string( AsciiChars );
     }
 
     /// <summary>

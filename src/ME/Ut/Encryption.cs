@@ -30,8 +30,7 @@ public class Encryption
         {
             // Compute the hash and return it as a Base64 string.
             var hash = md5Hash.ComputeHash( arrBinary );
-            var str = Convert.ToBase64String( hash );
-            return str;
+            return Convert.ToBase64String( hash );
         }
     }
 

@@ -249,8 +249,7 @@ namespace ME.Ut
 			nMin = nMin % (8 * 60);
 			int nHours = nMin / 60;
 			nMin = nMin % 60;
-			TimeSpan span = new TimeSpan(nDay, nHours, nMin, 0);
-			return span;
+			return new TimeSpan(nDay, nHours, nMin, 0);
 		}
 
 		public static string MinutesToHHMM(long nMinut)
@@ -346,8 +345,7 @@ namespace ME.Ut
 			// becomes 3), unlike Round2; the grouping commas are accepted back by decimal.Parse
 			// with enUS.
 			var str = decValue.ToString("N0", Culture.enUS);
-			var dec = decimal.Parse(str, Culture.enUS);
-			return dec;
+			return decimal.Parse(str, Culture.enUS);
 		}
 
 		/// <summary>
@@ -456,8 +454,7 @@ namespace ME.Ut
 			if (pa.Length >= 3)
 				nSekundy = int.Parse(pa[2]);
 
-			DateTime dtDat = new DateTime(dtDen.Year, dtDen.Month, dtDen.Day, nHodiny, nMinuty, nSekundy);
-			return dtDat;
+			return new DateTime(dtDen.Year, dtDen.Month, dtDen.Day, nHodiny, nMinuty, nSekundy);
 		}
 
 		public static DateTime GetDateTime(object obj)
@@ -790,8 +787,7 @@ namespace ME.Ut
 			int year = int.Parse(parts[0]);
 			int month = int.Parse(parts[1]);
 
-			DateTime retVal = new DateTime(year, month, 1).Date;
-			return retVal;
+			return new DateTime(year, month, 1).Date;
 		}
 
 		public static string GetMonthIdent(DateTime date)
@@ -832,8 +828,7 @@ namespace ME.Ut
 			if (strText.Length != 5)
 				throw new ArgumentException("Neexistující PSČ: " + strText);
 
-			string strRet = strText.Substring(0, 3) + " " + strText.Substring(3);
-			return strRet;
+			return strText.Substring(0, 3) + " " + strText.Substring(3);
 		}
 
 		public static int StringToPSC(string strText)
@@ -860,8 +855,7 @@ namespace ME.Ut
 			if (!Text.IsPureNumber(strText))
 				return 0;
 
-			int nPSC = Convert.ToInt32(strText, Culture.enUS);
-			return nPSC;
+			return Convert.ToInt32(strText, Culture.enUS);
 		}
 
 
@@ -961,8 +955,7 @@ namespace ME.Ut
 		public static string ToHHMMSS(TimeSpan span)
 		{
 			// Only the Hours component is shown, so whole days in the span are dropped.
-			string str = ToStringFill(span.Hours, 2) + ":" + ToStringFill(span.Minutes, 2) + ":" + ToStringFill(span.Seconds, 2);
-			return str;
+			return ToStringFill(span.Hours, 2) + ":" + ToStringFill(span.Minutes, 2) + ":" + ToStringFill(span.Seconds, 2);
 		}
 
 		public static string ToStringFill(int nNumber, int nMinSize)

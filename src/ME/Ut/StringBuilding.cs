@@ -29,8 +29,7 @@ namespace ME.Ut
 			string strY = y.ToString();
 			// Strings are compared with the arguments swapped, giving descending order, unlike the
 			// StringBuilder case.
-			int nRes = String.Compare(strY, strX);
-			return nRes;
+			return String.Compare(strY, strX);
 		}
 	}
 

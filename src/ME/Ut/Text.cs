@@ -267,8 +267,7 @@ namespace ME.Ut
       		if(IsDigitOrLetter(strText[nLast])) break;
       	}
 
-      	string strResult=strText.Substring(nPos,nLast-nPos+1);
-      	return strResult;
+      	return strText.Substring(nPos,nLast-nPos+1);
       }
 
       public static bool IsHexadecimal(char c)
@@ -835,8 +834,7 @@ namespace ME.Ut
       		string strTrim=str.Trim();
       		if(strTrim.Length>0) arrS.Add(strTrim);
       	}
-      	string[] lines = arrS.ToArray(typeof(string)) as string[];
-      	return lines;  
+      	return arrS.ToArray(typeof(string)) as string[];
       }
 
 	public static string[] SplitToLinesNonEmptyNoTrim(string strText)
@@ -847,8 +845,7 @@ namespace ME.Ut
       	{
       		if(str.Length>0) arrS.Add(str);
       	}
-      	string[] lines = arrS.ToArray(typeof(string)) as string[];
-      	return lines;  
+      	return arrS.ToArray(typeof(string)) as string[];
       }
 
       public static string[] SplitToLinesTrimAll(string strText)

@@ -276,8 +276,7 @@ namespace ME.Ut
             if (node is XmlElement)
                arr.Add(node);
          }
-         XmlElement[] rval = arr.ToArray(typeof(XmlElement)) as XmlElement[];
-         return rval;
+         return arr.ToArray(typeof(XmlElement)) as XmlElement[];
       }
 
       public static XmlNode GetUniqueNode(XmlDocument doc, string strNodePath)
@@ -371,8 +370,7 @@ namespace ME.Ut
          // A bad XPath yields a null iterator, which surfaces only when the enumerator is first
          // moved.
          XPathNodeIterator iter = Xml.GetNodes(elem, strXPathSelect);
-         XmlEnumerator rval = new XmlEnumerator(iter);
-         return rval;
+         return new XmlEnumerator(iter);
       }
    }
 

@@ -54,31 +54,27 @@ namespace ME.Automat.Data
             // is never null.
             if ((object)a == null) a = Zero;
             if ((object)b == null) b = Zero;
-            Money c = new Money(a.BezDPH + b.BezDPH, a.SDPH + b.SDPH);
-            return c;
+            return new Money(a.BezDPH + b.BezDPH, a.SDPH + b.SDPH);
         }
 
         public static Money operator -(Money a, Money b)
         {
             if ((object)a == null) a = Zero;
             if ((object)b == null) b = Zero;
-            Money c = new Money(a.BezDPH - b.BezDPH, a.SDPH - b.SDPH);
-            return c;
+            return new Money(a.BezDPH - b.BezDPH, a.SDPH - b.SDPH);
         }
 
         public static Money operator *(Money a, decimal b)
         {
             if ((object)a == null) a = Zero;
-            Money c = new Money(a.BezDPH * b, a.SDPH * b);
-            return c;
+            return new Money(a.BezDPH * b, a.SDPH * b);
         }
 
         public static Money operator /(Money a, decimal b)
         {
             if ((object)a == null) a = Zero;
             // Dividing by zero throws DivideByZeroException, even when a is null.
-            Money c = new Money(a.BezDPH / b, a.SDPH / b);
-            return c;
+            return new Money(a.BezDPH / b, a.SDPH / b);
         }
 
         public static bool operator ==(Money a, Money b)

@@ -18,8 +18,7 @@ namespace ME.ThirdParty40.CeskaPosta
 			// The cache is refreshed before parsing, so LoadPosty always reads the file on disk,
 			// never the download itself.
 			LoadFileIfNeeded(strDataPath, dtNotOlderThan);
-			var lsPosty = Posta.LoadPosty(strDataPath);
-			return lsPosty;
+			return Posta.LoadPosty(strDataPath);
 		}
 
 		private static void LoadFileIfNeeded(string strDataPath, DateTime dtNotOlderThan)

@@ -26,8 +26,7 @@ namespace ME.ThirdParty.Seznam.Fulltext
                 web.SetRequestXML(strXml, encoding);
                 String content  = web.GetResponseString();
 
-                int nRank = GetRankFromXml(strURL, content);
-                return nRank;
+                return GetRankFromXml(strURL, content);
             }
             catch (Exception ex)
             {
