@@ -68,8 +68,7 @@ namespace ME.Http {
         }
         public string CookieString => Name + "=" + Value + ";";
         public bool PathMatchesURL(string strURL) {
-            string uRLRightPartWithoutParams = FentaNex.IO.Path.GetURLRightPartWithoutParams(strURL);
-            return FentaNex.IO.Path.IsPathInDir(uRLRightPartWithoutParams, Path);
+            return FentaNex.IO.Path.IsPathInDir(FentaNex.IO.Path.GetURLRightPartWithoutParams(strURL), Path);
         }
     }
 }

@@ -124,8 +124,7 @@ namespace ME.MarketServer.Impl {
     using System.Security.Cryptography.X509Certificates;
     public class MyAcceptCertificatePolicy : ICertificatePolicy {
         public virtual bool CheckValidationResult(ServicePoint srvPoint, X509Certificate certificate, WebRequest request, int certificateProblem) {
-            ECertificateProblem eCertificateProblem = (ECertificateProblem)(uint)certificateProblem;
-            switch (eCertificateProblem) {
+            switch ((ECertificateProblem)(uint)certificateProblem) {
                 case ECertificateProblem.CertNone:
                     return true;
                 default:
@@ -323,8 +322,7 @@ namespace ME.Internet {
                     return soa.PrimaryNameServer;
                 }
             }
-            ME.DNS.ResourceRecord.Answer[] answers = response.Answers;
-            foreach (ME.DNS.ResourceRecord.Answer answer in answers) {
+            foreach (ME.DNS.ResourceRecord.Answer answer in response.Answers) {
                 if (answer.Type == EDnsType.SOA && answer.Record is ME.DNS.Record.SOA soaAnswer) {
                     return soaAnswer.PrimaryNameServer;
                 }
@@ -428,11 +426,9 @@ namespace ME.Internet {
             }
             AllRecords recMarket = new AllRecords(IpDnsServer, strDomain);
             ArrayList arrayList = new ArrayList();
-            string[] array = nameServers;
-            foreach (string text in array) {
+            foreach (string text in nameServers) {
                 IPAddress ip = ME.DNS.Manager.GetIP(text);
-                AllRecords item = new AllRecords(ip, strDomain);
-                arrayList.Add(item);
+                arrayList.Add(new AllRecords(ip, strDomain));
             }
             Analyze(recMarket, arrayList.ToArray(typeof(AllRecords)) as AllRecords[], arrProblems);
         }
@@ -451,22 +447,19 @@ namespace ME.Internet {
                 } else {
                     Debug.WriteLine("Non-authoritative answer");
                 }
-                ME.DNS.ResourceRecord.Answer[] answers = response.Answers;
-                foreach (ME.DNS.ResourceRecord.Answer answer in answers) {
+                foreach (ME.DNS.ResourceRecord.Answer answer in response.Answers) {
                     if (answer.Record != null) {
                         string strAnswer = $"{answer.Type} ({answer.Domain}) : {answer.Record}";
                         Debug.WriteLine(strAnswer);
                     }
                 }
-                ME.DNS.ResourceRecord.NameServer[] nameServers = response.NameServers;
-                foreach (ME.DNS.ResourceRecord.NameServer nameServer in nameServers) {
+                foreach (ME.DNS.ResourceRecord.NameServer nameServer in response.NameServers) {
                     if (nameServer.Record != null) {
                         string strNameServer = $"{nameServer.Type} ({nameServer.Domain}) : {nameServer.Record}";
                         Debug.WriteLine(strNameServer);
                     }
                 }
-                ME.DNS.ResourceRecord.AdditionalRecord[] additionalRecords = response.AdditionalRecords;
-                foreach (ME.DNS.ResourceRecord.AdditionalRecord additionalRecord in additionalRecords) {
+                foreach (ME.DNS.ResourceRecord.AdditionalRecord additionalRecord in response.AdditionalRecords) {
                     if (additionalRecord.Record != null) {
                         string strAdditional = $"{additionalRecord.Type} ({additionalRecord.Domain}) : {additionalRecord.Record}";
                         Debug.WriteLine(strAdditional);
