@@ -19,7 +19,7 @@ namespace ME.Internet {
         public static void Flush() {
         }
         private static void AddRequest(Message message) {
-            if (nLoadingCount < 2) {
+            if (nLoadingCount < MaxLoadingCount) {
                 Interlocked.Increment(ref nLoadingCount);
                 ThreadPool.QueueUserWorkItem(Action, message);
             } else {
@@ -37,7 +37,7 @@ namespace ME.Internet {
             } finally {
                 Interlocked.Decrement(ref nLoadingCount);
             }
-            if (ArrRequests.Count > 0 && nLoadingCount < 2) {
+            if (ArrRequests.Count > 0 && nLoadingCount < MaxLoadingCount) {
                 Message nextMessage = (Message)ArrRequests.GetFirstAndRemoveIt();
                 if (nextMessage != null) {
                     Interlocked.Increment(ref nLoadingCount);
