@@ -36,20 +36,20 @@ namespace ME.DNS
 
          // Query catches its own exceptions and returns null, so a silent or failing server leaves
          // that record kind empty instead of throwing.
-         Response response1 = Query( ipDNS, strDomain, EDnsType.ANAME );
-         Response response2 = Query( ipDNS, strDomain, EDnsType.MX );
-         Response response3 = Query( ipDNS, strDomain, EDnsType.NS );
-         Response response4 = Query( ipDNS, strDomain, EDnsType.SOA );
+         Response responseAName = Query( ipDNS, strDomain, EDnsType.ANAME );
+         Response responseMX = Query( ipDNS, strDomain, EDnsType.MX );
+         Response responseNS = Query( ipDNS, strDomain, EDnsType.NS );
+         Response responseSOA = Query( ipDNS, strDomain, EDnsType.SOA );
 
          // One list is reused for all four record kinds, so it must be cleared before each kind or
          // the previous records would be converted to the wrong element type.
          System.Collections.ArrayList arr = new System.Collections.ArrayList();
 
-         if( response1 != null )
+         if( responseAName != null )
          {
             arr.Clear();
 
-            foreach( ME.DNS.ResourceRecord.Answer answer1 in response1.Answers )
+            foreach( ME.DNS.ResourceRecord.Answer answer1 in responseAName.Answers )
                if( answer1.Record is ME.DNS.Record.AName )
                   arr.Add( answer1.Record );
 
@@ -60,11 +60,11 @@ namespace ME.DNS
          else
             this.ArrAName = new ME.DNS.Record.AName[0];
 
-         if( response2 != null )
+         if( responseMX != null )
          {
             arr.Clear();
 
-            foreach( ME.DNS.ResourceRecord.Answer answer1 in response2.Answers )
+            foreach( ME.DNS.ResourceRecord.Answer answer1 in responseMX.Answers )
                if( answer1.Record is ME.DNS.Record.MX )
                   arr.Add( answer1.Record );
 
@@ -73,11 +73,11 @@ namespace ME.DNS
          else
             this.ArrMX = new ME.DNS.Record.MX[0];
 
-         if( response3 != null )
+         if( responseNS != null )
          {
             arr.Clear();
 
-            foreach( ME.DNS.ResourceRecord.Answer answer1 in response3.Answers )
+            foreach( ME.DNS.ResourceRecord.Answer answer1 in responseNS.Answers )
                if( answer1.Record is ME.DNS.Record.NS )
                   arr.Add( answer1.Record );
 
@@ -86,11 +86,11 @@ namespace ME.DNS
          else
             this.ArrNS = new ME.DNS.Record.NS[0];
 
-         if( response4 != null )
+         if( responseSOA != null )
          {
             arr.Clear();
 
-            foreach( ME.DNS.ResourceRecord.Answer answer1 in response4.Answers )
+            foreach( ME.DNS.ResourceRecord.Answer answer1 in responseSOA.Answers )
                if( answer1.Record is ME.DNS.Record.SOA )
                   arr.Add( answer1.Record );
 

@@ -82,7 +82,7 @@ namespace ME.Http {
         public CookieCollection() {
         }
         private ArrayList GetNameValues(string strText) {
-            ArrayList arrayList = new ArrayList();
+            ArrayList arrNameValues = new ArrayList();
             int nPos = 0;
             int length = strText.Length;
             for (; ; ) {
@@ -97,7 +97,7 @@ namespace ME.Http {
                 nPos = nEnd;
                 if (strName != "") {
                     if (SkipWhiteChars(strText, ref nPos)) {
-                        arrayList.Add(new DictionaryEntry(strName, null));
+                        arrNameValues.Add(new DictionaryEntry(strName, null));
                         break;
                     }
                     string strValue;
@@ -119,11 +119,11 @@ namespace ME.Http {
                     } else {
                         strValue = null;
                     }
-                    arrayList.Add(new DictionaryEntry(strName, strValue));
+                    arrNameValues.Add(new DictionaryEntry(strName, strValue));
                 } else {
                     switch (strText[nPos++]) {
                         case ',':
-                            arrayList.Add(new DictionaryEntry(",", null));
+                            arrNameValues.Add(new DictionaryEntry(",", null));
                             break;
                         case ';':
                             break;
@@ -132,7 +132,7 @@ namespace ME.Http {
                     }
                 }
             }
-            return arrayList;
+            return arrNameValues;
         }
         private bool SkipWhiteChars(string strText, ref int nPos) {
             while (nPos < strText.Length && char.IsWhiteSpace(strText[nPos])) {
@@ -163,14 +163,14 @@ namespace ME.Http {
             }
         }
         public void Add(string strSetCookie, string strURL) {
-            ArrayList arrayList = GetNameValues(strSetCookie);
+            ArrayList arrNameValues = GetNameValues(strSetCookie);
             Cookie cookie = null;
-            string text = FentaNex.IO.Path.GetURLRightPartWithoutParams(strURL);
-            int num = text.LastIndexOf('/');
-            if (num >= 0) {
-                text = text.Substring(0, num + 1);
+            string strDefaultPath = FentaNex.IO.Path.GetURLRightPartWithoutParams(strURL);
+            int nLastSlash = strDefaultPath.LastIndexOf('/');
+            if (nLastSlash >= 0) {
+                strDefaultPath = strDefaultPath.Substring(0, nLastSlash + 1);
             }
-            foreach (DictionaryEntry item in arrayList) {
+            foreach (DictionaryEntry item in arrNameValues) {
                 string strName = item.Key as string;
                 string strValue = item.Value as string;
                 if (cookie == null) {
@@ -193,7 +193,7 @@ namespace ME.Http {
                         break;
                     case ",":
                         if (cookie.Path == null) {
-                            cookie.Path = text;
+                            cookie.Path = strDefaultPath;
                         }
                         ArrCookies[cookie.Name] = cookie;
                         cookie = null;
@@ -208,27 +208,27 @@ namespace ME.Http {
             }
             if (cookie != null) {
                 if (cookie.Path == null) {
-                    cookie.Path = text;
+                    cookie.Path = strDefaultPath;
                 }
                 ArrCookies[cookie.Name] = cookie;
             }
         }
         public string GetCookieString(string strURL) {
-            ArrayList arrayList = new ArrayList();
+            ArrayList arrMatching = new ArrayList();
             foreach (DictionaryEntry entry in ArrCookies) {
                 Cookie cookie = entry.Value as Cookie;
                 if (cookie.PathMatchesURL(strURL)) {
-                    arrayList.Add(cookie);
+                    arrMatching.Add(cookie);
                 }
             }
-            string text = null;
-            foreach (Cookie item in arrayList) {
-                text = text + item.CookieString + " ";
+            string strCookies = null;
+            foreach (Cookie item in arrMatching) {
+                strCookies = strCookies + item.CookieString + " ";
             }
-            if (text != null) {
-                text = text.TrimEnd(default(char[]));
+            if (strCookies != null) {
+                strCookies = strCookies.TrimEnd(default(char[]));
             }
-            return text;
+            return strCookies;
         }
     }
 }

@@ -46,11 +46,11 @@ namespace ME.Internet {
             }
         }
         public static void SendByMail(string strHTML, string strSubject, string[] arrEMails, bool bSendAsync) {
-            string text = "";
+            string strTo = "";
             foreach (string strEMail in arrEMails) {
-                text = text + strEMail + "; ";
+                strTo = strTo + strEMail + "; ";
             }
-            SendByAutomat(text, null, null, strSubject, strHTML, null, bIsHTML: true, bSendAsync);
+            SendByAutomat(strTo, null, null, strSubject, strHTML, null, bIsHTML: true, bSendAsync);
         }
         public static void SendByAutomat(string[] arrTo, string[] arrCC, string[] arrBCC, string strSubject, string strTextBody, string[] arrFiles, bool bIsHTML, bool bSendAsync) {
             string strFrom = "automat@portal.example";
@@ -102,13 +102,13 @@ namespace ME.Internet {
             message.Send();
         }
         private static string MergeAddressList(string[] arrAddr) {
-            string text = "";
+            string strMerged = "";
             if (arrAddr != null) {
                 foreach (string strAddr in arrAddr) {
-                    text = text + strAddr + "; ";
+                    strMerged = strMerged + strAddr + "; ";
                 }
             }
-            return text;
+            return strMerged;
         }
     }
 }

@@ -30,8 +30,8 @@ namespace ME.MarketServer {
             url.AddParam("u", UserName);
             url.AddParam("p", Password);
             XmlDocument xmlDocument = HttpClient_XmlDocument.Download(url.URL);
-            if (Connector.AnalyzeResult_Text(xmlDocument, out string html) != 0) {
-                throw new Exception("Chyba vytváření e-mailové schránky \"" + strMailAddress + "\": " + html);
+            if (Connector.AnalyzeResult_Text(xmlDocument, out string strResult) != 0) {
+                throw new Exception("Chyba vytváření e-mailové schránky \"" + strMailAddress + "\": " + strResult);
             }
         }
         public ME.MarketServer.Data.MailBox[] GetMailsForWeb(string strWebCode) {
@@ -42,7 +42,7 @@ namespace ME.MarketServer {
             url.AddParam("u", UserName);
             url.AddParam("p", Password);
             XmlDocument xmlDocument = HttpClient_XmlDocument.Download(url.URL);
-            SafeDictionary<string, ME.MarketServer.Data.MailBox> safeDictionary = new SafeDictionary<string, ME.MarketServer.Data.MailBox>();
+            SafeDictionary<string, ME.MarketServer.Data.MailBox> dictMailBoxes = new SafeDictionary<string, ME.MarketServer.Data.MailBox>();
             foreach (XmlElement item in Ut.Xml.SelectNodes(xmlDocument, "/result/mailbox")) {
                 ME.MarketServer.Data.MailBox mailBox = new ME.MarketServer.Data.MailBox {
                     strName = item.GetAttribute("name"),
@@ -53,7 +53,7 @@ namespace ME.MarketServer {
                     nStatus = Convert.ToInt32(item.GetAttribute("Status"))
                 };
                 mailBox.strFullName = mailBox.strName + "@" + mailBox.strPostOffice;
-                safeDictionary.Add(mailBox.FullName, mailBox);
+                dictMailBoxes.Add(mailBox.FullName, mailBox);
             }
             List<ME.MarketServer.Data.MailBox> list = new List<ME.MarketServer.Data.MailBox>();
             foreach (XmlElement loginElement in Ut.Xml.SelectNodes(xmlDocument, "/result/login")) {
@@ -62,7 +62,7 @@ namespace ME.MarketServer {
                     Host = loginElement.GetAttribute("Account"),
                     Heslo = loginElement.GetAttribute("Password")
                 };
-                ME.MarketServer.Data.MailBox mailBox = safeDictionary[login.FullName];
+                ME.MarketServer.Data.MailBox mailBox = dictMailBoxes[login.FullName];
                 if (mailBox != null) {
                     login.LimitKB = mailBox.nLimitKB;
                 } else {
@@ -82,8 +82,8 @@ namespace ME.MarketServer {
                 url.AddParam("u", UserName);
                 url.AddParam("p", Password);
                 XmlDocument xmlDocument = HttpClient_XmlDocument.Download(url.URL);
-                if (Connector.AnalyzeResult_Text(xmlDocument, out string html) != 0) {
-                    throw new Exception("Chyba vytváření domény na secondary mail serveru: \"" + strDomain + "\": " + html);
+                if (Connector.AnalyzeResult_Text(xmlDocument, out string strResult) != 0) {
+                    throw new Exception("Chyba vytváření domény na secondary mail serveru: \"" + strDomain + "\": " + strResult);
                 }
                 Debug.WriteLine("Vytvořena doména na secondary mail serveru: " + strDomain);
             }
@@ -93,14 +93,14 @@ namespace ME.MarketServer {
             url.AddParam("a", "checkforwardsmtp");
             url.AddParam("DomainName", strDomain);
             XmlDocument xmlDocument = HttpClient_XmlDocument.Download(url.URL);
-            XmlElement firstElement = Ut.Xml.GetFirstElement(xmlDocument, "/result/domain");
-            if (firstElement == null) {
+            XmlElement elemDomain = Ut.Xml.GetFirstElement(xmlDocument, "/result/domain");
+            if (elemDomain == null) {
                 return false;
             }
-            string attribute = firstElement.GetAttribute("AccountName");
-            string attribute2 = firstElement.GetAttribute("DomainName");
-            string attribute3 = firstElement.GetAttribute("DomainRedirectionHosts");
-            if ((attribute != "portal.example" || !Ut.Text.EqualNoCase(attribute2, strDomain)) || attribute3 != "mail1.portal.example") {
+            string strAccountName = elemDomain.GetAttribute("AccountName");
+            string strDomainName = elemDomain.GetAttribute("DomainName");
+            string strRedirectionHosts = elemDomain.GetAttribute("DomainRedirectionHosts");
+            if ((strAccountName != "portal.example" || !Ut.Text.EqualNoCase(strDomainName, strDomain)) || strRedirectionHosts != "mail1.portal.example") {
                 throw new ExceptionMessage("Nepodařilo se dekédovat odpověď secondary mail serveru: " + xmlDocument.OuterXml);
             }
             return true;
@@ -288,21 +288,21 @@ namespace ME.Internet {
         public DNS() {
         }
         public static void RunDNSTest(string[] arrDomains) {
-            ArrayList arrayList = new ArrayList();
-            foreach (string text in arrDomains) {
+            ArrayList arrReport = new ArrayList();
+            foreach (string strDomain in arrDomains) {
                 try {
-                    if (Path.GetDomainRad(text) != 2) {
+                    if (Path.GetDomainRad(strDomain) != 2) {
                         continue;
                     }
                     ArrayList arrProblems = new ArrayList();
-                    CheckDNS(text, arrProblems);
+                    CheckDNS(strDomain, arrProblems);
                     if (arrProblems.Count == 0) {
-                        arrayList.Add("OK " + text);
-                        Debug.WriteLine("OK " + text);
+                        arrReport.Add("OK " + strDomain);
+                        Debug.WriteLine("OK " + strDomain);
                     }
                     foreach (string item in arrProblems) {
                         Debug.WriteLine(item);
-                        arrayList.Add(item);
+                        arrReport.Add(item);
                     }
                     arrProblems.Clear();
                 } catch (Exception ex) {
@@ -311,7 +311,7 @@ namespace ME.Internet {
                 }
             }
             Debug.WriteLine("*******************************************************************************");
-            foreach (string strLine in arrayList) {
+            foreach (string strLine in arrReport) {
                 Debug.WriteLine(strLine);
             }
             Debug.WriteLine("*******************************************************************************");
@@ -360,11 +360,11 @@ namespace ME.Internet {
                 return new string[0];
             }
             if (response.AuthoritativeAnswer) {
-                string[] array = new string[response.Answers.Length];
+                string[] arrAnswers = new string[response.Answers.Length];
                 for (int i = 0; i < response.Answers.Length; i++) {
-                    array[i] = response.Answers[i].Record.ToString();
+                    arrAnswers[i] = response.Answers[i].Record.ToString();
                 }
-                return array;
+                return arrAnswers;
             }
             string primaryNameServer = GetPrimaryNameServer(strDomain);
             if (primaryNameServer == null) {
@@ -374,11 +374,11 @@ namespace ME.Internet {
             if (arrAddresses.Length == 0) {
                 return null;
             }
-            IPAddress ipDns = IPAddress.Parse(arrAddresses[0]);
-            if (ipDns.Equals(ipDNS)) {
+            IPAddress ipPrimaryDns = IPAddress.Parse(arrAddresses[0]);
+            if (ipPrimaryDns.Equals(ipDNS)) {
                 return null;
             }
-            return GetANAMEfromPrimaryDNS(ipDns, strDomain);
+            return GetANAMEfromPrimaryDNS(ipPrimaryDns, strDomain);
         }
         public static string[] GetANAME(string strDomain) {
             return GetANAME(IpDnsServer, strDomain);
@@ -386,24 +386,24 @@ namespace ME.Internet {
         public static string[] GetANAME(IPAddress ipDns, string strDomain) {
             Response response = Query(ipDns, strDomain, EDnsType.ANAME);
             if (response != null) {
-                ArrayList arrayList = new ArrayList();
+                ArrayList arrAddresses = new ArrayList();
                 for (int i = 0; i < response.Answers.Length; i++) {
                     if (response.Answers[i].Record != null) {
-                        arrayList.Add(response.Answers[i].Record.ToString());
+                        arrAddresses.Add(response.Answers[i].Record.ToString());
                     }
                 }
-                return arrayList.ToArray(typeof(string)) as string[];
+                return arrAddresses.ToArray(typeof(string)) as string[];
             }
             return new string[0];
         }
         public static string[] GetMailServers_(string strDomain) {
             Response response = Query(IpDnsServer, strDomain, EDnsType.MX);
             if (response != null) {
-                string[] array = new string[response.Answers.Length];
+                string[] arrMailServers = new string[response.Answers.Length];
                 for (int i = 0; i < response.Answers.Length; i++) {
-                    array[i] = (response.Answers[i].Record as ME.DNS.Record.MX).DomainName;
+                    arrMailServers[i] = (response.Answers[i].Record as ME.DNS.Record.MX).DomainName;
                 }
-                return array;
+                return arrMailServers;
             }
             return new string[0];
         }
@@ -425,12 +425,12 @@ namespace ME.Internet {
                 return;
             }
             AllRecords recMarket = new AllRecords(IpDnsServer, strDomain);
-            ArrayList arrayList = new ArrayList();
-            foreach (string text in nameServers) {
-                IPAddress ip = ME.DNS.Manager.GetIP(text);
-                arrayList.Add(new AllRecords(ip, strDomain));
+            ArrayList arrNSRecords = new ArrayList();
+            foreach (string strNameServer in nameServers) {
+                IPAddress ip = ME.DNS.Manager.GetIP(strNameServer);
+                arrNSRecords.Add(new AllRecords(ip, strDomain));
             }
-            Analyze(recMarket, arrayList.ToArray(typeof(AllRecords)) as AllRecords[], arrProblems);
+            Analyze(recMarket, arrNSRecords.ToArray(typeof(AllRecords)) as AllRecords[], arrProblems);
         }
         public static Response Query(IPAddress dnsServer, string domain, EDnsType type) {
             try {

@@ -103,10 +103,10 @@ namespace ME.Automat.Data
 
         public override bool Equals(object obj)
         {
-            Money obj2 = obj as Money;
-            if ((object)obj2 != null)
+            Money money = obj as Money;
+            if ((object)money != null)
             {
-                return this == obj2;
+                return this == money;
             }
             return false;
         }
