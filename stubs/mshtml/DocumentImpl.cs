@@ -610,7 +610,7 @@ namespace mshtml
             {
                 case "selectall":
                     var all = new HTMLTxtRange(this);
-                    all.moveToElementText((IHTMLElement)body);
+                    all.moveToElementText(body);
                     all.select();
                     return true;
                 case "copy":

@@ -557,7 +557,7 @@ namespace mshtml
                     return null;
                 if (index is int i)
                     return i >= 0 && i < found.Count ? found[i] : null;
-                return found.Count == 1 ? (object)found[0] : new HTMLElementCollection(found);
+                return found.Count == 1 ? found[0] : new HTMLElementCollection(found);
             }
             return null;
         }

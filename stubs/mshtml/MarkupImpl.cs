@@ -268,7 +268,7 @@ namespace mshtml
                     break;
                 case "textedit":
                     var all = new HTMLTxtRange(doc);
-                    all.moveToElementText((IHTMLElement)doc.body);
+                    all.moveToElementText(doc.body);
                     a = all.Start.Pos;
                     b = all.End.Pos;
                     break;

@@ -174,7 +174,7 @@ namespace mshtml
             Invalidate();
             var e = new WebBrowserDocumentCompletedEventArgs(url);
             if (IsHandleCreated)
-                BeginInvoke((Action)(() => DocumentCompleted?.Invoke(this, e)));
+                BeginInvoke(() => DocumentCompleted?.Invoke(this, e));
             else
                 DocumentCompleted?.Invoke(this, e);
         }
