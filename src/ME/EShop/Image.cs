@@ -53,7 +53,7 @@ namespace ME.EShop
             {
                 ImageVersion imageVersion = null;
 
-                imageVersion = ImageVersion.FindImageVersionForAbsoluteURL(strLocalURL, (ME.EShop.Common.IDataManager)Engine.DataManagerCached);
+                imageVersion = ImageVersion.FindImageVersionForAbsoluteURL(strLocalURL, Engine.DataManagerCached);
 
                 if (imageVersion == null )
                     return null;
@@ -248,7 +248,7 @@ namespace ME.EShop
             if (FentaNex.IO.Path.IsRemoteURL(ExistingExactURL) || ExistingExactURL.StartsWith("/") && !ExistingExactURL.StartsWith("//"))
                 return ExistingExactURL;
 
-            ImageOriginal imageOriginal = ImageOriginal.RegisterImageByAbsoluteURL_OnKlient(ExistingOriginalURL, (ME.EShop.Common.IDataManager)Engine.DataManagerCached);
+            ImageOriginal imageOriginal = ImageOriginal.RegisterImageByAbsoluteURL_OnKlient(ExistingOriginalURL, Engine.DataManagerCached);
             ImageVersion imageVersion = imageOriginal.FindOrCreateVersion_FitInner_OnKlient(Size);
 
             return imageVersion.AbsoluteURLWithDomain;

@@ -59,7 +59,7 @@ public class ProgressBarSmart : IDisposable
         progressBarForm.Dispose();
         return;
       }
-      this.FormHandle = new HandleRef?(new HandleRef((object) this, progressBarForm.Handle));
+      this.FormHandle = new HandleRef?(new HandleRef(this, progressBarForm.Handle));
     }
     this.ProgressForm = progressBarForm;
     this.ProgressForm.Text = this.Title;

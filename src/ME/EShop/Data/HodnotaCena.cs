@@ -345,7 +345,7 @@ namespace ME.EShop.Data
 		/// for that property.
 		/// </summary>
 		public HodnotaVerzeProduktu( DataEx.Produkt produkt, VerzeProduktu verze, EVlastnostVerzeNo no )
-			: this( produkt, verze.GetHodnotaVyctova( no ), verze.GetHodnota( no )?.Value as object, verze.Kod, verze.CenaBezDPH_ForWeb, verze.CenaSDPH_ForWeb )
+			: this( produkt, verze.GetHodnotaVyctova( no ), verze.GetHodnota( no )?.Value, verze.Kod, verze.CenaBezDPH_ForWeb, verze.CenaSDPH_ForWeb )
 		{
 		}
 

@@ -47,7 +47,7 @@ namespace ME.EShop.Data
 		/// Non-null only when at least one field has text, so an all-empty contact can be left out
 		/// of saved state.
 		/// </summary>
-		public string SerializationNeededReason => SerializationNeeded ? "HotelKontaktniInfo: !IsEmpty" : (string)null;
+		public string SerializationNeededReason => SerializationNeeded ? "HotelKontaktniInfo: !IsEmpty" : null;
 		private bool SerializationNeeded
 		{
 			get

@@ -18,7 +18,7 @@ namespace ME.EShop.Data
 		public int PokojID { get => nPokojID; set => nPokojID = value; }
 		public int PocetLuzek { get => nPocetLuzek; set => nPocetLuzek = value; }
 
-		public string SerializationNeededReason => SerializationNeeded ? ": !IsEmpty" : (string)null;
+		public string SerializationNeededReason => SerializationNeeded ? ": !IsEmpty" : null;
 		private bool SerializationNeeded
 		{
 			get

@@ -52,7 +52,7 @@ namespace ME.EShop.FormOld
 
 		public DialogResult ShowEdit()
 		{
-			return ShowEdit(null as ME.EShop.DataEx.HotelNastaveni);
+			return ShowEdit(null);
 		}
 
 		/// <summary>

@@ -51,7 +51,7 @@ namespace ME.EShop.Forms
             }
 
             CurrentStatusFeederData source = new CurrentStatusFeederData();
-            var feeder = source.CreateFeeder(() => (Customer)null);
+            var feeder = source.CreateFeeder(() => null);
             DataManagerCached dataManager = DataManagerCached_ForWebBrowser.Create(strWeb, strUserName, strPassword, feeder);
             source.DataSource = dataManager;
             dataManager.Status.Init(strUserName, userGroup, dataManager);

@@ -175,12 +175,12 @@ namespace ME.EShop.Forms
 
 		protected override void Insert(ME.WinForm.IDataObjectBase objData)
 		{
-			((FentaNex.Sys.IHasInsert)objData).Insert();
+			objData.Insert();
 		}
 
 		protected override void Update(ME.WinForm.IDataObjectBase objData)
 		{
-			((FentaNex.Sys.IHasUpdate)objData).Update();
+			objData.Update();
 		}
 
 		protected override void DisposeMainMenu()

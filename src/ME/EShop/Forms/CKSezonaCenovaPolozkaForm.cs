@@ -205,12 +205,12 @@ namespace ME.EShop.Forms
 
 		protected override void Insert(IDataObjectBase objData) 
 		{
-			(objData as FentaNex.Sys.IHasInsert).Insert();
+			objData.Insert();
 		}
 
 		protected override void Update(IDataObjectBase objData) 
 		{
-			(objData as FentaNex.Sys.IHasUpdate).Update();
+			objData.Update();
 		}
 
 		protected override void DisposeMainMenu()

@@ -77,12 +77,12 @@ namespace ME.EShop.Forms
 
 		protected override void Insert(IDataObjectBase objData)
 		{
-			((IHasInsert)objData).Insert();
+			objData.Insert();
 		}
 
 		protected override void Update(IDataObjectBase objData)
 		{
-			((IHasUpdate)objData).Update();
+			objData.Update();
 		}
 
 		protected override void DisposeMainMenu()

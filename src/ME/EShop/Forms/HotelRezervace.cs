@@ -76,7 +76,7 @@ namespace ME.EShop.Forms
 		public DialogResult ShowEdit(ME.EShop.DataEx.HotelRezervace rezervace)
 		{
 			// prevod datove tridy na managovanou tridu
-			ME.WinForm.IShell hs = new HotelRezervaceShell((ME.EShop.Common.IDataManager)master.DataManagerCached, rezervace);
+			ME.WinForm.IShell hs = new HotelRezervaceShell(master.DataManagerCached, rezervace);
 			return ShowEdit(hs, false);
 		}
 
@@ -247,7 +247,7 @@ namespace ME.EShop.Forms
 			// 
 			// textBox_CisloRezervace
 			// 
-			this.textBox_CisloRezervace.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(224)), ((System.Byte)(224)), ((System.Byte)(224)));
+			this.textBox_CisloRezervace.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
 			this.textBox_CisloRezervace.Location = new System.Drawing.Point(368, 32);
 			this.textBox_CisloRezervace.Name = "textBox_CisloRezervace";
 			this.textBox_CisloRezervace.ReadOnly = true;
@@ -352,7 +352,7 @@ namespace ME.EShop.Forms
 			// 
 			// textBox_ZpusobPlatby
 			// 
-			this.textBox_ZpusobPlatby.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(224)), ((System.Byte)(224)), ((System.Byte)(224)));
+			this.textBox_ZpusobPlatby.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
 			this.textBox_ZpusobPlatby.Location = new System.Drawing.Point(72, 200);
 			this.textBox_ZpusobPlatby.Name = "textBox_ZpusobPlatby";
 			this.textBox_ZpusobPlatby.ReadOnly = true;
@@ -558,7 +558,7 @@ namespace ME.EShop.Forms
 			// 
 			// textBox_VysledekPlatbyKartou
 			// 
-			this.textBox_VysledekPlatbyKartou.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(224)), ((System.Byte)(224)), ((System.Byte)(224)));
+			this.textBox_VysledekPlatbyKartou.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
 			this.textBox_VysledekPlatbyKartou.Location = new System.Drawing.Point(16, 256);
 			this.textBox_VysledekPlatbyKartou.Multiline = true;
 			this.textBox_VysledekPlatbyKartou.Name = "textBox_VysledekPlatbyKartou";

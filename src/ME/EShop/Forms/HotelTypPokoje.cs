@@ -43,7 +43,7 @@ namespace ME.EShop.Forms
 		public DialogResult ShowEdit(ME.EShop.DataEx.HotelTypPokoje typ)
 		{
 			// prevod datove tridy na managovanou tridu
-			ME.WinForm.IShell hs = new HotelTypPokojeShell((ME.EShop.Common.IDataManager)master.DataManagerCached, typ);
+			ME.WinForm.IShell hs = new HotelTypPokojeShell(master.DataManagerCached, typ);
 			return ShowEdit(hs, false);
 		}
 

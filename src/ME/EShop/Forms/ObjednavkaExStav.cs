@@ -78,12 +78,12 @@ namespace ME.EShop.Forms
 
 		protected override void Insert(IDataObjectBase objData)
 		{
-			((IHasInsert)objData).Insert();
+			objData.Insert();
 		}
 
 		protected override void Update(IDataObjectBase objData)
 		{
-			((IHasUpdate)objData).Update();
+			objData.Update();
 		}
 
 		/// <summary>

@@ -124,7 +124,7 @@ namespace ME.EShop.Forms
             // 
             // textBox_Telefon
             // 
-            textBox_Telefon.BackColor = System.Drawing.Color.FromArgb(((int)((byte)224)), ((int)((byte)224)), ((int)((byte)224)));
+            textBox_Telefon.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
             textBox_Telefon.Location = new System.Drawing.Point(80, 24);
             textBox_Telefon.Name = "textBox_Telefon";
             textBox_Telefon.ReadOnly = true;

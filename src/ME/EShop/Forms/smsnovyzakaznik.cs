@@ -225,7 +225,7 @@ namespace ME.EShop.Forms
             // 
             // textBox_Okruh
             // 
-            this.textBox_Okruh.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            this.textBox_Okruh.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
             this.textBox_Okruh.Location = new System.Drawing.Point(80, 24);
             this.textBox_Okruh.Name = "textBox_Okruh";
             this.textBox_Okruh.ReadOnly = true;

@@ -50,7 +50,7 @@ namespace ME.EShop.Forms
                 {
                     int i2 = PocetSMSJedneZpravy;
                     // For example, 2 SMS at 1.50 each cost 3.00 per number.
-                    return ((decimal)i2 * CenaJedneSMS);
+                    return (i2 * CenaJedneSMS);
                 }
             }
             public decimal CenaCelkem // cena za všechna čísla
@@ -59,7 +59,7 @@ namespace ME.EShop.Forms
                 {
                     // For example, 3.00 per number sent to 40 numbers gives 120.00 in total,
                     // without VAT.
-                    decimal Temp = CenaZaCislo * (decimal)PocetCisel;
+                    decimal Temp = CenaZaCislo * PocetCisel;
                     return (Temp);
                 }
             }

@@ -109,13 +109,13 @@ namespace ME.EShop.Forms
 
         protected override void Insert(IDataObjectBase objData)
         {
-            ((FentaNex.Sys.IHasInsert)objData).Insert();
+            objData.Insert();
         }
 
         protected override void Update(IDataObjectBase objData)
         {
             // The list's Nová adds an unsaved row and opens it here: that one is inserted.
-            if (objData.ID <= 0) objData.Insert(); else ((FentaNex.Sys.IHasUpdate)objData).Update();
+            if (objData.ID <= 0) objData.Insert(); else objData.Update();
         }
 
 

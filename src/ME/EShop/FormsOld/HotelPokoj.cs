@@ -79,7 +79,7 @@ namespace ME.EShop.FormsOld
         /// </summary>
         public override bool ShowNew(object objInfo)
         {
-            return ShowEdit((ME.EShop.DataEx.HotelPokoj)null) == DialogResult.OK;
+            return ShowEdit(null) == DialogResult.OK;
         }
 
 
@@ -106,9 +106,9 @@ namespace ME.EShop.FormsOld
             bNoSuck = true;
             HotelTypPokoje[] typyPokoje = master.DataManagerCached.SelectAll<HotelTypPokoje>().ToArray();
             SetCombo(comboEx_TypPokoje, typyPokoje, Shell.TypPokoje, "-- nenastaveno --");
-            SetSure(numericUpDown_CisloPokoje, (decimal)Shell.CisloPokoje);
-            SetSure(numericUpDown_PocetLuzek, (decimal)Shell.PocetLuzek);
-            SetSure(numericUpDown_PocetPristylek, (decimal)Shell.PocetPristylek);
+            SetSure(numericUpDown_CisloPokoje, Shell.CisloPokoje);
+            SetSure(numericUpDown_PocetLuzek, Shell.PocetLuzek);
+            SetSure(numericUpDown_PocetPristylek, Shell.PocetPristylek);
 
             imagePanel.Set(master, this);
             imagePanel.Image = Shell.Fotografie;
