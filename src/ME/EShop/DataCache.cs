@@ -56,8 +56,7 @@ namespace ME.EShop
 
 		public T[] CloneAll(IEnumerable<T> arrObj)
 		{
-			T[] arr = arrObj.Select(a => a.Clone()).ToArray();
-			return arr;
+			return arrObj.Select(a => a.Clone()).ToArray();
 		}
 
 		public T SelectByID(int nID)

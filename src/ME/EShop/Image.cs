@@ -63,8 +63,7 @@ namespace ME.EShop
             }
             else
             {
-                ImageVersion imageVersion  =Engine.DataManagerCached.SelectByID<ImageVersion>(nImageVersionID);
-                return imageVersion;
+                return Engine.DataManagerCached.SelectByID<ImageVersion>(nImageVersionID);
             }
         }
 

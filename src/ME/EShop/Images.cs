@@ -282,8 +282,7 @@ namespace ME.EShop
             ME.Html.Doc doc = new ME.Html.Doc();
             doc.LoadFromString(elem.outerHTML);
 
-            string strURL = doc.AllElements[0].HREF;
-            return strURL;
+            return doc.AllElements[0].HREF;
 
         }
 
@@ -474,8 +473,7 @@ namespace ME.EShop
         {
             ImageInfo imgIinfo = new ImageInfo(strPath, size);
             // Depends on the SafeDictionary indexer returning null for a missing key.
-            Image imageFind = arrImagesByPath[imgIinfo];
-            return imageFind;
+            return arrImagesByPath[imgIinfo];
         }
 
 

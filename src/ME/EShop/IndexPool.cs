@@ -75,8 +75,7 @@ namespace ME.EShop
 		public VAL GetValueLowercased(TABLE obj)
 		{
 			VAL val = GetValue(obj);
-			VAL val2 = UpravHodnotu(val);
-			return val2;
+			return UpravHodnotu(val);
 		}
 
 		public override void UpdateValue(TABLE objNew, TABLE objOld)
@@ -114,8 +113,7 @@ namespace ME.EShop
 		{
 			objValue = UpravHodnotu(objValue);
 			var arrOriginal = MultiDictData[objValue];
-			var arrClones = arrOriginal.Select(a => a.Clone()).ToArray();
-			return arrClones;
+			return arrOriginal.Select(a => a.Clone()).ToArray();
 		}
 
 		public override IEnumerable<TABLE> SelectWhere(object objValue)

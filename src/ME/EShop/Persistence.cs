@@ -136,8 +136,7 @@ namespace ME.EShop
 		{
 			get
 			{
-				string strPath = Path.JoinPaths(AppDataPath, "hrck.xuf");
-				return strPath;
+				return Path.JoinPaths(AppDataPath, "hrck.xuf");
 			}
 		}
 

@@ -144,8 +144,7 @@ namespace ME.EShop.Data
 					return 1;
 
 
-				int n = System.Collections.Comparer.Default.Compare( a.Value, b.Value );
-				return n;
+				return System.Collections.Comparer.Default.Compare( a.Value, b.Value );
 			}
 		}
 
@@ -295,8 +294,7 @@ namespace ME.EShop.Data
 				if( n1 != 0 )
 					return n1;
 
-				int n = HodnotaCena.Comparer.Compare( a.HodCena2, b.HodCena2 );
-				return n;
+				return HodnotaCena.Comparer.Compare( a.HodCena2, b.HodCena2 );
 			}
 		}
 
@@ -316,8 +314,7 @@ namespace ME.EShop.Data
 				if( n1 != 0 )
 					return n1;
 
-				int n = HodnotaCena.ComparerNoCena.Compare( a.HodCena2, b.HodCena2 );
-				return n;
+				return HodnotaCena.ComparerNoCena.Compare( a.HodCena2, b.HodCena2 );
 			}
 		}
 

@@ -22,8 +22,7 @@ namespace ME.EShop.Data
 		public static int PocetLuzekFromPriceIdent(string strIdent)
 		{
 			int nIdent = int.Parse(strIdent);
-			var nPocetLuzek = nIdent % 100;
-			return nPocetLuzek;
+			return nIdent % 100;
 		}
 
 		#endregion

@@ -56,8 +56,7 @@ namespace ME.EShop.Data
 		{
 			get
 			{
-				var arrRD = Rezervace.Kids_HotelRezervaceDen.Where(a => a.PokojID == Pokoj.ID).ToArray();
-				return arrRD;
+				return Rezervace.Kids_HotelRezervaceDen.Where(a => a.PokojID == Pokoj.ID).ToArray();
 			}
 		}
 

@@ -657,15 +657,13 @@ namespace ME.EShop.FormEdit
 		private IEnumerable<IHTMLElement> GetSelectedImages()
 		{
 			var arrSelElems = Engine.Selection.SelectedElements();
-			var arr = arrSelElems.FilterByTagName("IMG");
-			return arr;
+			return arrSelElems.FilterByTagName("IMG");
 		}
 
 		private IEnumerable<IHTMLElement> GetSelectedTexts()
 		{
 			var arrSelElems = Engine.Selection.SelectedElements();
-			var arr = arrSelElems.TextNodeContainers();
-			return arr;
+			return arrSelElems.TextNodeContainers();
 		}
 
 		#endregion

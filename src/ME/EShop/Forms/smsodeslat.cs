@@ -48,9 +48,8 @@ namespace ME.EShop.Forms
             {
                 get
                 {
-                    int i2 = PocetSMSJedneZpravy;
                     // For example, 2 SMS at 1.50 each cost 3.00 per number.
-                    return (i2 * CenaJedneSMS);
+                    return (PocetSMSJedneZpravy * CenaJedneSMS);
                 }
             }
             public decimal CenaCelkem // cena za všechna čísla
@@ -59,8 +58,7 @@ namespace ME.EShop.Forms
                 {
                     // For example, 3.00 per number sent to 40 numbers gives 120.00 in total,
                     // without VAT.
-                    decimal Temp = CenaZaCislo * PocetCisel;
-                    return (Temp);
+                    return CenaZaCislo * PocetCisel;
                 }
             }
         }

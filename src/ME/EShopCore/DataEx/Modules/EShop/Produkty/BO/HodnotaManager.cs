@@ -19,8 +19,7 @@ namespace ME.EShopCore.DataEx.Modules.EShop.Produkty.BO
         public HodnotaCollection GetCollectionAll()
         {
             var hodnoty = _dataSource.SelectAll<Hodnota>();
-            HodnotaCollection collection = new HodnotaCollection(hodnoty);
-            return collection;
+            return new HodnotaCollection(hodnoty);
         }
 
 

@@ -19,8 +19,7 @@ namespace ME.EShopCore.DataEx.Modules.EShop.Produkty.BO
         {
             // Everything is loaded at once; the returned collection indexes it by ID later.
             var hodnoty = _dataSource.SelectAll<HodnotaVyctova>();
-            HodnotaVyctovaCollection collection = new HodnotaVyctovaCollection(hodnoty);
-            return collection;
+            return new HodnotaVyctovaCollection(hodnoty);
         }
     }
 }

@@ -19,8 +19,7 @@ namespace ME.EShopCore.DataEx.Modules.EShop.Produkty.BO
         {
             // Everything is loaded at once; the returned collection indexes it by ID later.
             var originalImages = _dataSource.SelectAll<ImageOriginal>();
-            ImageOriginalCollection collection = new ImageOriginalCollection(originalImages);
-            return collection;
+            return new ImageOriginalCollection(originalImages);
         }
     }
 }

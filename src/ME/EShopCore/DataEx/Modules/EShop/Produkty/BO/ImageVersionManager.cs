@@ -19,8 +19,7 @@ namespace ME.EShopCore.DataEx.Modules.EShop.Produkty.BO
         {
             // Everything is loaded at once; the collection groups it by original later.
             var imageVersions = _dataSource.SelectAll<ImageVersion>();
-            ImageVersionCollection collection = new ImageVersionCollection(imageVersions);
-            return collection;
+            return new ImageVersionCollection(imageVersions);
         }
     }
 }
