@@ -70,7 +70,7 @@ public class ProgressBarSmart : IDisposable
   {
     if (!this.FormHandle.HasValue)
       return;
-    User32.PostMessageSafe(this.FormHandle.Value, 262U, (IntPtr) 65280, (IntPtr) nPercent);
+    User32.PostMessageSafe(this.FormHandle.Value, ProgressBarForm.MSG_TYPE, (IntPtr) ProgressBarForm.MSG_WPARAM_SET_PERCENT, (IntPtr) nPercent);
   }
 
   private void Close()
