@@ -65,8 +65,8 @@ namespace ME.EShop.Common
         public T SelectWhereFirst<T, VAL>( string strColName, VAL objValue, Func<T, VAL> funcGetValue )
             where T : BaseDataObjectEx<T>
             {
-            T[] array = SelectWhere<T, VAL>( strColName, objValue, funcGetValue ).ToArray();
-            return array.FirstOrDefault();
+            T[] arrFound = SelectWhere<T, VAL>( strColName, objValue, funcGetValue ).ToArray();
+            return arrFound.FirstOrDefault();
         }
 
         public abstract int GetPocetProduktu();

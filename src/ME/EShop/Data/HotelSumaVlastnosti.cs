@@ -130,9 +130,9 @@ namespace ME.EShop.Data
 						if (pok.PocetLuzek != nPocetLuzek) continue;
 						if (mnozUsed.Contains(pok)) continue;
 
-						HotelPokojNoci qn = new HotelPokojNoci(pok, dtOd, nPocetNoci, DataSource);
+						HotelPokojNoci pokojNoci = new HotelPokojNoci(pok, dtOd, nPocetNoci, DataSource);
 
-						AddVybranyPokoj(qn);
+						AddVybranyPokoj(pokojNoci);
 						mnozUsed.Add(pok);
 						nOrderedLuzka--;
 					}
@@ -148,9 +148,9 @@ namespace ME.EShop.Data
 						if (pok.PocetLuzek < nPocetLuzek) continue;
 						if (mnozUsed.Contains(pok)) continue;
 
-						HotelPokojNoci qn = new HotelPokojNoci(pok, dtOd, nPocetNoci, DataSource);
+						HotelPokojNoci pokojNoci = new HotelPokojNoci(pok, dtOd, nPocetNoci, DataSource);
 
-						AddVybranyPokoj(qn);
+						AddVybranyPokoj(pokojNoci);
 						mnozUsed.Add(pok);
 						nOrderedLuzka--;
 					}

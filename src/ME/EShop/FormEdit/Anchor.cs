@@ -839,8 +839,8 @@ namespace ME.EShop.FormEdit
 
 			checkBox_OpenNewWindow.Checked = Ut.Text.EqualNoCase(elemAnchor.target, "_blank");
 
-			var arr32 = new List<IHTMLElement>() { element1 };
-			usrCtrlTitle.LoadDataFrom(arr32);
+			var arrElems = new List<IHTMLElement>() { element1 };
+			usrCtrlTitle.LoadDataFrom(arrElems);
 
 			UpdateControls();
 		}

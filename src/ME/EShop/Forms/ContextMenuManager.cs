@@ -291,9 +291,9 @@ namespace ME.EShop.Forms {
       var arrObjectsXList = new List<object>();
       if( arrObjectsX != null )
         arrObjectsXList.AddRange( arrObjectsX );
-      var x = WebEngine.CurrentUrl?.GetBaseObject();
-      if( x != null ) {
-        arrObjectsXList.Add( x );
+      var obj = WebEngine.CurrentUrl?.GetBaseObject();
+      if( obj != null ) {
+        arrObjectsXList.Add( obj );
       }
       foreach( var objectX in arrObjectsXList )
         AddObjectMenuItem( objectX );

@@ -99,7 +99,7 @@ namespace ME.EShop.UsrCtrl
                 // Blocks the automatic renaming while the stored link is applied, so the name
                 // passed in is not replaced by the target's default name. The previous flag is
                 // restored in finally even when SetAnchorURL throws.
-                bool tmp = bAutoChangeNazevBlocked;
+                bool bWasBlocked = bAutoChangeNazevBlocked;
                 try
                 {
                     bAutoChangeNazevBlocked = true;
@@ -107,7 +107,7 @@ namespace ME.EShop.UsrCtrl
                 }
                 finally
                 {
-                    bAutoChangeNazevBlocked = tmp;
+                    bAutoChangeNazevBlocked = bWasBlocked;
                 }
             }
 
