@@ -261,8 +261,8 @@ namespace ME.EShop.DataEx
 
 		public void RemoveDoplnek(Produkt doplnek)
 		{
-			Produkt doplnekXXX = this.ListDoplnky.FirstOrDefault(p => p.ID == doplnek.ID);
-			if (doplnekXXX != null) this.ListDoplnky.Remove(doplnekXXX);
+			Produkt doplnekVSeznamu = this.ListDoplnky.FirstOrDefault(p => p.ID == doplnek.ID);
+			if (doplnekVSeznamu != null) this.ListDoplnky.Remove(doplnekVSeznamu);
 		}
 		#endregion
 
