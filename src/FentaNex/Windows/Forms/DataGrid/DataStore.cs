@@ -220,8 +220,8 @@ namespace FentaNex.Windows.Forms.DataGrid
 
         private DataObjectShell<TDataObject> GetSelectedShellInGrid()
         {
-            DataGridViewRow selRow = SuppressSorting ? null : Bridge.CurrentRow;
-            return selRow != null ? ShellObjectAtGridRow(selRow.Index) : null;
+            int nSelectedRowIndex = GetSelectedRowIndexInGrid();
+            return nSelectedRowIndex >= 0 ? ShellObjectsInGrid[nSelectedRowIndex] : null;
         }
 
         private void UpdateGridAndDatastoreByCurrentSortAndQuery(DataObjectShell<TDataObject> selectedShell)
