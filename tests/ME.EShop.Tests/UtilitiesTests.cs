@@ -433,6 +433,17 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void CookieCollection_SendsCookieOnlyToItsHostAndSecureOnlyOverHttps()
+        {
+            var cookies = new ME.Http.CookieCollection();
+            cookies.Add("sid=42; path=/", "http://shop.test/a");
+            cookies.Add("key=7; path=/; secure", "https://shop.test/a");
+            Assert.Equal("sid=42;", cookies.GetCookieString("http://shop.test/b"));
+            Assert.Equal("key=7; sid=42;", cookies.GetCookieString("https://shop.test/b"));
+            Assert.Null(cookies.GetCookieString("https://other.test/b"));
+        }
+
+        [Fact]
         public void HtmlDoc_EndTagOfAncestor_ClosesUnclosedChild()
         {
             ME.Html.Doc doc = ME.Html.Doc.CreateFromString("<html><body><div><span>a</div><p>b</p></body></html>");

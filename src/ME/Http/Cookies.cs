@@ -70,6 +70,11 @@ namespace ME.Http {
         public bool PathMatchesURL(string strURL) {
             return FentaNex.IO.Path.IsPathInDir(FentaNex.IO.Path.GetURLRightPartWithoutParams(strURL), Path);
         }
+        public bool DomainMatchesURL(string strURL) {
+            string strHost = new Uri(strURL).Host;
+            string strCookieDomain = Domain.TrimStart('.');
+            return strHost.Equals(strCookieDomain, StringComparison.OrdinalIgnoreCase) || strHost.EndsWith("." + strCookieDomain, StringComparison.OrdinalIgnoreCase);
+        }
     }
 }
 // src/ME.Http/CookieCollection.cs
@@ -170,6 +175,7 @@ namespace ME.Http {
             if (nLastSlash >= 0) {
                 strDefaultPath = strDefaultPath.Substring(0, nLastSlash + 1);
             }
+            string strDefaultDomain = new Uri(strURL).Host;
             foreach (DictionaryEntry item in arrNameValues) {
                 string strName = item.Key as string;
                 string strValue = item.Value as string;
@@ -195,6 +201,9 @@ namespace ME.Http {
                         if (cookie.Path == null) {
                             cookie.Path = strDefaultPath;
                         }
+                        if (cookie.Domain == null) {
+                            cookie.Domain = strDefaultDomain;
+                        }
                         ArrCookies[cookie.Name] = cookie;
                         cookie = null;
                         break;
@@ -210,6 +219,9 @@ namespace ME.Http {
                 if (cookie.Path == null) {
                     cookie.Path = strDefaultPath;
                 }
+                if (cookie.Domain == null) {
+                    cookie.Domain = strDefaultDomain;
+                }
                 ArrCookies[cookie.Name] = cookie;
             }
         }
@@ -217,7 +229,7 @@ namespace ME.Http {
             ArrayList arrMatching = new ArrayList();
             foreach (DictionaryEntry entry in ArrCookies) {
                 Cookie cookie = entry.Value as Cookie;
-                if (cookie.PathMatchesURL(strURL)) {
+                if (cookie.PathMatchesURL(strURL) && cookie.DomainMatchesURL(strURL) && (!cookie.Secure || FentaNex.IO.Path.GetProtocolType(strURL) == FentaNex.IO.Path.ProtocolType.HTTPS)) {
                     arrMatching.Add(cookie);
                 }
             }
