@@ -1019,7 +1019,7 @@ namespace ME.EShop.DataEx
 		public static void ProcessKlientVersionUpdate(String strWeb)
 		{
 			Decimal decLastVersion = GetLastKlientVersion(strWeb);
-			String strUrlUpdate = "http://client.vendor.example/install/MarketKlientSetup.exe";
+			String strUrlUpdate = "https://client.vendor.example/install/MarketKlientSetup.exe";
 			Byte[] arrData = HttpClient.DownloadBytes(strUrlUpdate);
 			String strTempPath = Path.GetTempFileName();
 			String strDir1 = Path.GetDirectoryName(strTempPath);
@@ -1037,7 +1037,7 @@ namespace ME.EShop.DataEx
 				ME.Ut.Message.Info("Byla vydána nová verze programu Market Klient. Stiskněte OK pro spuštění instalace.");
 			else
 				ME.Ut.Message.Info("Bude přeinstalován program Market Klient. Stiskněte OK pro spuštění instalace.");
-			String strUrlUpdate = (Environment.GetEnvironmentVariable("ME_UPDATE_SERVER") ?? "http://client.hosting.example") + "/install/MarketKlientSTP.exe";
+			String strUrlUpdate = (Environment.GetEnvironmentVariable("ME_UPDATE_SERVER") ?? "https://client.hosting.example") + "/install/MarketKlientSTP.exe";
 			Byte[] arrData = HttpClient.DownloadBytes(strUrlUpdate);
 			String strTempPath = Path.GetTempFileName();
 			String strDir1 = Path.GetDirectoryName(strTempPath);
@@ -1051,7 +1051,7 @@ namespace ME.EShop.DataEx
 		#region ProcessKlientVersionUpdate40 - old
 		public static void ProcessKlientVersionUpdate40_old()
 		{
-			String strUrlUpdate = "http://client.hosting.example/install/Klient40.zip";
+			String strUrlUpdate = "https://client.hosting.example/install/Klient40.zip";
 			Byte[] arrData = HttpClient.DownloadBytes(strUrlUpdate);
 			String strFullPath = System.Windows.Forms.Application.ExecutablePath;
 			String strOldDir = Path.GetDirectoryName(strFullPath);
