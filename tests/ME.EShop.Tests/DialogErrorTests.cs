@@ -80,5 +80,43 @@ namespace ME.EShop.Tests
             Assert.Contains("SmtpAccount_Form.Button_Test_Click", messages.Single());
             Assert.True(bOpenAfterError);
         }
+
+        /// <summary>
+        /// The general settings dialog (Settings.Dialog.RunSettings): a database folder entered and
+        /// OK is stored, and the dialog shows it when opened again. The settings it writes are put
+        /// back afterwards.
+        /// </summary>
+        [Fact]
+        public void SettingsDialog_DatabaseFolder_IsStoredAndShownAgain()
+        {
+            var names = new[] { "PathDatabase", "PathExport", "PathWebLoad", "DCZU", "DCZH", "SVU", "SVH" };
+            var old = names.Select(ME.Settings.Manager.GetRegistryKeyNoException).ToArray();
+            string strDir = System.IO.Path.GetTempPath().TrimEnd('/', '\\'), strShown = null;
+            try
+            {
+                foreach (bool bEnter in new[] { true, false })
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            var form = Application.OpenForms.OfType<ME.Settings.Dialog>().FirstOrDefault(f => f.Visible);
+                            if (form == null) return;
+                            timer.Stop();
+                            var box = form.Controls.Find("textBox_PathDatabase", true).Single();
+                            if (!bEnter) { strShown = box.Text; form.Close(); return; }
+                            box.Text = strDir;
+                            form.Controls.Find("button_OK", true).OfType<Button>().Single().PerformClick();
+                        };
+                        timer.Start();
+                        ME.Settings.Dialog.RunSettings();
+                    }
+                Assert.Equal(strDir + System.IO.Path.DirectorySeparatorChar, ME.Settings.Manager.PathDatabase_NE);
+                Assert.Equal(strDir + System.IO.Path.DirectorySeparatorChar, strShown);
+            }
+            finally
+            {
+                for (int i = 0; i < names.Length; i++) ME.Settings.Manager.SetRegistryKey(names[i], old[i]);
+            }
+        }
     }
 }

@@ -64,6 +64,7 @@ namespace ME.Settings
         /// </summary>
         private void LoadData()
         {
+            textBox_PathDatabase.Text = Manager.PathDatabase_NE;
             textBox_PathExport.Text = Manager.PathExport_NE;
             textBox_PathFileCache.Text = Manager.PathInternetCacheRaw_NE;
             textBox_PathWebLoad.Text = Manager.PathWebLoadRaw_NE;
@@ -88,6 +89,7 @@ namespace ME.Settings
             CheckDict( strExport );
             CheckDict( strWebLoad );
 
+            Manager.PathDatabase = strDatabase;
             Manager.PathExport = strExport;
             Manager.PathWebLoad = strWebLoad;
 
