@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FentaNex.Sys;
 using ME;
+using ME.EShop.DataEx;
 using Xunit;
 
 namespace ME.EShop.Tests
@@ -45,6 +46,37 @@ namespace ME.EShop.Tests
             Assert.Equal(new[] { 1, 3 }, store.Select(a => a.TargetID).OrderBy(a => a).ToArray());
             Assert.All(store, a => Assert.Equal(7, a.MasterID));
             Assert.False(list.HasChanged());
+        }
+
+        class CacheRec : BaseDataObjectEx<CacheRec>
+        {
+            public CacheRec() { }
+            public CacheRec(ME.EShop.Common.IDataManager ds) : base(ds) { }
+            public override string[] DataMemberNames => new string[0];
+            public override string DBTableName => "CacheRec";
+            public override void CopyTo(CacheRec target) => target.ID = ID;
+            public override bool Equals(CacheRec b) => b.ID == ID;
+            public override bool EqualsDataEx(CacheRec b) => b.ID == ID;
+            public override void SetImportValue(string strName, string strValue) { }
+            public override void SetValue(string strName, object objValue) { }
+            public override void SaveToDict(IDictionary<string, object> dict, bool bSaveID) { }
+        }
+
+        /// <summary>A source that holds the records 1 and 2 and is never asked over the network.</summary>
+        class TwoRecSource : DataManager_Shopconnect_Client
+        {
+            public TwoRecSource() : base(new Shopconnect("http://127.0.0.1:9", "admin", "x", a => { }, a => { }), new DataExClassFactory()) { }
+            public override IEnumerable<T> SelectAll<T>() => new[] { 1, 2 }.Select(n => (T)(object)new CacheRec(this) { ID = n });
+            public override T CreateDataExObject<T>() => (T)(object)new CacheRec(this);
+        }
+
+        [Fact]
+        public void DataCache_FirstSelectAll_ReadsTheRecordsOfItsSource()
+        {
+            var cache = new ME.EShop.DataCache<CacheRec>(new TwoRecSource());
+
+            Assert.Equal(new[] { 1, 2 }, cache.SelectAll().Select(a => a.ID).OrderBy(a => a).ToArray());
+            Assert.Equal(2, cache.SelectByID(2).ID);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace ME.EShop
 			{
 				ResetCache();
 				var table = new SafeDictionary<int, T>();
-				T[] arrData = SelectAll();
+				T[] arrData = DataSource.SelectAllArray<T>();
 				foreach (T item in arrData)
 				{
 					T itemClone = item.Clone();
