@@ -202,6 +202,25 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// The destination country editor (the Nová button of SeznamCKDestinaceCountry): the country
+        /// picked and the Title and Meta description typed are saved with its web address.
+        /// </summary>
+        [Fact]
+        public void CKDestinaceCountryForm_New_StoresTheTitleAndMetaDescription()
+        {
+            var ds = Shop.Login();
+            var nova = RunAndOK<CKDestinaceCountryForm, DataEx.CKDestinaceCountry>(() => CKDestinaceCountryForm.RunForm(ds, null), f =>
+            {
+                ((ComboBox)f.Controls.Find("comboBox_Country", true).Single()).SelectedIndex = 0;
+                Set(f, "textBox_Title", "Dovolená v Řecku");
+                Set(f, "textBox_MetaDescription", "Zájezdy k moři");
+            });
+            var url = Shop.Login().SelectByID<DataEx.CKDestinaceCountry>(nova.ID).Url;
+            Assert.Equal("Dovolená v Řecku", url.Title);
+            Assert.Equal("Zájezdy k moři", url.MetaDescription);
+        }
+
+        /// <summary>
         /// The web's URL list (menu Web_URL) shows every address with the kind of object it leads
         /// to; an address opens the editor of its object (UrlForm), here the attachment's.
         /// </summary>

@@ -69,7 +69,10 @@ namespace ME.Editor.Forms
                 connectedItems, 
                 (c) => c.Country.Country,
                 (c, v) => c.Country.Country = v);
-            // Runs last, after the combo has been registered.
+            this.Procesor.AddItem(this.textBox_Title, "Title", (c) => c.Url.Title, (c, v) => c.Url.Title = v);
+            this.Procesor.AddItem(this.textBox_URL, "URL", (c) => c.Url.URL, (c, v) => c.Url.URL = v);
+            this.Procesor.AddItem(this.textBox_MetaDescription, "Meta description", (c) => c.Url.MetaDescription, (c, v) => c.Url.MetaDescription = v);
+            // Runs last, after the combo and the text boxes have been registered.
             this.Procesor.EndInit();
         }
 
