@@ -44,5 +44,17 @@ namespace ME.EShop.Tests
             Assert.Equal(HotelZpusobPlatby.ETyp.Proforma, new HotelZpusobPlatby(Ds) { Nazev = "Proforma" }.Typ);
             Assert.Equal(HotelZpusobPlatby.ETyp.NN, new HotelZpusobPlatby(Ds) { Nazev = "proforma" }.Typ);
         }
+
+        [Fact]
+        public void ObjectNazevChecked_CopyTo_CopiesTheCheckedFlag()
+        {
+            var stitek = new AkceStitek(Ds) { Nazev = "Koncert" };
+            var kopie = new ObjectNazevChecked<AkceStitek>(stitek, false);
+
+            new ObjectNazevChecked<AkceStitek>(stitek, true).CopyTo(kopie);
+
+            Assert.True(kopie.Checked);
+            Assert.Equal("Koncert", kopie.Nazev);
+        }
     }
 }

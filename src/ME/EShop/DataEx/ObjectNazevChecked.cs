@@ -27,9 +27,6 @@ namespace ME.EShop.DataEx
 		public ObjectNazevChecked<OBJECT_TYPE> Clone() => new ObjectNazevChecked<OBJECT_TYPE>(Objekt, Checked);
 		public void CopyTo(ObjectNazevChecked<OBJECT_TYPE> obj)
         {
-			// The Nazev setter throws NotImplementedException, so calling CopyTo always throws
-			// before Checked is copied.
-			obj.Nazev = this.Nazev;
 			obj.Checked = this.Checked;
         }
 	}
