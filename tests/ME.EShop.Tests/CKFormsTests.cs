@@ -109,6 +109,37 @@ namespace ME.EShop.Tests
             var hotel = Assert.Single(Shop.Login().SelectAll<CKHotel>(), h => h.Nazev == "Hotel Adriatic");
             Assert.Equal((true, "Poreč", "Mikulov"), (hotel.JeTip, hotel.Adresa.Obec, hotel.DestinaceStredisko.Nazev));
         }
+
+        /// <summary>
+        /// "Smazat" in the hotels list (its toolbar is cleared, so the menu is the only delete): the
+        /// selected hotel, confirmed, is deleted; the seed's hotel stays.
+        /// </summary>
+        [Fact]
+        public void SeznamCKHotely_Smazat_DeletesTheSelectedHotel()
+        {
+            var hotel = new CKHotel(Shop.Login()) { Nazev = "Hotel Riviera", DestinaceStrediskoID = 1 };
+            hotel.Insert();
+            using (var list = new SeznamCKHotely(new MasterInfo { DataManagerCached = Shop.Login() }, null))
+            using (var yes = new Timer { Interval = 50 })
+            using (WhenShown<SeznamCKHotely>(form =>
+            {
+                var grid = Find<ME.DataGridEx.DataGridView>(form, "DataGrid");
+                grid.CurrentRowIndex = System.Array.FindIndex(grid.GetRowsArray().Cast<object[]>().ToArray(), r => r.Contains("Hotel Riviera"));
+                form.Menu.MenuItems[0].MenuItems[3].PerformClick();
+                form.Close();
+            }))
+            {
+                yes.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<Form>().Where(b => b.GetType().Name == "MessageBoxForm" && b.Visible).ToArray())
+                        box.DialogResult = DialogResult.Yes;
+                };
+                yes.Start();
+                list.ShowIt();
+            }
+            Assert.Null(Shop.Login().SelectByID<CKHotel>(hotel.ID));
+            Assert.Contains(Shop.Login().SelectAll<CKHotel>(), h => h.Nazev == "Hotel U Čajovny");
+        }
     }
 }
 

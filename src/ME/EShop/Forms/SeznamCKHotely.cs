@@ -158,6 +158,7 @@ namespace ME.EShop.Forms
 			// 
 			this.menuItem_CKHotel_Smazat.Index = 3;
 			this.menuItem_CKHotel_Smazat.Text = "Smazat";
+			this.menuItem_CKHotel_Smazat.Click += new System.EventHandler(this.MenuItem_CKHotel_Smazat_Click);
 			// 
 			// menuItem_ObsazeniPokoju
 			// 
@@ -202,6 +203,12 @@ namespace ME.EShop.Forms
 		private void MenuItem_CKHotel_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(objInfo);
+		}
+
+		private void MenuItem_CKHotel_Smazat_Click(object sender, System.EventArgs e)
+		{
+			DeleteObjectsInternal(DataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray());
+			LoadData();
 		}
 
 		/// <summary>
