@@ -134,6 +134,24 @@ namespace ME.EShop.Tests
             produkt.Delete();
             Assert.Null(Shop.Login().SelectByID<Produkt>(produkt.ID));
         }
+
+        /// <summary>
+        /// The events calendar with an event that has no web address: the event is listed, without
+        /// a link.
+        /// </summary>
+        [Fact]
+        public void Akce_CalendarEvent_WithoutUrl_IsListedWithoutLink()
+        {
+            var ds = Shop.Login();
+            var poradatel = new AkcePoradatel(ds) { Nazev = "Čajovna U Lípy", Barva = "#336699" };
+            poradatel.Insert();
+            var akce = new Akce(ds) { Nazev = "Degustace", Zacatek = new DateTime(2026, 12, 21, 17, 0, 0), Konec = new DateTime(2026, 12, 21, 19, 0, 0), AkcePoradatelID = poradatel.ID };
+
+            var udalost = (FentaNex.FileFormat.JavaScript.JSDict)Akce.CalendarEventJSArray(new[] { akce })[0];
+
+            Assert.Equal("Degustace", udalost["title"]);
+            Assert.Null(udalost["url"]);
+        }
     }
 
     public class DataLayerTransferTests

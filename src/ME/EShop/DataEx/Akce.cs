@@ -501,8 +501,7 @@ namespace ME.EShop.DataEx
 				dict["backgroundColor"] = barva;
 				dict["borderColor"] = barva;
 				dict["textColor"] = "#000000";
-				// Unlike URLForWeb, this reads Url without a null check.
-				dict["url"] = Url.URLForWeb;
+				dict["url"] = URLForWeb;
 				return dict;
 			}
 		}
