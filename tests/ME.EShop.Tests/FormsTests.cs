@@ -360,5 +360,26 @@ namespace ME.EShop.Tests
             Assert.Contains("Pokoj čísla 101 už v databázi existuje", messages);
             Assert.Single(Shop.Login().SelectAll<HotelPokoj>(), a => a.CisloPokoje == 101);
         }
+
+        /// <summary>
+        /// Hotel rooms: Smazat from the list's own menu (Pokoj) deletes the selected room after the
+        /// question, as the toolbar's Smazat does.
+        /// </summary>
+        [Fact]
+        public void SeznamHotelPokoj_MenuSmazat_DeletesTheSelectedRoom()
+        {
+            var pokoj = new HotelPokoj(Shop.Login()) { CisloPokoje = 104, TypPokojeID = 1 };
+            pokoj.Insert();
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            var messages = WhileShown<ME.EShop.FormOld.SeznamHotelPokoj, ME.EShop.FormsOld.HotelPokoj>(() => ME.EShop.FormOld.SeznamHotelPokoj.Run(master),
+                list =>
+                {
+                    var grid = list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single();
+                    grid.CurrentRowIndex = Array.FindIndex(Rows(list), r => r.Any(c => c?.ToString() == "104"));
+                    list.Menu.MenuItems[0].MenuItems[3].PerformClick();
+                }, f => { });
+            Assert.Contains("Chcete opravdu smazat vybrané záznamy (celkem 1)?", messages);
+            Assert.Null(Shop.Login().SelectByID<HotelPokoj>(pokoj.ID));
+        }
     }
 }

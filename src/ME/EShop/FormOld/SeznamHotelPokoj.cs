@@ -161,6 +161,7 @@ namespace ME.EShop.FormOld
 			// 
 			this.menuItem_HotelPokoj_Smazat.Index = 3;
 			this.menuItem_HotelPokoj_Smazat.Text = "Smazat";
+			this.menuItem_HotelPokoj_Smazat.Click += new System.EventHandler(this.MenuItem_HotelPokoj_Smazat_Click);
 			// 
 			// SeznamHotelPokoj
 			// 
@@ -181,6 +182,20 @@ namespace ME.EShop.FormOld
 		private void MenuItem_HotelPokoj_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(this.objInfo);
+		}
+
+		/// <summary>
+		/// As the toolbar's Smazat: the selected rooms are deleted after one question.
+		/// </summary>
+		private void MenuItem_HotelPokoj_Smazat_Click(object sender, System.EventArgs e)
+		{
+			IDataObjectBase[] arrData = dataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray();
+			if (arrData.Length > 0 && ME.Ut.Message.WarningYNC_B("Chcete opravdu smazat vybrané záznamy (celkem " + arrData.Length.ToString() + ")?"))
+			{
+				foreach (IDataObjectBase item in arrData)
+					item.Delete();
+				RefreshData();
+			}
 		}
 	} // class
 }
