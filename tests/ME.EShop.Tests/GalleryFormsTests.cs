@@ -35,5 +35,21 @@ namespace ME.EShop.Tests
             Assert.NotEqual(0, fg.ID);
             Assert.Equal("Oblast Kréta", Shop.Login().SelectByID<ME.EShop.DataEx.Fotogalerie>(fg.ID).Nazev);
         }
+
+        /// <summary>
+        /// An image shown at another size than its file's: the local size is read from the file.
+        /// </summary>
+        [Fact]
+        public void Image_LocalSize_IsTheSizeOfTheFile()
+        {
+            string strPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "obrazek-" + System.Guid.NewGuid().ToString("N") + ".png");
+            using (var bmp = new System.Drawing.Bitmap(30, 20)) bmp.Save(strPath, System.Drawing.Imaging.ImageFormat.Png);
+
+            var image = new ME.EShop.Image(null, strPath, new System.Drawing.Size(60, 40));
+
+            Assert.Equal(30, image.LocalWidth);
+            Assert.Equal(20, image.LocalHeight);
+            System.IO.File.Delete(strPath);
+        }
     }
 }

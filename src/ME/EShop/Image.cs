@@ -23,7 +23,7 @@ namespace ME.EShop
 
         private string strLocalURL;
 
-        public string FullLocalURL { get;  }
+        public string FullLocalURL { get { return strLocalURL; } }
 
         private string Src { get; }
 
