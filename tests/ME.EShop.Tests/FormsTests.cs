@@ -381,5 +381,26 @@ namespace ME.EShop.Tests
             Assert.Contains("Chcete opravdu smazat vybrané záznamy (celkem 1)?", messages);
             Assert.Null(Shop.Login().SelectByID<HotelPokoj>(pokoj.ID));
         }
+
+        /// <summary>
+        /// Insurance types (menu CK_TypyPojisteni): Smazat from the list's own menu deletes the
+        /// selected type after the question, as the toolbar's Smazat does.
+        /// </summary>
+        [Fact]
+        public void SeznamCKTypPojisteni_MenuSmazat_DeletesTheSelectedType()
+        {
+            var typ = new CKTypPojisteni(Shop.Login()) { Nazev = "Storno zájezdu", DenniSazba = 25m };
+            typ.Insert();
+            var master = new MasterInfo { DataManagerCached = Shop.Login() };
+            var messages = WhileShown<SeznamCKTypPojisteni, FormCKTypPojisteni>(() => { using (var f = new SeznamCKTypPojisteni(master)) f.ShowIt(); },
+                list =>
+                {
+                    var grid = list.Controls.Find("dataGrid", true).OfType<ME.DataGridEx.DataGridView>().Single();
+                    grid.CurrentRowIndex = Array.FindIndex(Rows(list), r => r.Contains("Storno zájezdu"));
+                    list.Menu.MenuItems[0].MenuItems[3].PerformClick();
+                }, f => { });
+            Assert.Contains("Chcete opravdu smazat vybrané záznamy (celkem 1)?", messages);
+            Assert.Null(Shop.Login().SelectByID<CKTypPojisteni>(typ.ID));
+        }
     }
 }

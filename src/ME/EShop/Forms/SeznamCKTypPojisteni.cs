@@ -136,6 +136,7 @@ namespace ME.EShop.Forms
 			// 
 			this.menuItem_CKTypPojisteni_Smazat.Index = 3;
 			this.menuItem_CKTypPojisteni_Smazat.Text = "Smazat";
+			this.menuItem_CKTypPojisteni_Smazat.Click += new System.EventHandler(this.MenuItem_CKTypPojisteni_Smazat_Click);
 			// 
 			// SeznamCKTypPojisteni
 			// 
@@ -157,6 +158,20 @@ namespace ME.EShop.Forms
 		private void MenuItem_CKTypPojisteni_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(objInfo);
+		}
+
+		/// <summary>
+		/// As the toolbar's Smazat: the selected insurance types are deleted after one question.
+		/// </summary>
+		private void MenuItem_CKTypPojisteni_Smazat_Click(object sender, System.EventArgs e)
+		{
+			IDataObjectBase[] arrData = dataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray();
+			if (arrData.Length > 0 && ME.Ut.Message.WarningYNC_B("Chcete opravdu smazat vybrané záznamy (celkem " + arrData.Length.ToString() + ")?"))
+			{
+				foreach (IDataObjectBase item in arrData)
+					item.Delete();
+				RefreshData();
+			}
 		}
 	}
 }
