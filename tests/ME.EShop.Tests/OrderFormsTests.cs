@@ -37,6 +37,21 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// A product version marked sold out that also has a basket maximum: nothing of it can be
+        /// ordered.
+        /// </summary>
+        [Fact]
+        public void VerzeProduktu_SoldOutWithBasketMaximum_CannotBeOrdered()
+        {
+            var verze = Shop.Login().SelectByID<VerzeProduktu>(1);
+            verze.Vyprodano = true;
+            verze.MaxPocetKusuDoKosiku = 5;
+
+            Assert.Equal(0m, verze.HorniLimitKusuKeKoupi);
+            Assert.False(verze.JeMoznoProdavat);
+        }
+
+        /// <summary>
         /// The menu's order list shows the shop's orders, newest first; "Otevřít" opens the selected
         /// one in ObjednavkaForm with its items, and the changed state and town are saved to the shop.
         /// </summary>

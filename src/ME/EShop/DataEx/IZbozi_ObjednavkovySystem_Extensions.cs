@@ -7,8 +7,8 @@ namespace ME.EShop.DataEx
         public static int GetModuloPocetKusuDoKosikuSureNonzero(this IZbozi_ObjednavkovySystem zbozi) => zbozi.ModuloPocetKusuDoKosikuSure > 0 ? zbozi.ModuloPocetKusuDoKosikuSure : 1;
 
         /// <summary>
-        /// Returns null when nothing limits the quantity. Sold out gives 0, but a configured
-        /// maximum overrides it, and stock only ever lowers the limit.
+        /// Returns null when nothing limits the quantity. Sold out gives 0, otherwise a configured
+        /// maximum gives the limit, and stock only ever lowers the limit.
         /// </summary>
         public static decimal? GetHorniLimitKusuKeKoupi(this IZbozi_ObjednavkovySystem zbozi)
         {
@@ -16,7 +16,7 @@ namespace ME.EShop.DataEx
             decimal decHorniLimit = -1;
             if (zbozi.Vyprodano)
                 decHorniLimit = 0;
-            if (zbozi.MaxPocetKusuDoKosikuSure > 0)
+            else if (zbozi.MaxPocetKusuDoKosikuSure > 0)
                 decHorniLimit = zbozi.MaxPocetKusuDoKosikuSure;
             if (zbozi.MohuProdavatJenSklad && (decHorniLimit == -1 || zbozi.PocetKusuVsechnySkladySure < decHorniLimit))
                 decHorniLimit = zbozi.PocetKusuVsechnySkladySure;
