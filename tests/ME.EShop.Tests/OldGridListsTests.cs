@@ -83,6 +83,26 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Obsazení pokojů, Ctrl + left click on a room's name (its row header, no day column):
+        /// nothing is marked, no block is stored and no error shows.
+        /// </summary>
+        [Fact]
+        public void ObsazeniPokoju_CtrlClickOnRoomName_MarksNothing()
+        {
+            int nRezervaci = Shop.Login().SelectAll<ME.EShop.DataEx.HotelRezervace>().Count();
+            var changeX = typeof(ME.EShop.FormOld.HotelObsazeniPokoju).GetMethod("ChangeX", BindingFlags.NonPublic | BindingFlags.Instance);
+            Exception error = null;
+            WhileShown<ME.EShop.FormOld.HotelObsazeniPokoju>(() => ME.EShop.FormOld.HotelObsazeniPokoju.Run(new MasterInfo { DataManagerCached = Shop.Login() }), (list, grid) =>
+            {
+                var cell = grid.GetCellBounds(0, 0);
+                try { changeX.Invoke(list, new object[] { grid, new MouseEventArgs(MouseButtons.Left, 1, cell.X - 5, cell.Y + cell.Height / 2, 0) }); }
+                catch (TargetInvocationException ex) { error = ex.InnerException; }
+            });
+            Assert.Null(error);
+            Assert.Equal(nRezervaci, Shop.Login().SelectAll<ME.EShop.DataEx.HotelRezervace>().Count());
+        }
+
+        /// <summary>
         /// Restaurace → Menu, Nový: a number typed into the Pořadí spin box (its text box, as a key
         /// press changes it) is stored, not 0.
         /// </summary>

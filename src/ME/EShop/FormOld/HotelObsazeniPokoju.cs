@@ -335,10 +335,9 @@ namespace ME.EShop.FormOld
                 }
                 else
                 {
-                    // Relies on obsActual and dtActual set by GetRezDen just before. When the
-                    // click is not on a room row, or not on a day column, hrd is null, and
-                    // obsActual may then be null, or dtActual may still hold the date from an
-                    // earlier click.
+                    // Relies on obsActual and dtActual set by GetRezDen just before; a click that
+                    // is not on a room row and a day column marks nothing.
+                    if (obsActual == null || dtActual == DateTime.MinValue) return;
                     HotelRezervaceShell rs = new HotelRezervaceShell(Master.DataManagerCached, 0);
                     rs.PouzeBlokace = true;
                     rs.AddPokoj(obsActual.HotelPokoj, 1);
@@ -393,10 +392,12 @@ namespace ME.EShop.FormOld
 
         /// <summary>
         /// Side effect: stores the clicked room and date in obsActual and dtActual for the later
-        /// menu handlers. obsActual is updated even when the method returns null.
+        /// menu handlers. obsActual is updated even when the method returns null; dtActual is
+        /// DateTime.MinValue unless the click is on a day column of a room row.
         /// </summary>
         private HotelRezervaceDen GetRezDen(object sender, MouseEventArgs e)
         {
+            dtActual = DateTime.MinValue;
             object obj = this.dataGridView.GetObject(e);
             obsActual = obj as ME.EShop.Data.HotelPokojObsazeni;
             if (obsActual == null) return null;
