@@ -56,5 +56,17 @@ namespace ME.EShop.Tests
             Assert.True(kopie.Checked);
             Assert.Equal("Koncert", kopie.Nazev);
         }
+
+        [Fact]
+        public void DarkovyPoukazPolozky_TotalWithoutVat_CountsEachItemsQuantity()
+        {
+            var arrPolozky = new[]
+            {
+                new DarkovyPoukazPolozka(Ds) { Nazev = "Poukaz 100 Kč", CenaBezDPH = 100m, Mnozstvi = 3 },
+                new DarkovyPoukazPolozka(Ds) { Nazev = "Poukaz 50 Kč", CenaBezDPH = 50m, Mnozstvi = 1 },
+            };
+
+            Assert.Equal(350m, arrPolozky.CelkovaCenaBezDPH());
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace ME.EShop.DataEx
         /// <summary>
         /// An empty sequence sums to 0.
         /// </summary>
-        public static decimal CelkovaCenaBezDPH(this IEnumerable<DarkovyPoukazPolozka> arrPolozky) => arrPolozky.Select(a => a.CenaBezDPH).Sum();
+        public static decimal CelkovaCenaBezDPH(this IEnumerable<DarkovyPoukazPolozka> arrPolozky) => arrPolozky.Select(a => a.CenaBezDPH * a.Mnozstvi).Sum();
         public static decimal CelkovaCenaSDPH(this IEnumerable<DarkovyPoukazPolozka> arrPolozky) => arrPolozky.Select(a => a.CenaSDPHCelkova).Sum();
     }
 
