@@ -115,7 +115,7 @@ namespace ME.WinForm
 			}
 		}
 
-		private void DeleteSelected()
+		protected void DeleteSelected()
 		{
 			IDataObjectBase[] arrData = DataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray();
 			if (arrData.Length == 0)

@@ -98,7 +98,7 @@ namespace ME.WinForm
 		/// <summary>
 		/// Vybrané záznamy (IDataObjectBase) smaže po potvrzení uživatelem.
 		/// </summary>
-		private void DeleteSelected()
+		protected void DeleteSelected()
 		{
 			IDataObjectBase[] arrData = dataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray();
 			if (arrData.Length == 0)

@@ -184,18 +184,9 @@ namespace ME.EShop.FormOld
 			ShowEditForm(this.objInfo);
 		}
 
-		/// <summary>
-		/// As the toolbar's Smazat: the selected rooms are deleted after one question.
-		/// </summary>
 		private void MenuItem_HotelPokoj_Smazat_Click(object sender, System.EventArgs e)
 		{
-			IDataObjectBase[] arrData = dataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray();
-			if (arrData.Length > 0 && ME.Ut.Message.WarningYNC_B("Chcete opravdu smazat vybrané záznamy (celkem " + arrData.Length.ToString() + ")?"))
-			{
-				foreach (IDataObjectBase item in arrData)
-					item.Delete();
-				RefreshData();
-			}
+			DeleteSelected();
 		}
 	} // class
 }

@@ -153,6 +153,7 @@ namespace ME.EShop.Forms
             // 
             this.menuItem_AutoSenderGroup_Smazat.Index = 3;
             this.menuItem_AutoSenderGroup_Smazat.Text = "Smazat";
+            this.menuItem_AutoSenderGroup_Smazat.Click += new System.EventHandler(this.MenuItem_AutoSenderGroup_Smazat_Click);
             // 
             // menuItem_Zpravy
             // 
@@ -200,6 +201,11 @@ namespace ME.EShop.Forms
 		private void MenuItem_AutoSenderGroup_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(this.objInfo);
+		}
+
+		private void MenuItem_AutoSenderGroup_Smazat_Click(object sender, System.EventArgs e)
+		{
+			DeleteSelected();
 		}
 		#endregion	
 	}

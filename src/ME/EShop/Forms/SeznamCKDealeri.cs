@@ -143,6 +143,7 @@ namespace ME.EShop.Forms
             // 
             this.menuItem_CKDealer_Smazat.Index = 3;
             this.menuItem_CKDealer_Smazat.Text = "Smazat";
+            this.menuItem_CKDealer_Smazat.Click += new System.EventHandler(this.MenuItem_CKDealer_Smazat_Click);
             // 
             // SeznamCKDealeri
             // 
@@ -168,6 +169,11 @@ namespace ME.EShop.Forms
 		private void MenuItem_CKDealer_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(objInfo);
+		}
+
+		private void MenuItem_CKDealer_Smazat_Click(object sender, System.EventArgs e)
+		{
+			DeleteSelected();
 		}
 
 	}

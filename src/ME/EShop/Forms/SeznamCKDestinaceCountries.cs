@@ -149,6 +149,7 @@ namespace ME.EShop.Forms
 			// 
 			this.menuItem_CKDestinaceCountry_Smazat.Index = 3;
 			this.menuItem_CKDestinaceCountry_Smazat.Text = "Smazat";
+			this.menuItem_CKDestinaceCountry_Smazat.Click += new System.EventHandler(this.MenuItem_CKDestinaceCountry_Smazat_Click);
 			// 
 			// SeznamCKDestinaceCountries
 			// 
@@ -171,6 +172,11 @@ namespace ME.EShop.Forms
 		private void MenuItem_CKDestinaceCountry_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(this.objInfo);
+		}
+
+		private void MenuItem_CKDestinaceCountry_Smazat_Click(object sender, System.EventArgs e)
+		{
+			DeleteSelected();
 		}
 		#endregion
 		

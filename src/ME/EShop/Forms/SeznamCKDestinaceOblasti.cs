@@ -137,6 +137,7 @@ namespace ME.EShop.Forms
 			// 
 			this.menuItem_CKDestinaceOblast_Smazat.Index = 3;
 			this.menuItem_CKDestinaceOblast_Smazat.Text = "Smazat";
+			this.menuItem_CKDestinaceOblast_Smazat.Click += new System.EventHandler(this.MenuItem_CKDestinaceOblast_Smazat_Click);
 			// 
 			// SeznamCKDestinaceOblasti
 			// 
@@ -160,6 +161,11 @@ namespace ME.EShop.Forms
 		private void MenuItem_CKDestinaceOblast_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(this.objInfo);
+		}
+
+		private void MenuItem_CKDestinaceOblast_Smazat_Click(object sender, System.EventArgs e)
+		{
+			DeleteSelected();
 		}
 		#endregion
 		

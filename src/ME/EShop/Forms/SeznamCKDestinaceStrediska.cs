@@ -145,6 +145,7 @@ namespace ME.EShop.Forms
 			// 
 			this.menuItem_CKDestinaceStredisko_Smazat.Index = 3;
 			this.menuItem_CKDestinaceStredisko_Smazat.Text = "Smazat";
+			this.menuItem_CKDestinaceStredisko_Smazat.Click += new System.EventHandler(this.MenuItem_CKDestinaceStredisko_Smazat_Click);
 			// 
 			// SeznamCKDestinaceStrediska
 			// 
@@ -169,6 +170,11 @@ namespace ME.EShop.Forms
 		private void MenuItem_CKDestinaceStredisko_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(this.objInfo);
+		}
+
+		private void MenuItem_CKDestinaceStredisko_Smazat_Click(object sender, System.EventArgs e)
+		{
+			DeleteSelected();
 		}
 		#endregion
 		

@@ -207,8 +207,7 @@ namespace ME.EShop.Forms
 
 		private void MenuItem_CKHotel_Smazat_Click(object sender, System.EventArgs e)
 		{
-			DeleteObjectsInternal(DataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray());
-			LoadData();
+			DeleteSelected();
 		}
 
 		/// <summary>

@@ -144,6 +144,7 @@ namespace ME.EShop.Forms
 			// 
 			this.menuItem_CKKategorieHotelu_Smazat.Index = 3;
 			this.menuItem_CKKategorieHotelu_Smazat.Text = "Smazat";
+			this.menuItem_CKKategorieHotelu_Smazat.Click += new System.EventHandler(this.MenuItem_CKKategorieHotelu_Smazat_Click);
 			// 
 			// SeznamCKKategorieHotely
 			// 
@@ -165,6 +166,11 @@ namespace ME.EShop.Forms
 		private void MenuItem_CKKategorieHotelu_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(objInfo);
+		}
+
+		private void MenuItem_CKKategorieHotelu_Smazat_Click(object sender, System.EventArgs e)
+		{
+			DeleteSelected();
 		}
 	}
 }

@@ -160,18 +160,9 @@ namespace ME.EShop.Forms
 			ShowEditForm(objInfo);
 		}
 
-		/// <summary>
-		/// As the toolbar's Smazat: the selected insurance types are deleted after one question.
-		/// </summary>
 		private void MenuItem_CKTypPojisteni_Smazat_Click(object sender, System.EventArgs e)
 		{
-			IDataObjectBase[] arrData = dataGrid.SelectedItems.OfType<IDataObjectBase>().ToArray();
-			if (arrData.Length > 0 && ME.Ut.Message.WarningYNC_B("Chcete opravdu smazat vybrané záznamy (celkem " + arrData.Length.ToString() + ")?"))
-			{
-				foreach (IDataObjectBase item in arrData)
-					item.Delete();
-				RefreshData();
-			}
+			DeleteSelected();
 		}
 	}
 }

@@ -137,6 +137,7 @@ namespace ME.EShop.Forms
 			// 
 			this.menuItem_CKTypyApartmanu_Smazat.Index = 3;
 			this.menuItem_CKTypyApartmanu_Smazat.Text = "Smazat";
+			this.menuItem_CKTypyApartmanu_Smazat.Click += new System.EventHandler(this.MenuItem_CKTypyApartmanu_Smazat_Click);
 			// 
 			// SeznamCKTypyApartmanu
 			// 
@@ -162,6 +163,11 @@ namespace ME.EShop.Forms
 		private void MenuItem_CKTypyApartmanu_Otevrit_Click(object sender, System.EventArgs e)
 		{
 			ShowEditForm(objInfo);
+		}
+
+		private void MenuItem_CKTypyApartmanu_Smazat_Click(object sender, System.EventArgs e)
+		{
+			DeleteSelected();
 		}
 	}
 }

@@ -159,6 +159,7 @@ namespace ME.EShop.Forms
 			// 
 			this.menuItem_RestauraceJidelniListky_Smazat.Index = 3;
 			this.menuItem_RestauraceJidelniListky_Smazat.Text = "Smazat";
+			this.menuItem_RestauraceJidelniListky_Smazat.Click += new System.EventHandler(this.MenuItem_RestauraceJidelniListky_Smazat_Click);
 			// 
 			// SeznamRestauraceJidelniListky
 			// 
@@ -180,6 +181,11 @@ namespace ME.EShop.Forms
 		private void MenuItem_RestauraceJidelniListky_Otevrit_Click(object sender, EventArgs e)
 		{
 			this.ShowEditForm(this.objInfo);
+		}
+
+		private void MenuItem_RestauraceJidelniListky_Smazat_Click(object sender, EventArgs e)
+		{
+			DeleteSelected();
 		}
 	}
 }
