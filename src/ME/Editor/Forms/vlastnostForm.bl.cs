@@ -247,9 +247,14 @@ namespace ME.Editor.Forms
             _bridgeHodnoty.SetLoad(() => _combo.HodnotyVyctoveComba);
             _bridgeHodnoty.SetSave(a => a.UpdateSmart());
             _bridgeHodnoty.SetCreateRows(this.CreateHVS);
-            // Multi-delete in the grid removes values directly, without the usage check in
-            // VyctovaHodnota_Smazat.
-            _bridgeHodnoty.SetDelete(a => _combo.RemoveHodnotaVyctovaCombo(a), isMultiDelete: true);
+            // Multi-delete in the grid runs the usage check of VyctovaHodnota_Smazat: a value still
+            // used by products or product types stops the delete with a message.
+            _bridgeHodnoty.SetDelete(a =>
+            {
+                if (a.Produkty.Length > 0 || a.TypyProduktu.Length > 0)
+                    throw new FentaNex.Sys.ExceptionMessage($"Hodnotu \"{Convert.ToString(a.Hodnota)}\" nelze smazat. Používá jí {a.Produkty.Length} produktů a {a.TypyProduktu.Length} typů produktů");
+                _combo.RemoveHodnotaVyctovaCombo(a);
+            }, isMultiDelete: true);
             GridSettings.SetGridHodnotaVyctovaComboX(_bridgeHodnoty, DataSource);
         }
 
