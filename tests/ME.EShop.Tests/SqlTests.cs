@@ -21,6 +21,19 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void ColumnDefinitions_AlterNamesTheTableAndEndsEachStatement()
+        {
+            var columns = new[]
+            {
+                new ColumnDef { ColumnName = "Kod", DataType = "int", Mandatory = Mandatory.NotNull },
+                new ColumnDef { ColumnName = "Popis", DataType = "nvarchar(50)", Mandatory = Mandatory.Null },
+            };
+            Assert.Equal("ALTER TABLE [dbo].[Produkt] ADD [Kod] int NOT NULL;" + Environment.NewLine
+                + "ALTER TABLE [dbo].[Produkt] ADD [Popis] nvarchar(50);" + Environment.NewLine,
+                QueryDatabase.GenerateColumnDefinitions(columns, true, "dbo", "Produkt"));
+        }
+
+        [Fact]
         public void SQLException_CarriesCommandWithParameters()
         {
             var command = new SqlCommand("SELECT * FROM Produkt WHERE ID = @ID AND Nazev = @Nazev");

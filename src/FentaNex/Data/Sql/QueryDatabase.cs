@@ -24,10 +24,11 @@ namespace FentaNex.Data.Sql
 
 		/// <summary>
 		/// Builds the column list for CREATE TABLE, with items separated by ",\n" and no trailing
-		/// comma. DataType is appended verbatim, unchecked and unescaped. An empty array yields an
-		/// empty string.
+		/// comma; with isAlter, one ALTER TABLE statement per column on tableSchema.tableName, each
+		/// ended by ";\n". DataType is appended verbatim, unchecked and unescaped. An empty array
+		/// yields an empty string.
 		/// </summary>
-		public static string GenerateColumnDefinitions(ColumnDef[] columns, bool isAlter = false)
+		public static string GenerateColumnDefinitions(ColumnDef[] columns, bool isAlter = false, string tableSchema = null, string tableName = null)
 		{
 			// Use loop-based string concatenation for columns
 			var sb = new System.Text.StringBuilder();
@@ -35,12 +36,10 @@ namespace FentaNex.Data.Sql
 			for (int i = 0; i < columns.Length; i++)
 			{
 				var item = columns[i];
-				// In alter mode each column gets its own ALTER prefix. The prefix contains the
-				// literal text [tableSchema].[tableName], not the parameter values, and the
-				// columns are not separated from each other.
+				// In alter mode each column gets its own ALTER prefix on the given table.
 				if (isAlter)
 				{
-					sb.Append($"ALTER TABLE [tableSchema].[tableName] ADD ");
+					sb.Append($"ALTER TABLE [{EscapeIdentifier(tableSchema)}].[{EscapeIdentifier(tableName)}] ADD ");
 				}
 
 				// Append column name and data type
@@ -55,8 +54,11 @@ namespace FentaNex.Data.Sql
 					sb.Append(" NOT NULL");
 
 				// Separators are only added between columns (i < Length - 1), because CreateTable
-				// appends its own comma before the primary key clause.
-				if (!isAlter && i < columns.Length - 1)
+				// appends its own comma before the primary key clause. Alter statements each end
+				// with ";".
+				if (isAlter)
+					sb.AppendLine(";");
+				else if (i < columns.Length - 1)
 					sb.AppendLine(",");
 			}
 
