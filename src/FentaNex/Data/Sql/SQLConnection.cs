@@ -273,8 +273,9 @@ namespace FentaNex.Data.Sql
         }
         public int? SelectFirstInt32X(string strSQL, params (string, object)[] arrVariables)
         {
+            // A NULL in the first column gives null, as no row does.
             foreach (SqlDataReader rd in Select(strSQL, arrVariables))
-                return rd.GetInt32(0);
+                return rd.IsDBNull(0) ? null : rd.GetInt32(0);
             return default;
         }
         public IEnumerable<int> SelectInt32Array(string strSQL, params (string, object)[] arrVariables)

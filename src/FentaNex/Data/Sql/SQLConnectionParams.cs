@@ -89,7 +89,8 @@ namespace FentaNex.Data.Sql
 			{
 				foreach (var rd in connection.Select(strSQL, arrVariables))
 				{
-					// Unlike SelectFirstInt32, a NULL value here is not mapped to null.
+					// As in SelectFirstInt32, a NULL in the first column gives null.
+					if (rd.IsDBNull(0)) return null;
 					return rd.GetString(0);
 				}
 
