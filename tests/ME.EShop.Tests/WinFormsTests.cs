@@ -50,6 +50,18 @@ namespace ME.EShop.Tests
             Assert.False(colSazba.JePovolenaHodnota(10m));
         }
 
+        [Fact]
+        public void NullableColumns_TakeEmptyTextAsNull()
+        {
+            // As a pasted empty field reaches them: the type check lets empty text through.
+            var bridge = new Bridge<Row>(new DataGridView());
+            var colPoradi = bridge.AddIntXColumn("Pořadí", r => r.Pocet, (r, v) => r.Pocet = v ?? 0, 60);
+            Assert.False(colPoradi.ValidateCellType(""));
+            Assert.Null(colPoradi.GetValueFromString(""));
+            var colSleva = bridge.AddDecimalXColumn("Sleva", r => r.Sazba, (r, v) => r.Sazba = v ?? 0);
+            Assert.Null(colSleva.GetValueFromString(""));
+        }
+
         class SearchBridge : Bridge<Row>
         {
             public SearchBridge(DataGridView grid) : base(grid) { }

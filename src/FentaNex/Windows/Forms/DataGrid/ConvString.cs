@@ -24,14 +24,14 @@ namespace FentaNex.Windows.Forms.DataGrid
   }
 
   /// <summary>
-  /// Nullable converters return null for a null cell value, while non-nullable ones return 0, false
-  /// or DateTime.MinValue.
+  /// Nullable converters return null for a null cell value or empty text, while non-nullable ones
+  /// return 0, false or DateTime.MinValue for a null cell value.
   /// </summary>
   public class ConvIntX : ConvBaseTyped<int?>
   {
     public override int? ConvertBack(object obj)
     {
-      if (obj != null)
+      if (obj != null && (obj as string) != "")
         return Convert.ToInt32(obj);
       else
         return null;
@@ -106,7 +106,7 @@ namespace FentaNex.Windows.Forms.DataGrid
   {
     public override decimal? ConvertBack(object obj)
     {
-      if (obj != null)
+      if (obj != null && (obj as string) != "")
         return Convert.ToDecimal(obj is string ? DecimalText(obj) : obj);
       else
         return null;
@@ -145,7 +145,7 @@ namespace FentaNex.Windows.Forms.DataGrid
   {
     public override long? ConvertBack(object obj)
     {
-      if (obj != null)
+      if (obj != null && (obj as string) != "")
         return Convert.ToInt64(obj);
       else
         return null;
