@@ -49,6 +49,31 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void Tar_GzipTarIsRead()
+        {
+            string strDir = NewDir();
+            File.WriteAllText(Path.Combine(strDir, "a.txt"), "alfa");
+            string strTar = Path.Combine(strDir, "pack.tar.gz");
+            using (var gz = new ICSharpCode.SharpZipLib.GZip.GZipOutputStream(File.Create(strTar)))
+            using (var tar = ICSharpCode.SharpZipLib.Tar.TarArchive.CreateOutputTarArchive(gz))
+            {
+                var entry = ICSharpCode.SharpZipLib.Tar.TarEntry.CreateEntryFromFile(Path.Combine(strDir, "a.txt"));
+                entry.Name = "a.txt";
+                tar.WriteEntry(entry, false);
+            }
+            using (var reader = new TarReader(strTar))
+            using (var ms = new MemoryStream())
+            {
+                foreach (var entry in reader.EnumerateContent())
+                    reader.CopyEntryContents(ms);
+                Assert.Equal("alfa", System.Text.Encoding.ASCII.GetString(ms.ToArray()));
+            }
+            TarReader.ExtractContent(strTar, Path.Combine(strDir, "out"));
+            Assert.Equal("alfa", File.ReadAllText(Path.Combine(strDir, "out", "a.txt")));
+            Directory.Delete(strDir, true);
+        }
+
+        [Fact]
         public void Tar_NameWithoutGzIsPlainTar()
         {
             string strDir = NewDir();

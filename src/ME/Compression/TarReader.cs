@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using FentaNex.IO;
 using ICSharpCode.SharpZipLib.BZip2;
+using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
 using File = FentaNex.IO.File;
 using Directory = FentaNex.IO.Directory;
@@ -23,8 +24,9 @@ public class TarReader : IDisposable
     private TarInputArchive tarArchive;
 
     /// <summary>
-    /// Always reads the source through the bzip2 decoder, whatever its name; the constructor
-    /// instead chooses by extension. The target folder is created when missing.
+    /// Always reads the source through a decoder, whatever its name: gzip for gzip data, else
+    /// bzip2; the constructor instead chooses by extension. The target folder is created when
+    /// missing.
     /// </summary>
     public static void ExtractContent(string strSourceName, string strTargetDir)
     {
@@ -34,7 +36,7 @@ public class TarReader : IDisposable
             Directory.CreateDirectory(strTargetDir);
 
         using var fsInput = fiSource.OpenRead();
-        using Stream bzReadStream = new BZip2InputStream(fsInput);
+        using Stream bzReadStream = IsGzipData(fsInput) ? new GZipInputStream(fsInput) : new BZip2InputStream(fsInput);
         using var archiveInput = TarArchive.CreateInputTarArchive(bzReadStream, 20);
 
         archiveInput.ExtractContents(strTargetDir);
@@ -50,7 +52,11 @@ public class TarReader : IDisposable
 
         Stream inputStream;
 
-        if (bGzipped)
+        if (bGzipped && IsGzipData(fileStream))
+        {
+            inputStream = new GZipInputStream(fileStream);
+        }
+        else if (bGzipped)
         {
             bzipStream = new BZip2InputStream(fileStream);
             inputStream = bzipStream;
@@ -65,12 +71,22 @@ public class TarReader : IDisposable
     }
 
     /// <summary>
-    /// Only a name ending in ".gz" (case-sensitive) goes through the bzip2 decoder; any other is
-    /// read as plain tar.
+    /// Only a name ending in ".gz" (case-sensitive) goes through a decoder: gzip for gzip data,
+    /// else bzip2, as TarWriter compresses; any other is read as plain tar.
     /// </summary>
     private bool IsGzipped(string strSourceName)
     {
         return strSourceName.EndsWith(".gz");
+    }
+
+    /// <summary>
+    /// Gzip data starts with the bytes 1F 8B; the stream is put back at its start.
+    /// </summary>
+    private static bool IsGzipData(Stream stream)
+    {
+        var bGzip = stream.ReadByte() == 0x1F && stream.ReadByte() == 0x8B;
+        stream.Position = 0;
+        return bGzip;
     }
 
     /// <summary>
