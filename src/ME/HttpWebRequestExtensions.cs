@@ -22,9 +22,9 @@ public static class HttpWebRequestExtensions
 	/// </summary>
 	public static string GetResponseURI(string strURL)
 	{
-		HttpWebRequest request = (HttpWebRequest) WebRequest.Create(strURL);
 		try
 		{
+			HttpWebRequest request = (HttpWebRequest) WebRequest.Create(strURL);
 			using (WebResponse response = request.GetResponse())
 			{
 				return response.ResponseUri.AbsoluteUri;

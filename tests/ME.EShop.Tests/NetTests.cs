@@ -34,6 +34,12 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void GetResponseURI_AddressWithoutScheme_GivesNull()
+        {
+            Assert.Null(ME.HttpWebRequestExtensions.GetResponseURI("www.example.test"));
+        }
+
+        [Fact]
         public void RemoteCallResponse_ServerExceptionIsRebuilt()
         {
             var response = Response.CreateFromJSON("{\"ReturnValue\":null,\"Exception\":{\"TypeName\":\"System.Exception\",\"Message\":\"Chyba\",\"StackTrace\":\"at X\"}}");
