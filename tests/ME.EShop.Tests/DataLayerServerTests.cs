@@ -152,6 +152,21 @@ namespace ME.EShop.Tests
             Assert.Equal("Degustace", udalost["title"]);
             Assert.Null(udalost["url"]);
         }
+
+        /// <summary>
+        /// The same file taken in twice as a language version of an attachment: the second time
+        /// the first attachment is given back.
+        /// </summary>
+        [Fact]
+        public void PrilohaLangSpecShell_Domestikuj_TheSameFileAgain_GivesTheFirstAttachment()
+        {
+            using (var web = new LocalHttpServer((req, body, resp) => new byte[] { 4, 5, 6 }))
+            {
+                var ds = Shop.Login();
+                string strURL = PrilohaLangSpecShell.Domestikuj(web.Url + "katalog.pdf", "/soubory/", ds);
+                Assert.Equal(strURL, PrilohaLangSpecShell.Domestikuj(web.Url + "katalog.pdf", "/soubory/", ds));
+            }
+        }
     }
 
     public class DataLayerTransferTests

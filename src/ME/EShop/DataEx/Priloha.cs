@@ -398,7 +398,7 @@ namespace ME.EShop.DataEx {
 		public static string Domestikuj(string strPathOrig, string strDir, IDataManager dataSource) {
             byte[] arr = HttpClient.DownloadBytes(strPathOrig);
 			string strFile = Path.GetFileName(strPathOrig);
-			string strPath = Path.JoinPaths(strDir, strFile);
+			string strPath = Url.GetURLFromNazev(Path.JoinPaths("/prilohy/", strFile));
 			if (!strPath.StartsWith("/")) strPath = "/" + strPath;
             Priloha priloha = Priloha.FindByURLRel(strPath, dataSource);
             PrilohaCombo combo;

@@ -55,14 +55,14 @@ namespace ME.EShop.DataEx
 
         /// <summary>
         /// Downloads the file and reuses an existing attachment whose data is byte-identical at the
-        /// same relative path. Otherwise a new attachment is created under "/prilohy/", not strDir,
-        /// and its URL is returned.
+        /// path it would be created at, "/prilohy/" and the file name (strDir is not used).
+        /// Otherwise a new attachment is created there and its URL is returned.
         /// </summary>
         public static string Domestikuj(string strPathOrig, string strDir, IDataManager dataSource)
         {
             byte[] arr = FentaNex.Net.HttpClient.DownloadBytes(strPathOrig);
             string strNewFileName = FentaNex.IO.Path.GetFileName(strPathOrig);
-            string strTemp = FentaNex.IO.Path.JoinPaths(strDir, strNewFileName);
+            string strTemp = FentaNex.IO.Path.JoinPaths("/prilohy/", strNewFileName);
             if (!strTemp.StartsWith("/")) strTemp = "/" + strTemp;
 
             var exist = PrilohaLangSpec.FindByURLRel(strTemp, dataSource);
