@@ -29,6 +29,14 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void InnerHTML_Set_ReplacesTheChildren()
+        {
+            var doc = Document.CreateFromString("<p><b>old</b></p>");
+            doc.AllElements.Single(a => a.TagNameLower == "p").InnerHTML = "<i>new</i>";
+            Assert.Equal("<p><i>new</i></p>", doc.OuterHTML());
+        }
+
+        [Fact]
         public void Parse_StrayEndTagIgnored_StrayMexEndTagThrows()
         {
             Assert.Equal("<p>a</p>", Document.CreateFromString("<p>a</span></p>").OuterHTML());

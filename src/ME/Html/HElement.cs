@@ -532,6 +532,7 @@ namespace ME.Html
 		public void SetInnerHTML(string strHTML)
 		{
 			HDocument doc = HDocument.CreateFromString(strHTML, this.Document.Uri, this.Document.DocumentType, this.Document.FunCreateMex);
+			this.Clear();
 			// Enumerates a copy, since Append takes each node out of the temporary root.
 			foreach (HNode node in doc.Root.Nodes.ToArray())
 				this.Nodes.Append(node);

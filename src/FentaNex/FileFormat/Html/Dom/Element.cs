@@ -504,9 +504,10 @@ namespace FentaNex.FileFormat.Html.Dom
 			set
 			{
 				// The markup is parsed with this document's URI, type and factory, so links and
-				// custom tags are resolved as they would be here. The new nodes are appended after
-				// the existing children, not in their place.
+				// custom tags are resolved as they would be here. The new nodes replace the
+				// existing children.
 				Document doc = Document.CreateFromString(value, this.Document.Uri, this.Document.DocumentType, this.Document.FunCreateOutside);
+				this.Clear();
 				foreach (Node node in doc.Root.Nodes.ToArray()) this.Nodes.Append(node);
 			}
 		}
