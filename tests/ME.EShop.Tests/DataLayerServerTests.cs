@@ -154,6 +154,23 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// A file taken in from another web: it is saved as an attachment, and taking it in again
+        /// gives the same attachment.
+        /// </summary>
+        [Fact]
+        public void Priloha_Domestikuj_SavesTheFileOnceAndGivesItsAddress()
+        {
+            byte[] arr = { 1, 2, 3 };
+            using (var web = new LocalHttpServer((req, body, resp) => arr))
+            {
+                var ds = Shop.Login();
+                string strURL = Priloha.Domestikuj(web.Url + "Letak.pdf", "/soubory/", ds);
+                Assert.Equal(arr, Priloha.FindByURLRel(strURL, Shop.Login()).GetDataSure());
+                Assert.Equal(strURL, Priloha.Domestikuj(web.Url + "Letak.pdf", "/soubory/", ds));
+            }
+        }
+
+        /// <summary>
         /// The same file taken in twice as a language version of an attachment: the second time
         /// the first attachment is given back.
         /// </summary>

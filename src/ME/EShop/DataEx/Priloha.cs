@@ -410,8 +410,8 @@ namespace ME.EShop.DataEx {
 			}
             combo = PrilohaCombo.CreateNew(dataSource);
 			combo.LoadFromFileToDir(strPathOrig, "/prilohy/", dataSource.Status.DefaultLanguage);
-			priloha.UpdateSmart();
-            return priloha.Url.URL;
+			combo.UpdateSmart();
+            return combo.Url.URL;
 		}
 
 		public string PopisSure {
