@@ -281,6 +281,16 @@ namespace ME.EShop.Tests
         }
     
         [Fact]
+        public void UtElement_ToHTMLAfterReadingInnerHTML_KeepsTheEntities()
+        {
+            var ph = new ME.Ut.ParserHtml();
+            ph.Init("<p>a &lt;b&gt;</p>");
+            ME.Ut.Element elem = ph.GetNextElement();
+            Assert.Equal("a <b>", elem.InnerHTML);
+            Assert.Equal("<p>a &lt;b&gt;</p>", elem.ToHTML());
+        }
+
+        [Fact]
         public void UtObj_GetDecimal_AcceptsCommaOrPointAndSpaces_ElseDefault()
         {
             Assert.Equal(1234.5m, ME.Ut.Obj.GetDecimal("1 234,5"));

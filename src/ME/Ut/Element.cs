@@ -23,11 +23,12 @@ namespace ME.Ut
 		{
 			get
 			{
-				// Entities are decoded in place on first read, so a later ToHTML writes the
-				// decoded text.
+				// Entities are decoded in a local copy, so the field keeps the markup that ToHTML
+				// writes.
 				if (this.strInnerHTML == null)   return this.strInnerHTML;
-				if (strInnerHTML.IndexOf('&') < 0)   return this.strInnerHTML;
+				if (this.strInnerHTML.IndexOf('&') < 0)   return this.strInnerHTML;
 				// úprava & speciálních znaků:
+				string strInnerHTML = this.strInnerHTML;
 				strInnerHTML = strInnerHTML.Replace("&nbsp;", " ");
 				// &amp; is decoded before &lt; and the rest, so "&amp;lt;" ends up as "<" rather
 				// than "&lt;".
@@ -49,7 +50,7 @@ namespace ME.Ut
 					{
 					}
                 }
-                return this.strInnerHTML;
+                return strInnerHTML;
 			}
 		}
 
