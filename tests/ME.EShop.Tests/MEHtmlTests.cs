@@ -50,6 +50,13 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void HElement_InnerText_LineBreakElementBreaksTheLine()
+        {
+            HDocument doc = HDocument.CreateFromString("<p>Ahoj<br>světe</p>", new Uri("http://shop.example.test/"), DocumentType.HTML, null);
+            Assert.Equal("Ahoj\rsvěte", doc.Root.ChildrenOfType("p").Single().InnerText(new HNodeStatus()));
+        }
+
+        [Fact]
         public void HDocument_EndTagClosesInnerElementsAndResolvesLinks()
         {
             HDocument doc = HDocument.CreateFromString("<div><span>a<i>b</div>c<a href=\"img/x.png\"><img></a>",

@@ -654,7 +654,8 @@ namespace ME.Html
                                 swLeft = HSyntax.TextJoinType.CRLF;
                                 swRight = HSyntax.TextJoinType.CRLF;
                             }
-							string txt = (thisNode as HElement).InnerText(status);
+							// "br" has no text of its own, so its break is given as the text.
+							string txt = el.TagNameLower == "br" ? "\r" : (thisNode as HElement).InnerText(status);
 							if (txt.IsEmpty()) continue;
 							HSyntax.AddTextSmart(txt, arrList, swLeft, swRight);
 						}
