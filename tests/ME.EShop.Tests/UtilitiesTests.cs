@@ -291,6 +291,17 @@ namespace ME.EShop.Tests
         }
 
         [Fact]
+        public void FileInfoList_CreateXmlDoc_ListsTheAddedFiles()
+        {
+            var ticket = new ME.Ut.FileTicket();
+            ticket.InitFromMemory("\\a.txt", new byte[] { 1, 2, 3 });
+            var list = new ME.Ut.FileInfoList("shop");
+            list.AddFile(ticket);
+            var file = list.CreateXmlDoc().SelectSingleNode("/Files/File") as System.Xml.XmlElement;
+            Assert.Equal(("\\a.txt", "3"), (file?.GetAttribute("Path"), file?.GetAttribute("Length")));
+        }
+
+        [Fact]
         public void UtObj_GetDecimal_AcceptsCommaOrPointAndSpaces_ElseDefault()
         {
             Assert.Equal(1234.5m, ME.Ut.Obj.GetDecimal("1 234,5"));

@@ -32,6 +32,7 @@ public class FileInfoList
     public void AddFile( FileTicket file )
     {
         FileInfo info = new FileInfo();
+        info.strPath = file.Path;
         byte[] data = file.GetData();
         info.crc64 = Crc.CalcCrc64( data );
         info.nLength = data.Length;
@@ -49,6 +50,13 @@ public class FileInfoList
 
         XmlElement elem = (XmlElement)root;
         elem.SetAttribute( "Name", WebCode );
+        foreach( FileInfo info in ArrFiles )
+        {
+            XmlElement elemFile = Xml.AddChildElement( elem, "File" );
+            elemFile.SetAttribute( "Path", info.strPath );
+            elemFile.SetAttribute( "Length", info.nLength.ToString() );
+            elemFile.SetAttribute( "Crc64", info.crc64.ToString() );
+        }
 
         return xmlDoc;
     }
