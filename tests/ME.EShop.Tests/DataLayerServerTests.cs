@@ -184,6 +184,25 @@ namespace ME.EShop.Tests
                 Assert.Equal(strURL, PrilohaLangSpecShell.Domestikuj(web.Url + "katalog.pdf", "/soubory/", ds));
             }
         }
+
+        /// <summary>
+        /// A language taken into use after a first login read the allowed codes: a new login
+        /// names it too.
+        /// </summary>
+        [Fact]
+        public void LanguageCodesAllowed_OfANewLogin_NamesALanguageTakenIntoUseSince()
+        {
+            Assert.Equal(new[] { "cz", "en" }, Language.LanguageCodesAllowed(Shop.Login()));
+            var ds = Shop.Login();
+            var de = new Language(ds) { LangCode = "de", Nazev = "Deutsch", CeskyNazev = "německy" };
+            de.Insert();
+            var used = new UsedLanguage(ds) { LanguageID = de.ID, Poradi = 3 };
+            used.Insert();
+
+            Assert.Equal(new[] { "cz", "en", "de" }, Language.LanguageCodesAllowed(Shop.Login()));
+            used.Delete();
+            de.Delete();
+        }
     }
 
     public class DataLayerTransferTests

@@ -569,20 +569,23 @@ namespace ME.EShop.DataEx
         
 
         /// <summary>
-        /// Static cache filled lazily by LanguageCodesAllowed and never reset in this class.
+        /// Static cache filled lazily by LanguageCodesAllowed for the data source it was read from,
+        /// and never reset in this class.
         /// </summary>
         private static string[] arrCodesAllowed;
+        private static IDataManager dataSourceCodesAllowed;
 
         /// <summary>
         /// Vrací pole LangCode z množiny UsedLanguage.
         /// </summary>
         public static string[] LanguageCodesAllowed(IDataManager dataSource)
         {
-            // The array is built once per process and stored in a static field shared by every
-            // data source, so later changes to UsedLanguage, or a second data source, still see
-            // the first result.
-            if (arrCodesAllowed == null)
+            // The array is built once per data source: another data source builds its own, while
+            // later changes to UsedLanguage through the same data source still see the first result.
+            if (arrCodesAllowed == null || dataSourceCodesAllowed != dataSource) {
                 arrCodesAllowed = UsedLanguage.Languages(dataSource).Select(a => a.LangCode).ToArray();
+                dataSourceCodesAllowed = dataSource;
+            }
             return arrCodesAllowed;
         }
 
