@@ -11,9 +11,9 @@ namespace FentaNex.Net
 
         public static string? GetResponseURI( string strURL )
         {
-            System.Net.HttpWebRequest oHwr = (System.Net.HttpWebRequest)( System.Net.WebRequest.Create( strURL ) );
             try
             {
+                System.Net.HttpWebRequest oHwr = (System.Net.HttpWebRequest)( System.Net.WebRequest.Create( strURL ) );
                 using( System.Net.WebResponse oResponse = oHwr.GetResponse() )
                     return oResponse.ResponseUri.AbsoluteUri;
             }
