@@ -360,6 +360,24 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Ctrl+Shift+E (copy the editable HTML) on a maker's page, which has no editable part:
+        /// the clipboard gets empty text instead of the command failing.
+        /// </summary>
+        [Fact]
+        public void Clipboard_EditableHTML_OnAPageWithoutEditablePart_GivesEmptyText()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowUrl(ds.SelectAll<Url>().First(u => u.Typ == UrlType.EType.Vyrobce));
+                System.Windows.Forms.Clipboard.SetText("stary text");
+                engine.Clipboard.EditableHTMLToClipboard();
+                Assert.Equal("", System.Windows.Forms.Clipboard.GetText());
+            }
+        }
+
+        /// <summary>
         /// Save: the edited content goes to the shop; a fresh login reads it back and the page
         /// opened again shows it; nothing is left unsaved.
         /// </summary>

@@ -272,8 +272,8 @@ namespace ME.Editor
         strHTML = pTop.innerHTML;
 
       // The second argument keeps the data on the clipboard after the application exits; when
-      // there is no editable element, null is passed.
-      System.Windows.Forms.Clipboard.SetDataObject(strHTML, true);
+      // there is no editable element, empty text is put there.
+      System.Windows.Forms.Clipboard.SetDataObject(strHTML ?? "", true);
     }//EditableHTMLToClipboard
 
     /// <summary>

@@ -292,8 +292,8 @@ namespace FentaNex.FileFormat.Html
         }
         public static IHTMLElement FirstEditableElement(this IHTMLDocument2 axDoc)
         {
-            // Throws InvalidOperationException when no element is editable.
-            return axDoc.Elements().First(a => a.IsEditable());
+            // Gives null when no element is editable.
+            return axDoc.Elements().FirstOrDefault(a => a.IsEditable());
         }
         public static mshtml.IHTMLTxtRange CreateTxtRange(this mshtml.IHTMLDocument2 axDoc)
         {
