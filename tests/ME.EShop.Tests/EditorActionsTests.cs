@@ -172,6 +172,31 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Formát tabulky → Mřížka: a dashed grid line, OK and Uložit; every side of the cells
+        /// gets the dashed style, as it gets the width.
+        /// </summary>
+        [Fact]
+        public void TableFormat_GridLineStyle_GoesToAllSidesOfTheCells()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenPage(frm, ds);
+                In(engine, engine.Browser.AxDoc.Elements().First(e => e.tagName == "TD"), 1).MoveCaretToMe(true);
+                Assert.Null(ConfirmDialog<ME.Editor.Dialog.Table>(() => ME.Editor.Dialog.Table.MenuFormat(engine), dlg =>
+                {
+                    var grid = dlg.Controls.Find("usrCtrlTableGrid", true).Single();
+                    ((ComboBox)grid.Controls.Find("comboBox_Style", true).Single()).SelectedIndex = (int)ME.Editor.Struct.StyleBorder.LineStyle.Dashed;
+                    ((NumericUpDown)grid.Controls.Find("numericUpDown_Width", true).Single()).Value = 2;
+                }));
+                frm.toolbox_Ulozit.PerformClick();
+
+                Assert.Contains("<td style=\"border-top-width: 2px; border-left-width: 2px; border-right-width: 2px; border-bottom-width: 2px; "
+                    + "border-top-style: dashed; border-left-style: dashed; border-right-style: dashed; border-bottom-style: dashed\">Adresa", Stored(ds));
+            }
+        }
+
+        /// <summary>
         /// Hypertextový odkaz → Vybrat with the caret in bold text inside the link: the whole link
         /// is selected.
         /// </summary>

@@ -68,8 +68,7 @@ namespace ME.Editor.UserControl
 
             //Border-style
             strVal = this.arrCells.GetCommonCurrentCssProperty(ECssPropertyType.BorderTopStyle);
-            // Only the top style is read and only the top style is written in SaveData, so the
-            // other sides are left as they are.
+            // Only the top style is read; SaveData writes the chosen style to all four sides.
             usrCtrlLineProps.Style = StyleBorder.LineStyleStrToEnum(strVal);
 
             //Width
@@ -198,6 +197,9 @@ namespace ME.Editor.UserControl
             {
                 strVal = StyleBorder.LineStyleEnumToStr(usrCtrlLineProps.StyleToOutput);
                 this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderTopStyle, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderLeftStyle, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderRightStyle, strVal);
+                this.arrCells.SetCommonCssProperty(ECssPropertyType.BorderBottomStyle, strVal);
             }
 
             if (usrCtrlLineProps.LineColor.HasValue)
