@@ -463,6 +463,28 @@ namespace ME.EShop.Tests
         }
 
         /// <summary>
+        /// Insert hyperlink as a link to a maker: the link gets the maker's address.
+        /// </summary>
+        [Fact]
+        public void Insert_HyperlinkToAMaker_GetsTheMakersAddress()
+        {
+            var ds = Shop.Login();
+            using (var frm = new AppForm())
+            {
+                var engine = OpenWeb(frm, ds);
+                engine.ShowPage(ds.SelectAll<Page>().First());
+                IHTMLElement p = ContentElem(engine).AsNode().firstChild as IHTMLElement;
+                In(engine, p, 0).SelectTo(In(engine, p, 4));
+                ConfirmDialog<ME.EShop.FormEdit.Anchor>(() => engine.ActionsHtml.VlozitAnchor(), f =>
+                {
+                    ((ME.WinForm.ComboEx)f.Controls.Find("comboEx_TypOdkazu", true).Single()).Value = ME.EShop.FormEdit.Anchor.EAnchorFormat.Vyrobce;
+                    ((ME.WinForm.ComboEx)f.Controls.Find("comboBox_Stranka", true).Single()).SelectedIndex = 0;
+                });
+                Assert.Equal("/vyrobci/cajovna", ((IHTMLElement)p.AsNode().firstChild).getAttribute("href", 0) as string);
+            }
+        }
+
+        /// <summary>
         /// Several picture files inserted at once (VlozitImgElem's multi route): each is registered
         /// with the shop and follows the previous one, each in its fancybox link.
         /// </summary>

@@ -1020,6 +1020,9 @@ namespace ME.EShop.FormEdit
 				case EAnchorFormat.Akce:
 					var akce1 = comboBox_Stranka.Value as Akce;
 					return (akce1 != null ? akce1.UrlLang.URL : "");
+				case EAnchorFormat.Vyrobce:
+					var vyr1 = comboBox_Stranka.Value as Vyrobce;
+					return (vyr1 != null && vyr1.Url != null ? vyr1.Url.URL : "");
 				case EAnchorFormat.Mail:
 					return ("mailto:" + RemoveMailtoFormatIdentifier(textBox_Adresa.Text));
 				default:
