@@ -330,5 +330,25 @@ namespace ME.EShop.Tests
                 f => AllControls(f).OfType<CheckBox>().Single(c => c.Text == "Heureka feed").Checked = true);
             Assert.True(DataEx.Modules.GetModule(Shop.Login()).MaHeurekaFeed);
         }
+
+        /// <summary>
+        /// The link editor (UrlOdkaz's Odkaz): a promotion chosen as the target gives the
+        /// promotion's address as the link's target.
+        /// </summary>
+        [Fact]
+        public void Odkaz_PromotionAsTarget_GivesItsAddress()
+        {
+            using (var form = new Form())
+            {
+                var odkaz = new UsrCtrl.Odkaz();
+                form.Controls.Add(odkaz);
+                odkaz.LoadData("", null, false, Shop.Login());
+                ((ME.WinForm.ComboEx)odkaz.Controls.Find("comboEx_TypOdkazu", true).Single()).Value = DataEx.UrlType.EType.Akce;
+                var target = (ME.WinForm.ComboEx)odkaz.Controls.Find("comboEx_Odkaz", true).Single();
+                target.SelectedIndex = 0;
+                odkaz.CheckData();
+                Assert.Equal(((DataEx.Akce)target.Value).Url.URL, odkaz.UrlTarget?.URL);
+            }
+        }
     }
 }

@@ -505,6 +505,7 @@ namespace ME.EShop.UsrCtrl
                     case "ME.EShop.DataEx.Produkt":             return ((Produkt)oOdkaz).Url;
                     case "ME.EShop.DataEx.ProduktLangSpec":     return ((ProduktLangSpec)oOdkaz).Url;
                     case "ME.EShop.DataEx.Priloha":             return ((Priloha)oOdkaz).Url;
+                    case "ME.EShop.DataEx.Akce":                return ((Akce)oOdkaz).Url;
                     default:                                    return null;
                 }
             }
