@@ -84,5 +84,21 @@ namespace ME.EShop.Tests
                 Assert.Equal("x3", bridge.SelectedItem_NotDirty.Nazev);
             }
         }
+
+        /// <summary>
+        /// The older grid (ME.DataGridEx), placed away from the screen's corner: the point of its
+        /// own mouse event is the point in the grid.
+        /// </summary>
+        [Fact]
+        public void DataGridEx_GetMousePoint_GivesThePointInTheGrid()
+        {
+            using (var form = new Form { StartPosition = FormStartPosition.Manual, Location = new System.Drawing.Point(100, 80) })
+            {
+                var grid = new ME.DataGridEx.DataGridView { Location = new System.Drawing.Point(30, 20) };
+                form.Controls.Add(grid);
+                form.Show();
+                Assert.Equal(new System.Drawing.Point(5, 7), grid.GetMousePoint(new MouseEventArgs(MouseButtons.Right, 1, 5, 7, 0)));
+            }
+        }
     }
 }

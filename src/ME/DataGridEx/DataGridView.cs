@@ -1037,7 +1037,7 @@ namespace ME.DataGridEx
     public Point GetMousePoint(MouseEventArgs e)
     {
       Point point=new Point(e.X,e.Y);
-      return this.PointToClient(point);
+      return point;
     }
 
     private void DataGridView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
