@@ -42,8 +42,8 @@ namespace ME
         /// </summary>
         public override void UpdateSmart()
         {
-            FceSetToMaster(Master, UpObj);
             UpObj.UpdateSmart();
+            FceSetToMaster(Master, UpObj);
         }
     }
 }

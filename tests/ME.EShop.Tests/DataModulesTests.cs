@@ -4,8 +4,11 @@ using Xunit;
 
 namespace ME.EShop.Tests
 {
-    public class DataModulesTests
+    public class DataModulesTests : IClassFixture<ShopServerFixture>
     {
+        readonly ShopServerFixture Shop;
+        public DataModulesTests(ShopServerFixture shop) { Shop = shop; }
+
         // Nothing here reads or writes: the data source only has to exist (port 9 is never asked).
         static readonly DataManager_Shopconnect_Client Ds = new DataManager_Shopconnect_Client(
             new Shopconnect("http://127.0.0.1:9", "admin", "x", a => { }, a => { }), new DataExClassFactory());
@@ -67,6 +70,32 @@ namespace ME.EShop.Tests
             };
 
             Assert.Equal(350m, arrPolozky.CelkovaCenaBezDPH());
+        }
+
+        /// <summary>
+        /// A saved service duplicated, given its own price and saved: the original keeps its price,
+        /// and the duplicate gets the new one.
+        /// </summary>
+        [Fact]
+        public void DoplnkovaSluzbaShell_DuplicateWithItsOwnPrice_OriginalKeepsItsPrice()
+        {
+            var ds = Shop.Login();
+            var cena = new CenaShell(ds, 0);
+            cena.SetCenaBezDPH(ds.Status.DefaultCurrency, null, 50m);
+            cena.UpdateSmart();
+            var sluzba = new DoplnkovaSluzba(ds) { Nazev = "Dárkové balení", Cena = cena.Cena };
+            sluzba.Insert();
+
+            var kopie = new DoplnkovaSluzbaShell(ds, sluzba).Duplicate();
+            kopie.Nazev = "Velké dárkové balení";
+            kopie.SetCenaBezDPH(ds.Status.DefaultCurrency, null, 80m);
+            kopie.UpdateSmart();
+
+            var ds2 = Shop.Login();
+            Assert.Equal(50m, new DoplnkovaSluzbaShell(ds2, sluzba).GetCenaBezDPH(ds2.Status.DefaultCurrency, null));
+            // the duplicate is linked to its own new price
+            var kopie2 = ds2.SelectByID<DoplnkovaSluzba>(kopie.DoplnkovaSluzba.ID);
+            Assert.Equal(80m, new DoplnkovaSluzbaShell(ds2, kopie2).GetCenaBezDPH(ds2.Status.DefaultCurrency, null));
         }
     }
 }

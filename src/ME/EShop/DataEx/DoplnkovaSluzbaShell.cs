@@ -18,7 +18,7 @@ namespace ME.EShop.DataEx
         private DoplnkovaSluzba Sluzba { get; } 
         private BridgeShellGroup<DoplnkovaSluzba> Group { get; } 
         /// <summary>
-        /// The setter is used only by the constructor.
+        /// The setter is used only by the constructor and by Duplicate.
         /// </summary>
         private BridgeShellUpObject<DoplnkovaSluzba, CenaShell> Cena { get; set; }
         #endregion [ private_properties ]
@@ -258,6 +258,10 @@ namespace ME.EShop.DataEx
             ret.DoplnkovaSluzba.ID = 0;
             // The name is cleared, so the caller has to set a name on the duplicate.
             ret.DoplnkovaSluzba.Nazev = null;
+            // The copy gets a copy of the price (IDs 0), saved as a new price and not over the
+            // original's; the loaded price part stays in the group unchanged, so it writes nothing.
+            ret.Cena = new BridgeShellUpObject<DoplnkovaSluzba, CenaShell>(ret.Sluzba, ret.Cena.Object.Duplicate()) { FceSetToMaster = ret.Cena.FceSetToMaster };
+            ret.Group.Add(ret.Cena);
             return ret;
         }
 
