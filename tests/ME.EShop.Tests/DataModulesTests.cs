@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ME.EShop.DataEx;
 using Xunit;
 
@@ -96,6 +97,19 @@ namespace ME.EShop.Tests
             // the duplicate is linked to its own new price
             var kopie2 = ds2.SelectByID<DoplnkovaSluzba>(kopie.DoplnkovaSluzba.ID);
             Assert.Equal(80m, new DoplnkovaSluzbaShell(ds2, kopie2).GetCenaBezDPH(ds2.Status.DefaultCurrency, null));
+        }
+
+        /// <summary>
+        /// Invoice 1's only item at 21 % is moved to 12 % and saved: its VAT rows keep only the 12 % one.
+        /// </summary>
+        [Fact]
+        public void FakturaUniShell_LastItemOfARateMoved_ItsVatRowIsDeleted()
+        {
+            var shell = new FakturaUniShell(Shop.Login().SelectByID<FakturaUni>(1));
+            shell.Polozky.Single(a => a.ProcentoDPH == 21).ProcentoDPH = 12;
+            shell.UpdateSmart();
+
+            Assert.Equal(new[] { 12m }, Shop.Login().SelectByID<FakturaUni>(1).DanovePolozky.Select(a => a.SazbaDPHProc));
         }
     }
 }

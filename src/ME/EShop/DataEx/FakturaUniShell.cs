@@ -64,6 +64,11 @@ namespace ME.EShop.DataEx
             pol.FakturaUni = this.Faktura;
             pol.UpdateSmart();
          }
+
+         // Stored VAT rows that AktualizujDanovePolozky dropped, as no item is left at their rate,
+         // are deleted too.
+         foreach (FakturaUniDanovaPolozka pol in this.Faktura.DanovePolozky.JustInTheFirst(this.DanovePolozky, a => a.ID))
+            pol.DeleteSmart();
       }
 
 
