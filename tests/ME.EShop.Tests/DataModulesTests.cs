@@ -111,5 +111,20 @@ namespace ME.EShop.Tests
 
             Assert.Equal(new[] { 12m }, Shop.Login().SelectByID<FakturaUni>(1).DanovePolozky.Select(a => a.SazbaDPHProc));
         }
+
+        /// <summary>
+        /// A new English version of a product, saved with the product, is stored with its own URL.
+        /// </summary>
+        [Fact]
+        public void ProduktShell_NewLanguageVersionSaved_GetsItsUrl()
+        {
+            var ds = Shop.Login();
+            var produkt = new ProduktShell(ds, 2);
+            var en = (ProduktLangSpecShell)produkt.CreateLanguageVersionAndInsert(ds.SelectByID<Language>(2), false);
+            en.Nazev = "Assam black tea";
+            produkt.UpdateSmart();
+
+            Assert.Equal("/assam-black-tea", Shop.Login().SelectAll<ProduktLangSpec>().Single(a => a.ProduktID == 2).Url.URL);
+        }
     }
 }

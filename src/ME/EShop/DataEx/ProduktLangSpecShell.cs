@@ -192,10 +192,15 @@ namespace ME.EShop.DataEx
             get { return this.ProduktLangSpec.UrlID; }
             set { this.ProduktLangSpec.UrlID = value; }
         }
+        /// <summary>
+        /// Held here: ProduktLangSpec.Url loads a fresh copy by ID on every read, and none for a new
+        /// URL (ID 0), so edits made through it would be lost.
+        /// </summary>
+        private Url url;
         public Url Url
         {
-            get { return this.ProduktLangSpec.Url; }
-            set { this.ProduktLangSpec.Url = value; }
+            get { return this.url; }
+            set { this.url = value; this.ProduktLangSpec.Url = value; }
         }
         #endregion
     }
