@@ -42,5 +42,26 @@ namespace ME.EShop.Tests
         {
             Assert.Equal(new System.DateTime(2024, 2, 29), ME.EShop.Data.HotelPokojObsazeni.GetDatum("29.2.", new System.DateTime(2023, 12, 1)));
         }
+
+        /// <summary>
+        /// Room 101 at 1500 for two beds and 2200 from 1.7. to 31.8.2025: a date in that season
+        /// gives 2200, a date after it 1500.
+        /// </summary>
+        [Fact]
+        public void HotelPokojShell_GetCena_DateInASeasonGivesTheSeasonalPrice()
+        {
+            var ds = Shop.Login();
+            var czk = ME.EShop.DataEx.Currency.CZK(ds);
+            var pokoj = new ME.EShop.DataEx.HotelPokojShell(ds, 1);
+            pokoj.ZakladniCenaShell.GetCenaProLuzka(2).SetCenaSDPH(czk, null, 1500m);
+            pokoj.AddSezonniCena();
+            var leto = pokoj.SezonniCenyShell.Single();
+            leto.PlatiOd = new System.DateTime(2025, 7, 1);
+            leto.PlatiDo = new System.DateTime(2025, 8, 31);
+            leto.GetCenaProLuzka(2).SetCenaSDPH(czk, null, 2200m);
+
+            Assert.Equal(2200m, pokoj.GetCena(new System.DateTime(2025, 7, 15), 2).GetCenaSDPH(czk, null));
+            Assert.Equal(1500m, pokoj.GetCena(new System.DateTime(2025, 9, 15), 2).GetCenaSDPH(czk, null));
+        }
     }
 }

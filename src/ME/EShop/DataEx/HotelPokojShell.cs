@@ -256,12 +256,13 @@ namespace ME.EShop.DataEx
         }
 
         /// <summary>
-        /// The date is ignored: the price always comes from the base price for the given bed
-        /// count, counted from 1.
+        /// The price for the given bed count, counted from 1: from the seasonal price whose period
+        /// holds the date, else from the base price.
         /// </summary>
         public CenaShell GetCena(DateTime datum, int nPocetLuzek)
         {
-            return ZakladniCenaShell.GetCenaProLuzka(nPocetLuzek);
+            var sezonni = ArrSezonniCenyShell.FirstOrDefault(a => a.CenaPokoje.ObsahujeDatum(datum));
+            return (sezonni ?? ZakladniCenaShell).GetCenaProLuzka(nPocetLuzek);
         }
 
         /// <summary>
