@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using ME.EShop.DataEx;
 using Xunit;
 
@@ -125,6 +126,18 @@ namespace ME.EShop.Tests
             produkt.UpdateSmart();
 
             Assert.Equal("/assam-black-tea", Shop.Login().SelectAll<ProduktLangSpec>().Single(a => a.ProduktID == 2).Url.URL);
+        }
+
+        /// <summary>
+        /// A query whose connection cannot be opened fails when enumerated instead of giving no rows.
+        /// </summary>
+        [Fact]
+        public void DataManagerSQLEnumerable_ConnectionCannotOpen_Throws()
+        {
+            var sql = (DataManagerSQLEnumerable)Activator.CreateInstance(typeof(DataManagerSQLEnumerable), BindingFlags.NonPublic | BindingFlags.Instance,
+                null, new object[] { "Data Source=127.0.0.1,9;Connect Timeout=2", "SELECT 1" }, null);
+
+            Assert.Throws<System.Data.SqlClient.SqlException>(() => { foreach (var row in sql) { } });
         }
     }
 }

@@ -35,6 +35,7 @@ namespace ME.EShop.DataEx {
 					this.sqlReader = this.command.ExecuteReader();
 				} catch (Exception) {
 					Dispose();
+					throw;
 				}
 			} // DataManagerSQLEnumerable
 
