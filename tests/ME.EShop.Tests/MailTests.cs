@@ -117,5 +117,22 @@ namespace ME.EShop.Tests
             Assert.Contains("Subject: Order 42", data);
             Assert.Contains(Path.GetFileName(strFile), data);
         }
+
+        /// <summary>
+        /// A form's settings: the customer mail's settings list the form under its customer-mail
+        /// children, the owner mail's under its owner-mail children.
+        /// </summary>
+        [Fact]
+        public void FormEmailSettings_Kids_ListTheFormsBySide()
+        {
+            var ds = Shop.Login();
+            var majiteli = new ME.EShop.DataEx.FormEmailSettings(ds) { Subject = "Nový dotaz" };
+            var zakaznikovi = new ME.EShop.DataEx.FormEmailSettings(ds) { Subject = "Děkujeme za dotaz" };
+            majiteli.Insert();
+            zakaznikovi.Insert();
+            new ME.EShop.DataEx.FormSendEmail(ds) { FormIdent = "kontakt", MailMajiteli = majiteli, MailZakaznikovi = zakaznikovi }.Insert();
+            Assert.Equal(new[] { "kontakt" }, zakaznikovi.Kids_FormSendEmail_MailZakaznikovi.Select(a => a.FormIdent));
+            Assert.Equal(new[] { "kontakt" }, majiteli.Kids_FormSendEmail_MailMajiteli.Select(a => a.FormIdent));
+        }
     }
 }

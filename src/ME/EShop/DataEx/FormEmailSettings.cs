@@ -155,14 +155,14 @@ namespace ME.EShop.DataEx
     {
       // A record with ID <= 0 has not been saved yet, so an empty array is returned without
       // querying the data source.
-      get { return ID <= 0 ? new FormSendEmail[0] : DataSource.SelectWhereArray<FormSendEmail, int>("MailMajiteliID", ID, a => a.MailMajiteliID); }
+      get { return ID <= 0 ? new FormSendEmail[0] : DataSource.SelectWhereArray<FormSendEmail, int>("MailZakaznikoviID", ID, a => a.MailZakaznikoviID); }
     }
 
     [XmlNameTag]
     public virtual FormSendEmail[] Kids_FormSendEmail_MailMajiteli
     {
       // Same guard as above: with no saved ID, no lookup runs and the result is an empty array.
-      get { return ID <= 0 ? new FormSendEmail[0] : DataSource.SelectWhereArray<FormSendEmail, int>("MailZakaznikoviID", ID, a => a.MailZakaznikoviID); }
+      get { return ID <= 0 ? new FormSendEmail[0] : DataSource.SelectWhereArray<FormSendEmail, int>("MailMajiteliID", ID, a => a.MailMajiteliID); }
     }
     /// <summary>
     /// ID is excluded, so a saved record whose columns are all empty still counts as empty.
