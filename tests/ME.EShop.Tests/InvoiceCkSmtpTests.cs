@@ -147,5 +147,28 @@ namespace ME.EShop.Tests
             listener.Stop();
             Assert.Contains("novy@obchod.example", arrAdresy);
         }
+
+        /// <summary>
+        /// An SMTP account saved with a password longer than 30 characters sends through its server.
+        /// </summary>
+        [Fact]
+        public void SmtpAccount_LongPassword_SendsThroughTheStoredAccount()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var received = Task.Run(() => AlvivelNetTests.ServeOneMail(listener));
+            new SmtpAccount(Shop.Login()) { Address = "dlouhe-heslo@obchod.example", Password = "DlouheHesloProSmtpUcetObchodu2026", Host = "127.0.0.1", Port = ((IPEndPoint)listener.LocalEndpoint).Port }.Insert();
+            var msg = new Alvivel.Net.Email.Types.EmailMessage("Objednávka 42", "Děkujeme za objednávku.");
+            msg.AddTo(new Alvivel.Net.Email.Types.EmailAddress("zakaznik@example.test"));
+            try
+            {
+                SmtpAccount.SendMailSafe("dlouhe-heslo@obchod.example", msg, Shop.Login());
+            }
+            finally
+            {
+                listener.Stop();
+            }
+            Assert.Contains("RCPT TO:<zakaznik@example.test>", received.Wait(20000) ? received.Result : "");
+        }
     }
 }

@@ -230,25 +230,29 @@ namespace ME.EShop.DataEx
 		}
 
         /// <summary>
-        /// Reads and writes the stored value as it is, with no encryption or decryption either way.
+        /// The plain password, kept in the stored form that PasswordDecrypted reads: up to 30
+        /// characters as it is, a longer one protected for the local machine. A stored value that
+        /// this machine cannot unprotect (protected on another machine, or a long password stored
+        /// plain before) is given as it is stored, and setting it back leaves it unchanged.
         /// </summary>
         public string Password
         {
             get
             {
-                return PasswordEncrypt;
+                try { return PasswordEncrypt == null ? null : PasswordDecrypted; }
+                catch (Exception x) when (x is FormatException || x is System.Security.Cryptography.CryptographicException) { return PasswordEncrypt; }
             }
             set
             {
-                PasswordEncrypt = value;
+                if (value != Password)
+                    PasswordEncrypt = value != null && value.Length > 30 ? value.ProtectForLocalMachine() : value;
             }
         }
 
         /// <summary>
         /// Treats the stored value as plain text when it is at most 30 characters long, and
-        /// otherwise as data protected for the local machine. A password longer than 30 characters
-        /// stored as plain text would therefore be passed to the unprotect step. A null
-        /// PasswordEncrypt throws here.
+        /// otherwise as data protected for the local machine (as Password stores a longer
+        /// password). A null PasswordEncrypt throws here.
         /// </summary>
         public string PasswordDecrypted
         {
