@@ -134,5 +134,17 @@ namespace ME.EShop.Tests
             Assert.Equal(new[] { "kontakt" }, zakaznikovi.Kids_FormSendEmail_MailZakaznikovi.Select(a => a.FormIdent));
             Assert.Equal(new[] { "kontakt" }, majiteli.Kids_FormSendEmail_MailMajiteli.Select(a => a.FormIdent));
         }
+
+        /// <summary>
+        /// Adding an address that is not stored yet to a mailing group adds nothing and gives null.
+        /// </summary>
+        [Fact]
+        public void EmailingOkruhAdresa_AddOfAnAddressNotStored_AddsNothing()
+        {
+            var ds = Shop.Login();
+            var okruh = ME.EShop.DataEx.EmailingOkruh.Create("Novinky", ds);
+            Assert.Null(ME.EShop.DataEx.EmailingOkruhAdresa.Add("neulozena@example.test", "Novinky", ds));
+            Assert.Empty(okruh.Kids_EmailingOkruhAdresa);
+        }
     }
 }

@@ -122,13 +122,14 @@ namespace ME.EShop.DataEx
 
 		/// <summary>
 		/// Both the address and the group must already exist. FindByEmail and FindByNazev return
-		/// null when not found, and Find then dereferences that null. Calling Add twice with the
+		/// null when not found; then nothing is added and null is returned. Calling Add twice with the
 		/// same pair returns the existing link without inserting a duplicate.
 		/// </summary>
 		public static EmailingOkruhAdresa Add(string strEmail, string strOkruh, IDataManager dataSource)
 		{
 			var adrEmail = EmailingAdresa.FindByEmail(strEmail, dataSource);
 			var okrEmail = EmailingOkruh.FindByNazev(strOkruh, dataSource);
+			if (adrEmail == null || okrEmail == null) return null;
 			var a = Find(adrEmail, okrEmail);
 			if (a == null) {
 				a = new EmailingOkruhAdresa(dataSource) { Adresa = adrEmail, Okruh = okrEmail };
