@@ -259,7 +259,8 @@ namespace ME.EShop.DataEx
             // The name is cleared, so the caller has to set a name on the duplicate.
             ret.DoplnkovaSluzba.Nazev = null;
             // The copy gets a copy of the price (IDs 0), saved as a new price and not over the
-            // original's; the loaded price part stays in the group unchanged, so it writes nothing.
+            // original's. The loaded price part stays in the group unchanged, so it stores nothing;
+            // this part, added after it, is saved after it and sets the copy's price last.
             ret.Cena = new BridgeShellUpObject<DoplnkovaSluzba, CenaShell>(ret.Sluzba, ret.Cena.Object.Duplicate()) { FceSetToMaster = ret.Cena.FceSetToMaster };
             ret.Group.Add(ret.Cena);
             return ret;
